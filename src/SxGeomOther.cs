@@ -1,0 +1,13 @@
+namespace sxnet
+{
+    /// <summary>その他種別の図形の図形項目</summary>
+    public class SxGeomOther : SxGeom
+    {
+        /// <summary>その他種別の図形クラスのコンストラクタ</summary>
+        public SxGeomOther()
+        {
+            // This holds no geometry of its own; only the type code identifies it.
+            type = SxDefine.TYPE_OTHER_GEOM;
+        }
+    }
+}

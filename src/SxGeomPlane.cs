@@ -1,0 +1,37 @@
+namespace sxnet
+{
+    /// <summary>プリミティブの図形項目で、平面のジオメトリをあらわすクラス</summary>
+    public class SxGeomPlane : SxGeom
+    {
+        public SxCoordSys cs;   /* 座標系 */
+        internal int csgsol;    /* CSG操作の定義番号 */
+        internal int prmno;     /* プリミティブ生成命令の番号 */
+        internal int faceno;    /* プリミティブの面No. */
+
+        /// <summary>平面のジオメトリをあらわすクラスのコンストラクタ</summary>
+        public SxGeomPlane()
+        {
+            type = SxDefine.TYPE_PLANE;
+            cs = new SxCoordSys();
+            csgsol = 0;
+            prmno = 0;
+            faceno = 0;
+        }
+        internal override bool isOwner(SxEntSeg seg)
+        {
+            // A plane never claims an edge segment; only the face overload decides ownership.
+            return (false);
+        }
+        internal override bool isOwner(SxFace face)
+        {
+            if (face == null) return (false);
+            // id, prmno and faceno must all match, and csgsol is ignored. A null face returns
+            // false.
+            if (this.id == face.id && this.prmno == face.prmno && this.faceno == face.faceno)
+            {
+                return (true);
+            }
+            return (false);
+        }
+    }
+}
