@@ -21,6 +21,12 @@ namespace sxnet
         public const int SHADE_CG = 2;
         public const int SHADE_TRANSPARENT = 3;
 
+        // FC セグメントの型（SxEntSeg.SEGTYPE_FCSOLID）
+        internal enum TYPE { FC = SxEntSeg.SEGTYPE_FCSOLID }
+        // SxEnt.5.cs で type と比べる値
+        internal const int RZKIND_SEG = SxInfEnt.KIND_SEGMENT;
+        internal const int RZKIND_FREECURVE = (int)TYPE.FC;
+
         /// <summary>
         /// An empty handle with all fields zero. Subclasses fill it in.
         /// </summary>

@@ -6,32 +6,7 @@ namespace sxnet
 	/// 形状情報Classクラス
 	/// セグメント情報Classクラスを継承する
 	/// </summary>
-	public class SxEntSeg:SxEnt {
-
-		internal const int SEGTYPE_OLD_ELPA =  10;	// 楕円(古いバージョンで作成した楕円) (現状では定義値として使用しない）
-		public const int SEGTYPE_OTHER_DRAW = 12;	// その他作図
-		public const int SEGTYPE_SYM =		14;		// シンボル            
-		public const int SEGTYPE_APL =		15;		// 穴
-		public const int SEGTYPE_TEXT =		21;		// 文字列
-		public const int SEGTYPE_LBL =		22;		// ラベル
-		public const int SEGTYPE_ARL =		24;		// 矢印
-		public const int SEGTYPE_DLIN =		25;		// 寸法線（直線）
-		public const int SEGTYPE_DANG =		26;		// 寸法線（角度）
-		public const int SEGTYPE_DARC =		27;		// 寸法線（円弧）
-		public const int SEGTYPE_FMRK =		28;		// フライングマーク
-		public const int SEGTYPE_DCHA =		29;		// 寸法線（指引線）
-		public const int SEGTYPE_BALL =		34;		// バルーン
-		public const int SEGTYPE_DELTA =	37;		// 変更マーク
-		public const int SEGTYPE_OTHER_DIM =42;		// その他寸法
-		public const int SEGTYPE_WELD =		43;		// 溶接記号
-		public const int SEGTYPE_LEAD =		44;		// 引出線
-		public const int SEGTYPE_GTOL =		45;		// 幾何公差記号
-		public const int SEGTYPE_SMRK =		46;		// 表面性状記号
-		public const int SEGTYPE_ELP =		88;		// 楕円
-		public const int SEGTYPE_ELPA =		89;		// 楕円弧
-		public const int SEGTYPE_MARK =		90;		// マーク
-		public const int SEGTYPE_HATCH =	92;		// ハッチング
-		public const int SEGTYPE_HATCH_EX =	94;		// ハッチング(拡張)
+	public partial class SxEntSeg:SxEnt {
 
 		//--------------------------
 		// メソッド
@@ -73,7 +48,7 @@ namespace sxnet
 					string[] com_str = new string[4];
 					SxCom sxcom = SxSys.getSxCom();				   // sxcomからのデータの取得
 
-					SxViewSheet vs = SxSys.getInputVS();
+					SxVS vs = SxSys.getInputVS();
 					if (vs == null) {
 						throw SxException.createException(10);
 					}
@@ -206,7 +181,7 @@ namespace sxnet
 
 				int error_cnt = 0;		// 選択形状数をカウント
 
-				SxViewSheet vs = SxSys.getInputVS();
+				SxVS vs = SxSys.getInputVS();
 				if (vs == null) {
 					throw SxException.createException(10);
 				}
@@ -348,7 +323,7 @@ namespace sxnet
 
 				int com_ptr = 0;		// コマンド文字配列ポインタ
 
-				SxViewSheet vs = SxSys.getInputVS();
+				SxVS vs = SxSys.getInputVS();
 				if (vs == null) {
 					throw SxException.createException(10);
 				}

@@ -1,5 +1,4 @@
 using System;
-using sxnet.datament;
 
 namespace sxnet
 {

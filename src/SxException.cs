@@ -72,6 +72,61 @@
 			internal const int ERR_ONLY_FOR_VIEWER		= 34 ;
 			internal const int ERR_ANIME_PLAYING		= 35 ;
 			internal const int ERR_NOT_ANIME_PLAYING	= 36 ;
+
+			// 各ファイルで使われている別名（値は上の表の番号）
+			internal const int EXNO_CANNOT_OPE_VIEWER	= ERR_NOT_FOR_VIEWER ;
+			internal const int EXNO_ILLEGAL_PARAM		= ERR_PARAM ;
+			internal const int EXNO_NOT_DIM				= ERR_ENT ;
+			internal const int E_INVALID_VALUE			= ERR_PARAM ;
+			internal const int E_VP_FUNCUSE				= ERR_NOT_FOR_VIEWER ;
+			internal const int SX_INVMATERR_MSG			= ERR_NOT_ROTATION_MATRIX ;
+			internal const int SX_PARERR_MSG			= ERR_PARAM ;
+			internal const int SX_VIEWERERR_MSG			= ERR_NOT_FOR_VIEWER ;
+			internal const int RZERR_CMDNOT3D			= ERR_ACTPD_3D ;
+			internal const int RZERR_CMDVIEWER			= ERR_NOT_FOR_VIEWER ;
+			internal const int RZERR_NOPAR				= ERR_PARAM ;
+			internal const int RS_NO_SET_WF				= ERR_ACTPD_3D ;
+			internal const int SE_NOT_ACT_WIN			= ERR_NOT_EXIST_WINDOW ;
+			internal const int SE_NOT_CMD_VIEWER		= ERR_NOT_FOR_VIEWER ;
+			internal const int SO_CHK_DIR_VEC			= ERR_NOT_ORTHOGONAL ;
+			internal const int SO_SYS_PRM				= ERR_PARAM ;
+			internal const int FUNC_PARAMETER_ERROR		= ERR_PARAM_NUM ;
+			internal const int MATRIX3_NOT_ORTHO_ERROR	= ERR_NOT_ROTATION_MATRIX ;
+			internal const int NON_NORMAL_ORTHO_ERROR	= ERR_NOT_ORTHOGONAL ;
+			internal const int NOT_2D_LOADER_PART_FILE_ERROR	= ERR_NOT_2DPART_FILE ;
+			internal const int NOT_3D_LOADER_PART_FILE_ERROR	= ERR_NOT_3DPART_FILE ;
+			internal const int NOT_FIND_PATTERN_NAME_ERROR	= ERR_PARAM ;
+			internal const int NOT_MACHINEPART_FILE_ERROR	= ERR_NOT_PART ;
+			internal const int NO_3D_DOC_MODE_ERROR		= ERR_ACTPD_3D ;
+			internal const int UNSUPPORTED_FUNC_ERROR	= ERR_NOT_FOR_VIEWER ;
+			// CADが返すエラー(sx_err)の第2コード。ircode[1]と比較するだけで表の番号ではない。
+			// 最初のコミットにCADの値が無いため、表のどのircode[1]とも重ならない値を選んだ。
+			internal const int SE_ASM_SFC				= 90005 ;
+
+			internal enum cre {
+				ERROR						= ERR_SYSTEM,
+				GWF_CAN_NOT_PERFORM_THIS	= ERR_3DGLOBAL,
+				NOT_SUPPORT					= ERR_NOT_FOR_VIEWER,
+				NO_WINDOW					= ERR_NOT_EXIST_WINDOW,
+				PARALLEL					= ERR_NOT_ORTHOGONAL,
+				RANGE						= ERR_PARAM,
+				STRING_SIZE					= ERR_TEXT_LENG,
+				WWF_CAN_NOT_PERFORM_THIS	= ERR_NOT_3DGLOBAL,
+			}
+
+			internal enum type {
+				E_API_INVALInp				= ERR_TEXT_LENG,
+				E_WIN_INVALTARGETT			= ERR_ENT,
+				E_WIN_NULLDATA02			= ERR_PARAM_NUM,
+				E_WIN_NULLDATA03			= ERR_PARAM,
+				E_WIN_NULLWINDID			= ERR_OBJECT,
+				E_WIN_VIEWERMODE01			= ERR_NOT_FOR_VIEWER,
+				// 以下はCADが返すエラー(sx_err)の第2コード（ircode[1]と比較）。
+				// 最初のコミットにCADの値が無いため、表のどのircode[1]とも重ならない値を選んだ。
+				E_WIN_RUBERROR				= 90001,	// ラバーバンド指示の取り消し
+				E_WIN_GROUPSURFACE			= 90002,	// グループ化された面
+				E_API_NULLANS				= 90003,	// 返却値なし
+			}
 			/// <summary>
 			/// MAX_ERR_NUM is the size of err_def and the exclusive upper bound that
 			/// createException accepts. It is private because it is not an error code.
@@ -682,5 +737,38 @@
 				catch {
 				}
 			}
+		}
+
+		/// <summary>
+		/// SxEntPart で使う例外番号（SxException の表の番号）
+		/// </summary>
+		internal class SxEx
+		{
+			internal const int CANT_USE_IN_SXVIEW	= SxException.ERR_NOT_FOR_VIEWER ;
+			internal const int EXCESSIVE_STRING		= SxException.ERR_TEXT_LENG ;
+			internal const int GETINF_PART			= SxException.ERR_ENT ;
+			internal const int NOT_ROTATION_MAT		= SxException.ERR_NOT_ROTATION_MATRIX ;
+			internal const int PASSING_ERR			= SxException.ERR_PARAM ;
+			// CADが返すエラー(sx_err)の第2コード（部品アクティブ）。ircode[1]と比較するだけで表の番号ではない。
+			// 最初のコミットにCADの値が無いため、表のどのircode[1]とも重ならない値を選んだ。
+			internal const int PART_ACTIVE			= 90004 ;
+		}
+
+		/// <summary>
+		/// SxVS で使う例外番号（SxException の表の番号）
+		/// </summary>
+		internal class SxError
+		{
+			internal const int INVALID_NAME			= SxException.ERR_TEXT_LENG ;
+			internal const int INVALID_PARM			= SxException.ERR_PARAM ;
+			internal const int NON_EXIST_VS			= SxException.ERR_ACTPD_2D ;
+			internal const int NON_EXIST_WINDOW		= SxException.ERR_NOT_EXIST_WINDOW ;
+			internal const int NON_LOCAL_VIEW		= SxException.ERR_NOT_LOCAL_VIEW ;
+			internal const int NON_PERPEN_VECTOR	= SxException.ERR_NOT_ORTHOGONAL ;
+			internal const int UN_AUTHORIZED		= SxException.ERR_NOT_FOR_VIEWER ;
+			internal const int UN_AUTHORIZED_FUNC	= SxException.ERR_NOT_VIEW ;
+			internal const int UN_AUTHORIZED_GV		= SxException.ERR_GLOBAL_VIEW ;
+			internal const int UN_AUTHORIZED_LV		= SxException.ERR_VIEW ;
+			internal const int UN_AUTHORIZED_LVFUNC	= SxException.ERR_NOT_LOCAL_VIEW ;
 		}
 	}

@@ -7,6 +7,12 @@ namespace sxnet
 	/// </summary>
 	public class SxFileMachinePart : SxFile
 	{
+		// SxInfFile.type の機械部品ファイル：最初のコミットに値が無いため、SxInfFile.TYPE_ と重ならない値を選んだ
+		internal static class FILE_TYPE {
+			internal const int MACHINE_PART_2 = 5;	// 2次元機械部品
+			internal const int MACHINE_PART_3 = 6;	// 3次元機械部品
+		}
+
 		#region 展開指定
 		/// <summary>
 		/// 部品の個別展開

@@ -59,6 +59,8 @@ namespace sxnet
 		public const int TYPE_MARK = 602;
 		public const int TYPE_HATCH = 604;
 		public const int TYPE_OTHER_GEOM = 767;
+		internal const int SEGTYPE_NGTOL = TYPE_GTOL;
+		internal const int SEGTYPE_WELD = TYPE_WELD;
 
 		public int type;	// 形状タイプ
 		internal int id;	// 要素ID

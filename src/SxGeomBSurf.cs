@@ -11,7 +11,7 @@ namespace sxnet
         internal int faceno;  /* プリミティブの面No. */
         public SxGeomBSurf()
         {
-            type = SxDefine.TYPE_BSURF;
+            type = SxGeom.TYPE_BSURF;
             csgsol = 0;
             prmno = 0;
             faceno = 0;

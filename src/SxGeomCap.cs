@@ -16,7 +16,7 @@ namespace sxnet
         /// <summary>円盤のジオメトリをあらわすクラスのコンストラクタ</summary>
         public SxGeomCap()
         {
-            type = SxDefine.TYPE_CAP;
+            type = SxGeom.TYPE_CAP;
             cs = new SxCoordSys();
             radius1 = 0.0;
             radius2 = 0.0;

@@ -49,7 +49,7 @@ namespace sxnet
         {
             // Every point is created here, the unused ones too, so code can read any pnt field
             // without a null check.
-            type = SxDefine.TYPE_DCHA;
+            type = SxGeom.TYPE_DCHA;
             cs = new SxCoordSys();
             txtinfo = new SxDimValueAtr();
             diminfo = new SxDimLineAtr();

@@ -17,7 +17,7 @@ namespace sxnet
         /// <summary>円錐のジオメトリをあらわすクラスのコンストラクタ</summary>
         public SxGeomCone()
         {
-            type = SxDefine.TYPE_CONE;
+            type = SxGeom.TYPE_CONE;
             cs = new SxCoordSys();
             radius = 0.0;
             half_ang = 0.0;

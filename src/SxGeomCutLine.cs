@@ -20,7 +20,7 @@ namespace sxnet
         /// <summary>切断線のジオメトリのコンストラクタ</summary>
         public SxGeomCutLine()
         {
-            type = SxDefine.TYPE_CUTLINE;
+            type = SxGeom.TYPE_CUTLINE;
             cs = new SxCoordSys();
             // Arrows are shown by default.
             arrow = true;

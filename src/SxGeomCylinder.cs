@@ -13,7 +13,7 @@ namespace sxnet
         /// <summary>円筒のジオメトリをあらわすクラスのコンストラクタ</summary>
         public SxGeomCylinder()
         {
-            type = SxDefine.TYPE_CYLINDER;
+            type = SxGeom.TYPE_CYLINDER;
             cs = new SxCoordSys();
             radius = 0.0;
             orient = true;

@@ -36,7 +36,7 @@ namespace sxnet
         /// <summary>デルタマーク図形項目クラスのコンストラクタ</summary>
         public SxGeomDelta()
         {
-            type = SxDefine.TYPE_DELTA;
+            type = SxGeom.TYPE_DELTA;
             cs = new SxCoordSys();
             atr_word = new SxDraftAtrText();
             // The side length is a percentage, so the default 8.0 means 8 percent, not 8 drawing

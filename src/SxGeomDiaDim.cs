@@ -46,7 +46,7 @@ namespace sxnet
         {
             // The type is TYPE_DARC. Every point is created, the unused pnt5 to pnt10 too, so no
             // field is left null.
-            type = SxDefine.TYPE_DARC;
+            type = SxGeom.TYPE_DARC;
             cs = new SxCoordSys();
             txtinfo = new SxDimValueAtr();
             diminfo = new SxDimLineAtr();

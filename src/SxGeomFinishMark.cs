@@ -33,7 +33,7 @@ namespace sxnet
         public SxGeomFinishMark()
         {
             cs = new SxCoordSys();
-            type = SxDefine.TYPE_FMRK;
+            type = SxGeom.TYPE_FMRK;
             // The defaults are mark style FINISH_MARK1, color 1, width 2 and side length 4.0.
             mark_type = FINISH_MARK1;
             color = 1;

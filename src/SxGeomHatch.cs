@@ -33,7 +33,7 @@ namespace sxnet
         /// <summary>ハッチングの図形項目のコンストラクタ</summary>
         public SxGeomHatch()
         {
-            type = SxDefine.TYPE_HATCH;
+            type = SxGeom.TYPE_HATCH;
             cs = new SxCoordSys();
             // Patterns 1 to 8 are the numbered ones. PATTERN_EX (9) selects the external pattern
             // named by ex_name and scaled by ex_scale.

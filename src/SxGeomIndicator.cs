@@ -33,7 +33,7 @@ namespace sxnet
         public SxGeomIndicator()
         {
             cs = new SxCoordSys();
-            type = SxDefine.TYPE_SYM_INDICATOR;
+            type = SxGeom.TYPE_SYM_INDICATOR;
             // Arrow type 2 is also the default used by SxGeomLeadLine.
             arrow_type = 2;    /* レ型 */
             height = 4.0;

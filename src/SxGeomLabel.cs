@@ -49,7 +49,7 @@ namespace sxnet
         /// <summary>任意文字場の図形項目（ラベル）</summary>
         public SxGeomLabel()
         {
-            type = SxDefine.TYPE_LBL;
+            type = SxGeom.TYPE_LBL;
             cs = new SxCoordSys();
             // The vertical line and the underline are both shown by default.
             verline = true;

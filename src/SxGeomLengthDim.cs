@@ -57,7 +57,7 @@ namespace sxnet
         {
             // Unlike the chamfer and diameter dimensions, this one also carries dvec, the
             // direction of the dimension line.
-            type = SxDefine.TYPE_DLIN;
+            type = SxGeom.TYPE_DLIN;
             cs = new SxCoordSys();
             dvec = new SxVec();
             txtinfo = new SxDimValueAtr();

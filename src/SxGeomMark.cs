@@ -12,7 +12,7 @@ namespace sxnet
         /// <summary>マーク種別の図形クラスのコンストラクタ</summary>
         public SxGeomMark()
         {
-            type = SxDefine.TYPE_MARK;
+            type = SxGeom.TYPE_MARK;
             name = "";
             pos = new SxPos();
             // Height and angle both start at 0, so a mark has no size until height is set.

@@ -7,7 +7,7 @@ namespace sxnet
         public SxGeomOther()
         {
             // This holds no geometry of its own; only the type code identifies it.
-            type = SxDefine.TYPE_OTHER_GEOM;
+            type = SxGeom.TYPE_OTHER_GEOM;
         }
     }
 }

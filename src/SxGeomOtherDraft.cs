@@ -7,7 +7,7 @@ namespace sxnet
         public SxGeomOtherDraft()
         {
             // This holds no geometry of its own; only the type code identifies it.
-            type = SxDefine.TYPE_OTHER_DRAFT;
+            type = SxGeom.TYPE_OTHER_DRAFT;
         }
     }
 }

@@ -11,7 +11,7 @@ namespace sxnet
         /// <summary>プリミティブの図形項目で、その他面のジオメトリをあらわすクラスのコンストラクタ</summary>
         public SxGeomOtherSurf()
         {
-            type = SxDefine.TYPE_OTHER_SURF;
+            type = SxGeom.TYPE_OTHER_SURF;
             // Here orient is internal, unlike the public orient on the other surfaces. true keeps
             // the normal as is.
             orient = true;

@@ -11,7 +11,7 @@ namespace sxnet
         /// <summary>平面のジオメトリをあらわすクラスのコンストラクタ</summary>
         public SxGeomPlane()
         {
-            type = SxDefine.TYPE_PLANE;
+            type = SxGeom.TYPE_PLANE;
             cs = new SxCoordSys();
             csgsol = 0;
             prmno = 0;

@@ -16,7 +16,7 @@ namespace sxnet
         /// <summary>シンプル溶接の図形クラスのコンストラクタ</summary>
         public SxGeomSimWeld()
         {
-            type = SxDefine.TYPE_SIMWELD;
+            type = SxGeom.TYPE_SIMWELD;
             cs = new SxCoordSys();
             mark_type = 1;
             color = 1;

@@ -45,6 +45,10 @@ namespace sxnet
         /// <summary>文字核の定義は JIS B0031-2003</summary>
         public const int JIS_B0031_2003 = 1;
 
+        // 編集する文字核（SxEntSeg.editDimText）
+        internal const int FORMAT_DIM = JIS_B0031_2003;
+        internal const int FORMAT_DIMW = JIS_B0031_1994;
+
         /* SMARK で追加された各項目の意味 */
         public SxCoordSys cs;   /* 座標系 */
 
@@ -100,7 +104,7 @@ namespace sxnet
         /// <summary>切断マークの図形項目クラスのコンストラクタ</summary>
         public SxGeomSmark()
         {
-            type = SxDefine.TYPE_SMRK;
+            type = SxGeom.TYPE_SMRK;
             cs = new SxCoordSys();
             atr_word = new SxDraftAtrText();
             // The defaults are no removal direction, no streak direction, the JIS B0031-1994

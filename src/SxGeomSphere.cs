@@ -13,7 +13,7 @@ namespace sxnet
         /// <summary>球体のジオメトリをあらわすクラスのコンストラクタ</summary>
         public SxGeomSphere()
         {
-            type = SxDefine.TYPE_SPHERE;
+            type = SxGeom.TYPE_SPHERE;
             cs = new SxCoordSys();
             radius = 0.0;
             // The default true keeps the normal as is.

@@ -10,7 +10,7 @@ namespace sxnet
         /// <summary>回転体のジオメトリをあらわすクラスのコンストラクタ</summary>
         public SxGeomSpun()
         {
-            type = SxDefine.TYPE_SPUN;
+            type = SxGeom.TYPE_SPUN;
             csgsol = 0;
             prmno = 0;
             faceno = 0;

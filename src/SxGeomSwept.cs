@@ -10,7 +10,7 @@ namespace sxnet
         /// <summary>掃引体のジオメトリをあらわすクラスのコンストラクタ</summary>
         public SxGeomSwept()
         {
-            type = SxDefine.TYPE_SWEPT;
+            type = SxGeom.TYPE_SWEPT;
             csgsol = 0;
             prmno = 0;
             faceno = 0;

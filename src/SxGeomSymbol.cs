@@ -158,7 +158,7 @@ namespace sxnet
         public SxGeomSymbol()
         {
             cs = new SxCoordSys();
-            type = SxDefine.TYPE_SYMBOL;
+            type = SxGeom.TYPE_SYMBOL;
             // symbol_type starts at 0, which matches none of the SYMBOL_ constants, so an unset
             // symbol can be told apart from every listed kind.
             symbol_type = 0;
@@ -189,10 +189,10 @@ namespace sxnet
         public SxGeomSymbolMetal()
         {
             cs = new SxCoordSys();
-            type = SxDefine.TYPE_SYM_METAL;
+            type = SxGeom.TYPE_SYM_METAL;
             // symbol_type takes the same value as type, TYPE_SYM_METAL, not one of the SYMBOL_
             // constants.
-            symbol_type = SxDefine.TYPE_SYM_METAL;
+            symbol_type = SxGeom.TYPE_SYM_METAL;
             color = 1;
             width = 2;
             pnt1 = new SxPos();

@@ -35,7 +35,7 @@ namespace sxnet
         /// <summary>文字場の図形項目</summary>
         public SxGeomText()
         {
-            type = SxDefine.TYPE_NOTE;
+            type = SxGeom.TYPE_NOTE;
             cs = new SxCoordSys();
             // The defaults are base point 7 and arrangement 3. pnt is the position of whichever
             // base point base_pnt selects.

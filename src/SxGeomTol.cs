@@ -157,7 +157,7 @@ namespace sxnet
 		/// <summary>幾何公差の図形クラスのコンストラクタ</summary>
 		public SxGeomTol()
 		{
-			type = SxDefine.TYPE_GTOL;
+			type = SxGeom.TYPE_GTOL;
 			cs = new SxCoordSys();
 			atr_geotol = new SxDraftAtrGeoTol();
 			// One frame is counted and the array has one slot, but that slot is null until a

@@ -39,6 +39,9 @@ namespace sxnet
 		/// </summary>
 		internal const int FTYPE_EQUATION = 1;
 		internal const int FTYPE_DELETED = 255;
+		// 最初のコミットに値が無いため、他の FTYPE_ と重ならない値を選んだ
+		internal const int FTYPE_TABLE = 2;
+		internal const int TYPE_POINT = TYPE_POS;
 
 		internal int		type;
 		/// <summary>

@@ -23,6 +23,18 @@ namespace sxnet
         internal const int KIND_CROSS = 2;
         internal const int KIND_REDO = 3;
         internal const int KIND_AUTO = 4;
+        internal const int OPT_PROJECT3D2D = KIND_DEVELOP;
+        internal const int OPT_PROJECT3D2DISOME = KIND_ISOME;
+        internal const int OPT_PART_CURRENT = PART_BOTTOM;
+        internal const int OPT_HOLE_CONERT = HOLE_FIGURE;
+        internal const int OPT_HOLE_CENTER_LINE_ON = 1;
+        internal const int OPT_HOLE_INF_ON = 1;
+        internal const int OPT_VIEW_DIST_EQUAL = VIEW_DIST_1;
+        internal const int OPT_VIEW_DIST_5 = VIEW_DIST_2;
+        internal const int OPT_VIEW_DIST_10 = VIEW_DIST_3;
+        internal const int OPT_VIEW_DIST_25 = VIEW_DIST_4;
+        internal const int OPT_VIEW_DIST_50 = VIEW_DIST_5;
+        internal const int OPT_VIEW_DIST_NEW = VIEW_DIST_SET;
         internal int mode;
         internal int kind;
         public int part_mode;

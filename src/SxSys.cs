@@ -17,6 +17,10 @@ public const int STYLE_ONE_DOT_CHAIN = 3;
 public const int STYLE_TWO_DOT_CHAIN = 4;
 public const int STYLE_DOT          = 5;
 public const int STYLE_LONG_DASH    = 6;
+// isViewer() の値とコマンドの 1/0 フラグ
+internal const int TRUE             = 1;
+internal const int FALSE            = 0;
+internal const int JVIEW            = 1;    // ビューアとして動作中
 // 線の幅
 public const int WIDTH_THIN        = 3;
 public const int WIDTH_MIDDLE      = 2;

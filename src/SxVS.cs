@@ -68,6 +68,11 @@ namespace sxnet
         /// </narary>
         public const int VIEW_BOTTOM = 6;
 
+        // SxEnt.6.cs, sxWF.cs が使う別名
+        internal enum TYPE { CON = TYPE_WORK_VS, PERS = TYPE_GLOBAL_VIEW, ORTHO = TYPE_VIEW }
+        internal enum VIEW { UPP = VIEW_TOP, FRO = VIEW_FRONT, RIG = VIEW_RIGHT, LEF = VIEW_LEFT, REA = VIEW_BACK, LOW = VIEW_BOTTOM }
+        internal const int TYPE_VIEW_FRONT = TYPE_VIEW;
+
         // 뷰를 식별하는 아이디 값.
         // 0 인 경우 미식별된 상태임 의미.
         internal int model_id;          // 모델 ID.

@@ -1,0 +1,44 @@
+using System;
+using System.Linq;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace sxnet.Tests
+{
+    /// <summary>
+    /// One in-process CAD stand-in for the whole run; each test starts with no requests and the
+    /// reply files, and connects the library to it as a user's program does.
+    /// </summary>
+    public sealed class CadFixture : IDisposable
+    {
+        public readonly CadHost.CadHost Host = new CadHost.CadHost();
+
+        public CadFixture() { Host.Start(); }
+
+        public void Dispose() { Host.Stop(); }
+    }
+
+    [CollectionDefinition("cad")]
+    public class CadCollection : ICollectionFixture<CadFixture> { }
+
+    [Collection("cad")]
+    public abstract class CadTest
+    {
+        protected readonly CadHost.CadHost Host;
+
+        protected CadTest(CadFixture fixture)
+        {
+            Host = fixture.Host;
+            Host.ClearReplies();
+            SxSys.init(Host.Port, false);
+            Host.ClearRequests();
+        }
+
+        /// <summary>The last request whose command code is the given one.</summary>
+        protected string Sent(string code)
+        {
+            return Host.Requests.Last(r => CadHost.CadHost.CommandCode(r) == code);
+        }
+    }
+}
