@@ -83,8 +83,12 @@ namespace CadHost
             foreach (string line in request.Split('\n')) {
                 if (line.StartsWith("license=") || line.StartsWith("mode=")
                     || line.StartsWith("ret_ent=") || line.StartsWith("%execver=")) continue;
-                Match word = Regex.Match(line, @"^;?@?([A-Za-z0-9_]+)");
-                if (word.Success) return word.Groups[1].Value;
+                // GXDMY is the library's dummy command, put before a macro's own command
+                MatchCollection words = Regex.Matches(line, @"(?:^|;)@?([A-Za-z0-9_]+)");
+                foreach (Match word in words) {
+                    if (word.Groups[1].Value != "GXDMY" && word.Groups[1].Value != "JVEND") return word.Groups[1].Value;
+                }
+                if (words.Count > 0) return words[0].Groups[1].Value;
             }
             return "";
         }
