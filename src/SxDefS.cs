@@ -45,25 +45,24 @@ namespace sxnet
 			I3D = 3,
 		}
 
-		/// <summary>CADが返すビューシート名</summary>
+		/// <summary>CADが返す基本ビューの名前（SxVS.getViewName と同じ）</summary>
 		internal static class VS_NAME {
-			internal const string XY	= "XY";
-			internal const string RXZ	= "RXZ";
-			internal const string YZ	= "YZ";
-			internal const string RYZ	= "RYZ";
-			internal const string RXY	= "RXY";
-			internal const string XZ	= "XZ";
+			internal const string XY	= "!XY";	// 正面図
+			internal const string RXY	= "!X-Y";	// 背面図
+			internal const string RXZ	= "!-XZ";	// 平面図
+			internal const string XZ	= "!XZ";	// 下面図
+			internal const string RYZ	= "!-YZ";	// 左側面図
+			internal const string YZ	= "!YZ";	// 右側面図
 		}
 
-		/// <summary>SxInfVS.view_type（SxVS.VIEW_ と同じコード）</summary>
+		/// <summary>SxInfVS.view_type（SxVS.VIEW_ と同じコード。名前との対応は SxCom の sx_inf_vs）</summary>
 		internal enum ViewType {
-			XZ	= SxVS.VIEW_FRONT,
+			I3D	= SxVS.VIEW_FRONT,
+			XZ	= SxVS.VIEW_TOP,
+			RXZ	= SxVS.VIEW_BOTTOM,
 			YZ	= SxVS.VIEW_RIGHT,
 			RYZ	= SxVS.VIEW_LEFT,
-			RXZ	= SxVS.VIEW_BACK,
-			RXY	= SxVS.VIEW_BOTTOM,
-			// 最初のコミットに値が無いため、VIEW_ と重ならない値を選んだ
-			I3D	= 7,
+			RXY	= SxVS.VIEW_BACK,
 		}
 
 		internal enum ENTITY {

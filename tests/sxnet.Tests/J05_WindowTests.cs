@@ -62,11 +62,11 @@ namespace sxnet.Tests
             Assert.Equal(SxAsmPlane.STATUS_VISIBLE, w.getStatusAsmPlane(plane));
             Assert.Equal(new[] { SxAsmPlane.STATUS_VISIBLE }, w.getStatusAsmPlane(new[] { plane }));
             w.setVisibleAsmPlane(plane, false);
-            Assert.Contains(";PLNINV 1 /XZ/", Sent("PLNINV"));
+            Assert.Contains(";PLNINV 1 /!XY/", Sent("PLNINV"));
             w.setActiveAsmPlane(plane);
             Assert.Contains(";PLNAVW 1 1", Sent("PLNAVW"));
             w.setInvisibleExcAsmPlane(plane);
-            Assert.Contains(";PLNEXC 1 /XZ/", Sent("PLNEXC"));
+            Assert.Contains(";PLNEXC 1 /!XY/", Sent("PLNEXC"));
             w.close(false);
             Assert.Contains(";WKSCR1 1 ;CLOSE ;CLS", Sent("WKSCR1"));
             w.delete();
