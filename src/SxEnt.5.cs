@@ -917,7 +917,7 @@ namespace sxnet
                     // Only for plain segment kinds, id is replaced with the ID reported after the
                     // move. This keeps the object pointing at the entity the command leaves
                     // behind. Other kinds keep their old id.
-                    if(type == SxEnt.RZKIND_SEG)
+                    if(this is SxEntSeg && type != RZKIND_FREECURVE)
                     {
                         SxEntSeg[] getEnt = xs.getEntSegList();
                         if(getEnt != null)

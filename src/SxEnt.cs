@@ -24,7 +24,6 @@ namespace sxnet
         // FC セグメントの型（SxEntSeg.SEGTYPE_FCSOLID）
         internal enum TYPE { FC = SxEntSeg.SEGTYPE_FCSOLID }
         // SxEnt.5.cs で type と比べる値
-        internal const int RZKIND_SEG = SxInfEnt.KIND_SEGMENT;
         internal const int RZKIND_FREECURVE = (int)TYPE.FC;
 
         /// <summary>

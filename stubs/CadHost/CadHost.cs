@@ -17,6 +17,8 @@ namespace CadHost
     {
         /// <summary>In a reply, each occurrence of this marker becomes the next entity number.</summary>
         public const string IdMarker = "@ID@";
+        /// <summary>A reply line holding this marker is given once for each ".ID n" of the request, with n in its place.</summary>
+        public const string EachIdMarker = "@EACHID@";
 
         readonly string replyFolder;
         readonly Dictionary<string, string> replies = new Dictionary<string, string>();
@@ -131,7 +133,7 @@ namespace CadHost
             if (Echo) Console.WriteLine(request);
 
             string reply = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<icadsx_msg version=\"1.0\">\n"
-                + WithIds(Reply(CommandCode(request))) + "</icadsx_msg>\n";
+                + WithIds(ForEachId(Reply(CommandCode(request)), request)) + "</icadsx_msg>\n";
             byte[] bytes = Encoding.UTF8.GetBytes(reply);
             stream.Write(bytes, 0, bytes.Length);
             stream.Flush();
@@ -145,6 +147,21 @@ namespace CadHost
             }
             string file = Path.Combine(replyFolder, code + ".xml");
             return File.Exists(file) ? File.ReadAllText(file) : "";
+        }
+
+        static string ForEachId(string elements, string request)
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (string line in elements.Split('\n')) {
+                if (line.IndexOf(EachIdMarker, StringComparison.Ordinal) < 0) {
+                    sb.Append(line).Append('\n');
+                    continue;
+                }
+                foreach (Match id in Regex.Matches(request, @"\.ID (\d+)")) {
+                    sb.Append(line.Replace(EachIdMarker, id.Groups[1].Value)).Append('\n');
+                }
+            }
+            return sb.ToString();
         }
 
         string WithIds(string elements)
