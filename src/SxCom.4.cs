@@ -171,10 +171,10 @@ namespace sxnet
 					entinf.kind = entinf_kind;
 					entinf.userid = userid;
 					entinf.dim = dim;
-					// vswfno is shared. When dim equals I3D it is a view-space number (vs).
-					// Otherwise it is a wireframe number (wf), and the other of the two stays
-					// null.
-					if ((int)SxDefS.ItemDim.I3D == dim) {
+					// vswfno is shared. When dim equals I3D it is a wireframe number (wf) of the 3D
+					// side. Otherwise it is a view-space number (vs) of a drawing, and the other of
+					// the two stays null.
+					if ((int)SxDefS.ItemDim.I3D != dim) {
 						entinf.vs = new SxVS();
 						entinf.vs.model_id = model_id;
 						entinf.vs.vsno = vswfno;
