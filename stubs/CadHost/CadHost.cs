@@ -17,7 +17,7 @@ namespace CadHost
     {
         /// <summary>In a reply, each occurrence of this marker becomes the next entity number.</summary>
         public const string IdMarker = "@ID@";
-        /// <summary>A reply line holding this marker is given once for each ".ID n" (or ".ENTID n") of the request, with n in its place.</summary>
+        /// <summary>A reply line holding this marker is given once for each entity number of the request (".ID n", ".ENTID n", "@WINID ID n"), with n in its place.</summary>
         public const string EachIdMarker = "@EACHID@";
 
         readonly string replyFolder;
@@ -133,19 +133,26 @@ namespace CadHost
             if (Echo) Console.WriteLine(request);
 
             string reply = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<icadsx_msg version=\"1.0\">\n"
-                + WithIds(ForEachId(Reply(CommandCode(request)), request)) + "</icadsx_msg>\n";
+                + WithIds(ForEachId(Reply(request), request)) + "</icadsx_msg>\n";
             byte[] bytes = Encoding.UTF8.GetBytes(reply);
             stream.Write(bytes, 0, bytes.Length);
             stream.Flush();
         }
 
-        string Reply(string code)
+        /// <summary>
+        /// The reply set for the request's code, else its file: CODE.KINDn.xml where the code is
+        /// followed by ".KIND n" and that file exists, else CODE.xml.
+        /// </summary>
+        string Reply(string request)
         {
+            string code = CommandCode(request);
             lock (replies) {
                 string set;
                 if (replies.TryGetValue(code, out set)) return set;
             }
-            string file = Path.Combine(replyFolder, code + ".xml");
+            Match kind = Regex.Match(request, Regex.Escape(code) + @"\s+\.KIND (\d+)");
+            string file = Path.Combine(replyFolder, code + ".KIND" + kind.Groups[1].Value + ".xml");
+            if (!kind.Success || !File.Exists(file)) file = Path.Combine(replyFolder, code + ".xml");
             return File.Exists(file) ? File.ReadAllText(file) : "";
         }
 
@@ -157,7 +164,7 @@ namespace CadHost
                     sb.Append(line).Append('\n');
                     continue;
                 }
-                foreach (Match id in Regex.Matches(request, @"\.(?:ENT)?ID (\d+)")) {
+                foreach (Match id in Regex.Matches(request, @"(?:\.(?:ENT)?ID|@WINID ID|@GRPID ID) (\d+)")) {
                     sb.Append(line.Replace(EachIdMarker, id.Groups[1].Value)).Append('\n');
                 }
             }
