@@ -112,7 +112,7 @@ namespace sxnet
 	public static class SxEnumTerminalMark
 	{
 		public const int NonMark	= 0;	// 付加記号なし
-		public const int OpenMark	= 1;	// 記号（mark2 で種類を選ぶ）
+		public const int OpenMark	= 3;	// 半径の標準記号（mark2 で種類を選ぶ）
 		public const int MMarkType1	= 6;	// 面幅記号
 		public const int Nin_Kuti	= 9;	// 任意文字
 		// mark2
