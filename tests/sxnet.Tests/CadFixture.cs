@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -33,6 +34,20 @@ namespace sxnet.Tests
             Host.ClearReplies();
             SxSys.init(Host.Port, false);
             Host.ClearRequests();
+        }
+
+        /// <summary>Runs the body with the CAD answering that it is a viewer (SxSys caches that answer).</summary>
+        protected void InViewer(Action body)
+        {
+            FieldInfo cached = typeof(SxSys).GetField("is_viewer", BindingFlags.NonPublic | BindingFlags.Static);
+            Host.SetReply("JVISV", "<sx_int>1</sx_int>");
+            cached.SetValue(null, -1);
+            try {
+                body();
+            } finally {
+                Host.SetReply("JVISV", "<sx_int>0</sx_int>");
+                cached.SetValue(null, -1);
+            }
         }
 
         /// <summary>The last request whose command code is the given one.</summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using Xunit;
 
 namespace sxnet.Tests
@@ -87,16 +86,11 @@ namespace sxnet.Tests
         [Fact]
         public void Viewer_refuses_settings_and_allows_markup_attributes()
         {
-            FieldInfo cached = typeof(SxSys).GetField("is_viewer", BindingFlags.NonPublic | BindingFlags.Static);
-            Host.SetReply("JVISV", "<sx_int>1</sx_int>");
-            cached.SetValue(null, -1);
-            try {
+            InViewer(() => {
                 Assert.Equal(new[] { 8, 50033, 0 }, Assert.Throws<SxException>(() => SxSys.setLayerName(1, "x")).ircode);
                 SxSys.setMkupDraftAtr(2.5, 0.7, 0.1);
                 Assert.Contains(";@ATRDIM", Sent("ATRDIM"));
-            } finally {
-                cached.SetValue(null, -1);
-            }
+            });
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using Xunit;
 
 namespace sxnet.Tests
@@ -96,18 +95,13 @@ namespace sxnet.Tests
         public void Markup_dimensions_only_in_the_viewer()
         {
             Assert.Equal(50034, Assert.Throws<SxException>(() => SxEntSeg.createMkupLengthDim(a, b, P2)).ircode[1]);
-            FieldInfo cached = typeof(SxSys).GetField("is_viewer", BindingFlags.NonPublic | BindingFlags.Static);
-            Host.SetReply("JVISV", "<sx_int>1</sx_int>");
-            cached.SetValue(null, -1);
-            try {
+            InViewer(() => {
                 Assert.NotNull(SxEntSeg.createMkupLengthDim(a, b, P2));
                 Assert.NotNull(SxEntSeg.createMkupAngleDim(a, b, P2, true));
                 Assert.NotNull(SxEntSeg.createMkupDiameterDim(arc, P2));
                 Assert.NotNull(SxEntSeg.createMkupRadiusDim(arc, P2));
                 Assert.Equal(50033, Assert.Throws<SxException>(() => SxEntSeg.createLengthDimStd(a, b, P2, "", "", 0, "")).ircode[1]);
-            } finally {
-                cached.SetValue(null, -1);
-            }
+            });
         }
 
         [Fact]
