@@ -69,9 +69,9 @@ namespace sxnet {
 	  internal const int SEGTYPE_3DPARAM = 77;				///< 部品表
 		internal const int SEGTYPE_LIN = SEGTYPE_LINE;
 		internal const int SEGTYPE_SMARK = SEGTYPE_SMRK;
+		internal const int SEGTYPE_LDIM = SEGTYPE_DLIN;	// 直線寸法
 		// 以下は最初のコミットに値が無いため、他の SEGTYPE_ と重ならない値を選んだ
 		internal const int SEGTYPE_POLY = 3;			// 折れ線
-		internal const int SEGTYPE_LDIM = 30;		// 引出し寸法
 		internal const int SEGTYPE_DDIM = 31;		// 直径寸法
 		internal const int SEGTYPE_RDIM = 32;		// 半径寸法
 		internal const int SEGTYPE_DIMM = 33;		// 最大値寸法

@@ -50,6 +50,19 @@ namespace sxnet.Tests
             }
         }
 
+        /// <summary>Sets the stand-in's geometry reply to the draft geometry kept in data/NAME.xml.</summary>
+        protected void DraftGeom(string name)
+        {
+            Host.SetReply("JVGEOM", System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", name + ".xml")));
+        }
+
+        /// <summary>Makes the stand-in report every entity as a 2D line.</summary>
+        protected void EntitiesAre2DLines()
+        {
+            Host.SetReply("JVEINF", System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "replies", "JVEINF.xml"))
+                .Replace("type=\"75\"", "type=\"2\"").Replace("dim=\"3\"", "dim=\"2\""));
+        }
+
         /// <summary>The last request whose command code is the given one.</summary>
         protected string Sent(string code)
         {

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Xunit;
 
 namespace sxnet.Tests
@@ -8,11 +7,7 @@ namespace sxnet.Tests
     {
         public J09_Drawing2DTests(CadFixture fixture) : base(fixture)
         {
-            // the stand-in reports every entity as a 2D line
-            string line = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "replies", "JVEINF.xml"))
-                .Replace("type=\"75\"", "type=\"2\"").Replace("dim=\"3\"", "dim=\"2\"");
-            Host.SetReply("JVEINF", line);
-            Host.SetReply("JVEIN2", line);
+            EntitiesAre2DLines();
         }
 
         [Fact]

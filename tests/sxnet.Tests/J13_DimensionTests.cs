@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Xunit;
 
 namespace sxnet.Tests
@@ -11,9 +10,7 @@ namespace sxnet.Tests
 
         public J13_DimensionTests(CadFixture fixture) : base(fixture)
         {
-            string line = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "replies", "JVEINF.xml"))
-                .Replace("type=\"75\"", "type=\"2\"").Replace("dim=\"3\"", "dim=\"2\"");
-            Host.SetReply("JVEINF", line);
+            EntitiesAre2DLines();
             a = SxEntSeg.createLine2D(P0, P1);
             b = SxEntSeg.createLine2D(P0, new SxPos(0, 10, 0));
             arc = SxEntSeg.createArc2D(P2, 8, 0, 90);
