@@ -17,7 +17,7 @@ namespace CadHost
     {
         /// <summary>In a reply, each occurrence of this marker becomes the next entity number.</summary>
         public const string IdMarker = "@ID@";
-        /// <summary>A reply line holding this marker is given once for each entity number of the request (".ID n", ".ENTID n", "@WINID ID n"), with n in its place.</summary>
+        /// <summary>A reply line holding this marker is given once for each entity number of the request (".ID n", ".ENTID n", ".PID n", "@WINID ID n"), with n in its place.</summary>
         public const string EachIdMarker = "@EACHID@";
 
         readonly string replyFolder;
@@ -164,7 +164,7 @@ namespace CadHost
                     sb.Append(line).Append('\n');
                     continue;
                 }
-                foreach (Match id in Regex.Matches(request, @"(?:\.(?:ENT)?ID|@WINID ID|@GRPID ID) (\d+)")) {
+                foreach (Match id in Regex.Matches(request, @"(?:\.(?:ENT|P)?ID|@WINID ID|@GRPID ID) (\d+)")) {
                     sb.Append(line.Replace(EachIdMarker, id.Groups[1].Value)).Append('\n');
                 }
             }
