@@ -21,7 +21,8 @@ namespace sxnet.Tests
             SxInfEnt[] infs = SxEnt.getInfList(both);
             Assert.Equal(c.Id, infs[1].id);
             Assert.Equal(30.0, b.getExtent().max.z);
-            Assert.Contains(";JVBOX2\n.ID " + b.Id + " :\n.ID " + c.Id + " :\n", (SxEnt.getExtentList(both, false) != null ? Sent("JVBOX2") : ""));
+            Assert.Equal(20.0, SxEnt.getExtentList(both, false)[1].max.y);
+            Assert.Contains(";JVBOX2\n.ID " + b.Id + " :\n.ID " + c.Id + " :\n", Sent("JVBOX2"));
             Assert.Equal(1, b.getModel().model_id);
             Assert.NotNull(b.getWindow());
             Assert.Null(b.getPart());
