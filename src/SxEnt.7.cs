@@ -1033,12 +1033,12 @@ namespace sxnet {
                 //結果格納先
                 List<string> args = new List<string>();
 
-                // In this overload the shade values mean: 1 = wire, no removal, 2 = removal by
-                // mode, 3 = transparency. Shade 0 throws code 3, even though the doc lists it.
+                // In this overload the shade values mean: 0 = removal by mode, 1 = wire, no
+                // removal, 3 = transparency.
                 if (shade == 1) // [#25885] 陰線処理強制しないはワイヤフレーム
                     args.Add(";@WFET2 0");//陰線除去「しない」
                 else {
-                    if (shade == 2) {//「0」純粋な陰線処理
+                    if (shade == 0) {//「0」純粋な陰線処理
                         switch (mode) {
                             case (0)://２．０Ｄの陰線処理
                                 args.Add(";@CGET2 0");

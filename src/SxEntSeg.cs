@@ -364,10 +364,8 @@ namespace sxnet {
                     || min_diameter * 0.5 > max_radius - 0.001) {
                     throw SxException.createException((int)SxException.SX_PARERR_MSG);
                 }
-                // This check compares the radian value against 0.001 and 360, so any radian sweep
-                // within 2π passes the upper bound; a maintainer changing units must keep this in
-                // mind.
-                if (Math.Abs(angle) < 0.001 || Math.Abs(angle) > 360.0) {
+                // The sweep is checked in degrees, against 0.001 and 360.
+                if (Math.Abs(tmp_ang) < 0.001 || Math.Abs(tmp_ang) > 360.0) {
                     throw SxException.createException((int)SxException.SX_PARERR_MSG);
                 }
 

@@ -9,7 +9,8 @@ namespace sxnet
         public const int ANG_NORMAL = 0;
         public const int ANG_ACUTE = 1;
         public const int ANG_OBTUSE = 2;
-        internal enum ANGLETYPE { NOR = ANG_NORMAL, ACU = ANG_ACUTE }
+        // The order of createAngleDim's kind table { "NOR", "OBT", "ACU" }.
+        internal enum ANGLETYPE { NOR, OBT, ACU }
         internal enum DIRECTION { CLN = DIR_CENTERLINE }
         public int direction;
         public int angletype;

@@ -88,6 +88,9 @@ namespace sxnet.Tests
             Assert.Equal(50003, Assert.Throws<SxException>(() => SxEntSeg.createPyramid3D(O, 2, 10, 5, false, false, 20, 0, 0, 0)).ircode[1]);
             SxEntSeg b = SxEntSeg.createBlock3D(O, 10, 20, 30, 0, 0, 0);
             Assert.Equal(50003, Assert.Throws<SxException>(() => b.cut(b.getFaceList()[0], O, O, 0, true)).ircode[1]);
+            Host.ClearRequests();
+            Assert.Equal(50003, Assert.Throws<SxException>(() => SxEntSeg.createTorus3D(O, 4, 15, 400, 0, 0, 0)).ircode[1]);
+            Assert.Empty(Host.Requests);
             Assert.Equal(50004, Assert.Throws<SxException>(() => SxEntSeg.createSwept(O, Z, new SxVec(0, 1, 1), 10, new[] { new SxCoord(0, 0), new SxCoord(1, 0), new SxCoord(1, 1) }, null, 3)).ircode[1]);
         }
     }

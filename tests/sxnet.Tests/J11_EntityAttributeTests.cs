@@ -78,6 +78,8 @@ namespace sxnet.Tests
         {
             SxEntSeg b = SxEntSeg.createBlock3D(new SxPos(0, 0, 0), 10, 20, 30, 0, 0, 0);
             Assert.Equal(50003, Assert.Throws<SxException>(() => b.setColor(99)).ircode[1]);
+            b.setShade(0);
+            Assert.Contains(";@CGET2 0\n@WINID ID " + b.Id, Sent("CGET2"));
             Assert.Equal(50003, Assert.Throws<SxException>(() => b.setLineStyle(9)).ircode[1]);
             Assert.Equal(50018, Assert.Throws<SxException>(() => b.deleteMkup()).ircode[1]);
             Assert.Equal(50002, Assert.Throws<SxException>(() => SxEnt.setInfMaterial2(new SxEnt[] { b, b }, new SxInfMaterial[1])).ircode[1]);

@@ -92,9 +92,14 @@ namespace sxnet.Tests
         public void Markup_dimensions_only_in_the_viewer()
         {
             Assert.Equal(50034, Assert.Throws<SxException>(() => SxEntSeg.createMkupLengthDim(a, b, P2)).ircode[1]);
+            SxOptAngleDim obtuse = new SxOptAngleDim();
+            obtuse.angletype = SxOptAngleDim.ANG_OBTUSE;
+            SxEntSeg.createAngleDim(a, b, P2, obtuse);
+            Assert.Contains(";DIMANG;STA;OPT;ACU\n", Sent("DIMANG"));
             InViewer(() => {
                 Assert.NotNull(SxEntSeg.createMkupLengthDim(a, b, P2));
                 Assert.NotNull(SxEntSeg.createMkupAngleDim(a, b, P2, true));
+                Assert.Contains(";DIMANG;STA;OPT;ACU\n", Sent("DIMANG"));
                 Assert.NotNull(SxEntSeg.createMkupDiameterDim(arc, P2));
                 Assert.NotNull(SxEntSeg.createMkupRadiusDim(arc, P2));
                 Assert.Equal(50033, Assert.Throws<SxException>(() => SxEntSeg.createLengthDimStd(a, b, P2, "", "", 0, "")).ircode[1]);
