@@ -17,7 +17,7 @@ namespace CadHost
     {
         /// <summary>In a reply, each occurrence of this marker becomes the next entity number.</summary>
         public const string IdMarker = "@ID@";
-        /// <summary>A reply line holding this marker is given once for each entity number of the request (".ID n", ".ENTID n", ".PID n", "@WINID ID n"), with n in its place.</summary>
+        /// <summary>A reply line holding this marker is given once for each entity number of the request (".ID n", ".ENTID n", ".PID n", ".PLNO n", "@WINID ID n", "@GRPID ID n"), with n in its place.</summary>
         public const string EachIdMarker = "@EACHID@";
 
         readonly string replyFolder;
@@ -141,7 +141,8 @@ namespace CadHost
 
         /// <summary>
         /// The reply set for the request's code, else its file: CODE.KINDn.xml where the code is
-        /// followed by ".KIND n" and that file exists, else CODE.xml.
+        /// followed by ".KIND n", or CODE.WORD.xml where it is followed by ";WORD", and that file
+        /// exists, else CODE.xml.
         /// </summary>
         string Reply(string request)
         {
@@ -152,7 +153,9 @@ namespace CadHost
             }
             Match kind = Regex.Match(request, Regex.Escape(code) + @"\s+\.KIND (\d+)");
             string file = Path.Combine(replyFolder, code + ".KIND" + kind.Groups[1].Value + ".xml");
-            if (!kind.Success || !File.Exists(file)) file = Path.Combine(replyFolder, code + ".xml");
+            Match word = Regex.Match(request, Regex.Escape(code) + @";(\w+)");
+            if (!kind.Success || !File.Exists(file)) file = Path.Combine(replyFolder, code + "." + word.Groups[1].Value + ".xml");
+            if (!File.Exists(file)) file = Path.Combine(replyFolder, code + ".xml");
             return File.Exists(file) ? File.ReadAllText(file) : "";
         }
 
@@ -164,7 +167,7 @@ namespace CadHost
                     sb.Append(line).Append('\n');
                     continue;
                 }
-                foreach (Match id in Regex.Matches(request, @"(?:\.(?:ENT|P)?ID|@WINID ID|@GRPID ID) (\d+)")) {
+                foreach (Match id in Regex.Matches(request, @"(?:\.(?:ENT|P)?ID|\.PLNO|@WINID ID|@GRPID ID) (\d+)")) {
                     sb.Append(line.Replace(EachIdMarker, id.Groups[1].Value)).Append('\n');
                 }
             }

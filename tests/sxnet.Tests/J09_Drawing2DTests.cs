@@ -43,7 +43,7 @@ namespace sxnet.Tests
             Assert.Equal(new[] { 5, 2, 2 }, new[] { round[0].Type, round[1].Type, round[2].Type });
             Assert.Equal(3, SxEntSeg.createChamfer2D(a, new SxPos(5, 0, 0), b, new SxPos(0, 5, 0), 2, 45, 3, false).Length);
             Assert.Contains(";CHAMFR;NONTRM .LEN 2 .ANG 45", Sent("CHAMFR"));
-            Assert.Single(SxEntSeg.trim2D(new[] { a }, b, new SxPos(5, 0, 0)));
+            Assert.NotEqual(a.Id, SxEntSeg.trim2D(new[] { a }, b, new SxPos(5, 0, 0))[0].Id);
             Assert.Contains(";GXDMY;RETUCH;ENDS;LUMP\n@PICKID ID " + a.Id + " P 5.00000000 0.00000000 0.0 IDEND\n@GO\n@ENT\n@PICKID ID " + b.Id, Sent("RETUCH"));
             Assert.Single(a.offset2D(new SxPos(0, 5, 0), true, true, false));
             Assert.Contains(";GXDMY;OFFSET;LUMP;OSID;ABSVL;@ION ATR;@IOFF LAY;@IOFF DEL", Sent("OFFSET"));

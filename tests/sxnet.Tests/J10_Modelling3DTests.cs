@@ -44,8 +44,9 @@ namespace sxnet.Tests
             Assert.NotNull(SxEntSeg.createLoft3D(new[] { new[] { l1 }, new[] { l2 } }, new[] { O, O }, new[] { O, O }, false, false, false, false));
 
             SxEntSeg b2 = SxEntSeg.createBlock3D(new SxPos(5, 5, 5), 10, 20, 30, 0, 0, 0);
+            int solid = b1.Id;
             Assert.NotNull(b1.execBoolean(new[] { b2 }, SxEntSeg.BOOL_SUBTRACT, true));
-            Assert.Contains(";PSEDIT;MINUS;@ION ;ENTDEL\n;@ENT @PICKID ID " + b1.Id + " PNO 1 VISI 6 IDEND\n;@WINID ID " + b2.Id, Sent("PSEDIT"));
+            Assert.Contains(";PSEDIT;MINUS;@ION ;ENTDEL\n;@ENT @PICKID ID " + solid + " PNO 1 VISI 6 IDEND\n;@WINID ID " + b2.Id, Sent("PSEDIT"));
             Assert.NotNull(b1.execBoolean2(new[] { b2 }, SxEntSeg.BOOL_UNITE, false));
             Assert.Contains(";PSEDIT;PLUS", Sent("PSEDIT"));
             SxFace[] faces = b1.getFaceList();
@@ -55,13 +56,18 @@ namespace sxnet.Tests
             Assert.NotNull(b1.cut(new object[] { l1 }, O, new SxPos(0, 0, 10), new SxPos(1, 1, 1), true));
             b1.createBlend(b1.getEdgeList(), 2, SxEntSeg.BLEND_BALL);
             Assert.Contains(".RADIUS 2.00000000", Sent("BLEND"));
+            // each edit leaves a new solid, whose faces are read again
+            faces = b1.getFaceList();
             b1.createShell(faces, 1, SxEntSeg.SHELL_INNER);
-            Assert.Contains(";SHELL;FREE;ISID\n;@ENT @PICKID ID " + b1.Id + " PNO 1 MID 1 FNO 1\n P 50.00000000 0.00000000 0.00000000 VISI 6 IDEND\n", Sent("SHELL"));
+            Assert.Contains(";SHELL;FREE;ISID\n;@ENT @PICKID ID " + faces[0].id + " PNO 1 MID 1 FNO 1\n P 50.00000000 0.00000000 0.00000000 VISI 6 IDEND\n", Sent("SHELL"));
+            faces = b1.getFaceList();
             b1.createTaperRad(faces, faces[0], Math.PI / 36);
             Assert.Contains(".ANG 5.000000000000\n:", Sent("FAADJ"));
-            b1.offset3D(faces, 2);
+            b1.offset3D(b1.getFaceList(), 2);
             Assert.Contains(";FAADJ;OFFSET\n.OFWD01 2.00000000\n", Sent("FAADJ"));
 
+            // b1 is now a free-form solid (87); the stand-in answers copies as of a block, so they start from one
+            b1 = SxEntSeg.createBlock3D(O, 10, 20, 30, 0, 0, 0);
             b1.move(new SxVec(1, 2, 3));
             Assert.Contains(";TRANS5;MOV;@IOFF FEATURE;@IOFF HSCH\n@WINID ID " + b1.Id + " IDEND\n@GO\n.DX 1.00000000 .DY 2.00000000 .DZ 3.00000000 \n:", Sent("TRANS5"));
             b1.moveRad(O, new SxVec(1, 2, 3), 0, 0, Math.PI / 2);

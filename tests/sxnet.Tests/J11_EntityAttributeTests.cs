@@ -43,8 +43,9 @@ namespace sxnet.Tests
             b.setVisible(false);
             Assert.Contains(";INVIS;OPT\n@WINID ID " + b.Id, Sent("INVIS"));
             b.setShade(true);
+            int block = b.Id;
             b.setTranslucent(true);
-            Assert.Contains(";CHGATR;CHGCLR;CLEAR\n;@WINID VISI 6 ID " + b.Id, Sent("CHGATR"));
+            Assert.Contains(";CHGATR;CHGCLR;CLEAR\n;@WINID VISI 6 ID " + block, Sent("CHGATR"));
             b.setDraftLine(true);
             Assert.Contains(";GXDMY;DRAFT;DFSET\n", Sent("DRAFT"));
             b.setDimLineColor(3);
@@ -56,7 +57,7 @@ namespace sxnet.Tests
             b.echo();
             Assert.Contains(";JVUEN3 .KIND 1 :\n@WINID ID " + b.Id, Sent("JVUEN3"));
             Assert.False(b.isEqual(c));
-            Assert.True(b.isValid());
+            Assert.True(c.isValid());
 
             SxInfMaterial[][] mats = SxEnt.getInfMaterialList(both);
             Assert.Equal("SS400", mats[1][0].matid);

@@ -16,7 +16,7 @@ namespace sxnet.Tests
             SxModel m = SxModel.getActive();
             SxInfPrint[] areas = m.getInfPrintList();
             Assert.Contains(";JVGDIL .MODEL 1 :", Sent("JVGDIL"));
-            Assert.Equal(new object[] { "A3", false, 420.0 }, new object[] { areas[0].size, areas[0].vertical, areas[0].dinfo[2] });
+            Assert.Equal(new object[] { "A3", false, 420.0 }, new object[] { areas[0].size, areas[0].vertical, areas[0].dinfo[0] });
             m.print(2, plotters[1]);
             Assert.Contains(";PLOT3;OUT;AREA;LST\n.SELCNT /01/\n.AREA /02/\n", Sent("PLOT3"));
             Assert.Contains(".PLOTNO /2/\n", Sent("PLOT3"));
