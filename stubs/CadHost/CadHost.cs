@@ -154,7 +154,7 @@ namespace CadHost
             Match kind = Regex.Match(request, Regex.Escape(code) + @"\s+\.KIND (\d+)");
             string file = Path.Combine(replyFolder, code + ".KIND" + kind.Groups[1].Value + ".xml");
             Match word = Regex.Match(request, Regex.Escape(code) + @";(\w+)");
-            if (!kind.Success || !File.Exists(file)) file = Path.Combine(replyFolder, code + "." + word.Groups[1].Value + ".xml");
+            if ((!kind.Success || !File.Exists(file)) && word.Success) file = Path.Combine(replyFolder, code + "." + word.Groups[1].Value + ".xml");
             if (!File.Exists(file)) file = Path.Combine(replyFolder, code + ".xml");
             return File.Exists(file) ? File.ReadAllText(file) : "";
         }

@@ -66,7 +66,8 @@ namespace sxnet.Tests
             b1.offset3D(b1.getFaceList(), 2);
             Assert.Contains(";FAADJ;OFFSET\n.OFWD01 2.00000000\n", Sent("FAADJ"));
 
-            // b1 is now a free-form solid (87); the stand-in answers copies as of a block, so they start from one
+            // b1 is now a free-form solid (87); the stand-in answers copies as of a block, so they
+            // start from one
             b1 = SxEntSeg.createBlock3D(O, 10, 20, 30, 0, 0, 0);
             b1.move(new SxVec(1, 2, 3));
             Assert.Contains(";TRANS5;MOV;@IOFF FEATURE;@IOFF HSCH\n@WINID ID " + b1.Id + " IDEND\n@GO\n.DX 1.00000000 .DY 2.00000000 .DZ 3.00000000 \n:", Sent("TRANS5"));
