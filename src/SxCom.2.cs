@@ -166,9 +166,8 @@ namespace sxnet {
 		public SxInfPlot getInfDefPlot() {
 			if (inf_defplot == null) return null;
 
-			// This returns the held instance itself, not a copy, so changes the caller makes show
-			// up in this object and in later calls.
-			return inf_defplot;
+			// This returns a copy, so changes the caller makes do not alter the stored default plot.
+			return new SxInfPlot(inf_defplot);
 		}
 
 		public SxInfPart getInfPart() {
