@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.IO;
 using System.Xml;
+using System.Globalization;
 
 namespace sxnet 
 {
@@ -29,6 +30,7 @@ namespace sxnet
 				switch(nType) {
 				case XmlNodeType.Element:
 					nodeName = reader.Name;
+					bool isEmpty = reader.IsEmptyElement;
 					if(debug == true) {
 						Console.Write("<" + reader.Name);
 					}
@@ -81,6 +83,8 @@ namespace sxnet
 					}
 					// 子供たちのを用意
 					createObject(nodeName, attrs);
+					// A self-closing element has no end tag, so its end-tag step is taken here.
+					if(isEmpty) goto case XmlNodeType.EndElement;
 					break;
 				case XmlNodeType.EndElement:
 					nodeName = reader.Name;
@@ -717,9 +721,9 @@ namespace sxnet
 							break;
 						case "sx_double":
 							if(str != "") {
-								// The text is parsed with the current culture, so the decimal
-								// separator depends on the machine's settings.
-								d_value = Double.Parse(str);
+								// The text is parsed with the invariant culture, so the decimal
+								// separator does not depend on the machine's settings.
+								d_value = Double.Parse(str, CultureInfo.InvariantCulture);
 								if(d_value_list == null) d_value_list = new SxObjArray();
 								d_value_list.addElement(d_value);
 							}
