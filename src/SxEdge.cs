@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace sxnet
 {
@@ -254,9 +255,9 @@ namespace sxnet
                     cmnd[0] = ";JVVEC .KIND 1 ";
                 }
                 cmnd[0] += string.Format(".ENTID {0} .PRMNO {1} .EDGENO {2} .CSGSOL {3}", id, prmno, edgeno, csgsol);
-                // Coordinates are written with 8 decimal places using the current culture's number
+                // Coordinates are written with 8 decimal places using the invariant culture's number
                 // format.
-                cmnd[1] = string.Format(".PX {0:F8} .PY {1:F8} .PZ {2:F8} :", pnt.x, pnt.y, pnt.z);
+                cmnd[1] = string.Format(CultureInfo.InvariantCulture, ".PX {0:F8} .PY {1:F8} .PZ {2:F8} :", pnt.x, pnt.y, pnt.z);
                 cmnd[2] = ";@JVEND";
                 com.exec(cmnd, false);
                 return com.getPos();
@@ -390,7 +391,7 @@ namespace sxnet
                 cmnd[0] = ";JVVEC .KIND 1 ";
                 cmnd[0] += string.Format(".ENTID {0} .PRMNO {1} .EDGENO {2} .CSGSOL {3}",
                                                 id, prmno, edgeno, csgsol);
-                cmnd[1] = string.Format(".PX {0:F8} .PY {1:F8} .PZ {2:F8} :", pnt.x, pnt.y, pnt.z);
+                cmnd[1] = string.Format(CultureInfo.InvariantCulture, ".PX {0:F8} .PY {1:F8} .PZ {2:F8} :", pnt.x, pnt.y, pnt.z);
                 cmnd[2] = ";@JVEND";
                 com.exec(cmnd, false);
                 return com.getVec();
@@ -470,15 +471,16 @@ namespace sxnet
                     if (list != null)
                     {
                         count = 0;
-                        // clist is indexed by the same i as edgelist, so it is expected to have
-                        // one count per input entry, null ones included.
-                        for (int i = 0; i < clist.Length; i++)
+                        // clist holds one count per non-null edge, in the order the edges were
+                        // sent, so it is read with its own cursor k.
+                        int k = 0;
+                        for (int i = 0; i < edgelist.Length && k < clist.Length; i++)
                         {
                             // A count of 0, or a null edge, gives a null entry instead of an empty
                             // array.
-                            if (clist[i] != 0 && edgelist[i] != null)
+                            if (edgelist[i] != null && clist[k++] != 0)
                             {
-                                for (int j = 0; j < clist[i]; j++)
+                                for (int j = 0; j < clist[k - 1]; j++)
                                 {
                                     mlist.Add(list[count++]);
                                 }
