@@ -542,8 +542,8 @@ namespace sxnet
                 SxPos pnt1 = face.getCenterPoint();
 
                 SxSys.clear_str(str);
-                // Unlike the other mirror-copy scripts, this header does not switch DEL off.
-                str[n++] = ";COPY5;MIR;@IOFF FEATURE";
+                // As in the other mirror-copy scripts, this header switches FEATURE and DEL off.
+                str[n++] = ";COPY5;MIR;@IOFF FEATURE;@IOFF DEL";
                 if(attr == true) str[n]   = ";@ION ATR";
                 else             str[n]   = ";@IOFF ATR";
                 if(layer == true) str[n] += ";@ION LAY";
