@@ -641,6 +641,10 @@ namespace sxnet
                     }
                     if (grp != null)
                     {
+                        if (cc == 0)
+                        {
+                            c++;
+                        }
                         for (int i = 0; i < grp.Length; i++)
                         {
                             cmds[c++] = String.Format(";@GRPID ID {0} IDEND", grp[i].id);
