@@ -2179,11 +2179,11 @@ namespace sxnet
                 cmd[cmd_no]=";PATREE;TREESAVE";
                 if (detail)
                 {
-                    cmd[cmd_no] += "@ION;DTL"; // 部品属性情報も出力する
+                    cmd[cmd_no] += ";@ION;DTL"; // 部品属性情報も出力する
                 }
                 else
                 {
-                    cmd[cmd_no] += "@IOFF;DTL"; // 部品属性情報を出力しない
+                    cmd[cmd_no] += ";@IOFF;DTL"; // 部品属性情報を出力しない
                 }
                 cmd_no++;
 
@@ -3733,6 +3733,10 @@ namespace sxnet
 
                 for (int i = 0; i < collisionlist.Length; i++)
                 {
+                    if (collisionlist[i] == null || collisionlist[i].partlist1 == null || collisionlist[i].partlist2 == null)
+                    {
+                        continue;
+                    }
 
                     // Each collision pair starts with a "0" line, then the first list's IDs and
                     // @GO, then the second list's IDs and @GO.
