@@ -938,7 +938,7 @@ public partial class SxEntSeg : SxEnt
             // This element is cut on its own, and the instance then takes on the id, prmno and
             // type of the last returned element.
             SxEntSeg[] parts = SxEntSeg.cut(new SxEntSeg[] { this },facelist,rpnt,trim);
-			if (parts != null)
+			if (parts != null && parts.Length > 0)
 			{
 				// The last entry comes from the still-valid originals when there are any,
 				// otherwise from the newly created elements.
