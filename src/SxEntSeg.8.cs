@@ -439,7 +439,7 @@ namespace sxnet
                 }
                 else
                 {
-                    opt.angletype = (int)(SxOptAngleDim.ANGLETYPE.NOR);
+                    opt.angletype = SxOptAngleDim.ANG_ACUTE;
                 }
 
                 return createAngleDim(obj1, obj2, pnt, opt);
