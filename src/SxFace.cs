@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace sxnet
 {
@@ -222,16 +223,18 @@ namespace sxnet
                     if (s_edgelist != null)
                     {
                         cnt = 0;
-                        // cntlist holds one edge count per face, and s_edgelist holds all the
+                        // cntlist holds one edge count per non-null face, in the order the faces
+                        // were sent, so it is read with its own cursor k; s_edgelist holds all the
                         // edges back to back. For example, counts 3, 0, 2 give edges 0 to 2 to
                         // face 0, none to face 1 and edges 3 to 4 to face 2.
-                        for (int i = 0; i < cntlist.Length; i++)
+                        int k = 0;
+                        for (int i = 0; i < facelist.Length && k < cntlist.Length; i++)
                         {
-                            // Indexing by i assumes cntlist runs parallel to facelist. A null face
-                            // or a zero count yields null for that face, not an empty array.
-                            if (cntlist[i] != 0 && facelist[i] != null)
+                            // A null face or a zero count yields null for that face, not an empty
+                            // array.
+                            if (facelist[i] != null && cntlist[k++] != 0)
                             {
-                                for (int j = 0; j < cntlist[i]; j++)
+                                for (int j = 0; j < cntlist[k - 1]; j++)
                                 {
                                     buf.Add( s_edgelist[cnt++] );
                                 }
@@ -328,9 +331,9 @@ namespace sxnet
                 }
 
                 command[0] += string.Format( ".ENTID {0} .PRMNO {1} .FACENO {2} .CSGSOL {3}", id, prmno, faceno, csgsol );
-                // F8 writes each coordinate with eight decimals in the current culture's number
+                // F8 writes each coordinate with eight decimals in the invariant culture's number
                 // format.
-                command[1] = string.Format( ".PX {0:F8} .PY {1:F8} .PZ {2:F8} :", pnt.x, pnt.y, pnt.z );
+                command[1] = string.Format( CultureInfo.InvariantCulture, ".PX {0:F8} .PY {1:F8} .PZ {2:F8} :", pnt.x, pnt.y, pnt.z );
                 command[2] = ";@JVEND";
                 sxcom.exec( command, false );
                 return sxcom.getPos();
@@ -488,7 +491,7 @@ namespace sxnet
                 command[0] = ";JVVEC .KIND 1 ";
                 // This line puts a comma after the ENTID value, unlike the same key in getOnPoint.
                 command[0] += string.Format( ".ENTID {0}, .PRMNO {1} .FACENO {2} .CSGSOL {3}", id, prmno, faceno, csgsol );
-                command[1] = string.Format( ".PX {0:F8} .PY {1:F8} .PZ {2:F8} :", pnt.x, pnt.y, pnt.z );
+                command[1] = string.Format( CultureInfo.InvariantCulture, ".PX {0:F8} .PY {1:F8} .PZ {2:F8} :", pnt.x, pnt.y, pnt.z );
                 command[2] = ";@JVEND";
                 sxcom.exec( command, false );
                 return sxcom.getVec();
