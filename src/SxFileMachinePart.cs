@@ -578,7 +578,7 @@ namespace sxnet
 				cmd[cmdcount++] = string.Format(@".ATR3 /{0}   / :", atr3val);
 				
 				cmd[cmdcount++] = string.Format(@"..HOLATR /{0}/", _part_inf.holeatr);
-				cmd[cmdcount++] = string.Format(@"..HOLTEG /{0}/", _part_inf.holeatr);
+				cmd[cmdcount++] = string.Format(@"..HOLTEG /{0}/", _part_inf.trough_hole);
 				cmd[cmdcount++] = string.Format(@"..HOLNUM /{0}/", _part_inf.hole_number);
 				cmd[cmdcount++] = @"..NPARM1 /16777216/";
 				
