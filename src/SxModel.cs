@@ -2481,8 +2481,8 @@ namespace sxnet
 				cmdbuf[no++] = ".ANGLE /000/";
 				cmdbuf[no++] = ".FMINF / /";
 
-	            delX = epnt.x - spnt.x;
-	            delY = epnt.y - spnt.y;
+	            delX = System.Math.Abs(epnt.x - spnt.x);
+	            delY = System.Math.Abs(epnt.y - spnt.y);
 
 	            // Start and end points must differ in both x and y; otherwise error 3 is raised.
 	            if (System.Math.Abs(delX) < 0.000001 || System.Math.Abs(delY) < 0.000001) {
