@@ -1478,6 +1478,10 @@ namespace sxnet
                 {
                     win = setActive();
                 }
+                else
+                {
+                    win.setActive();
+                }
                 // This clears every slot so that, when the command does not fill one (for example
                 // cmd[1] for a local view or cmd[3..4] for a section view), no earlier text is
                 // sent.
