@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 using SxX = sxnet.SxException;
 
@@ -133,7 +134,7 @@ namespace sxnet{
 				String[] strmac = new String[2];
 				SxCom com = SxSys.getSxCom();
 
-				strmac[0] = String.Format(";JVGAPI .MODEL {0} .WFNO {1} .PLNO {2}",
+				strmac[0] = String.Format(CultureInfo.InvariantCulture, ";JVGAPI .MODEL {0} .WFNO {1} .PLNO {2}",
 										plane_wf.model_id,plane_wf.wfno,plane_no);
 				strmac[1] = ";@JVEND";
 
@@ -180,7 +181,7 @@ namespace sxnet{
 					// order.
 					if( plane_list[c] != null && plane_list[c].plane_wf != null && 
 						plane_list[c].plane_no != 0 ){
-						strmac[index++] = String.Format(".MODEL {0} .WFNO {1} .PLNO {2} :",
+						strmac[index++] = String.Format(CultureInfo.InvariantCulture, ".MODEL {0} .WFNO {1} .PLNO {2} :",
 											plane_list[c].plane_wf.model_id,plane_list[c].plane_wf.wfno,
 											plane_list[c].plane_no);
 					}
@@ -289,7 +290,7 @@ namespace sxnet{
 				// Switches back to the assembly window that was active on entry, because the
 				// command is issued from there while picking the surface by id.
 				sys_inf.active_window.setActive();
-				strmac[0] = String.Format(";PLNVWP @PLNVWP @AUTOVW ={0}"+
+				strmac[0] = String.Format(CultureInfo.InvariantCulture, ";PLNVWP @PLNVWP @AUTOVW ={0}"+
 									" ;@ENT @PICKID ID {1} IDEND", 
 										vs.vsno, vs.refid);
 				// Answers the confirmation prompt automatically so the macro does not wait for a
@@ -368,13 +369,13 @@ namespace sxnet{
 				SxPos pos4 = new SxPos(org.x+10.0d*_x.x, org.y+10.0d*_x.y, org.z+10.0d*_x.z);
 
 				strmac[0] = ";PLNNOR";
-				strmac[1] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+				strmac[1] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 									pos1.x, pos1.y, pos1.z);
-				strmac[2] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+				strmac[2] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 									pos2.x, pos2.y, pos2.z);
-				strmac[3] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+				strmac[3] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 									pos3.x, pos3.y, pos3.z);
-				strmac[4] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+				strmac[4] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 									pos4.x, pos4.y, pos4.z);
 				strmac[5] = ";@JVEND";
 
@@ -422,8 +423,8 @@ namespace sxnet{
 
 				// Starts an interactive offset of this plane in its window; the next line supplies
 				// the target position as a hit in that window.
-				strmac[0] = String.Format("@PLNOFS ={0} ={1}", wnd.pdno, plane_no);
-				strmac[1] = String.Format("@POS @HIT S {0} X {1:F8} Y {2:F8} Z {3:F8},",	// オフセット位置
+				strmac[0] = String.Format(CultureInfo.InvariantCulture, "@PLNOFS ={0} ={1}", wnd.pdno, plane_no);
+				strmac[1] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT S {0} X {1:F8} Y {2:F8} Z {3:F8},",	// オフセット位置
 									wnd.pdno, pos.x, pos.y, pos.z);
 				strmac[2] = ";@JVEND";
 
@@ -460,7 +461,7 @@ namespace sxnet{
 				if( wnd == null ) throw SxX.createException(3);
 
 				// A signed distance along the window Z axis; F8 gives eight decimals.
-				strmac[0] = String.Format("@PLNOFS ={0} ={1} ={2:F8}", wnd.pdno, plane_no, offset);
+				strmac[0] = String.Format(CultureInfo.InvariantCulture, "@PLNOFS ={0} ={1} ={2:F8}", wnd.pdno, plane_no, offset);
 				strmac[1] = ";@JVEND";
 
 				com.exec(strmac, false);
@@ -525,7 +526,7 @@ namespace sxnet{
 				// The plane is made visible first so activation also shows models that belong to
 				// it but were hidden.
 				window.setVisibleAsmPlane(this,true);
-				strmac[0] = String.Format(";PLNAVW {0} {1}", window.pdno,plane_no);
+				strmac[0] = String.Format(CultureInfo.InvariantCulture, ";PLNAVW {0} {1}", window.pdno,plane_no);
 				strmac[1] = ";@JVEND";
 
 				com.exec(strmac, false);
@@ -601,7 +602,7 @@ namespace sxnet{
 
 				name = plane_vs.getInf().name;
 
-				strmac[0] = String.Format(";PLNDEL ={0} /{1}/", wnd.pdno, name);
+				strmac[0] = String.Format(CultureInfo.InvariantCulture, ";PLNDEL ={0} /{1}/", wnd.pdno, name);
 				// Confirms the delete prompt without user input.
 				strmac[1] = ".MSG /YES/";
 				strmac[2] = ";@JVEND";
@@ -650,9 +651,9 @@ namespace sxnet{
 				SxWindow tops = SxSys.getInf().active_window;
 
 				if( all ){
-					strmac[0] = String.Format(";JVGVAL .PDNO {0} .AMODE 1 :",tops.pdno);
+					strmac[0] = String.Format(CultureInfo.InvariantCulture, ";JVGVAL .PDNO {0} .AMODE 1 :",tops.pdno);
 				}else{
-					strmac[0] = String.Format(";JVGVAL .PDNO {0} .AMODE 2 :",tops.pdno);
+					strmac[0] = String.Format(CultureInfo.InvariantCulture, ";JVGVAL .PDNO {0} .AMODE 2 :",tops.pdno);
 				}
 				strmac[1] = ";@JVEND";
 
@@ -861,7 +862,7 @@ namespace sxnet{
 				SxWindow wnd = getWindow();
 				if( wnd == null ) throw SxX.createException(3);
 
-				strmac[0] = String.Format(";@PLNUND {0} {1}", wnd.pdno, plane_no);
+				strmac[0] = String.Format(CultureInfo.InvariantCulture, ";@PLNUND {0} {1}", wnd.pdno, plane_no);
 				strmac[1] = ";@JVEND";
 
 				com.exec(strmac, false);
@@ -900,7 +901,7 @@ namespace sxnet{
 				SxWindow[] wnd_list = getWindow(plane_list);
 				for( int c = 0; c < plane_list.Length; c++ ){
 					if( plane_list[c] != null && wnd_list[c] != null ){
-						strmac[index++] = String.Format(";@PLNUND {0} {1}", 
+						strmac[index++] = String.Format(CultureInfo.InvariantCulture, ";@PLNUND {0} {1}", 
 														wnd_list[c].pdno, plane_list[c].plane_no);
 					}
 				}
@@ -938,7 +939,7 @@ namespace sxnet{
 				SxWindow wnd = getWindow();
 				if( wnd == null ) throw SxX.createException(3);
 
-				strmac[0] = String.Format(";@PLNUSV {0} {1}", wnd.pdno, plane_no);
+				strmac[0] = String.Format(CultureInfo.InvariantCulture, ";@PLNUSV {0} {1}", wnd.pdno, plane_no);
 				strmac[1] = ";@JVEND";
 
 				com.exec(strmac, false);
@@ -976,7 +977,7 @@ namespace sxnet{
 				SxWindow[] wnd_list = getWindow(plane_list);
 				for( int c = 0; c < plane_list.Length; c++ ){
 					if( plane_list[c] != null && wnd_list[c] != null ){
-						strmac[index++] = String.Format(";@PLNUSV {0} {1}", 
+						strmac[index++] = String.Format(CultureInfo.InvariantCulture, ";@PLNUSV {0} {1}", 
 														wnd_list[c].pdno, plane_list[c].plane_no);
 					}
 				}
@@ -1083,7 +1084,7 @@ namespace sxnet{
 				String[] strmac = new String[2];
 				SxCom com = SxSys.getSxCom();
 
-				strmac[0] = String.Format(";JVAPD .MODEL {0} .WFNO {1} .PLNO {2}", 
+				strmac[0] = String.Format(CultureInfo.InvariantCulture, ";JVAPD .MODEL {0} .WFNO {1} .PLNO {2}", 
 											plane_wf.model_id, plane_wf.wfno, plane_no);
 				strmac[1] = ";@JVEND";
 					
@@ -1133,7 +1134,7 @@ namespace sxnet{
 				for( int c = 0; c < plane_list.Length; c++ ){
 					if( plane_list[c] != null && plane_list[c].plane_wf != null && 
 						plane_list[c].plane_no != 0 ){
-						strmac[index++] = String.Format(".MODEL {0} .WFNO {1} .PLNO {2} :",
+						strmac[index++] = String.Format(CultureInfo.InvariantCulture, ".MODEL {0} .WFNO {1} .PLNO {2} :",
 											plane_list[c].plane_wf.model_id,plane_list[c].plane_wf.wfno,
 											plane_list[c].plane_no);
 					}
@@ -1257,19 +1258,19 @@ namespace sxnet{
 				// 全てが無効
 				if( mode == 0 ) throw SxX.createException(3); 
 
-				strmac[c++] = String.Format(";JVSMT .MID {0} .VWNO {1} .PLNO {2} .KIND 1 .MODE {3}", 
+				strmac[c++] = String.Format(CultureInfo.InvariantCulture, ";JVSMT .MID {0} .VWNO {1} .PLNO {2} .KIND 1 .MODE {3}", 
 					plane_wf.model_id,plane_wf.wfno,plane_no,mode);
 				// Unused fields are still sent as zero vectors or a zero origin; mode tells the
 				// macro which of them to apply.
-				strmac[c++] = String.Format(".ZVECX {0:F16}",z_vec.x);
-				strmac[c++] = String.Format(".ZVECY {0:F16}",z_vec.y);
-				strmac[c++] = String.Format(".ZVECZ {0:F16}",z_vec.z);
-				strmac[c++] = String.Format(".XVECX {0:F16}",x_vec.x);
-				strmac[c++] = String.Format(".XVECY {0:F16}",x_vec.y);
-				strmac[c++] = String.Format(".XVECZ {0:F16}",x_vec.z);
-				strmac[c++] = String.Format(".ORGX {0:F8}",pos.x);
-				strmac[c++] = String.Format(".ORGY {0:F8}",pos.y);
-				strmac[c++] = String.Format(".ORGZ {0:F8}",pos.z);
+				strmac[c++] = String.Format(CultureInfo.InvariantCulture, ".ZVECX {0:F16}",z_vec.x);
+				strmac[c++] = String.Format(CultureInfo.InvariantCulture, ".ZVECY {0:F16}",z_vec.y);
+				strmac[c++] = String.Format(CultureInfo.InvariantCulture, ".ZVECZ {0:F16}",z_vec.z);
+				strmac[c++] = String.Format(CultureInfo.InvariantCulture, ".XVECX {0:F16}",x_vec.x);
+				strmac[c++] = String.Format(CultureInfo.InvariantCulture, ".XVECY {0:F16}",x_vec.y);
+				strmac[c++] = String.Format(CultureInfo.InvariantCulture, ".XVECZ {0:F16}",x_vec.z);
+				strmac[c++] = String.Format(CultureInfo.InvariantCulture, ".ORGX {0:F8}",pos.x);
+				strmac[c++] = String.Format(CultureInfo.InvariantCulture, ".ORGY {0:F8}",pos.y);
+				strmac[c++] = String.Format(CultureInfo.InvariantCulture, ".ORGZ {0:F8}",pos.z);
 				strmac[c++] = ":";
 				strmac[c++] = ";@JVEND";
 
@@ -1353,17 +1354,17 @@ namespace sxnet{
 						// 無効の場合はバイパスする
 						if( mode != 0 ){
 
-							strmac[index++] = String.Format(".MID {0} .VWNO {1} .PLNO {2} .KIND 1 .MODE {3}", 
+							strmac[index++] = String.Format(CultureInfo.InvariantCulture, ".MID {0} .VWNO {1} .PLNO {2} .KIND 1 .MODE {3}", 
 							parm.plane.plane_wf.model_id,parm.plane.plane_wf.wfno,parm.plane.plane_no,mode);
-							strmac[index++] = String.Format(".ZVECX {0:F16}",z_vec.x);
-							strmac[index++] = String.Format(".ZVECY {0:F16}",z_vec.y);
-							strmac[index++] = String.Format(".ZVECZ {0:F16}",z_vec.z);
-							strmac[index++] = String.Format(".XVECX {0:F16}",x_vec.x);
-							strmac[index++] = String.Format(".XVECY {0:F16}",x_vec.y);
-							strmac[index++] = String.Format(".XVECZ {0:F16}",x_vec.z);
-							strmac[index++] = String.Format(".ORGX {0:F8}",pos.x);
-							strmac[index++] = String.Format(".ORGY {0:F8}",pos.y);
-							strmac[index++] = String.Format(".ORGZ {0:F8}",pos.z);
+							strmac[index++] = String.Format(CultureInfo.InvariantCulture, ".ZVECX {0:F16}",z_vec.x);
+							strmac[index++] = String.Format(CultureInfo.InvariantCulture, ".ZVECY {0:F16}",z_vec.y);
+							strmac[index++] = String.Format(CultureInfo.InvariantCulture, ".ZVECZ {0:F16}",z_vec.z);
+							strmac[index++] = String.Format(CultureInfo.InvariantCulture, ".XVECX {0:F16}",x_vec.x);
+							strmac[index++] = String.Format(CultureInfo.InvariantCulture, ".XVECY {0:F16}",x_vec.y);
+							strmac[index++] = String.Format(CultureInfo.InvariantCulture, ".XVECZ {0:F16}",x_vec.z);
+							strmac[index++] = String.Format(CultureInfo.InvariantCulture, ".ORGX {0:F8}",pos.x);
+							strmac[index++] = String.Format(CultureInfo.InvariantCulture, ".ORGY {0:F8}",pos.y);
+							strmac[index++] = String.Format(CultureInfo.InvariantCulture, ".ORGZ {0:F8}",pos.z);
 							strmac[index++] = ":";
 						}
 					}

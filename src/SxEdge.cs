@@ -76,7 +76,7 @@ namespace sxnet
                 cmnd[cnt++] = ";JVGEOM";
                 // Parameters are sent in the order id, prmno, edgeno, csgsol, and the trailing ":"
                 // ends the parameter list.
-                cmnd[cnt++] = string.Format(".ENTID {0} .PRMNO {1} .EDGENO {2} .CSGSOL {3} :", this.id, this.prmno, this.edgeno, this.csgsol);
+                cmnd[cnt++] = string.Format(CultureInfo.InvariantCulture, ".ENTID {0} .PRMNO {1} .EDGENO {2} .CSGSOL {3} :", this.id, this.prmno, this.edgeno, this.csgsol);
                 cmnd[cnt++] = ";@JVEND";
                 swp.exec(cmnd, false);
                 return swp.getGeomEdge();
@@ -116,7 +116,7 @@ namespace sxnet
                     {
                         if (edgelist[i] != null)
                         {
-                            cmnd[cnt++] = string.Format(".ENTID {0} .PRMNO {1} .EDGENO {2} .CSGSOL {3} :", edgelist[i].id, edgelist[i].prmno, edgelist[i].edgeno, edgelist[i].csgsol);
+                            cmnd[cnt++] = string.Format(CultureInfo.InvariantCulture, ".ENTID {0} .PRMNO {1} .EDGENO {2} .CSGSOL {3} :", edgelist[i].id, edgelist[i].prmno, edgelist[i].edgeno, edgelist[i].csgsol);
                         }
                     }
                     // The batch is ended with @GO before @JVEND.
@@ -181,7 +181,7 @@ namespace sxnet
                 string[] cmnd = new string[2];
                 // JVUENT sends csgsol as .DSPID and puts edgeno last, unlike the JVGEOM parameter
                 // order.
-                cmnd[0] = string.Format(";JVUENT .KIND 5 .ENTID {0} .PRMNO {1} .DSPID {2} .EDGENO {3}", id, prmno, csgsol, edgeno);
+                cmnd[0] = string.Format(CultureInfo.InvariantCulture, ";JVUENT .KIND 5 .ENTID {0} .PRMNO {1} .DSPID {2} .EDGENO {3}", id, prmno, csgsol, edgeno);
                 cmnd[1] = ";@JVEND";
                 com.exec(cmnd, false);
                 return com.getPosList();
@@ -212,7 +212,7 @@ namespace sxnet
                 SxCom com = SxSys.getSxCom();
                 string[] cmnd = new string[2];
                 // KIND 8 asks for the middle point, and the reply is read as a single position.
-                cmnd[0] = string.Format(";JVUENT .KIND 8 .ENTID {0} .PRMNO {1} .DSPID {2} .EDGENO {3}", id, prmno, csgsol, edgeno);
+                cmnd[0] = string.Format(CultureInfo.InvariantCulture, ";JVUENT .KIND 8 .ENTID {0} .PRMNO {1} .DSPID {2} .EDGENO {3}", id, prmno, csgsol, edgeno);
                 cmnd[1] = ";@JVEND";
                 com.exec(cmnd, false);
                 return com.getPos();
@@ -254,7 +254,7 @@ namespace sxnet
                 {
                     cmnd[0] = ";JVVEC .KIND 1 ";
                 }
-                cmnd[0] += string.Format(".ENTID {0} .PRMNO {1} .EDGENO {2} .CSGSOL {3}", id, prmno, edgeno, csgsol);
+                cmnd[0] += string.Format(CultureInfo.InvariantCulture, ".ENTID {0} .PRMNO {1} .EDGENO {2} .CSGSOL {3}", id, prmno, edgeno, csgsol);
                 // Coordinates are written with 8 decimal places using the invariant culture's number
                 // format.
                 cmnd[1] = string.Format(CultureInfo.InvariantCulture, ".PX {0:F8} .PY {1:F8} .PZ {2:F8} :", pnt.x, pnt.y, pnt.z);
@@ -286,7 +286,7 @@ namespace sxnet
                 SxCom com = SxSys.getSxCom();
                 string[] cmnd = new string[2];
                 // KIND 7 asks for the length, and the reply is read as SxInfMass.
-                cmnd[0] = string.Format(";JVUENT .KIND 7 .ENTID {0} .PRMNO {1} .DSPID {2} .EDGENO {3} :", id, prmno, csgsol, edgeno);
+                cmnd[0] = string.Format(CultureInfo.InvariantCulture, ";JVUENT .KIND 7 .ENTID {0} .PRMNO {1} .DSPID {2} .EDGENO {3} :", id, prmno, csgsol, edgeno);
                 cmnd[1] = ";@JVEND";
                 com.exec(cmnd, false);
                 return com.getInfMass();
@@ -324,7 +324,7 @@ namespace sxnet
                 {
                     if (edgelist[i] != null)
                     {
-                        cmnd[count++] = string.Format(".KIND 7 .ENTID {0} .PRMNO {1} .DSPID {2} .EDGENO {3} :", edgelist[i].id, edgelist[i].prmno, edgelist[i].csgsol, edgelist[i].edgeno);
+                        cmnd[count++] = string.Format(CultureInfo.InvariantCulture, ".KIND 7 .ENTID {0} .PRMNO {1} .DSPID {2} .EDGENO {3} :", edgelist[i].id, edgelist[i].prmno, edgelist[i].csgsol, edgelist[i].edgeno);
                     }
                 }
                 // count > 1 means at least one non-null edge was added. If every edge is null,
@@ -389,7 +389,7 @@ namespace sxnet
                 // KIND 1 is fixed here, so this sends the same request as getOnPoint(pnt, false)
                 // but reads the reply as a vector.
                 cmnd[0] = ";JVVEC .KIND 1 ";
-                cmnd[0] += string.Format(".ENTID {0} .PRMNO {1} .EDGENO {2} .CSGSOL {3}",
+                cmnd[0] += string.Format(CultureInfo.InvariantCulture, ".ENTID {0} .PRMNO {1} .EDGENO {2} .CSGSOL {3}",
                                                 id, prmno, edgeno, csgsol);
                 cmnd[1] = string.Format(CultureInfo.InvariantCulture, ".PX {0:F8} .PY {1:F8} .PZ {2:F8} :", pnt.x, pnt.y, pnt.z);
                 cmnd[2] = ";@JVEND";
@@ -418,7 +418,7 @@ namespace sxnet
                 SxCom com = SxSys.getSxCom();
                 string[] cmnd = new string[2];
                 // A GXDMY command is sent in the same string before JVUENT KIND 3.
-                cmnd[0] = string.Format(";GXDMY;JVUENT .KIND 3 .ENTID {0} .PRMNO {1} .DSPID {2} .EDGENO {3} :", id, prmno, csgsol, edgeno);
+                cmnd[0] = string.Format(CultureInfo.InvariantCulture, ";GXDMY;JVUENT .KIND 3 .ENTID {0} .PRMNO {1} .DSPID {2} .EDGENO {3} :", id, prmno, csgsol, edgeno);
                 cmnd[1] = ";@JVEND";
                 com.exec(cmnd, false);
                 return com.getFaceList();
@@ -455,7 +455,7 @@ namespace sxnet
                 {
                     if (edgelist[i] != null)
                     {
-                        cmnd[count++] = string.Format(".KIND 3 .ENTID {0} .PRMNO {1} .DSPID {2} .EDGENO {3} :", edgelist[i].id, edgelist[i].prmno, edgelist[i].csgsol, edgelist[i].edgeno);
+                        cmnd[count++] = string.Format(CultureInfo.InvariantCulture, ".KIND 3 .ENTID {0} .PRMNO {1} .DSPID {2} .EDGENO {3} :", edgelist[i].id, edgelist[i].prmno, edgelist[i].csgsol, edgelist[i].edgeno);
                     }
                 }
                 if (count > 1)

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace sxnet
 {
@@ -70,7 +71,7 @@ namespace sxnet
 						// five to a line, starting on the next line. Example with 7 ids: the
 						// header line holds id0, the next line ids 1-4, the next ids 5-6, then "
 						// IDEND".
-						cmd[ind++] = String.Format(";@WINID ID {0}",nent[0].id);
+						cmd[ind++] = String.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}",nent[0].id);
 						for(int i=1;i<nent.Length;i++){
 							// Every fifth id opens a fresh line, so no single script line grows
 							// past five ids.
@@ -78,7 +79,7 @@ namespace sxnet
 								ind++;
 								cmd[ind] = "";
 							}
-							cmd[ind] += String.Format("{0} ",nent[i].id);
+							cmd[ind] += String.Format(CultureInfo.InvariantCulture, "{0} ",nent[i].id);
 						}
 						// Steps past the last partly filled id line so IDEND lands on its own line
 						// and does not overwrite ids.
@@ -88,7 +89,7 @@ namespace sxnet
 			
 					if(eparent != null){
 						for(int i=0;i<eparent.Length;i++){
-							cmd[ind++] = String.Format(";@GRPID ID {0} IDEND",eparent[i].id);
+							cmd[ind++] = String.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND",eparent[i].id);
 						}
 					}
 				}else{
@@ -153,15 +154,15 @@ namespace sxnet
                 // The selection keyword depends on the runtime type: groups use @GRPID and
                 // everything else uses @WINID.
                 if(this is SxEntGrp)
-                    cmd[1] = string.Format("@GRPID ID {0} IDEND",id);
+                    cmd[1] = string.Format(CultureInfo.InvariantCulture, "@GRPID ID {0} IDEND",id);
                 else
-                    cmd[1] = string.Format("@WINID ID {0} IDEND",id);
+                    cmd[1] = string.Format(CultureInfo.InvariantCulture, "@WINID ID {0} IDEND",id);
                     
 				
 				cmd[2] = "@GO";
 				// The offset goes out as .DX/.DY/.DZ with 8 decimals, so components finer than
 				// 1e-8 are lost.
-				cmd[3] = String.Format(".DX {0:F8} .DY {1:F8} .DZ {2:F8} ",
+				cmd[3] = String.Format(CultureInfo.InvariantCulture, ".DX {0:F8} .DY {1:F8} .DZ {2:F8} ",
 					vec.x,vec.y,vec.z);
 				cmd[4] = ":";
 				cmd[5] = ";@JVEND";
@@ -225,7 +226,7 @@ namespace sxnet
 					if(!nent[0].is3d){
 						throw SxException.createException(18);
 					}
-					cmd[ind++] = String.Format(";@WINID ID {0}",nent[0].id);
+					cmd[ind++] = String.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}",nent[0].id);
 
 					// Same packing as setVisible: the first id stays on the @WINID line and later
 					// ids go five to a line, with IDEND on its own line.
@@ -234,7 +235,7 @@ namespace sxnet
 							ind++;
 							cmd[ind] = "";
 						}
-						cmd[ind] += String.Format("{0} ",nent[i].id);
+						cmd[ind] += String.Format(CultureInfo.InvariantCulture, "{0} ",nent[i].id);
 					}
 					ind++;
 					cmd[ind++] = " IDEND";
@@ -245,12 +246,12 @@ namespace sxnet
 						throw SxException.createException(18);
 					}
 					for(int i=0;i<eparent.Length;i++){
-						cmd[ind++] = String.Format(";@GRPID ID {0} IDEND",eparent[i].id);
+						cmd[ind++] = String.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND",eparent[i].id);
 					}
 				}
 				
 				cmd[ind++] = "@GO";
-				cmd[ind++] = String.Format(".DX {0:F8} .DY {1:F8} .DZ {2:F8} ",
+				cmd[ind++] = String.Format(CultureInfo.InvariantCulture, ".DX {0:F8} .DY {1:F8} .DZ {2:F8} ",
 					vec.x,vec.y,vec.z);
 				cmd[ind++] = ":";
 				cmd[ind++] = ";@JVEND";
@@ -299,24 +300,24 @@ namespace sxnet
                 cmd[0] = ";TRANS5;MOV;@IOFF FEATURE";	// 移動
                 cmd[0] += ";@IOFF HSCH";
                 if(this is SxEntGrp)
-                    cmd[1] = string.Format("@GRPID ID {0} IDEND",id);
+                    cmd[1] = string.Format(CultureInfo.InvariantCulture, "@GRPID ID {0} IDEND",id);
                 else
-                    cmd[1] = string.Format("@WINID ID {0} IDEND",id);
+                    cmd[1] = string.Format(CultureInfo.InvariantCulture, "@WINID ID {0} IDEND",id);
                 
 				
 				cmd[2] = "@GO";
 				// The move is given as a pick at the start point, the three rotation angles in
 				// radians at 14 decimals, then a pick at the start point plus vec. The order of
 				// these three lines is the order the command reads them.
-				cmd[3] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+				cmd[3] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 					pnt.x,pnt.y,pnt.z);
 					
-				cmd[4] = String.Format("@CHGTP0 ={0:F14} ={1:F14} ={2:F14}",
+				cmd[4] = String.Format(CultureInfo.InvariantCulture, "@CHGTP0 ={0:F14} ={1:F14} ={2:F14}",
 					angx,angy,angz);
 					
 				// The destination is computed here as pnt + vec. Example: pnt (10,0,0) and vec
 				// (0,5,0) send a second pick at (10,5,0).
-				cmd[5] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+				cmd[5] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 					pnt.x+vec.x,pnt.y+vec.y,pnt.z+vec.z);
 					
 				cmd[6] = ";@JVEND";
@@ -379,14 +380,14 @@ namespace sxnet
 						throw SxException.createException(18);
 					}
 
-					cmd[ind++] = String.Format(";@WINID ID {0}",nent[0].id);
+					cmd[ind++] = String.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}",nent[0].id);
 
 					for(int i=1;i<nent.Length;i++){
 						if(i % 5 == 0){
 							ind++;
 							cmd[ind] = "";
 						}
-						cmd[ind] += String.Format("{0} ",nent[i].id);
+						cmd[ind] += String.Format(CultureInfo.InvariantCulture, "{0} ",nent[i].id);
 					}
 					ind++;
 					cmd[ind++] = " IDEND";
@@ -397,18 +398,18 @@ namespace sxnet
 						throw SxException.createException(18);
 					}
 					for(int i=0;i<eparent.Length;i++){
-						cmd[ind++] = String.Format(";@GRPID ID {0} IDEND",eparent[i].id);
+						cmd[ind++] = String.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND",eparent[i].id);
 					}
 				}
 				
 				cmd[ind++] = "@GO";
-				cmd[ind++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+				cmd[ind++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 					pnt.x,pnt.y,pnt.z);
 					
-				cmd[ind++] = String.Format("@CHGTP0 ={0:F14} ={1:F14} ={2:F14}",
+				cmd[ind++] = String.Format(CultureInfo.InvariantCulture, "@CHGTP0 ={0:F14} ={1:F14} ={2:F14}",
 					angx,angy,angz);
 					
-				cmd[ind++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+				cmd[ind++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 					pnt.x+vec.x,pnt.y+vec.y,pnt.z+vec.z);
 				cmd[ind++] = ";@JVEND";
 				
@@ -664,16 +665,16 @@ namespace sxnet
 
 							// Positions go out at 8 decimals and the axis vectors at 15, so the
 							// axis directions keep more precision than the coordinates.
-							cmd[ind++] = String.Format("{0:F8} {1:F8} {2:F8}"
+							cmd[ind++] = String.Format(CultureInfo.InvariantCulture, "{0:F8} {1:F8} {2:F8}"
 											,mvdata.pnt.x,mvdata.pnt.y,mvdata.pnt.z);
 											
-							cmd[ind++] = String.Format("{0:F8} {1:F8} {2:F8}"
+							cmd[ind++] = String.Format(CultureInfo.InvariantCulture, "{0:F8} {1:F8} {2:F8}"
 											,mvdata.vec.x,mvdata.vec.y,mvdata.vec.z);
 											
-							cmd[ind++] = String.Format("{0:F15} {1:F15} {2:F15}"
+							cmd[ind++] = String.Format(CultureInfo.InvariantCulture, "{0:F15} {1:F15} {2:F15}"
 											,mvdata.zvec.x, mvdata.zvec.y, mvdata.zvec.z);
 											
-							cmd[ind++] = String.Format("{0:F15} {1:F15} {2:F15}"
+							cmd[ind++] = String.Format(CultureInfo.InvariantCulture, "{0:F15} {1:F15} {2:F15}"
 											,mvdata.xvec.x, mvdata.xvec.y, mvdata.xvec.z);
 
 							if(mvdata.child_part){
@@ -686,7 +687,7 @@ namespace sxnet
 							if(entlist_grp != null){
 								cmd[ind] = "";
 								for(int i = 0;i < entlist_grp.Length;i++){
-									cmd[ind] += String.Format("{0} ",entlist_grp[i].id);
+									cmd[ind] += String.Format(CultureInfo.InvariantCulture, "{0} ",entlist_grp[i].id);
 									// After every fifth id (i = 4, 9, ...) a new line starts. If
 									// the count is an exact multiple of five, that new line stays
 									// empty and is not counted, so no blank id line is sent.
@@ -705,7 +706,7 @@ namespace sxnet
 								cmd[ind] = "";
 
 								for(int i = 0;i < entlist_notgrp.Length;i++){
-									cmd[ind] += String.Format("{0} ",entlist_notgrp[i].id);
+									cmd[ind] += String.Format(CultureInfo.InvariantCulture, "{0} ",entlist_notgrp[i].id);
 									if(i % 5 == 4){
 										ind++;
 										cmd[ind] = "";
@@ -769,20 +770,20 @@ namespace sxnet
                 cmd[0] = ";TRANS5;ROT;@IOFF FEATURE";
                 cmd[0] += ";@IOFF HSCH";
                 if(this is SxEntGrp)
-                    cmd[1] = string.Format("@GRPID ID {0} IDEND",id);
+                    cmd[1] = string.Format(CultureInfo.InvariantCulture, "@GRPID ID {0} IDEND",id);
                 else
-                    cmd[1] = string.Format("@WINID ID {0} IDEND",id);
+                    cmd[1] = string.Format(CultureInfo.InvariantCulture, "@WINID ID {0} IDEND",id);
 
                 cmd[2] = "@GO";
-                cmd[3] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+                cmd[3] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 					axis_pnt1.x,axis_pnt1.y,axis_pnt1.z);
 
-				cmd[4] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+				cmd[4] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 					axis_pnt2.x,axis_pnt2.y,axis_pnt2.z);
 					
 				// The API takes radians, but .ANG is written in degrees at 8 decimals. The degree
 				// overloads therefore convert to radians and back.
-				cmd[5] = String.Format(".ANG {0:F8}",SxMatrix3.radToDeg(ang));
+				cmd[5] = String.Format(CultureInfo.InvariantCulture, ".ANG {0:F8}",SxMatrix3.radToDeg(ang));
 				cmd[6] = ":";
 				cmd[7] = ";@JVEND";
 				
@@ -841,14 +842,14 @@ namespace sxnet
 					if(!nent[0].is3d){
 						throw SxException.createException(18);
 					}
-					cmd[ind++] = String.Format(";@WINID ID {0}",nent[0].id);
+					cmd[ind++] = String.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}",nent[0].id);
 
 					for(int i=1;i<nent.Length;i++){
 						if(i % 5 == 0){
 							ind++;
 							cmd[ind] = "";
 						}
-						cmd[ind] += String.Format("{0} ",nent[i].id);
+						cmd[ind] += String.Format(CultureInfo.InvariantCulture, "{0} ",nent[i].id);
 					}
 					ind++;
 					cmd[ind++] = " IDEND";
@@ -859,18 +860,18 @@ namespace sxnet
 						throw SxException.createException(18);
 					}
 					for(int i=0;i<eparent.Length;i++){
-						cmd[ind++] = String.Format(";@GRPID ID {0} IDEND",eparent[i].id);
+						cmd[ind++] = String.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND",eparent[i].id);
 					}
 				}
 				
 				cmd[ind++] = "@GO";
-				cmd[ind++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+				cmd[ind++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 					axis_pnt1.x,axis_pnt1.y,axis_pnt1.z);
 
-				cmd[ind++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+				cmd[ind++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 					axis_pnt2.x,axis_pnt2.y,axis_pnt2.z);
 					
-				cmd[ind++] = String.Format(".ANG {0:F8}",SxMatrix3.radToDeg(ang));
+				cmd[ind++] = String.Format(CultureInfo.InvariantCulture, ".ANG {0:F8}",SxMatrix3.radToDeg(ang));
 				cmd[ind++] = ":";
 				cmd[ind++] = ";@JVEND";
 				
@@ -1039,18 +1040,18 @@ namespace sxnet
                 cmd[0] = ";TRANS5;MIR;@IOFF FEATURE";
                 cmd[0] += ";@IOFF HSCH";
                 if(this is SxEntGrp)
-                    cmd[1] = string.Format("@GRPID ID {0} IDEND",id);
+                    cmd[1] = string.Format(CultureInfo.InvariantCulture, "@GRPID ID {0} IDEND",id);
                 else
-                    cmd[1] = string.Format("@WINID ID {0} IDEND",id);
+                    cmd[1] = string.Format(CultureInfo.InvariantCulture, "@WINID ID {0} IDEND",id);
 				
                 cmd[2] = "@GO";
-                cmd[3] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+                cmd[3] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 					plane_pnt1.x,plane_pnt1.y,plane_pnt1.z);
 
-				cmd[4] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+				cmd[4] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 					plane_pnt2.x,plane_pnt2.y,plane_pnt2.z);
 					
-				cmd[5] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+				cmd[5] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 					plane_pnt3.x,plane_pnt3.y,plane_pnt3.z);
 
 				cmd[6] = ";@JVEND";
@@ -1110,14 +1111,14 @@ namespace sxnet
 					if(!nent[0].is3d){
 						throw SxException.createException(18);
 					}
-					cmd[ind++] = String.Format(";@WINID ID {0}",nent[0].id);
+					cmd[ind++] = String.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}",nent[0].id);
 
 					for(int i=1;i<nent.Length;i++){
 						if(i % 5 == 0){
 							ind++;
 							cmd[ind] = "";
 						}
-						cmd[ind] += String.Format("{0} ",nent[i].id);
+						cmd[ind] += String.Format(CultureInfo.InvariantCulture, "{0} ",nent[i].id);
 					}
 					ind++;
 					cmd[ind++] = " IDEND";
@@ -1128,18 +1129,18 @@ namespace sxnet
 						throw SxException.createException(18);
 					}
 					for(int i=0;i<eparent.Length;i++){
-						cmd[ind++] = String.Format(";@GRPID ID {0} IDEND",eparent[i].id);
+						cmd[ind++] = String.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND",eparent[i].id);
 					}
 				}
 				
 				cmd[ind++] = "@GO";
-				cmd[ind++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+				cmd[ind++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 					plane_pnt1.x,plane_pnt1.y,plane_pnt1.z);
 
-				cmd[ind++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+				cmd[ind++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 					plane_pnt2.x,plane_pnt2.y,plane_pnt2.z);
 					
-				cmd[ind++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+				cmd[ind++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 					plane_pnt3.x,plane_pnt3.y,plane_pnt3.z);
 
 				cmd[ind++] = ";@JVEND";
@@ -1333,12 +1334,12 @@ namespace sxnet
                 cmd[0] += ";@IOFF HSCH";
                 
                 if(this is SxEntGrp)
-                    cmd[1] = string.Format("@GRPID ID {0} IDEND",id);
+                    cmd[1] = string.Format(CultureInfo.InvariantCulture, "@GRPID ID {0} IDEND",id);
                 else
-                    cmd[1] = string.Format("@WINID ID {0} IDEND",id);
+                    cmd[1] = string.Format(CultureInfo.InvariantCulture, "@WINID ID {0} IDEND",id);
 
                 cmd[2] = "@GO";
-                cmd[3] = String.Format("@ENT @PICKID ID {0} PNO {1} FNO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
+                cmd[3] = String.Format(CultureInfo.InvariantCulture, "@ENT @PICKID ID {0} PNO {1} FNO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
 					face.id,face.prmno,face.faceno,face.csgsol,pnt.x,pnt.y,pnt.z);
 					
 				cmd[4] = ";@JVEND";
@@ -1409,14 +1410,14 @@ namespace sxnet
 					if(!nent[0].is3d){
 						throw SxException.createException(18);
 					}
-					cmd[ind++] = String.Format(";@WINID ID {0}",nent[0].id);
+					cmd[ind++] = String.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}",nent[0].id);
 
 					for(int i=1;i<nent.Length;i++){
 						if(i % 5 == 0){
 							ind++;
 							cmd[ind] = "";
 						}
-						cmd[ind] += String.Format("{0} ",nent[i].id);
+						cmd[ind] += String.Format(CultureInfo.InvariantCulture, "{0} ",nent[i].id);
 					}
 					ind++;
 					cmd[ind++] = " IDEND";
@@ -1427,16 +1428,16 @@ namespace sxnet
 						throw SxException.createException(18);
 					}
 					for(int i=0;i<eparent.Length;i++){
-						cmd[ind++] = String.Format(";@GRPID ID {0} IDEND",eparent[i].id);
+						cmd[ind++] = String.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND",eparent[i].id);
 					}
 				}
 				
 				cmd[ind++] = "@GO";
 				// The face pick is split over two lines, the ids and then the point, and IDEND
 				// closes the pick after the coordinates.
-				cmd[ind++] = String.Format("@ENT @PICKID ID {0} PNO {1} FNO {2} MID {3} ",
+				cmd[ind++] = String.Format(CultureInfo.InvariantCulture, "@ENT @PICKID ID {0} PNO {1} FNO {2} MID {3} ",
 					face.id,face.prmno,face.faceno,face.csgsol);
-				cmd[ind++] = String.Format(" P {0:F8} {1:F8} {2:F8} IDEND",
+				cmd[ind++] = String.Format(CultureInfo.InvariantCulture, " P {0:F8} {1:F8} {2:F8} IDEND",
 					pnt.x,pnt.y,pnt.z);
 				cmd[ind++] = ";@JVEND";
 				

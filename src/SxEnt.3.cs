@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace sxnet {
 	/// <summary>
@@ -69,21 +70,21 @@ namespace sxnet {
 				// ToString gives exactly this name is selected with @GRPID. A subclass or a
 				// ToString override falls back to @WINID.
 				if( this.ToString() == "sxnet.SxEntGrp" )
-					cmd[1] = String.Format( "@GRPID ID {0} IDEND", this.id );
+					cmd[1] = String.Format( CultureInfo.InvariantCulture, "@GRPID ID {0} IDEND", this.id );
 				else
-					cmd[1] = String.Format( "@WINID ID {0} IDEND", this.id );
+					cmd[1] = String.Format( CultureInfo.InvariantCulture, "@WINID ID {0} IDEND", this.id );
 
 				cmd[2] = "@GO";
 
 				// Coordinates are formatted with F8, so they are fixed to eight decimals. Digits
 				// past that are rounded, e.g. 1.123456789 is sent as 1.12345679.
-				cmd[3] = String.Format( "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,",
+				cmd[3] = String.Format( CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,",
 										pnt.x,
 										pnt.y,
 										pnt.z );
 				// The scale factor is sent as given. The method itself does not check that it is
 				// above 0.
-				cmd[4] = string.Format(".SCL {0:F8} :", scale);
+				cmd[4] = string.Format(CultureInfo.InvariantCulture, ".SCL {0:F8} :", scale);
 				cmd[5] = ";@JVEND";
 					
 				// Exec is called with two arguments here, but the batch versions pass a third
@@ -184,7 +185,7 @@ namespace sxnet {
 						throw SxException.createException(18) ;
 					}
 					// WINID indicate
-					cmd[cmdcnt++] = String.Format(";@WINID ID {0}", ents[0].id);
+					cmd[cmdcnt++] = String.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}", ents[0].id);
 					// ID
 					for ( int i = 1; i < ents.Length; i++)
 					{
@@ -197,7 +198,7 @@ namespace sxnet {
 							cmdcnt++ ;
 							cmd[cmdcnt] = "" ;
 						}
-						cmd[cmdcnt] += String.Format("{0} ", ents[i].id) ;
+						cmd[cmdcnt] += String.Format(CultureInfo.InvariantCulture, "{0} ", ents[i].id) ;
 					}
 
 					// Step past the last id element, which is never advanced inside the loop, so
@@ -213,17 +214,17 @@ namespace sxnet {
 					}
 					for ( int i = 0; i < grps.Length; i++)
 					{
-						cmd[cmdcnt++] = String.Format(";@GRPID ID {0} IDEND", grps[i].id);
+						cmd[cmdcnt++] = String.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND", grps[i].id);
 					}
 				}
 
 				cmd[cmdcnt++] = "@GO";
 				cmd[cmdcnt++]= String.Format(
-					"@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,",
+					CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,",
 					pnt.x,
 					pnt.y,
 					pnt.z);
-				cmd[cmdcnt++] = string.Format(".SCL {0:F8} :", scale);
+				cmd[cmdcnt++] = string.Format(CultureInfo.InvariantCulture, ".SCL {0:F8} :", scale);
 				cmd[cmdcnt++] = "@JVEND";
 				// The batch form passes false as the third argument, and no result is read back.
 				// Static batch calls therefore return nothing.
@@ -308,17 +309,17 @@ namespace sxnet {
 				cmd[1] += ";@IOFF HSCH";
 				if ( this is SxEntGrp )
 				{
-					cmd[2] = String.Format( "@GRPID ID {0} IDEND", this.id );
+					cmd[2] = String.Format( CultureInfo.InvariantCulture, "@GRPID ID {0} IDEND", this.id );
 				}
 				else
 				{
-					cmd[2] = String.Format( "@WINID ID {0} IDEND", this.id );
+					cmd[2] = String.Format( CultureInfo.InvariantCulture, "@WINID ID {0} IDEND", this.id );
 				}
 				// @GO is added to the same element as the id selection, while the scale path puts
 				// it in its own element.
 				cmd[2] += " @GO";
 				// コマンド3行目の作成
-				cmd[3] = String.Format( ".DX {0:F8} .DY {1:F8} .DZ {2:F8} .NUM 1 :",
+				cmd[3] = String.Format( CultureInfo.InvariantCulture, ".DX {0:F8} .DY {1:F8} .DZ {2:F8} .NUM 1 :",
 										vec.x,
 										vec.y,
 										vec.z);
@@ -470,7 +471,7 @@ namespace sxnet {
 						throw SxException.createException(18) ;
 					}
 					// WINID indicate
-					cmd[cmdcnt++] = String.Format(";@WINID ID {0}", ents[0].id);
+					cmd[cmdcnt++] = String.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}", ents[0].id);
 					// ID
 					for ( int i = 1; i < ents.Length; i++)
 					{
@@ -479,7 +480,7 @@ namespace sxnet {
 							cmdcnt++ ;
 							cmd[cmdcnt] = "" ;
 						}
-						cmd[cmdcnt] += String.Format("{0} ", ents[i].id) ;
+						cmd[cmdcnt] += String.Format(CultureInfo.InvariantCulture, "{0} ", ents[i].id) ;
 					}
 
 					cmdcnt++ ;
@@ -492,13 +493,13 @@ namespace sxnet {
 					}
 					for ( int i = 0; i < grps.Length; i++)
 					{
-						cmd[cmdcnt++] = String.Format(";@GRPID ID {0} IDEND", grps[i].id);
+						cmd[cmdcnt++] = String.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND", grps[i].id);
 					}
 				}
 
 				cmd[cmdcnt++] = "@GO";
 				// 3行目作成
-				cmd[cmdcnt++] = String.Format(".DX {0:F8} .DY {1:F8} .DZ {2:F8} .NUM 1 :",
+				cmd[cmdcnt++] = String.Format(CultureInfo.InvariantCulture, ".DX {0:F8} .DY {1:F8} .DZ {2:F8} .NUM 1 :",
 												vec.x,
 												vec.y,
 												vec.z);
@@ -620,25 +621,25 @@ namespace sxnet {
 				cmd[1] += ";@IOFF HSCH";
 
 				if( this.ToString() == "sxnet.SxEntGrp" )
-					cmd[2] = String.Format( "@GRPID ID {0} IDEND", this.id );
+					cmd[2] = String.Format( CultureInfo.InvariantCulture, "@GRPID ID {0} IDEND", this.id );
 				else
-					cmd[2] = String.Format( "@WINID ID {0} IDEND", this.id );
+					cmd[2] = String.Format( CultureInfo.InvariantCulture, "@WINID ID {0} IDEND", this.id );
 				cmd[3] = ";@GO";
 
 				// コマンド3行目の作成
-				cmd[4] = String.Format("@POS;@HIT X {0:F8} Y {1:F8} Z {2:F8},",
+				cmd[4] = String.Format(CultureInfo.InvariantCulture, "@POS;@HIT X {0:F8} Y {1:F8} Z {2:F8},",
 										pnt.x,
 										pnt.y,
 										pnt.z );
 				// Angles are sent in radians with 14 decimals, which is more precise than
 				// coordinates. Degree callers convert before reaching here.
-				cmd[5] = String.Format(";@CHGTP0 ={0:F14} ={1:F14} ={2:F14}",
+				cmd[5] = String.Format(CultureInfo.InvariantCulture, ";@CHGTP0 ={0:F14} ={1:F14} ={2:F14}",
 										angx,
 										angy,
 										angz);
 
 				// コマンド5行目の作成
-				cmd[6] = String.Format("@POS;@HIT X {0:F8} Y {1:F8} Z {2:F8},",
+				cmd[6] = String.Format(CultureInfo.InvariantCulture, "@POS;@HIT X {0:F8} Y {1:F8} Z {2:F8},",
 										pnt.x+vec.x,
 										pnt.y+vec.y,
 										pnt.z+vec.z);
@@ -797,7 +798,7 @@ namespace sxnet {
 						throw SxException.createException(18) ;
 					}
 					// WINID indicate
-					cmd[cmdcnt++] = String.Format(";@WINID ID {0}", ents[0].id);
+					cmd[cmdcnt++] = String.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}", ents[0].id);
 					// ID
 					for ( int i = 1; i < ents.Length; i++)
 					{
@@ -806,7 +807,7 @@ namespace sxnet {
 							cmdcnt++ ;
 							cmd[cmdcnt] = "" ;
 						}
-						cmd[cmdcnt] += String.Format("{0} ", ents[i].id) ;
+						cmd[cmdcnt] += String.Format(CultureInfo.InvariantCulture, "{0} ", ents[i].id) ;
 					}
 
 					cmdcnt++ ;
@@ -819,24 +820,24 @@ namespace sxnet {
 					}
 					for ( int i = 0; i < grps.Length; i++)
 					{
-						cmd[cmdcnt++] = String.Format(";@GRPID ID {0} IDEND", grps[i].id);
+						cmd[cmdcnt++] = String.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND", grps[i].id);
 					}
 				}
 
 				cmd[cmdcnt++] = "@GO";
 
 				// コマンド3行目の作成
-				cmd[cmdcnt++] = String.Format("@POS;@HIT X {0:F8} Y {1:F8} Z {2:F8},",
+				cmd[cmdcnt++] = String.Format(CultureInfo.InvariantCulture, "@POS;@HIT X {0:F8} Y {1:F8} Z {2:F8},",
 												pnt.x,
 												pnt.y,
 												pnt.z );
-				cmd[cmdcnt++] = String.Format(";@CHGTP0 ={0:F14} ={1:F14} ={2:F14}",
+				cmd[cmdcnt++] = String.Format(CultureInfo.InvariantCulture, ";@CHGTP0 ={0:F14} ={1:F14} ={2:F14}",
 												angx,
 												angy,
 												angz);
 
 				// コマンド5行目の作成
-				cmd[cmdcnt++] = String.Format("@POS;@HIT X {0:F8} Y {1:F8} Z {2:F8},",
+				cmd[cmdcnt++] = String.Format(CultureInfo.InvariantCulture, "@POS;@HIT X {0:F8} Y {1:F8} Z {2:F8},",
 												pnt.x+vec.x,
 												pnt.y+vec.y,
 												pnt.z+vec.z);
@@ -1277,7 +1278,7 @@ namespace sxnet {
 
 				// The work screen is switched to the source drawing before the copy starts, so the
 				// selection and first point refer to it.
-				cmd[0] = String.Format(";@WRKSCRN {0}", winfrom.pdno);
+				cmd[0] = String.Format(CultureInfo.InvariantCulture, ";@WRKSCRN {0}", winfrom.pdno);
 				// This uses WIN mode instead of MOV, and the part switch (CLA) is not sent in the
 				// cross-drawing copy.
 				cmd[0] += ";COPY5;WIN;@IOFF FEATURE;@IOFF DEL";
@@ -1309,26 +1310,26 @@ namespace sxnet {
 
 				// エンティティID
 				if(this.ToString() == "sxnet.SxEntGrp")
-					cmd[2] = String.Format("@GRPID ID {0} IDEND", this.id);
+					cmd[2] = String.Format(CultureInfo.InvariantCulture, "@GRPID ID {0} IDEND", this.id);
 				else
-					cmd[2] = String.Format("@WINID ID {0} IDEND", this.id);
+					cmd[2] = String.Format(CultureInfo.InvariantCulture, "@WINID ID {0} IDEND", this.id);
 				cmd[3] = ";@GO";
 
 				// 複写元始点
-				cmd[4] = String.Format( "@POS;@HIT S {0} X {1:F8} Y {2:F8} Z {3:F8},",
+				cmd[4] = String.Format( CultureInfo.InvariantCulture, "@POS;@HIT S {0} X {1:F8} Y {2:F8} Z {3:F8},",
 										winfrom.pdno,
 										pnt.x,
 										pnt.y,
 										pnt.z);
 				// 回転角度
-				cmd[5] = String.Format(";@CHGTP0 ={0:F14} ={1:F14} ={2:F14}",
+				cmd[5] = String.Format(CultureInfo.InvariantCulture, ";@CHGTP0 ={0:F14} ={1:F14} ={2:F14}",
 										angx,
 										angy,
 										angz);
 				// 複写先図面
-				cmd[6] = String.Format( ";@WRKSCRN {0}", winto.pdno) ;
+				cmd[6] = String.Format( CultureInfo.InvariantCulture, ";@WRKSCRN {0}", winto.pdno) ;
 				// 複写先終点座標
-				cmd[7] = String.Format( ";@POS;@HIT S {0} X {1:F8} Y {2:F8} Z {3:F8},",
+				cmd[7] = String.Format( CultureInfo.InvariantCulture, ";@POS;@HIT S {0} X {1:F8} Y {2:F8} Z {3:F8},",
 										winto.pdno,
 										pnt.x+vec.x,
 										pnt.y+vec.y,
@@ -1487,7 +1488,7 @@ namespace sxnet {
 					throw SxException.createException(19);
 				}
 
-				cmd[0] = String.Format(";@WRKSCRN {0}", winfrom.pdno);
+				cmd[0] = String.Format(CultureInfo.InvariantCulture, ";@WRKSCRN {0}", winfrom.pdno);
 				cmd[0] += ";COPY5;WIN;@IOFF FEATURE;@IOFF DEL";
 				// Element 0 is written by literal index, so cmdcnt must be advanced by hand to
 				// keep it in step.
@@ -1529,7 +1530,7 @@ namespace sxnet {
 				if(ents != null)
 				{
 					// WINID indicate
-					cmd[cmdcnt++] = String.Format(";@WINID ID {0}", ents[0].id);
+					cmd[cmdcnt++] = String.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}", ents[0].id);
 					// ID
 					for ( int i = 1; i < ents.Length; i++)
 					{
@@ -1538,7 +1539,7 @@ namespace sxnet {
 							cmdcnt++ ;
 							cmd[cmdcnt] = "" ;
 						}
-						cmd[cmdcnt] += String.Format("{0} ", ents[i].id) ;
+						cmd[cmdcnt] += String.Format(CultureInfo.InvariantCulture, "{0} ", ents[i].id) ;
 					}
 
 					cmdcnt++ ;
@@ -1548,26 +1549,26 @@ namespace sxnet {
 				{
 					for ( int i = 0; i < grps.Length; i++)
 					{
-						cmd[cmdcnt++] = String.Format(";@GRPID ID {0} IDEND", grps[i].id);
+						cmd[cmdcnt++] = String.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND", grps[i].id);
 					}
 				}
 
 				cmd[cmdcnt++] = "@GO";
 				// 複写元始点
-				cmd[cmdcnt++] = String.Format( "@POS;@HIT S {0} X {1:F8} Y {2:F8} Z {3:F8},",
+				cmd[cmdcnt++] = String.Format( CultureInfo.InvariantCulture, "@POS;@HIT S {0} X {1:F8} Y {2:F8} Z {3:F8},",
 												winfrom.pdno,
 												pnt.x,
 												pnt.y,
 												pnt.z);
 				// 回転角度
-				cmd[cmdcnt++] = String.Format(";@CHGTP0 ={0:F14} ={1:F14} ={2:F14}",
+				cmd[cmdcnt++] = String.Format(CultureInfo.InvariantCulture, ";@CHGTP0 ={0:F14} ={1:F14} ={2:F14}",
 												angx,
 												angy,
 												angz);
 				// 複写先図面
-				cmd[cmdcnt++] = String.Format( ";@WRKSCRN {0}", winto.pdno) ;
+				cmd[cmdcnt++] = String.Format( CultureInfo.InvariantCulture, ";@WRKSCRN {0}", winto.pdno) ;
 				// 複写先終点座標
-				cmd[cmdcnt++] = String.Format( ";@POS;@HIT S {0} X {1:F8} Y {2:F8} Z {3:F8},",
+				cmd[cmdcnt++] = String.Format( CultureInfo.InvariantCulture, ";@POS;@HIT S {0} X {1:F8} Y {2:F8} Z {3:F8},",
 												winto.pdno,
 												pnt.x+vec.x,
 												pnt.y+vec.y,

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using sxnet;
+using System.Globalization;
 
 namespace sxnet
 {
@@ -30,14 +31,14 @@ namespace sxnet
             if(tol <= 0){
                 cmdlist[pos++] = ";DCLASH;CLSCHK;ALLCHK";
                 cmdlist[pos++] = ";@IOFF QUICHK";        
-                cmdlist[pos++] = String.Format(".CLRTLN {0:F7}",-tol);
+                cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ".CLRTLN {0:F7}",-tol);
                 // line_cnt is always 0 here.
-                cmdlist[pos++] = String.Format(".LMTNUM {0}",line_cnt);
+                cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ".LMTNUM {0}",line_cnt);
             }else{
                 cmdlist[pos++] = ";DCLASH;CLRCHK;ALLCHK";
                 cmdlist[pos++] = ";@IOFF QUICHK";
-                cmdlist[pos++] = String.Format(".CLRTOL {0:F7}",tol);
-                cmdlist[pos++] = String.Format(".LMTNUM {0}",line_cnt);
+                cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ".CLRTOL {0:F7}",tol);
+                cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ".LMTNUM {0}",line_cnt);
             }
 
             // Plain entities and groups are selected by different commands (@WINID versus @GRPID),
@@ -56,14 +57,14 @@ namespace sxnet
                 // The first id shares the @WINID line. The following ids are packed onto
                 // continuation lines, with a new line started at every index divisible by 5. For
                 // example, 12 entities give the ids at index 1–4, 5–9 and 10–11 on separate lines.
-                cmdlist[pos++] = String.Format(";@WINID ID {0}",
+                cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}",
                                  not_grp_list[0].id);
                 for(int i=1;i<not_grp_list.Length;i++){
                     if(i%5 == 0){
                         pos++;
                         cmdlist[pos] = "";
                     }
-                    cmdlist[pos] += String.Format("{0} ",
+                    cmdlist[pos] += String.Format(CultureInfo.InvariantCulture, "{0} ",
                                               not_grp_list[i].id);
                 }
                 // This pos++ steps past the last partly filled id line, so the closing IDEND goes
@@ -79,7 +80,7 @@ namespace sxnet
 
                 // Each group is selected by its own complete @GRPID … IDEND line.
                 for(int i=0;i<grp_list.Length;i++){
-                    cmdlist[pos++] = String.Format(";@GRPID ID {0} IDEND",
+                    cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND",
                                               grp_list[i].id);
                 }
             }
@@ -116,7 +117,7 @@ namespace sxnet
             cmdlist[pos++] = ";JVCLSH";
             cmdlist[pos++] = ";@IOFF QUICHK";
 
-            cmdlist[pos++] = String.Format(".TOL {0:F7} .NUM {1} :",
+            cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ".TOL {0:F7} .NUM {1} :",
                                                      tol,line_cnt);
 
             SxEnt[] not_grp_list = getNotGrpList(entlist1);
@@ -127,14 +128,14 @@ namespace sxnet
                     throw SxException.createException(18);
                 }
 
-                cmdlist[pos++] = String.Format(";@WINID ID {0}",
+                cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}",
                                  not_grp_list[0].id);
                 for(int i=1;i<not_grp_list.Length;i++){
                     if(i%5==0){
                         pos++;
                         cmdlist[pos]="";
                     }
-                    cmdlist[pos] += String.Format("{0} ",
+                    cmdlist[pos] += String.Format(CultureInfo.InvariantCulture, "{0} ",
                                               not_grp_list[i].id);
                 }
                 pos++;
@@ -147,7 +148,7 @@ namespace sxnet
                 }
 
                 for(int i=0;i<grp_list.Length;i++){
-                    cmdlist[pos++] = String.Format(";@GRPID ID {0} IDEND",
+                    cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND",
                                               grp_list[i].id);
                 }
             }
@@ -163,7 +164,7 @@ namespace sxnet
                     throw SxException.createException(18);
                 }
 
-                cmdlist[pos++] = String.Format(";@WINID ID {0}",
+                cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}",
                                  not_grp_list[0].id);
                 for(int i=1;i<not_grp_list.Length;i++){
                     // The second set wraps at multiples of 6 and puts the separator before each id
@@ -173,7 +174,7 @@ namespace sxnet
                         pos++;
                         cmdlist[pos]="";
                     }
-                    cmdlist[pos] += String.Format(" {0}",
+                    cmdlist[pos] += String.Format(CultureInfo.InvariantCulture, " {0}",
                                               not_grp_list[i].id);
                 }
                 pos++;
@@ -186,7 +187,7 @@ namespace sxnet
                 }
 
                 for(int i=0;i<grp_list.Length;i++){
-                    cmdlist[pos++] = String.Format(";@GRPID ID {0} IDEND",
+                    cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND",
                                               grp_list[i].id);
                 }
             }
@@ -235,7 +236,7 @@ namespace sxnet
                     cmdlist[pos++] = ";@IOFF QUICHK";
                 }
 
-                cmdlist[pos++] = String.Format(".TOL {0:F7} .NUM {1} :", tol, line_cnt);
+                cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ".TOL {0:F7} .NUM {1} :", tol, line_cnt);
 
                 SxEnt[] not_grp_list = getNotGrpList(entlist1);
                 SxEntGrp[] grp_list = getGrpList(entlist1);
@@ -247,7 +248,7 @@ namespace sxnet
                         throw SxException.createException(18);
                     }
 
-                    cmdlist[pos++] = String.Format(";@WINID ID {0}", not_grp_list[0].id);
+                    cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}", not_grp_list[0].id);
                     for (int i = 1; i < not_grp_list.Length; i++)
                     {
                         if (i % 5 == 0)
@@ -255,7 +256,7 @@ namespace sxnet
                             pos++;
                             cmdlist[pos] = "";
                         }
-                        cmdlist[pos] += String.Format("{0} ", not_grp_list[i].id);
+                        cmdlist[pos] += String.Format(CultureInfo.InvariantCulture, "{0} ", not_grp_list[i].id);
                     }
                     pos++;
                     cmdlist[pos++] = " IDEND";
@@ -270,7 +271,7 @@ namespace sxnet
 
                     for (int i = 0; i < grp_list.Length; i++)
                     {
-                        cmdlist[pos++] = String.Format(";@GRPID ID {0} IDEND", grp_list[i].id);
+                        cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND", grp_list[i].id);
                     }
                 }
                 cmdlist[pos++] = ";@GO";
@@ -285,7 +286,7 @@ namespace sxnet
                         throw SxException.createException(18);
                     }
 
-                    cmdlist[pos++] = String.Format(";@WINID ID {0}", not_grp_list[0].id);
+                    cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}", not_grp_list[0].id);
                     for (int i = 1; i < not_grp_list.Length; i++)
                     {
                         if (i % 6 == 0)
@@ -293,7 +294,7 @@ namespace sxnet
                             pos++;
                             cmdlist[pos] = "";
                         }
-                        cmdlist[pos] += String.Format(" {0}", not_grp_list[i].id);
+                        cmdlist[pos] += String.Format(CultureInfo.InvariantCulture, " {0}", not_grp_list[i].id);
                     }
                     pos++;
                     cmdlist[pos++] = " IDEND";
@@ -308,7 +309,7 @@ namespace sxnet
 
                     for (int i = 0; i < grp_list.Length; i++)
                     {
-                        cmdlist[pos++] = String.Format(";@GRPID ID {0} IDEND", grp_list[i].id);
+                        cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND", grp_list[i].id);
                     }
                 }
                 cmdlist[pos++] = ";@GO";
@@ -350,15 +351,15 @@ namespace sxnet
                 {
                     cmdlist[pos++] = ";DCLASH;CLSCHK;SRDCHK";
                     cmdlist[pos++] = ";@IOFF QUICHK";
-                    cmdlist[pos++] = String.Format(".CLRTLN {0:F7}", -tol);
-                    cmdlist[pos++] = String.Format(".LMTNUM {0}", line_cnt);
+                    cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ".CLRTLN {0:F7}", -tol);
+                    cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ".LMTNUM {0}", line_cnt);
                 }
                 else
                 {
                     cmdlist[pos++] = ";DCLASH;CLRCHK;SRDCHK";
                     cmdlist[pos++] = ";@IOFF QUICHK";
-                    cmdlist[pos++] = String.Format(".CLRTOL {0:F7}", tol);
-                    cmdlist[pos++] = String.Format(".LMTNUM {0}", line_cnt);
+                    cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ".CLRTOL {0:F7}", tol);
+                    cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ".LMTNUM {0}", line_cnt);
                 }
 
                 SxEnt[] not_grp_list = getNotGrpList(entlist);
@@ -371,7 +372,7 @@ namespace sxnet
                         throw SxException.createException(18);
                     }
 
-                    cmdlist[pos++] = String.Format(";@WINID ID {0}",
+                    cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}",
                                      not_grp_list[0].id);
                     for (int i = 1; i < not_grp_list.Length; i++)
                     {
@@ -380,7 +381,7 @@ namespace sxnet
                             pos++;
                             cmdlist[pos] = "";
                         }
-                        cmdlist[pos] += String.Format("{0} ",
+                        cmdlist[pos] += String.Format(CultureInfo.InvariantCulture, "{0} ",
                                                   not_grp_list[i].id);
                     }
                     pos++;
@@ -396,7 +397,7 @@ namespace sxnet
 
                     for (int i = 0; i < grp_list.Length; i++)
                     {
-                        cmdlist[pos++] = String.Format(";@GRPID ID {0} IDEND",
+                        cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND",
                                                   grp_list[i].id);
                     }
                 }
@@ -496,7 +497,7 @@ namespace sxnet
                     cmdlist[pos++] += ";SRDCHK";
                 }
                 cmdlist[pos++] = ";@ION QUICHK";
-                cmdlist[pos++] = String.Format(".LMTNUM {0}",line_cnt);
+                cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ".LMTNUM {0}",line_cnt);
             }else{
                 cmdlist[pos] = ";DCLASH;CLRCHK";
                 if(check_all){
@@ -505,8 +506,8 @@ namespace sxnet
                     cmdlist[pos++] += ";SRDCHK";
                 }
                 cmdlist[pos++] = ";@ION QUICHK";
-                cmdlist[pos++] = String.Format(".CLRTOL {0:F7}",tol);
-                cmdlist[pos++] = String.Format(".LMTNUM {0}",line_cnt);
+                cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ".CLRTOL {0:F7}",tol);
+                cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ".LMTNUM {0}",line_cnt);
             }
 
             SxEnt[] not_grp_list = getNotGrpList(entlist);
@@ -519,14 +520,14 @@ namespace sxnet
 
                 // Unlike the other builders, the @WINID line is written without pos++. The
                 // continuation ids start with a separator instead.
-                cmdlist[pos] = String.Format(";@WINID ID {0}",
+                cmdlist[pos] = String.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}",
                                  not_grp_list[0].id);
                 for(int i=1;i<not_grp_list.Length;i++){
                     if(i%5==0){
                         pos++;
                         cmdlist[pos]="";
                     }
-                    cmdlist[pos] += String.Format(" {0}",
+                    cmdlist[pos] += String.Format(CultureInfo.InvariantCulture, " {0}",
                                               not_grp_list[i].id);
                 }
                 pos++;
@@ -539,7 +540,7 @@ namespace sxnet
                 }
 
                 for(int i=0;i<grp_list.Length;i++){
-                    cmdlist[pos++] = String.Format(";@GRPID ID {0} IDEND",
+                    cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND",
                                               grp_list[i].id);
                 }
             }
@@ -614,7 +615,7 @@ namespace sxnet
             for(int i=0;i<seglist.Length;i++){
                 if(seglist[i] != null){
                     if(seglist[i].type == 87){
-                        cmdlist[pos++] = String.Format(".ID {0} :",
+                        cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ".ID {0} :",
                                                        seglist[i].id);
                     }
                 }
@@ -665,11 +666,11 @@ namespace sxnet
                    // come back fewer than inputs, and the matching loop below has to realign them.
                    if(entlist[i].Is3d){
                        cmdlist[pos++] = ";VOL3D;VOL0;@ION AREA;@ION CENT;@ION MOME";
-                       cmdlist[pos++] = String.Format(".SCL {0}",opt.density);
+                       cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ".SCL {0}",opt.density);
                        if(entlist[i] is SxEntGrp){
-                          cmdlist[pos++] = String.Format(";@GRPID ID {0} IDEND ;@GO",entlist[i].id);
+                          cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND ;@GO",entlist[i].id);
                        }else{
-                          cmdlist[pos++] = String.Format(";@WINID ID {0} IDEND ;@GO",entlist[i].id);
+                          cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ";@WINID ID {0} IDEND ;@GO",entlist[i].id);
                        }
                        if(!opt.axis_f){
                            cmdlist[pos++] = ";@GO";
@@ -679,24 +680,24 @@ namespace sxnet
                            // and vec (0,0,2) give the second point (0,0,100).
                            SxVec vec = new SxVec(opt.vec);
                            vec.normalize();
-                           cmdlist[pos++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+                           cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
                                                            opt.pos.x,
                                                            opt.pos.y,
                                                            opt.pos.z);
-                           cmdlist[pos++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+                           cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
                                                            opt.pos.x + vec.x * 100,
                                                            opt.pos.y + vec.y * 100,
                                                            opt.pos.z + vec.z * 100);
                        }
                        cmdlist[pos++] = "..NUMTYP /1/";
-                       cmdlist[pos++] = String.Format("..UNTTYP /{0}/",opt.unit_type);
+                       cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, "..UNTTYP /{0}/",opt.unit_type);
                        cmdlist[pos++] = "..PTPLAC /-5/";
                        if(opt.is_SI){
                            cmdlist[pos++] = "..KGFUNT /2/";
                        }else{
                            cmdlist[pos++] = "..KGFUNT /1/";
                        }
-                       cmdlist[pos++] = String.Format("..ACCRCY /{0}/",opt.mode_accuracy);
+                       cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, "..ACCRCY /{0}/",opt.mode_accuracy);
                        if(opt.mode_create_point){
                            cmdlist[pos++] = "..COFGRV /1/";
                        }else{
@@ -761,7 +762,7 @@ namespace sxnet
             string[] cmdlist = new string[entlist.Length + 20];
             int pos = 0;
             cmdlist[pos++] = ";VOL3D;VOL0;@ION AREA;@ION CENT;@ION MOME";
-            cmdlist[pos++] = String.Format(".SCL {0}",opt.density);
+            cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ".SCL {0}",opt.density);
             SxEnt[] not_grp_list = getNotGrpList(entlist);
             SxEntGrp[] grp_list = getGrpList(entlist);
             if(not_grp_list != null){
@@ -769,14 +770,14 @@ namespace sxnet
                     throw SxException.createException(18);
                 }
 
-                cmdlist[pos++] = String.Format(";@WINID ID {0}",
+                cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}",
                                  not_grp_list[0].id);
                 for(int i=1;i<not_grp_list.Length;i++){
                     if(i%5 == 0){
                         pos++;
                         cmdlist[pos] = "";
                     }
-                    cmdlist[pos] += String.Format("{0} ",
+                    cmdlist[pos] += String.Format(CultureInfo.InvariantCulture, "{0} ",
                                               not_grp_list[i].id);
                 }
                 pos++;
@@ -789,7 +790,7 @@ namespace sxnet
                 }
 
                 for(int i=0;i<grp_list.Length;i++){
-                    cmdlist[pos++] = String.Format(";@GRPID ID {0} IDEND",
+                    cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND",
                                               grp_list[i].id);
                 }
             }
@@ -801,24 +802,24 @@ namespace sxnet
             }else{
                SxVec vec = new SxVec(opt.vec);
                vec.normalize();
-               cmdlist[pos++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+               cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
                                                opt.pos.x,
                                                opt.pos.y,
                                                opt.pos.z);
-               cmdlist[pos++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+               cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
                                                opt.pos.x + vec.x * 100,
                                                opt.pos.y + vec.y * 100,
                                                opt.pos.z + vec.z * 100);
             }
             cmdlist[pos++] = "..NUMTYP /1/";
-            cmdlist[pos++] = String.Format("..UNTTYP /{0}/",opt.unit_type);
+            cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, "..UNTTYP /{0}/",opt.unit_type);
             cmdlist[pos++] = "..PTPLAC /-5/";
             if(opt.is_SI){
                cmdlist[pos++] = "..KGFUNT /2/";
             }else{
                cmdlist[pos++] = "..KGFUNT /1/";
             }
-            cmdlist[pos++] = String.Format("..ACCRCY /{0}/",opt.mode_accuracy);
+            cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, "..ACCRCY /{0}/",opt.mode_accuracy);
             if(opt.mode_create_point){
                cmdlist[pos++] = "..COFGRV /1/";
             }else{
@@ -939,22 +940,22 @@ namespace sxnet
             }
             cmdlist[1] += ";@IOFF HSCH";
             if(this is SxEntGrp){
-                cmdlist[2] = String.Format("@GRPID ID {0} IDEND",
+                cmdlist[2] = String.Format(CultureInfo.InvariantCulture, "@GRPID ID {0} IDEND",
                                                      id);
             }else{
-                cmdlist[2] = String.Format("@WINID ID {0} IDEND",
+                cmdlist[2] = String.Format(CultureInfo.InvariantCulture, "@WINID ID {0} IDEND",
                                                      id);
             }
             cmdlist[3] = "@GO";
-            cmdlist[4] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+            cmdlist[4] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
                                          axis_pnt1.x,
                                          axis_pnt1.y,
                                          axis_pnt1.z);
-            cmdlist[5] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+            cmdlist[5] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
                                          axis_pnt2.x,
                                          axis_pnt2.y,
                                          axis_pnt2.z);
-            cmdlist[6] = String.Format(".ANG {0:F8}",
+            cmdlist[6] = String.Format(CultureInfo.InvariantCulture, ".ANG {0:F8}",
                                     SxMatrix3.radToDeg(ang));
             cmdlist[7] = ".NUM 1";
             cmdlist[8] = ":";
@@ -1060,14 +1061,14 @@ namespace sxnet
                     throw SxException.createException(18);
                 }
 
-                cmdlist[pos++] = String.Format(";@WINID ID {0}",
+                cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}",
                                  not_grp_list[0].id);
                 for(int i=1;i<not_grp_list.Length;i++){
                     if(i%5 == 0){
                         pos++;
                         cmdlist[pos] = "";
                     }
-                    cmdlist[pos] += String.Format("{0} ",
+                    cmdlist[pos] += String.Format(CultureInfo.InvariantCulture, "{0} ",
                                               not_grp_list[i].id);
                 }
                 pos++;
@@ -1080,21 +1081,21 @@ namespace sxnet
                 }
 
                 for(int i=0;i<grp_list.Length;i++){
-                    cmdlist[pos++] = String.Format(";@GRPID ID {0} IDEND",
+                    cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND",
                                               grp_list[i].id);
                 }
             }
 
             cmdlist[pos++] = "@GO";
-            cmdlist[pos++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+            cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
                                          axis_pnt1.x,
                                          axis_pnt1.y,
                                          axis_pnt1.z);
-            cmdlist[pos++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+            cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
                                          axis_pnt2.x,
                                          axis_pnt2.y,
                                          axis_pnt2.z);
-            cmdlist[pos++] = String.Format(".ANG {0:F8}",
+            cmdlist[pos++] = String.Format(CultureInfo.InvariantCulture, ".ANG {0:F8}",
                                     SxMatrix3.radToDeg(ang));
             cmdlist[pos++] = ".NUM 1";
             cmdlist[pos++] = ":";
@@ -1226,22 +1227,22 @@ namespace sxnet
             }
             cmdlist[1] += ";@IOFF HSCH";
             if(this is SxEntGrp){
-                cmdlist[2] = String.Format("@GRPID ID {0} IDEND",
+                cmdlist[2] = String.Format(CultureInfo.InvariantCulture, "@GRPID ID {0} IDEND",
                                                      id);
             }else{
-                cmdlist[2] = String.Format("@WINID ID {0} IDEND",
+                cmdlist[2] = String.Format(CultureInfo.InvariantCulture, "@WINID ID {0} IDEND",
                                                      id);
             }
             cmdlist[3] = "@GO";
-            cmdlist[4] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+            cmdlist[4] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
                                          plane_pnt1.x,
                                          plane_pnt1.y,
                                          plane_pnt1.z);
-            cmdlist[5] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+            cmdlist[5] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
                                          plane_pnt2.x,
                                          plane_pnt2.y,
                                          plane_pnt2.z);
-            cmdlist[6] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+            cmdlist[6] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
                                          plane_pnt3.x,
                                          plane_pnt3.y,
                                          plane_pnt3.z);

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using System.Globalization;
 
 namespace sxnet
 {
@@ -81,7 +82,7 @@ namespace sxnet
                         // is assumed to match it.
                         if(!tmpNotGrpList[0].is3d)
                             throw SxException.createException(SxException.RZERR_CMDNOT3D);
-                        str[n++] = string.Format(";@WINID ID {0}",tmpNotGrpList[0].id);
+                        str[n++] = string.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}",tmpNotGrpList[0].id);
                         for(int j=1;j<tmpNotGrpList.Length;j++)
                         {
                             // The window-ID list is split so each script line carries at most five
@@ -93,7 +94,7 @@ namespace sxnet
                                 n++;
                                 str[n] = "";
                             }
-                            str[n] += string.Format("{0} ",tmpNotGrpList[j].id);
+                            str[n] += string.Format(CultureInfo.InvariantCulture, "{0} ",tmpNotGrpList[j].id);
                         }
                         // Steps past the last partially filled ID line so " IDEND" lands on its
                         // own line and the ID line is not overwritten.
@@ -108,17 +109,17 @@ namespace sxnet
                         if(!tmpGrpList[0].is3d)
                             throw SxException.createException(SxException.RZERR_CMDNOT3D);
                         for(int j=0;j<tmpGrpList.Length;j++)
-                            str[n++] = string.Format(";@GRPID ID {0} IDEND",tmpGrpList[j].id);
+                            str[n++] = string.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND",tmpGrpList[j].id);
                     }
                     // @GO ends the target selection. The three @POS lines that follow give the
                     // plane points in order: point one, point two, then point three.
                     str[n++] = "@GO";
-                    str[n++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+                    str[n++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
                                               plane_pnt1.x, plane_pnt1.y, plane_pnt1.z);
 
-                    str[n++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+                    str[n++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
                                               plane_pnt2.x, plane_pnt2.y, plane_pnt2.z);
-                    str[n++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+                    str[n++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
                                               plane_pnt3.x, plane_pnt3.y, plane_pnt3.z);
                     // With group copying on, an extra selection answer is sent after the points.
                     if(group == true)
@@ -151,7 +152,7 @@ namespace sxnet
                 SxCom xcom = SxSys.getSxCom();
                 int n = 0;
                 SxSys.clear_str(str);
-                str[n++] = string.Format(";JVUENT .KIND 15 .ENTID {0} :",id);
+                str[n++] = string.Format(CultureInfo.InvariantCulture, ";JVUENT .KIND 15 .ENTID {0} :",id);
                 str[n++] = ";@JVEND";
                 xcom.exec(str,false);
                 // Slot 0 receives a window whose info has vs set, and slot 1 one whose info has wf
@@ -441,14 +442,14 @@ namespace sxnet
 
                 // Groups must be selected with @GRPID; every other entity uses @WINID.
                 if(this is SxEntGrp)
-                    str[2] = string.Format("@GRPID ID {0} IDEND",id);
+                    str[2] = string.Format(CultureInfo.InvariantCulture, "@GRPID ID {0} IDEND",id);
                 else
-                    str[2] = string.Format("@WINID ID {0} IDEND",id);
+                    str[2] = string.Format(CultureInfo.InvariantCulture, "@WINID ID {0} IDEND",id);
 
                 str[3] = "@GO";
                 // str[5] stays cleared when group is false, so indices stay fixed at 6 for the end
                 // marker.
-                str[4] = string.Format("@ENT @PICKID ID {0} PNO {1} FNO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
+                str[4] = string.Format(CultureInfo.InvariantCulture, "@ENT @PICKID ID {0} PNO {1} FNO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
                                         face.id, face.prmno,face.faceno,
                                         face.csgsol, pnt1.x,pnt1.y,pnt1.z);
                 if(group == true)
@@ -561,7 +562,7 @@ namespace sxnet
                 {
                     if(!tmpNotGrpList[0].is3d)
                         throw SxException.createException(SxException.RZERR_CMDNOT3D);
-                    str[n++] = string.Format(";@WINID ID {0}",tmpNotGrpList[0].id);
+                    str[n++] = string.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}",tmpNotGrpList[0].id);
                     for(int j=1;j<tmpNotGrpList.Length;j++)
                     {
                         if(j%5==0)
@@ -569,7 +570,7 @@ namespace sxnet
                             n++;
                             str[n] = "";
                         }
-                        str[n] += string.Format("{0} ",tmpNotGrpList[j].id);
+                        str[n] += string.Format(CultureInfo.InvariantCulture, "{0} ",tmpNotGrpList[j].id);
                     }
                     n++;
                     str[n++] = " IDEND";
@@ -579,10 +580,10 @@ namespace sxnet
                     if(!tmpGrpList[0].is3d)
                         throw SxException.createException(SxException.RZERR_CMDNOT3D);
                     for(int j=0;j<tmpGrpList.Length;j++)
-                        str[n++] = string.Format(";@GRPID ID {0} IDEND",tmpGrpList[j].id);
+                        str[n++] = string.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND",tmpGrpList[j].id);
                 }
                 str[n++] = "@GO";
-                str[n++] = string.Format("@ENT @PICKID ID {0} PNO {1} FNO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
+                str[n++] = string.Format(CultureInfo.InvariantCulture, "@ENT @PICKID ID {0} PNO {1} FNO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
                                         face.id, face.prmno,face.faceno,
                                         face.csgsol, pnt1.x,pnt1.y,pnt1.z);
                 if(group == true)
@@ -674,16 +675,16 @@ namespace sxnet
                 str[1] += ";@IOFF HSCH";
 
                 if(this is SxEntGrp)
-                    str[2] = string.Format("@GRPID ID {0} IDEND",id);
+                    str[2] = string.Format(CultureInfo.InvariantCulture, "@GRPID ID {0} IDEND",id);
                 else
-                    str[2] = string.Format("@WINID ID {0} IDEND",id);
+                    str[2] = string.Format(CultureInfo.InvariantCulture, "@WINID ID {0} IDEND",id);
 
                 str[3] = "@GO";                                         // 実行
-                str[4] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,"  ,
+                str[4] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,"  ,
                                         pnt.x, pnt.y, pnt.z);
                 // The scale factor is written with eight decimals. No range check is made, so zero
                 // or negative values go to the command as they are.
-                str[5] = string.Format(".SCL {0:F8} :",scale);
+                str[5] = string.Format(CultureInfo.InvariantCulture, ".SCL {0:F8} :",scale);
                 if(group == true)
                     str[6] = ".SELECT-NUM /0/";
                 // The scale script ends with "@JVEND" without the leading ";" that the mirror
@@ -806,7 +807,7 @@ namespace sxnet
                 {
                     if(!tmpNotGrpList[0].is3d)
                         throw SxException.createException(SxException.RZERR_CMDNOT3D);
-                    str[n++] = string.Format(";@WINID ID {0}",tmpNotGrpList[0].id);
+                    str[n++] = string.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}",tmpNotGrpList[0].id);
                     for(int j=1;j<tmpNotGrpList.Length;j++)
                     {
                         if(j%5==0)
@@ -814,7 +815,7 @@ namespace sxnet
                             n++;
                             str[n] = "";
                         }
-                        str[n] += string.Format("{0} ",tmpNotGrpList[j].id);
+                        str[n] += string.Format(CultureInfo.InvariantCulture, "{0} ",tmpNotGrpList[j].id);
                     }
                     n++;
                     str[n++] = " IDEND";
@@ -824,12 +825,12 @@ namespace sxnet
                     if(!tmpGrpList[0].is3d)
                         throw SxException.createException(SxException.RZERR_CMDNOT3D);
                     for(int j=0;j<tmpGrpList.Length;j++)
-                        str[n++] = string.Format(";@GRPID ID {0} IDEND",tmpGrpList[j].id);
+                        str[n++] = string.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND",tmpGrpList[j].id);
                 }
                 str[n++] = "@GO";                                         // 実行
-                str[n++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,"  ,
+                str[n++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,"  ,
                                         pnt.x, pnt.y, pnt.z);
-                str[n++] = string.Format(".SCL {0:F8} :",scale);
+                str[n++] = string.Format(CultureInfo.InvariantCulture, ".SCL {0:F8} :",scale);
                 if(group == true)
                     str[n++] = ".SELECT-NUM /0/";
                 str[n++] = "@JVEND";
@@ -902,14 +903,14 @@ namespace sxnet
                         str[0] += ";@IOFF HSCH";
                     }
                     if(this is SxEntGrp)
-                        str[1] = string.Format("@GRPID ID {0} IDEND",id);
+                        str[1] = string.Format(CultureInfo.InvariantCulture, "@GRPID ID {0} IDEND",id);
                     else
-                        str[1] = string.Format("@WINID ID {0} IDEND",id);
+                        str[1] = string.Format(CultureInfo.InvariantCulture, "@WINID ID {0} IDEND",id);
 
                     str[2] = "@GO";
                     // Only the X and Y components of vec are used; vec.z is ignored because the
                     // move is in the plane.
-                    str[3] = string.Format(".DX {0:F8} .DY {1:F8} :"  ,
+                    str[3] = string.Format(CultureInfo.InvariantCulture, ".DX {0:F8} .DY {1:F8} :"  ,
                                             vec.x, vec.y);
                     str[4] = ";@JVEND";
 
@@ -972,7 +973,7 @@ namespace sxnet
                     // 2D entities.
                     if(tmpNotGrpList != null)
                     {
-                        str[n++] = string.Format(";@WINID ID {0}",tmpNotGrpList[0].id);
+                        str[n++] = string.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}",tmpNotGrpList[0].id);
                         for(int j=1;j<tmpNotGrpList.Length;j++)
                         {
                             if(j%5==0)
@@ -980,7 +981,7 @@ namespace sxnet
                                 n++;
                                 str[n] = "";
                             }
-                            str[n] += string.Format("{0} ",tmpNotGrpList[j].id);
+                            str[n] += string.Format(CultureInfo.InvariantCulture, "{0} ",tmpNotGrpList[j].id);
                         }
                         n++;
                         str[n++] = " IDEND";
@@ -988,10 +989,10 @@ namespace sxnet
                     if(tmpGrpList != null)
                     {
                         for(int j=0;j<tmpGrpList.Length;j++)
-                            str[n++] = string.Format(";@GRPID ID {0} IDEND",tmpGrpList[j].id);
+                            str[n++] = string.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND",tmpGrpList[j].id);
                     }
                     str[n++] = "@GO";
-                    str[n++] = string.Format(".DX {0:F8} .DY {1:F8} :"  ,
+                    str[n++] = string.Format(CultureInfo.InvariantCulture, ".DX {0:F8} .DY {1:F8} :"  ,
                                             vec.x, vec.y);
                     str[n++] = ";@JVEND";
 
@@ -1034,16 +1035,16 @@ namespace sxnet
                         str[0] += ";@IOFF HSCH";
                     }
                     if(this is SxEntGrp)
-                        str[1] = string.Format("@GRPID ID {0} IDEND",id);
+                        str[1] = string.Format(CultureInfo.InvariantCulture, "@GRPID ID {0} IDEND",id);
                     else
-                        str[1] = string.Format("@WINID ID {0} IDEND",id);
+                        str[1] = string.Format(CultureInfo.InvariantCulture, "@WINID ID {0} IDEND",id);
 
                     str[2] = "@GO";                                         // 実行
-                    str[3] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,"  ,
+                    str[3] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,"  ,
                                         pnt.x, pnt.y, pnt.z);
                     // The angle is sent in degrees with twelve decimals. rotate2DRad converts from
                     // radians before calling this.
-                    str[4] = string.Format(".ANG {0:F12} :"  , ang);
+                    str[4] = string.Format(CultureInfo.InvariantCulture, ".ANG {0:F12} :"  , ang);
                     str[5] = ";@JVEND";
 
                     xs.exec(str,true);
@@ -1102,7 +1103,7 @@ namespace sxnet
                     SxEntGrp[] tmpGrpList = getGrpList(entlist);
                     if(tmpNotGrpList != null)
                     {
-                        str[n++] = string.Format(";@WINID ID {0}",tmpNotGrpList[0].id);
+                        str[n++] = string.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}",tmpNotGrpList[0].id);
                         for(int j=1;j<tmpNotGrpList.Length;j++)
                         {
                             if(j%5==0)
@@ -1110,7 +1111,7 @@ namespace sxnet
                                 n++;
                                 str[n] = "";
                             }
-                            str[n] += string.Format("{0} ",tmpNotGrpList[j].id);
+                            str[n] += string.Format(CultureInfo.InvariantCulture, "{0} ",tmpNotGrpList[j].id);
                         }
                         n++;
                         str[n++] = " IDEND";
@@ -1118,12 +1119,12 @@ namespace sxnet
                     if(tmpGrpList != null)
                     {
                         for(int j=0;j<tmpGrpList.Length;j++)
-                            str[n++] = string.Format(";@GRPID ID {0} IDEND",tmpGrpList[j].id);
+                            str[n++] = string.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND",tmpGrpList[j].id);
                     }
                     str[n++] = "@GO";                                         // 実行
-                    str[n++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,"  ,
+                    str[n++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,"  ,
                                             pnt.x, pnt.y, pnt.z);
-                    str[n++] = string.Format(".ANG {0:F12} :" ,angle);
+                    str[n++] = string.Format(CultureInfo.InvariantCulture, ".ANG {0:F12} :" ,angle);
                     str[n++] = ";@JVEND";
 
                     xs.exec(str,true,false);
@@ -1197,16 +1198,16 @@ namespace sxnet
                         str[0] += ";@IOFF HSCH";
                     }
                     if(this is SxEntGrp)
-                        str[1] = string.Format("@GRPID ID {0} IDEND",id);
+                        str[1] = string.Format(CultureInfo.InvariantCulture, "@GRPID ID {0} IDEND",id);
                     else
-                        str[1] = string.Format("@WINID ID {0} IDEND",id);
+                        str[1] = string.Format(CultureInfo.InvariantCulture, "@WINID ID {0} IDEND",id);
 
                     str[2] = "@GO";
                     // The two points define the mirror line. Both z values are sent, even though
                     // the operation is in the plane.
-                    str[3] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,"  ,
+                    str[3] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,"  ,
                                         pnt1.x, pnt1.y, pnt1.z);
-                    str[4] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,"  ,
+                    str[4] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,"  ,
                                         pnt2.x, pnt2.y, pnt2.z);
                     str[5] = ";@JVEND";
 
@@ -1265,7 +1266,7 @@ namespace sxnet
                     SxEntGrp[] tmpGrpList = getGrpList(entlist);
                     if(tmpNotGrpList != null)
                     {
-                        str[n++] = string.Format(";@WINID ID {0}",tmpNotGrpList[0].id);
+                        str[n++] = string.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}",tmpNotGrpList[0].id);
                         for(int j=1;j<tmpNotGrpList.Length;j++)
                         {
                             if(j%5==0)
@@ -1273,7 +1274,7 @@ namespace sxnet
                                 n++;
                                 str[n] = "";
                             }
-                            str[n] += string.Format("{0} ",tmpNotGrpList[j].id);
+                            str[n] += string.Format(CultureInfo.InvariantCulture, "{0} ",tmpNotGrpList[j].id);
                         }
                         n++;
                         str[n++] = " IDEND";
@@ -1281,13 +1282,13 @@ namespace sxnet
                     if(tmpGrpList != null)
                     {
                         for(int j=0;j<tmpGrpList.Length;j++)
-                            str[n++] = string.Format(";@GRPID ID {0} IDEND",tmpGrpList[j].id);
+                            str[n++] = string.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND",tmpGrpList[j].id);
                     }
 
                     str[n++] = "@GO";
-                    str[n++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,"  ,
+                    str[n++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,"  ,
                                             pnt1.x, pnt1.y, pnt1.z);
-                    str[n++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,"  ,
+                    str[n++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,"  ,
                                             pnt2.x, pnt2.y, pnt2.z);
                     str[n++] = ";@JVEND";
 

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Microsoft.Win32;
+using System.Globalization;
 
 namespace sxnet
 {
@@ -53,17 +54,17 @@ namespace sxnet
 				{
 					// Groups are picked with @GRPID and everything else with @WINID. The wrong
 					// selector would pick nothing.
-					exbuf[1] = String.Format("@GRPID ID {0} IDEND", id);
+					exbuf[1] = String.Format(CultureInfo.InvariantCulture, "@GRPID ID {0} IDEND", id);
 				}
 				else
 				{
-					exbuf[1] = String.Format("@WINID ID {0} IDEND", id);
+					exbuf[1] = String.Format(CultureInfo.InvariantCulture, "@WINID ID {0} IDEND", id);
 				}
 				exbuf[2] = "@GO";
-				exbuf[3] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,", pnt.x, pnt.y, pnt.z);
+				exbuf[3] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,", pnt.x, pnt.y, pnt.z);
 				// The single-element scale writes the factor with 8 decimals; the list version
 				// below uses the default format.
-				exbuf[4] = String.Format(".SCL {0:F8} :", scale);
+				exbuf[4] = String.Format(CultureInfo.InvariantCulture, ".SCL {0:F8} :", scale);
 				exbuf[5] = ";@JVEND";
 
 				sxcom.exec(exbuf, true);
@@ -149,7 +150,7 @@ namespace sxnet
 				{
 					// Only the first id carries the @WINID keyword; the rest are appended below
 					// and closed by IDEND. Groups are listed separately, one @GRPID line each.
-					exbuf[i++] = String.Format(";@WINID ID {0}", get_list[0].id);
+					exbuf[i++] = String.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}", get_list[0].id);
 					for (int j = 1; j < get_list.Length; j++)
 					{
 						if (j % 5 == 0)
@@ -157,7 +158,7 @@ namespace sxnet
 							i++;
 							exbuf[i] = "";
 						}
-						exbuf[i] += String.Format("{0} ", get_list[j].id);
+						exbuf[i] += String.Format(CultureInfo.InvariantCulture, "{0} ", get_list[j].id);
 					}
 					i++;
 					exbuf[i++] = " IDEND";
@@ -166,12 +167,12 @@ namespace sxnet
 				{
 					for (int j = 0; j < grp_list.Length; j++)
 					{
-						exbuf[i++] = String.Format(";@GRPID ID {0} IDEND", grp_list[j].id);
+						exbuf[i++] = String.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND", grp_list[j].id);
 					}
 				}
 				exbuf[i++] = "@GO";
-				exbuf[i++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,", pnt.x, pnt.y, pnt.z);
-				exbuf[i++] = String.Format(".SCL {0} :", scale);
+				exbuf[i++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,", pnt.x, pnt.y, pnt.z);
+				exbuf[i++] = String.Format(CultureInfo.InvariantCulture, ".SCL {0} :", scale);
 				exbuf[i++] = ";@JVEND";
 
 				// The list version returns nothing, so no result list is read back.
@@ -246,16 +247,16 @@ namespace sxnet
 				}
 				if (this is SxEntGrp)
 				{
-					exbuf[2] = String.Format("@GRPID ID {0} IDEND", id);
+					exbuf[2] = String.Format(CultureInfo.InvariantCulture, "@GRPID ID {0} IDEND", id);
 				}
 				else
 				{
-					exbuf[2] = String.Format("@WINID ID {0} IDEND", id);
+					exbuf[2] = String.Format(CultureInfo.InvariantCulture, "@WINID ID {0} IDEND", id);
 				}
 				exbuf[2] += " @GO";
 				// .NUM 1 makes exactly one copy, so the first entry of the result list is that
 				// copy.
-				exbuf[3] = String.Format(".DX {0:F8} .DY {1:F8} .NUM 1 :", vec.x, vec.y);
+				exbuf[3] = String.Format(CultureInfo.InvariantCulture, ".DX {0:F8} .DY {1:F8} .NUM 1 :", vec.x, vec.y);
 				// With grouping on, the selection prompt is answered with /0/. Without it, this
 				// slot stays empty.
 				if (group)
@@ -387,7 +388,7 @@ namespace sxnet
 				SxEntGrp[] grp_list = getGrpList(entlist);
 				if (get_list != null)
 				{
-					exbuf[i++] = String.Format(";@WINID ID {0}", get_list[0].id);
+					exbuf[i++] = String.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}", get_list[0].id);
 					for (int j = 1; j < get_list.Length; j++)
 					{
 						if (j % 5 == 0)
@@ -395,7 +396,7 @@ namespace sxnet
 							i++;
 							exbuf[i] = "";
 						}
-						exbuf[i] += String.Format("{0} ", get_list[j].id);
+						exbuf[i] += String.Format(CultureInfo.InvariantCulture, "{0} ", get_list[j].id);
 					}
 					i++;
 					exbuf[i++] = " IDEND";
@@ -404,11 +405,11 @@ namespace sxnet
 				{
 					for (int j = 0; j < grp_list.Length; j++)
 					{
-						exbuf[i++] = String.Format(";@GRPID ID {0} IDEND", grp_list[j].id);
+						exbuf[i++] = String.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND", grp_list[j].id);
 					}
 				}
 				exbuf[i++] = "@GO";
-				exbuf[i++] = String.Format(".DX {0:F8} .DY {1:F8} .NUM 1 :", vec.x, vec.y);
+				exbuf[i++] = String.Format(CultureInfo.InvariantCulture, ".DX {0:F8} .DY {1:F8} .NUM 1 :", vec.x, vec.y);
 				if (group)
 				{
 					exbuf[i++] = ".SELECT-NUM /0/";
@@ -632,11 +633,11 @@ namespace sxnet
 
 			// The control point is hit before the elements are picked and before the from/to
 			// points.
-			exbuf[2] = String.Format(";@HIT X {0:F8} Y {1:F8} Z 0 ,", pnt.x, pnt.y);
-			exbuf[3] = String.Format(";@WINID ID {0} IDEND", id);
+			exbuf[2] = String.Format(CultureInfo.InvariantCulture, ";@HIT X {0:F8} Y {1:F8} Z 0 ,", pnt.x, pnt.y);
+			exbuf[3] = String.Format(CultureInfo.InvariantCulture, ";@WINID ID {0} IDEND", id);
 			exbuf[4] = "@GO";
-			exbuf[5] = String.Format(";@HIT X {0:F8} Y {1:F8} Z 0 ,", pos.x, pos.y);
-			exbuf[6] = String.Format(";@HIT X {0:F8} Y {1:F8} Z 0 ,", pos2.x, pos2.y);
+			exbuf[5] = String.Format(CultureInfo.InvariantCulture, ";@HIT X {0:F8} Y {1:F8} Z 0 ,", pos.x, pos.y);
+			exbuf[6] = String.Format(CultureInfo.InvariantCulture, ";@HIT X {0:F8} Y {1:F8} Z 0 ,", pos2.x, pos2.y);
 			if (group)
 			{
 				exbuf[7] = ".SELECT-NUM /0/";
@@ -706,10 +707,10 @@ namespace sxnet
 
 			// Window copies qualify the ids and each hit point with the window number (S). The
 			// base point is read in the source window, the destination point in the target window.
-			exbuf[2] = String.Format(";@WINID S {0} ID {1} IDEND", org_pd.pdno, id);
+			exbuf[2] = String.Format(CultureInfo.InvariantCulture, ";@WINID S {0} ID {1} IDEND", org_pd.pdno, id);
 			exbuf[3] = "@GO";
-			exbuf[4] = String.Format(";@HIT S {0} X {1:F8} Y {2:F8} Z 0 ,", org_pd.pdno, pos.x, pos.y);
-			exbuf[5] = String.Format(";@HIT S {0} X {1:F8} Y {2:F8} Z 0 ,", copy_pd.pdno, pos2.x, pos2.y);
+			exbuf[4] = String.Format(CultureInfo.InvariantCulture, ";@HIT S {0} X {1:F8} Y {2:F8} Z 0 ,", org_pd.pdno, pos.x, pos.y);
+			exbuf[5] = String.Format(CultureInfo.InvariantCulture, ";@HIT S {0} X {1:F8} Y {2:F8} Z 0 ,", copy_pd.pdno, pos2.x, pos2.y);
 			if (group)
 			{
 				exbuf[6] = ".SELECT-NUM /0/";
@@ -931,14 +932,14 @@ namespace sxnet
 					+ org_vs_inf.org.y;
 			}
 
-			exbuf[2] = String.Format(";@HIT X {0:F8} Y {1:F8} Z 0 ,", pnt.x, pnt.y);
+			exbuf[2] = String.Format(CultureInfo.InvariantCulture, ";@HIT X {0:F8} Y {1:F8} Z 0 ,", pnt.x, pnt.y);
 
 			i = 3;
 			SxEnt[] get_list = getNotGrpList(entlist);
 			SxEntGrp[] grp_list = getGrpList(entlist);
 			if (get_list != null)
 			{
-				exbuf[i++] = String.Format(";@WINID ID {0}", get_list[0].id);
+				exbuf[i++] = String.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}", get_list[0].id);
 				for (int j = 1; j < get_list.Length; j++)
 				{
 					// A new line starts at j = 5, 10, 15 …, so every line after the first id holds
@@ -949,7 +950,7 @@ namespace sxnet
 						i++;
 						exbuf[i] = "";
 					}
-					exbuf[i] += String.Format("{0} ", get_list[j].id);
+					exbuf[i] += String.Format(CultureInfo.InvariantCulture, "{0} ", get_list[j].id);
 				}
 				// Moves past the last partly filled id line so that IDEND never shares a line with
 				// the ids.
@@ -960,12 +961,12 @@ namespace sxnet
 			{
 				for (int j = 0; j < grp_list.Length; j++)
 				{
-					exbuf[i++] = String.Format(";@GRPID ID {0} IDEND", grp_list[j].id);
+					exbuf[i++] = String.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND", grp_list[j].id);
 				}
 			}
 			exbuf[i++] = "@GO";
-			exbuf[i++] = String.Format(";@HIT X {0:F8} Y {1:F8} Z 0 ,", pos.x, pos.y);
-			exbuf[i++] = String.Format(";@HIT X {0:F8} Y {1:F8} Z 0 ,", pos2.x, pos2.y);
+			exbuf[i++] = String.Format(CultureInfo.InvariantCulture, ";@HIT X {0:F8} Y {1:F8} Z 0 ,", pos.x, pos.y);
+			exbuf[i++] = String.Format(CultureInfo.InvariantCulture, ";@HIT X {0:F8} Y {1:F8} Z 0 ,", pos2.x, pos2.y);
 			if (group)
 			{
 				exbuf[i++] = ".SELECT-NUM /0/";
@@ -1014,7 +1015,7 @@ namespace sxnet
 			SxEntGrp[] grp_list = getGrpList(entlist);
 			if (get_list != null)
 			{
-				exbuf[i++] = String.Format(";@WINID S {0} ID {1}", org_pd.pdno, get_list[0].id);
+				exbuf[i++] = String.Format(CultureInfo.InvariantCulture, ";@WINID S {0} ID {1}", org_pd.pdno, get_list[0].id);
 				for (int j = 1; j < get_list.Length; j++)
 				{
 					if (j % 5 == 0)
@@ -1022,7 +1023,7 @@ namespace sxnet
 						i++;
 						exbuf[i] = "";
 					}
-					exbuf[i] += String.Format("{0} ", get_list[j].id);
+					exbuf[i] += String.Format(CultureInfo.InvariantCulture, "{0} ", get_list[j].id);
 				}
 				i++;
 				exbuf[i++] = " IDEND";
@@ -1031,12 +1032,12 @@ namespace sxnet
 			{
 				for (int j = 0; j < grp_list.Length; j++)
 				{
-					exbuf[i++] = String.Format(";@GRPID ID {0} IDEND", grp_list[j].id);
+					exbuf[i++] = String.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND", grp_list[j].id);
 				}
 			}
 			exbuf[i++] = "@GO";
-			exbuf[i++] = String.Format(";@HIT S {0} X {1:F8} Y {2:F8} Z 0 ,", org_pd.pdno, pos.x, pos.y);
-			exbuf[i++] = String.Format(";@HIT S {0} X {1:F8} Y {2:F8} Z 0 ,", copy_pd.pdno, pos2.x, pos2.y);
+			exbuf[i++] = String.Format(CultureInfo.InvariantCulture, ";@HIT S {0} X {1:F8} Y {2:F8} Z 0 ,", org_pd.pdno, pos.x, pos.y);
+			exbuf[i++] = String.Format(CultureInfo.InvariantCulture, ";@HIT S {0} X {1:F8} Y {2:F8} Z 0 ,", copy_pd.pdno, pos2.x, pos2.y);
 			if (group)
 			{
 				exbuf[i++] = ".SELECT-NUM /0/";
@@ -1103,17 +1104,17 @@ namespace sxnet
 				}
 				if (this is SxEntGrp)
 				{
-					exbuf[2] = String.Format("@GRPID ID {0} IDEND", id);
+					exbuf[2] = String.Format(CultureInfo.InvariantCulture, "@GRPID ID {0} IDEND", id);
 				}
 				else
 				{
-					exbuf[2] = String.Format("@WINID ID {0} IDEND", id);
+					exbuf[2] = String.Format(CultureInfo.InvariantCulture, "@WINID ID {0} IDEND", id);
 				}
 				exbuf[3] = "@GO";
-				exbuf[4] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,", pos.x, pos.y, pos.z);
+				exbuf[4] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,", pos.x, pos.y, pos.z);
 				// The angle is sent in degrees with 12 decimals; the radian overloads convert to
 				// degrees before calling this method.
-				exbuf[5] = String.Format(".ANG {0:F12}", ang);
+				exbuf[5] = String.Format(CultureInfo.InvariantCulture, ".ANG {0:F12}", ang);
 				exbuf[6] = ".NUM 1";
 				exbuf[7] = ":";
 				if (group)
@@ -1264,7 +1265,7 @@ namespace sxnet
 				SxEntGrp[] grp_list = getGrpList(entlist);
 				if (get_list != null)
 				{
-					exbuf[i++] = String.Format(";@WINID ID {0}", get_list[0].id);
+					exbuf[i++] = String.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}", get_list[0].id);
 					for (int j = 1; j < get_list.Length; j++)
 					{
 						if (j % 5 == 0)
@@ -1272,7 +1273,7 @@ namespace sxnet
 							i++;
 							exbuf[i] = "";
 						}
-						exbuf[i] += String.Format("{0} ", get_list[j].id);
+						exbuf[i] += String.Format(CultureInfo.InvariantCulture, "{0} ", get_list[j].id);
 					}
 					i++;
 					exbuf[i++] = " IDEND";
@@ -1281,14 +1282,14 @@ namespace sxnet
 				{
 					for (int j = 0; j < grp_list.Length; j++)
 					{
-						exbuf[i++] = String.Format(";@GRPID ID {0} IDEND", grp_list[j].id);
+						exbuf[i++] = String.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND", grp_list[j].id);
 					}
 				}
 				exbuf[i++] = "@GO";
 				// The rotation centre is hit before the angle and the copy count are given; ":"
 				// ends the parameter input.
-				exbuf[i++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,", pos.x, pos.y, pos.z);
-				exbuf[i++] = String.Format(".ANG {0:F12}", ang);
+				exbuf[i++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,", pos.x, pos.y, pos.z);
+				exbuf[i++] = String.Format(CultureInfo.InvariantCulture, ".ANG {0:F12}", ang);
 				exbuf[i++] = ".NUM 1";
 				exbuf[i++] = ":";
 				if (group)

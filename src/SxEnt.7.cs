@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace sxnet {
     public abstract partial class SxEnt {
@@ -49,14 +50,14 @@ namespace sxnet {
 
                 // A group is picked by its group id and every other entity by element id. The
                 // command fails if the wrong selector is used for the kind of entity.
-                if (this is SxEntGrp) args[2] = string.Format("@GRPID ID {0} IDEND", id);
-                else args[2] = string.Format("@WINID ID {0} IDEND", id);
+                if (this is SxEntGrp) args[2] = string.Format(CultureInfo.InvariantCulture, "@GRPID ID {0} IDEND", id);
+                else args[2] = string.Format(CultureInfo.InvariantCulture, "@WINID ID {0} IDEND", id);
 
                 args[3] = ("@GO");
                 // Both points are formatted with eight decimals and in full X/Y/Z form. A 2D
                 // mirror still sends Z as given.
-                args[4] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,", pnt1.x, pnt1.y, pnt1.z); // [SX-V400対応]
-                args[5] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,", pnt2.x, pnt2.y, pnt2.z); // [SX-V400対応]
+                args[4] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,", pnt1.x, pnt1.y, pnt1.z); // [SX-V400対応]
+                args[5] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,", pnt2.x, pnt2.y, pnt2.z); // [SX-V400対応]
 
                 // [SX-V150対応]複写したエンティティを選択するように変更
                 if (group == true) args[6] = (".SELECT-NUM /0/");
@@ -219,7 +220,7 @@ namespace sxnet {
                 // Groups and non-groups are sent as separate selections. Either helper may return
                 // null when its kind is absent.
                 if (elist1 != null) {
-                    args[cnt++] = string.Format(";@WINID ID {0}", elist1[0].id);
+                    args[cnt++] = string.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}", elist1[0].id);
                     for (int i = 1; i < elist1.Length; i++) {
                         // The WINID list is split so that each args slot after the first holds at
                         // most five ids; a new slot starts at index 5, 10, 15 and so on. With 12
@@ -229,7 +230,7 @@ namespace sxnet {
                             cnt++;
                             args[cnt] = "";
                         }
-                        args[cnt] += string.Format("{0} ", elist1[i].id);
+                        args[cnt] += string.Format(CultureInfo.InvariantCulture, "{0} ", elist1[i].id);
                     }
                     // The last id slot is still open here, so cnt is stepped past it before IDEND
                     // is written into its own slot.
@@ -239,13 +240,13 @@ namespace sxnet {
 
                 if (elist2 != null) {
                     for (int i = 0; i < elist2.Length; i++) {
-                        args[cnt++] = string.Format(";@GRPID ID {0} IDEND", elist2[i].id);
+                        args[cnt++] = string.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND", elist2[i].id);
                     }
                 }
 
                 args[cnt++] = ("@GO");
-                args[cnt++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,", pnt1.x, pnt1.y, pnt1.z); // [SX-V400対応]
-                args[cnt++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,", pnt2.x, pnt2.y, pnt2.z); // [SX-V400対応]
+                args[cnt++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,", pnt1.x, pnt1.y, pnt1.z); // [SX-V400対応]
+                args[cnt++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,", pnt2.x, pnt2.y, pnt2.z); // [SX-V400対応]
 
                 // [SX-V150対応]複写したエンティティを選択するように変更
                 if (group == true) args[cnt++] = (".SELECT-NUM /0/");
@@ -370,14 +371,14 @@ namespace sxnet {
                 if (text_size == true) args[1] += ";@ION MCH";
                 else args[1] += ";@IOFF MCH";
 
-                if (this is SxEntGrp) args[2] = string.Format("@GRPID ID {0} IDEND", id);
-                else args[2] = string.Format("@WINID ID {0} IDEND", id);
+                if (this is SxEntGrp) args[2] = string.Format(CultureInfo.InvariantCulture, "@GRPID ID {0} IDEND", id);
+                else args[2] = string.Format(CultureInfo.InvariantCulture, "@WINID ID {0} IDEND", id);
 
                 args[3] = ("@GO");
-                args[4] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,", pnt.x, pnt.y, pnt.z); // [SX-V400対応]
+                args[4] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,", pnt.x, pnt.y, pnt.z); // [SX-V400対応]
                 // The scale factor goes out with eight decimals. 1.5 is sent as ".SCL 1.50000000
                 // :". Zero or negative values are passed through unchecked.
-                args[5] = string.Format(".SCL {0:F8} :", scale);
+                args[5] = string.Format(CultureInfo.InvariantCulture, ".SCL {0:F8} :", scale);
 
                 // [SX-V150対応]複写したエンティティを選択するように変更
                 if (group == true) args[6] = (".SELECT-NUM /0/");
@@ -473,13 +474,13 @@ namespace sxnet {
                 elist2 = getGrpList(entlist);
 
                 if (elist1 != null) {
-                    args[cnt++] = string.Format(";@WINID ID {0}", elist1[0].id);
+                    args[cnt++] = string.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}", elist1[0].id);
                     for (int i = 1; i < elist1.Length; i++) {
                         if (i % 5 == 0) {
                             cnt++;
                             args[cnt] = "";
                         }
-                        args[cnt] += string.Format("{0} ", elist1[i].id);
+                        args[cnt] += string.Format(CultureInfo.InvariantCulture, "{0} ", elist1[i].id);
                     }
                     cnt++;
                     args[cnt++] = " IDEND";
@@ -487,13 +488,13 @@ namespace sxnet {
 
                 if (elist2 != null) {
                     for (int i = 0; i < elist2.Length; i++) {
-                        args[cnt++] = string.Format(";@GRPID ID {0} IDEND", elist2[i].id);
+                        args[cnt++] = string.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND", elist2[i].id);
                     }
                 }
 
                 args[cnt++] = ("@GO");
-                args[cnt++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,", pnt.x, pnt.y, pnt.z); // [SX-V400対応]
-                args[cnt++] = string.Format(".SCL {0:F8} :", scale);
+                args[cnt++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,", pnt.x, pnt.y, pnt.z); // [SX-V400対応]
+                args[cnt++] = string.Format(CultureInfo.InvariantCulture, ".SCL {0:F8} :", scale);
 
                 // [SX-V150対応]複写したエンティティを選択するように変更
                 if (group == true) args[cnt++] = (".SELECT-NUM /0/");
@@ -661,10 +662,10 @@ namespace sxnet {
                 SxSys.clear_str(args);
 
                 args[0] = (";CHGATR;CLAY;ELM");
-                args[1] = string.Format(".NLAY {0}", layer);
+                args[1] = string.Format(CultureInfo.InvariantCulture, ".NLAY {0}", layer);
 
-                if (this is SxEntGrp) args[2] = string.Format("@GRPID ID {0} IDEND", id);
-                else args[2] = string.Format("@WINID ID {0} IDEND", id);
+                if (this is SxEntGrp) args[2] = string.Format(CultureInfo.InvariantCulture, "@GRPID ID {0} IDEND", id);
+                else args[2] = string.Format(CultureInfo.InvariantCulture, "@WINID ID {0} IDEND", id);
 
                 args[3] = ("@GO");
                 args[4] = (";@JVEND");
@@ -704,7 +705,7 @@ namespace sxnet {
                 SxSys.clear_str(args);
 
                 args[cnt++] = (";CHGATR;CLAY;ELM");
-                args[cnt++] = string.Format(".NLAY {0}", layer);
+                args[cnt++] = string.Format(CultureInfo.InvariantCulture, ".NLAY {0}", layer);
 
 
                 SxEnt[] elist1;
@@ -713,13 +714,13 @@ namespace sxnet {
                 elist2 = getGrpList(entlist);
 
                 if (elist1 != null) {
-                    args[cnt++] = string.Format(";@WINID ID {0}", elist1[0].id);
+                    args[cnt++] = string.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}", elist1[0].id);
                     for (int i = 1; i < elist1.Length; i++) {
                         if (i % 5 == 0) {
                             cnt++;
                             args[cnt] = "";
                         }
-                        args[cnt] += string.Format("{0} ", elist1[i].id);
+                        args[cnt] += string.Format(CultureInfo.InvariantCulture, "{0} ", elist1[i].id);
                     }
                     cnt++;
                     args[cnt++] = " IDEND";
@@ -727,7 +728,7 @@ namespace sxnet {
 
                 if (elist2 != null) {
                     for (int i = 0; i < elist2.Length; i++) {
-                        args[cnt++] = string.Format(";@GRPID ID {0} IDEND", elist2[i].id);
+                        args[cnt++] = string.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND", elist2[i].id);
                     }
                 }
 
@@ -761,7 +762,7 @@ namespace sxnet {
                 SxSys.clear_str(args);
                 // KIND 11 asks which groups this entity belongs to. The answer is read from the
                 // group list filled by exec, and it can be null.
-                args[cnt++] = string.Format(";JVUENT .KIND 11 .ENTID {0} :", id);
+                args[cnt++] = string.Format(CultureInfo.InvariantCulture, ";JVUENT .KIND 11 .ENTID {0} :", id);
                 args[cnt++] = (";@JVEND");
 
                 sc.exec(args, false);
@@ -812,7 +813,7 @@ namespace sxnet {
                 SxSys.clear_str(args);
                 // KIND 12 asks for the owning reference part. Only the first result is returned,
                 // and null is returned when there is none.
-                args[cnt++] = string.Format(";JVUENT .KIND 12 .ENTID {0} :", id);
+                args[cnt++] = string.Format(CultureInfo.InvariantCulture, ";JVUENT .KIND 12 .ENTID {0} :", id);
                 args[cnt++] = (";@JVEND");
 
                 sc.exec(args, false);
@@ -929,13 +930,13 @@ namespace sxnet {
                             default: throw SxException.createException(3);
                         }
                     }
-                    args[cnt++] = string.Format("@WINID ID {0}", nentlist[0].id);
+                    args[cnt++] = string.Format(CultureInfo.InvariantCulture, "@WINID ID {0}", nentlist[0].id);
                     for (int i = 1; i < nentlist.Length; i++) {
                         if (i % 5 == 0) {
                             cnt++;
                             args[cnt] = "";
                         }
-                        args[cnt] += string.Format("{0} ", nentlist[i].id);
+                        args[cnt] += string.Format(CultureInfo.InvariantCulture, "{0} ", nentlist[i].id);
                     }
                     cnt++;
                     args[cnt++] = " IDEND";
@@ -1063,7 +1064,7 @@ namespace sxnet {
                         throw SxException.createException(3);
                 }
 
-                args.Add(string.Format("@WINID ID {0}", tent[0].id));
+                args.Add(string.Format(CultureInfo.InvariantCulture, "@WINID ID {0}", tent[0].id));
                 // The first id chunk starts as an empty slot, unlike the array-based builders, so
                 // "@WINID ID n" stands alone and the following ids are appended after it.
                 args.Add("");
@@ -1071,7 +1072,7 @@ namespace sxnet {
                     if (i % 5 == 0) {
                         args.Add("");
                     }
-                    args[args.Count - 1] += string.Format("{0} ", tent[i].id);
+                    args[args.Count - 1] += string.Format(CultureInfo.InvariantCulture, "{0} ", tent[i].id);
                 }
                 args.Add(" IDEND");
                 args.Add(";@GO;@JVEND");
@@ -1227,11 +1228,11 @@ namespace sxnet {
 
                 // 設定する場合
                 if (mode == true) {
-                    args[cnt++] = string.Format(";GXDMY;DRAFT;DFSET");
+                    args[cnt++] = string.Format(CultureInfo.InvariantCulture, ";GXDMY;DRAFT;DFSET");
                 }
                 // 解除する場合
                 else {
-                    args[cnt++] = string.Format(";GXDMY;DRAFT;DFFRE");
+                    args[cnt++] = string.Format(CultureInfo.InvariantCulture, ";GXDMY;DRAFT;DFFRE");
                 }
 
                 SxEnt[] elist1;
@@ -1240,13 +1241,13 @@ namespace sxnet {
                 // Groups are never sent for draft lines. A list of only groups still sends the
                 // command, just with no selection.
                 if (elist1 != null) {
-                    args[cnt++] = string.Format(";@WINID ID {0}", elist1[0].id);
+                    args[cnt++] = string.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}", elist1[0].id);
                     for (int i = 1; i < elist1.Length; i++) {
                         if (i % 5 == 0) {
                             cnt++;
                             args[cnt] = "";
                         }
-                        args[cnt] += string.Format("{0} ", elist1[i].id);
+                        args[cnt] += string.Format(CultureInfo.InvariantCulture, "{0} ", elist1[i].id);
                     }
                     cnt++;
                     args[cnt++] = " IDEND";
@@ -1315,13 +1316,13 @@ namespace sxnet {
                 elist2 = getGrpList(entlist);
 
                 if (elist1 != null) {
-                    args[cnt++] = string.Format("@WINID ID {0}", elist1[0].id);
+                    args[cnt++] = string.Format(CultureInfo.InvariantCulture, "@WINID ID {0}", elist1[0].id);
                     for (int i = 1; i < elist1.Length; i++) {
                         if (i % 5 == 0) {
                             cnt++;
                             args[cnt] = "";
                         }
-                        args[cnt] += string.Format("{0} ", elist1[i].id);
+                        args[cnt] += string.Format(CultureInfo.InvariantCulture, "{0} ", elist1[i].id);
                     }
                     cnt++;
                     args[cnt++] = " IDEND";
@@ -1329,7 +1330,7 @@ namespace sxnet {
 
                 if (elist2 != null) {
                     for (int i = 0; i < elist2.Length; i++) {
-                        args[cnt++] = string.Format(";@GRPID ID {0} IDEND", elist2[i].id);
+                        args[cnt++] = string.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND", elist2[i].id);
                     }
                 }
 
@@ -1371,7 +1372,7 @@ namespace sxnet {
                     if (entlist[i] != null) {
                         // Null entries are skipped, so the boxes that come back can be fewer than
                         // the entities sent.
-                        args[cnt++] = string.Format(".ID {0} :", entlist[i].Id);
+                        args[cnt++] = string.Format(CultureInfo.InvariantCulture, ".ID {0} :", entlist[i].Id);
                     }
                 }
                 args[cnt++] = ";@GO;@JVEND";

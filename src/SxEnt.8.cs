@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace sxnet
 {
@@ -64,7 +65,7 @@ namespace sxnet
                     // The first id opens the @WINID line. The rest are appended five to a line,
                     // and the line that holds the first id takes at most four more. For 7 ids:
                     // "@WINID ID a", then "b c d e ", then "f g ".
-                    cmds[c++] = String.Format("@WINID ID {0}", entlist2[0].id);
+                    cmds[c++] = String.Format(CultureInfo.InvariantCulture, "@WINID ID {0}", entlist2[0].id);
                     for (int i = 1; i < entlist2.Length; i++)
                     {
                         // When i is a multiple of 5, a new line starts and is set to "" so that +=
@@ -74,7 +75,7 @@ namespace sxnet
                             c++;
                             cmds[c] = "";
                         }
-                        cmds[c] += String.Format("{0} ", entlist2[i].id);
+                        cmds[c] += String.Format(CultureInfo.InvariantCulture, "{0} ", entlist2[i].id);
                     }
                     // This steps past the last, partly filled id line before IDEND is written.
                     // Without it, IDEND would overwrite that line.
@@ -85,7 +86,7 @@ namespace sxnet
                 else
                 {
                     cmds[c++] = ";VOL3D;SET0;SET1";
-                    cmds[c++] = String.Format("@WINID ID {0}", entlist2[0].id);
+                    cmds[c++] = String.Format(CultureInfo.InvariantCulture, "@WINID ID {0}", entlist2[0].id);
                     for (int i = 1; i < entlist2.Length; i++)
                     {
                         if (i % 5 == 0)
@@ -93,7 +94,7 @@ namespace sxnet
                             c++;
                             cmds[c] = "";
                         }
-                        cmds[c] += String.Format("{0} ", entlist2[i].id);
+                        cmds[c] += String.Format(CultureInfo.InvariantCulture, "{0} ", entlist2[i].id);
                     }
                     c++;
                     cmds[c++] = " IDEND";
@@ -105,25 +106,25 @@ namespace sxnet
                     if (SxSys.byteLeng(mat.name) <= 64)
                     {
                         // A slash ends a field in this script, so each literal slash is doubled.
-                        cmds[c++] = String.Format(".ZAI1 /{0}/", mat.name.Replace("/", "//"));
+                        cmds[c++] = String.Format(CultureInfo.InvariantCulture, ".ZAI1 /{0}/", mat.name.Replace("/", "//"));
                         cmds[c++] = ".ZAI2 / /";
                     }
                     else
                     {
                         String[] namewk = SxEntPart.divideString(mat.name);
-                        cmds[c++] = String.Format(".ZAI1 /{0}/", namewk[0].Replace("/", "//"));
-                        cmds[c++] = String.Format(".ZAI2 /{0}/", namewk[1].Replace("/", "//"));
+                        cmds[c++] = String.Format(CultureInfo.InvariantCulture, ".ZAI1 /{0}/", namewk[0].Replace("/", "//"));
+                        cmds[c++] = String.Format(CultureInfo.InvariantCulture, ".ZAI2 /{0}/", namewk[1].Replace("/", "//"));
                     }
 
-                    cmds[c++] = String.Format(".KIG /{0}/", mat.matid.Replace("/", "//"));
+                    cmds[c++] = String.Format(CultureInfo.InvariantCulture, ".KIG /{0}/", mat.matid.Replace("/", "//"));
                     // Specific gravity is written with four decimals, and the colour and alpha
                     // values are zero-padded to three digits. For example, 8.4 becomes 8.4000 and
                     // 5 becomes 005.
-                    cmds[c++] = String.Format(".HIJYU /{0:F4}/", mat.spe_grav);
-                    cmds[c++] = String.Format(".DIF /{0:D3},{1:D3},{2:D3},{3:D3}/", mat.dif[0], mat.dif[1], mat.dif[2], mat.dif[3]);
-                    cmds[c++] = String.Format(".SPE /{0:D3},{1:D3},{2:D3},{3:D3}/", mat.spe[0], mat.spe[1], mat.spe[2], mat.spe[3]);
-                    cmds[c++] = String.Format(".SHI /{0:D3}/", mat.shi);
-                    cmds[c++] = String.Format(".ALP /{0:D3}/", mat.alpha);
+                    cmds[c++] = String.Format(CultureInfo.InvariantCulture, ".HIJYU /{0:F4}/", mat.spe_grav);
+                    cmds[c++] = String.Format(CultureInfo.InvariantCulture, ".DIF /{0:D3},{1:D3},{2:D3},{3:D3}/", mat.dif[0], mat.dif[1], mat.dif[2], mat.dif[3]);
+                    cmds[c++] = String.Format(CultureInfo.InvariantCulture, ".SPE /{0:D3},{1:D3},{2:D3},{3:D3}/", mat.spe[0], mat.spe[1], mat.spe[2], mat.spe[3]);
+                    cmds[c++] = String.Format(CultureInfo.InvariantCulture, ".SHI /{0:D3}/", mat.shi);
+                    cmds[c++] = String.Format(CultureInfo.InvariantCulture, ".ALP /{0:D3}/", mat.alpha);
                 }
                 // The script must always end with @JVEND, whichever branch built it.
                 cmds[c++] = ";GXDMY;@JVEND";
@@ -225,24 +226,24 @@ namespace sxnet
                                 {
                                     // A null entry at matlist[i] removes the material from that
                                     // one entity, so one call can mix setting and removing.
-                                    cmds[c++] = String.Format(";DEL1;@WINID ID {0} IDEND ;@GO", entlist[i].Id);
+                                    cmds[c++] = String.Format(CultureInfo.InvariantCulture, ";DEL1;@WINID ID {0} IDEND ;@GO", entlist[i].Id);
                                 }
                                 else
                                 {
-                                    cmds[c++] = String.Format(";SET1;@WINID ID {0} IDEND ;@GO", entlist[i].Id);
+                                    cmds[c++] = String.Format(CultureInfo.InvariantCulture, ";SET1;@WINID ID {0} IDEND ;@GO", entlist[i].Id);
                                     mat = matlist[i];
 
                                     cmds[c++] = ".SHORI / 0/";
                                     // Unlike setInfMaterial, the name is never split here, so ZAI2
                                     // is always sent blank whatever the name length.
-                                    cmds[c++] = String.Format(".ZAI1 /{0}/", mat.name.Replace("/", "//"));
+                                    cmds[c++] = String.Format(CultureInfo.InvariantCulture, ".ZAI1 /{0}/", mat.name.Replace("/", "//"));
                                     cmds[c++] = ".ZAI2 / /";
-                                    cmds[c++] = String.Format(".KIG /{0}/", mat.matid.Replace("/", "//"));
-                                    cmds[c++] = String.Format(".HIJYU /{0:F4}/", mat.spe_grav);
-                                    cmds[c++] = String.Format(".DIF /{0:D3},{1:D3},{2:D3},{3:D3}/", mat.dif[0], mat.dif[1], mat.dif[2], mat.dif[3]);
-                                    cmds[c++] = String.Format(".SPE /{0:D3},{1:D3},{2:D3},{3:D3}/", mat.spe[0], mat.spe[1], mat.spe[2], mat.spe[3]);
-                                    cmds[c++] = String.Format(".SHI /{0:D3}/", mat.shi);
-                                    cmds[c++] = String.Format(".ALP /{0:D3}/", mat.alpha);
+                                    cmds[c++] = String.Format(CultureInfo.InvariantCulture, ".KIG /{0}/", mat.matid.Replace("/", "//"));
+                                    cmds[c++] = String.Format(CultureInfo.InvariantCulture, ".HIJYU /{0:F4}/", mat.spe_grav);
+                                    cmds[c++] = String.Format(CultureInfo.InvariantCulture, ".DIF /{0:D3},{1:D3},{2:D3},{3:D3}/", mat.dif[0], mat.dif[1], mat.dif[2], mat.dif[3]);
+                                    cmds[c++] = String.Format(CultureInfo.InvariantCulture, ".SPE /{0:D3},{1:D3},{2:D3},{3:D3}/", mat.spe[0], mat.spe[1], mat.spe[2], mat.spe[3]);
+                                    cmds[c++] = String.Format(CultureInfo.InvariantCulture, ".SHI /{0:D3}/", mat.shi);
+                                    cmds[c++] = String.Format(CultureInfo.InvariantCulture, ".ALP /{0:D3}/", mat.alpha);
 
                                 }
                             }
@@ -310,7 +311,7 @@ namespace sxnet
                     {
                         // Null entries send no query line, so the reply holds materials only for
                         // non-null entities.
-                        cmds[c++] = String.Format(".KIND 0 .ENTID {0} :", entlist[i].Id);
+                        cmds[c++] = String.Format(CultureInfo.InvariantCulture, ".KIND 0 .ENTID {0} :", entlist[i].Id);
                     }
                 }
                 cmds[c++] = ";@GO;@JVEND";
@@ -492,7 +493,7 @@ namespace sxnet
                             if (cmds[1] == null)
                             {
                                 c++;
-                                cmds[c] = String.Format(";@WINID VISI 6 ID {0}", notpart[i].id);
+                                cmds[c] = String.Format(CultureInfo.InvariantCulture, ";@WINID VISI 6 ID {0}", notpart[i].id);
                             }
                             else
                             {
@@ -501,7 +502,7 @@ namespace sxnet
                                     c++;
                                     cmds[c] = "";
                                 }
-                                cmds[c] += String.Format(" {0}", notpart[i].id);
+                                cmds[c] += String.Format(CultureInfo.InvariantCulture, " {0}", notpart[i].id);
                             }
                         }
                         if (cc > 0)
@@ -554,7 +555,7 @@ namespace sxnet
                         {
                             // Parts and groups go into a separate script. They keep their ids, so
                             // they are added to the result list as they are.
-                            cmds[c] = String.Format(";@WINID ID {0}", part[0].id);
+                            cmds[c] = String.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}", part[0].id);
                             wk.Add(part[0]);
                             for (int i = 1; i < part.Length; i++)
                             {
@@ -563,7 +564,7 @@ namespace sxnet
                                     c++;
                                     cmds[c] = "";
                                 }
-                                cmds[c] += String.Format(" {0}", part[i].id);
+                                cmds[c] += String.Format(CultureInfo.InvariantCulture, " {0}", part[i].id);
                                 wk.Add(part[i]);
                             }
                             c++;
@@ -573,7 +574,7 @@ namespace sxnet
                         {
                             for (int i = 0; i < grp.Length; i++)
                             {
-                                cmds[c++] = String.Format(";@GRPID ID {0} IDEND", grp[i].id);
+                                cmds[c++] = String.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND", grp[i].id);
                                 wk.Add(grp[i]);
                             }
                         }
@@ -614,7 +615,7 @@ namespace sxnet
                                 if (cmds[1] == null)
                                 {
                                     c++;
-                                    cmds[c] = String.Format(";@WINID VISI 2 ID {0}", notgrp[i].id);
+                                    cmds[c] = String.Format(CultureInfo.InvariantCulture, ";@WINID VISI 2 ID {0}", notgrp[i].id);
                                 }
                                 else
                                 {
@@ -623,7 +624,7 @@ namespace sxnet
                                         c++;
                                         cmds[c] = "";
                                     }
-                                    cmds[c] += String.Format(" {0}", notgrp[i].id);
+                                    cmds[c] += String.Format(CultureInfo.InvariantCulture, " {0}", notgrp[i].id);
                                 }
                             }
                         }
@@ -647,7 +648,7 @@ namespace sxnet
                         }
                         for (int i = 0; i < grp.Length; i++)
                         {
-                            cmds[c++] = String.Format(";@GRPID ID {0} IDEND", grp[i].id);
+                            cmds[c++] = String.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND", grp[i].id);
                             wk.Add(grp[i]);
                         }
                     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace sxnet
 {
@@ -240,7 +241,7 @@ namespace sxnet
                 string[] cmdstr = new string[5];
                 SxCom sxcom = SxSys.getSxCom();
                 SxSys.clear_str(cmdstr);
-                cmdstr[0] = string.Format(";JVEINF .ID {0} :", this.id);
+                cmdstr[0] = string.Format(CultureInfo.InvariantCulture, ";JVEINF .ID {0} :", this.id);
                 cmdstr[1] = ";@JVEND";
                 sxcom.exec(cmdstr);
                 
@@ -287,7 +288,7 @@ namespace sxnet
                     {
                         // Null entries are not sent, so reply order follows only the non-null
                         // entries.
-                        cmdstr[count++] = string.Format(".ID {0} :", elist[i].id);
+                        cmdstr[count++] = string.Format(CultureInfo.InvariantCulture, ".ID {0} :", elist[i].id);
                     }
                 }
                 cmdstr[count++] = "@GO;@JVEND";
@@ -381,7 +382,7 @@ namespace sxnet
                 SxSys.clear_str(cmdstr);
                 // Objects without a sign have no known position, and groups and parts are not
                 // supported.
-                cmdstr[0] = string.Format(";JVBOX .ID {0} :", this.id);
+                cmdstr[0] = string.Format(CultureInfo.InvariantCulture, ";JVBOX .ID {0} :", this.id);
                 cmdstr[1] = ";@JVEND";
                 sxcom.exec(cmdstr);
                 return sxcom.getBox();
@@ -433,11 +434,11 @@ namespace sxnet
 
                 if (this is SxEntGrp)
                 {//グループ
-                    cmdstr[1] = string.Format("@GRPID ID {0} IDEND", this.id);
+                    cmdstr[1] = string.Format(CultureInfo.InvariantCulture, "@GRPID ID {0} IDEND", this.id);
                 }
                 else
                 {//オブジェクト
-                    cmdstr[1] = string.Format("@WINID ID {0} IDEND", this.id);
+                    cmdstr[1] = string.Format(CultureInfo.InvariantCulture, "@WINID ID {0} IDEND", this.id);
                 }
 
                 cmdstr[2] = ";@GO";
@@ -506,7 +507,7 @@ namespace sxnet
                     // Ordinary objects go on one @WINID line, split five ids per slot as in the
                     // other list methods. Each group gets its own @GRPID ... IDEND line after
                     // them.
-                    cmdstr[count++] = string.Format(";@WINID ID {0}", tmplist[0].id);
+                    cmdstr[count++] = string.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}", tmplist[0].id);
                     for (int i = 1; i < tmplist.Length; i++)
                     {
                         if (i % 5 == 0)
@@ -514,7 +515,7 @@ namespace sxnet
                             count++;
                             cmdstr[count] = "";
                         }
-                        cmdstr[count] += string.Format("{0} ", tmplist[i].id);
+                        cmdstr[count] += string.Format(CultureInfo.InvariantCulture, "{0} ", tmplist[i].id);
                     }
                     count++;
                     cmdstr[count++] = " IDEND";
@@ -524,7 +525,7 @@ namespace sxnet
                 {
                     for (int i = 0; i < tmpgrplist.Length; i++)
                     {
-                        cmdstr[count++] = string.Format(";@GRPID ID {0} IDEND", tmpgrplist[i].id);
+                        cmdstr[count++] = string.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND", tmpgrplist[i].id);
                     }
                     tmpgrplist = null;
                 }
@@ -674,18 +675,18 @@ namespace sxnet
                     throw SxException.createException(3);
                 }
                 SxSys.clear_str(cmdstr);
-                cmdstr[0] = string.Format(";COLCHG {0}", color);
+                cmdstr[0] = string.Format(CultureInfo.InvariantCulture, ";COLCHG {0}", color);
                 // Groups are addressed with @GRPID and other objects with @WINID. The same split
                 // runs through every setter.
                 if (this is SxEntGrp)
                 {//グループ
-                    cmdstr[1] = string.Format("@GRPID ID {0} IDEND", this.id);
+                    cmdstr[1] = string.Format(CultureInfo.InvariantCulture, "@GRPID ID {0} IDEND", this.id);
                 }
                 else
                 {//オブジェクト
                     // VISI 6 is added to object selection for attribute changes. It is not used by
                     // erase or setVisible.
-                    cmdstr[1] = string.Format("@WINID VISI 6 ID {0} IDEND", this.id);
+                    cmdstr[1] = string.Format(CultureInfo.InvariantCulture, "@WINID VISI 6 ID {0} IDEND", this.id);
                 }
                 cmdstr[2] = "@GO";
                 cmdstr[3] = ";@JVEND";
@@ -721,13 +722,13 @@ namespace sxnet
                 {
                     throw SxException.createException(3);
                 }
-                cmdstr[0] = string.Format(";COLCHG {0}", color);
+                cmdstr[0] = string.Format(CultureInfo.InvariantCulture, ";COLCHG {0}", color);
                 count++;
                 SxEnt[] tmplist = SxEnt.getNotGrpList(entlist);
                 SxEntGrp[] tmpgrplist = SxEnt.getGrpList(entlist);
                 if (tmplist != null)
                 {
-                    cmdstr[count++] = string.Format(";@WINID VISI 6 ID {0}", tmplist[0].id);
+                    cmdstr[count++] = string.Format(CultureInfo.InvariantCulture, ";@WINID VISI 6 ID {0}", tmplist[0].id);
                     for (int i = 1; i < tmplist.Length; i++)
                     {
                         if (i % 5 == 0)
@@ -735,7 +736,7 @@ namespace sxnet
                             count++;
                             cmdstr[count] = "";
                         }
-                        cmdstr[count] += string.Format("{0} ", tmplist[i].id);
+                        cmdstr[count] += string.Format(CultureInfo.InvariantCulture, "{0} ", tmplist[i].id);
                     }
                     count++;
                     cmdstr[count++] = " IDEND";
@@ -745,7 +746,7 @@ namespace sxnet
                 {
                     for (int i = 0; i < tmpgrplist.Length; i++)
                     {
-                        cmdstr[count++] = string.Format(";@GRPID ID {0} IDEND", tmpgrplist[i].id);
+                        cmdstr[count++] = string.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND", tmpgrplist[i].id);
                     }
                     tmpgrplist = null;
                 }
@@ -808,11 +809,11 @@ namespace sxnet
                 }
                 if (this is SxEntGrp)
                 {//グループ
-                    cmdstr[1] = string.Format("@GRPID ID {0} IDEND", this.id);
+                    cmdstr[1] = string.Format(CultureInfo.InvariantCulture, "@GRPID ID {0} IDEND", this.id);
                 }
                 else
                 {//オブジェクト
-                    cmdstr[1] = string.Format("@WINID VISI 6 ID {0} IDEND", this.id);
+                    cmdstr[1] = string.Format(CultureInfo.InvariantCulture, "@WINID VISI 6 ID {0} IDEND", this.id);
                 }
                 cmdstr[2] = "@GO";
                 cmdstr[3] = ";@JVEND";
@@ -875,7 +876,7 @@ namespace sxnet
                 SxEntGrp[] tmpgrplist = SxEnt.getGrpList(entlist);
                 if (tmplist != null)
                 {
-                    cmdstr[count++] = string.Format(";@WINID VISI 6 ID {0}", tmplist[0].id);
+                    cmdstr[count++] = string.Format(CultureInfo.InvariantCulture, ";@WINID VISI 6 ID {0}", tmplist[0].id);
                     for (int i = 1; i < tmplist.Length; i++)
                     {
                         if (i % 5 == 0)
@@ -883,7 +884,7 @@ namespace sxnet
                             count++;
                             cmdstr[count] = "";
                         }
-                        cmdstr[count] += string.Format("{0} ", tmplist[i].id);
+                        cmdstr[count] += string.Format(CultureInfo.InvariantCulture, "{0} ", tmplist[i].id);
                     }
                     count++;
                     cmdstr[count++] = " IDEND";
@@ -893,7 +894,7 @@ namespace sxnet
                 {
                     for (int i = 0; i < tmpgrplist.Length; i++)
                     {
-                        cmdstr[count++] = string.Format(";@GRPID ID {0} IDEND", tmpgrplist[i].id);
+                        cmdstr[count++] = string.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND", tmpgrplist[i].id);
                     }
                     tmpgrplist = null;
                 }
@@ -946,11 +947,11 @@ namespace sxnet
                 }
                 if (this is SxEntGrp)
                 {//グループ
-                    cmdstr[1] = string.Format("@GRPID ID {0} IDEND", this.id);
+                    cmdstr[1] = string.Format(CultureInfo.InvariantCulture, "@GRPID ID {0} IDEND", this.id);
                 }
                 else
                 {//オブジェクト
-                    cmdstr[1] = string.Format("@WINID VISI 6 ID {0} IDEND", this.id);
+                    cmdstr[1] = string.Format(CultureInfo.InvariantCulture, "@WINID VISI 6 ID {0} IDEND", this.id);
                 }
                 cmdstr[2] = "@GO";
                 cmdstr[3] = ";@JVEND";
@@ -1004,7 +1005,7 @@ namespace sxnet
                 SxEntGrp[] tmpgrplist = SxEnt.getGrpList(entlist);
                 if (tmplist != null)
                 {
-                    cmdstr[count++] = string.Format(";@WINID VISI 6 ID {0}", tmplist[0].id);
+                    cmdstr[count++] = string.Format(CultureInfo.InvariantCulture, ";@WINID VISI 6 ID {0}", tmplist[0].id);
                     for (int i = 1; i < tmplist.Length; i++)
                     {
                         if (i % 5 == 0)
@@ -1012,7 +1013,7 @@ namespace sxnet
                             count++;
                             cmdstr[count] = "";
                         }
-                        cmdstr[count] += string.Format("{0} ", tmplist[i].id);
+                        cmdstr[count] += string.Format(CultureInfo.InvariantCulture, "{0} ", tmplist[i].id);
                     }
                     count++;
                     cmdstr[count++] = " IDEND";
@@ -1022,7 +1023,7 @@ namespace sxnet
                 {
                     for (int i = 0; i < tmpgrplist.Length; i++)
                     {
-                        cmdstr[count++] = string.Format(";@GRPID ID {0} IDEND", tmpgrplist[i].id);
+                        cmdstr[count++] = string.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND", tmpgrplist[i].id);
                     }
                     tmpgrplist = null;
                 }
@@ -1061,14 +1062,14 @@ namespace sxnet
                     throw SxException.createException(3);
                 }
                 cmdstr[0] = ";CHGATR;SUNPO;DST;NONTHK;";
-                cmdstr[0] += string.Format("COL{0}", color);
+                cmdstr[0] += string.Format(CultureInfo.InvariantCulture, "COL{0}", color);
                 if (this is SxEntGrp)
                 {//グループ
-                    cmdstr[1] = string.Format("@GRPID ID {0} IDEND", this.id);
+                    cmdstr[1] = string.Format(CultureInfo.InvariantCulture, "@GRPID ID {0} IDEND", this.id);
                 }
                 else
                 {//オブジェクト
-                    cmdstr[1] = string.Format("@WINID VISI 6 ID {0} IDEND", this.id);
+                    cmdstr[1] = string.Format(CultureInfo.InvariantCulture, "@WINID VISI 6 ID {0} IDEND", this.id);
                 }
                 cmdstr[2] = "@GO";
                 cmdstr[3] = ";@JVEND";
@@ -1115,7 +1116,7 @@ namespace sxnet
                     throw SxException.createException(3);
                 }
                 cmdstr[0] = ";CHGATR;SUNPO;DST;NONTHK;";
-                cmdstr[0] += string.Format("COL{0}", color);
+                cmdstr[0] += string.Format(CultureInfo.InvariantCulture, "COL{0}", color);
                 count++;
                 SxEnt[] tmplist = SxEnt.getNotGrpList(entlist);
                 SxEntGrp[] tmpgrplist = SxEnt.getGrpList(entlist);
@@ -1125,7 +1126,7 @@ namespace sxnet
                     // index 5 on, every fifth id opens a new slot, so no slot holds more than five
                     // ids. For example, 7 ids put 0–4 in slot 1 and 5–6 in slot 2, then " IDEND"
                     // goes in slot 3.
-                    cmdstr[count++] = string.Format(";@WINID VISI 6 ID {0}", tmplist[0].id);
+                    cmdstr[count++] = string.Format(CultureInfo.InvariantCulture, ";@WINID VISI 6 ID {0}", tmplist[0].id);
                     for (int i = 1; i < tmplist.Length; i++)
                     {
                         if (i % 5 == 0)
@@ -1133,7 +1134,7 @@ namespace sxnet
                             count++;
                             cmdstr[count] = "";
                         }
-                        cmdstr[count] += string.Format("{0} ", tmplist[i].id);
+                        cmdstr[count] += string.Format(CultureInfo.InvariantCulture, "{0} ", tmplist[i].id);
                     }
                     count++;
                     cmdstr[count++] = " IDEND";
@@ -1143,7 +1144,7 @@ namespace sxnet
                 {
                     for (int i = 0; i < tmpgrplist.Length; i++)
                     {
-                        cmdstr[count++] = string.Format(";@GRPID ID {0} IDEND", tmpgrplist[i].id);
+                        cmdstr[count++] = string.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND", tmpgrplist[i].id);
                     }
                     tmpgrplist = null;
                 }
@@ -1197,11 +1198,11 @@ namespace sxnet
                 }
                 if (this is SxEntGrp)
                 {//グループ
-                    cmdstr[1] = string.Format("@GRPID ID {0} IDEND", this.id);
+                    cmdstr[1] = string.Format(CultureInfo.InvariantCulture, "@GRPID ID {0} IDEND", this.id);
                 }
                 else
                 {//オブジェクト
-                    cmdstr[1] = string.Format("@WINID VISI 6 ID {0} IDEND", this.id);
+                    cmdstr[1] = string.Format(CultureInfo.InvariantCulture, "@WINID VISI 6 ID {0} IDEND", this.id);
                 }
                 cmdstr[2] = "@GO";
                 cmdstr[3] = ";@JVEND";
@@ -1261,7 +1262,7 @@ namespace sxnet
                 SxEntGrp[] tmpgrplist = SxEnt.getGrpList(entlist);
                 if (tmplist != null)
                 {
-                    cmdstr[count++] = string.Format(";@WINID VISI 6 ID {0}", tmplist[0].id);
+                    cmdstr[count++] = string.Format(CultureInfo.InvariantCulture, ";@WINID VISI 6 ID {0}", tmplist[0].id);
                     for (int i = 1; i < tmplist.Length; i++)
                     {
                         if (i % 5 == 0)
@@ -1269,7 +1270,7 @@ namespace sxnet
                             count++;
                             cmdstr[count] = "";
                         }
-                        cmdstr[count] += string.Format("{0} ", tmplist[i].id);
+                        cmdstr[count] += string.Format(CultureInfo.InvariantCulture, "{0} ", tmplist[i].id);
                     }
                     count++;
                     cmdstr[count++] = " IDEND";
@@ -1279,7 +1280,7 @@ namespace sxnet
                 {
                     for (int i = 0; i < tmpgrplist.Length; i++)
                     {
-                        cmdstr[count++] = string.Format(";@GRPID ID {0} IDEND", tmpgrplist[i].id);
+                        cmdstr[count++] = string.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND", tmpgrplist[i].id);
                     }
                     tmpgrplist = null;
                 }
@@ -1321,14 +1322,14 @@ namespace sxnet
                 // The text-colour variant targets text (MOJI) and appends COLn directly after the
                 // options, with no separating ';'.
                 cmdstr[0] = ";CHGATR;MOJI;CTAT;NONTHK;";
-                cmdstr[0] += string.Format("COL{0}", color);
+                cmdstr[0] += string.Format(CultureInfo.InvariantCulture, "COL{0}", color);
                 if (this is SxEntGrp)
                 {//グループ
-                    cmdstr[1] = string.Format("@GRPID ID {0} IDEND", this.id);
+                    cmdstr[1] = string.Format(CultureInfo.InvariantCulture, "@GRPID ID {0} IDEND", this.id);
                 }
                 else
                 {//オブジェクト
-                    cmdstr[1] = string.Format("@WINID VISI 6 ID {0} IDEND", this.id);
+                    cmdstr[1] = string.Format(CultureInfo.InvariantCulture, "@WINID VISI 6 ID {0} IDEND", this.id);
                 }
                 cmdstr[2] = "@GO";
                 cmdstr[3] = ";@JVEND";
@@ -1370,13 +1371,13 @@ namespace sxnet
                     throw SxException.createException(3);
                 }
                 cmdstr[0] = ";CHGATR;MOJI;CTAT;NONTHK;";
-                cmdstr[0] += string.Format("COL{0}", color);
+                cmdstr[0] += string.Format(CultureInfo.InvariantCulture, "COL{0}", color);
                 count++;
                 SxEnt[] tmplist = SxEnt.getNotGrpList(entlist);
                 SxEntGrp[] tmpgrplist = SxEnt.getGrpList(entlist);
                 if (tmplist != null)
                 {
-                    cmdstr[count++] = string.Format(";@WINID VISI 6 ID {0}", tmplist[0].id);
+                    cmdstr[count++] = string.Format(CultureInfo.InvariantCulture, ";@WINID VISI 6 ID {0}", tmplist[0].id);
                     for (int i = 1; i < tmplist.Length; i++)
                     {
                         if (i % 5 == 0)
@@ -1384,7 +1385,7 @@ namespace sxnet
                             count++;
                             cmdstr[count] = "";
                         }
-                        cmdstr[count] += string.Format("{0} ", tmplist[i].id);
+                        cmdstr[count] += string.Format(CultureInfo.InvariantCulture, "{0} ", tmplist[i].id);
                     }
                     count++;
                     cmdstr[count++] = " IDEND";
@@ -1394,7 +1395,7 @@ namespace sxnet
                 {
                     for (int i = 0; i < tmpgrplist.Length; i++)
                     {
-                        cmdstr[count++] = string.Format(";@GRPID ID {0} IDEND", tmpgrplist[i].id);
+                        cmdstr[count++] = string.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND", tmpgrplist[i].id);
                     }
                     tmpgrplist = null;
                 }
@@ -1446,11 +1447,11 @@ namespace sxnet
                 }
                 if (this is SxEntGrp)
                 {//グループ
-                    cmdstr[1] = string.Format("@GRPID ID {0} IDEND", this.id);
+                    cmdstr[1] = string.Format(CultureInfo.InvariantCulture, "@GRPID ID {0} IDEND", this.id);
                 }
                 else
                 {//オブジェクト
-                    cmdstr[1] = string.Format("@WINID VISI 6 ID {0} IDEND", this.id);
+                    cmdstr[1] = string.Format(CultureInfo.InvariantCulture, "@WINID VISI 6 ID {0} IDEND", this.id);
                 }
                 cmdstr[2] = "@GO";
                 cmdstr[3] = ";@JVEND";
@@ -1512,7 +1513,7 @@ namespace sxnet
                 SxEntGrp[] tmpgrplist = SxEnt.getGrpList(entlist);
                 if (tmplist != null)
                 {
-                    cmdstr[count++] = string.Format(";@WINID VISI 6 ID {0}", tmplist[0].id);
+                    cmdstr[count++] = string.Format(CultureInfo.InvariantCulture, ";@WINID VISI 6 ID {0}", tmplist[0].id);
                     for (int i = 1; i < tmplist.Length; i++)
                     {
                         if (i % 5 == 0)
@@ -1520,7 +1521,7 @@ namespace sxnet
                             count++;
                             cmdstr[count] = "";
                         }
-                        cmdstr[count] += string.Format("{0} ", tmplist[i].id);
+                        cmdstr[count] += string.Format(CultureInfo.InvariantCulture, "{0} ", tmplist[i].id);
                     }
                     count++;
                     cmdstr[count++] = " IDEND";
@@ -1530,7 +1531,7 @@ namespace sxnet
                 {
                     for (int i = 0; i < tmpgrplist.Length; i++)
                     {
-                        cmdstr[count++] = string.Format(";@GRPID ID {0} IDEND", tmpgrplist[i].id);
+                        cmdstr[count++] = string.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND", tmpgrplist[i].id);
                     }
                     tmpgrplist = null;
                 }
@@ -1576,11 +1577,11 @@ namespace sxnet
 
                 if (this is SxEntGrp)
                 {//グループ
-                    cmdstr[1] = string.Format("@GRPID ID {0} IDEND", this.id);
+                    cmdstr[1] = string.Format(CultureInfo.InvariantCulture, "@GRPID ID {0} IDEND", this.id);
                 }
                 else
                 {//オブジェクト
-                    cmdstr[1] = string.Format("@WINID ID {0} IDEND", this.id);
+                    cmdstr[1] = string.Format(CultureInfo.InvariantCulture, "@WINID ID {0} IDEND", this.id);
                 }
                 cmdstr[2] = "@GO";
                 cmdstr[3] = ";@JVEND";

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace sxnet
 {
@@ -38,7 +39,7 @@ namespace sxnet
                 string[] command = new string[2];
                 // The members are read back through the same SxCom instance right after exec.
                 // Nothing is sent to the host that changes state.
-                command[0] = String.Format(";GXDMY;JVUENT .KIND 2 .ENTID {0} :", id);
+                command[0] = String.Format(CultureInfo.InvariantCulture, ";GXDMY;JVUENT .KIND 2 .ENTID {0} :", id);
                 command[1] = ";@JVEND";
                 com.exec(command, false);
                 return com.getEntList();
@@ -64,7 +65,7 @@ namespace sxnet
             try
             {
                 string[] command = new string[2];
-                command[0] = String.Format(";JVGPID .KIND 0 .ID {0} :", id);
+                command[0] = String.Format(CultureInfo.InvariantCulture, ";JVGPID .KIND 0 .ID {0} :", id);
                 command[1] = ";@JVEND";
                 SxCom com = SxSys.getSxCom();
 
@@ -169,7 +170,7 @@ namespace sxnet
                 }
                 if (notgrp != null)
                 {
-                    command[c++] = String.Format(";@WINID ID {0}", notgrp[0].id);
+                    command[c++] = String.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}", notgrp[0].id);
                     for (int i = 1; i < notgrp.Length; i++)
                     {
                         if (i % 5 == 0)
@@ -177,7 +178,7 @@ namespace sxnet
                             c++;
                             command[c] = "";
                         }
-                        command[c] += String.Format("{0} ", notgrp[i].id);
+                        command[c] += String.Format(CultureInfo.InvariantCulture, "{0} ", notgrp[i].id);
                     }
                     c++;
                     command[c++] = " IDEND";
@@ -186,13 +187,13 @@ namespace sxnet
                 {
                     for (int i = 0; i < grp.Length; i++)
                     {
-                        command[c++] = String.Format(";@GRPID ID {0} IDEND", grp[i].id);
+                        command[c++] = String.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND", grp[i].id);
                     }
                 }
                 command[c++] = "@GO";
                 // SELECT-NUM 1 marks this as a new group entry, and its name and comment follow.
-                command[c++] = String.Format(".SELECT-NUM /1/");
-                command[c++] = String.Format(".GROUP /{0}/", name.Replace("/", "//"));
+                command[c++] = String.Format(CultureInfo.InvariantCulture, ".SELECT-NUM /1/");
+                command[c++] = String.Format(CultureInfo.InvariantCulture, ".GROUP /{0}/", name.Replace("/", "//"));
                 String comment2;
                 if (comment == null)
                 {
@@ -202,15 +203,15 @@ namespace sxnet
                 else {
                     comment2 = comment;
                 }
-                command[c++] = String.Format(".COMMENT /{0}/", comment2.Replace("/", "//"));
+                command[c++] = String.Format(CultureInfo.InvariantCulture, ".COMMENT /{0}/", comment2.Replace("/", "//"));
                 if (infent.wf != null)
                 {
                     // VSNO carries the window number of the first entity, so members from other
                     // windows cannot join this group.
-                    command[c++] = String.Format(".VSNO /{0}/", infent.wf.wfno);
+                    command[c++] = String.Format(CultureInfo.InvariantCulture, ".VSNO /{0}/", infent.wf.wfno);
                 }
                 else {
-                    command[c++] = String.Format(".VSNO /{0}/", infent.vs.vsno);
+                    command[c++] = String.Format(CultureInfo.InvariantCulture, ".VSNO /{0}/", infent.vs.vsno);
                 }
                 command[c++] = ";@JVEND";
 
@@ -286,8 +287,8 @@ namespace sxnet
                     command[c++] = ";GROUP ;CRT ;ALL";
                 }
                 command[c++] = "@GO";
-                command[c++] = String.Format(".SELECT-NUM /1/");
-                command[c++] = String.Format(".GROUP /{0}/", name.Replace("/", "//"));
+                command[c++] = String.Format(CultureInfo.InvariantCulture, ".SELECT-NUM /1/");
+                command[c++] = String.Format(CultureInfo.InvariantCulture, ".GROUP /{0}/", name.Replace("/", "//"));
                 String comment2;
                 if (comment == null)
                 {
@@ -296,15 +297,15 @@ namespace sxnet
                 else {
                     comment2 = comment;
                 }
-                command[c++] = String.Format(".COMMENT /{0}/", comment2.Replace("/", "//"));
+                command[c++] = String.Format(CultureInfo.InvariantCulture, ".COMMENT /{0}/", comment2.Replace("/", "//"));
                 if (infsys.active_wf != null)
                 {
-                    command[c++] = String.Format(".VSNO /{0}/", infsys.active_wf.wfno);
+                    command[c++] = String.Format(CultureInfo.InvariantCulture, ".VSNO /{0}/", infsys.active_wf.wfno);
                 }
                 else {
                     // If there is no active wireframe, an active view is assumed. A missing view
                     // throws, which the general catch logs and rethrows.
-                    command[c++] = String.Format(".VSNO /{0}/", infsys.active_vs.vsno);
+                    command[c++] = String.Format(CultureInfo.InvariantCulture, ".VSNO /{0}/", infsys.active_vs.vsno);
                 }
                 command[c++] = ";@JVEND";
 
@@ -368,20 +369,20 @@ namespace sxnet
                 // comment and window number.
                 command[c++] = ".SELECT-NUM /0/";
                 command[c++] = ";GRP-LST";
-                command[c++] = String.Format(".SELECT-NUM /1/");
-                command[c++] = String.Format(".GROUP /{0}/", infgrp.name.Replace("/", "//"));
+                command[c++] = String.Format(CultureInfo.InvariantCulture, ".SELECT-NUM /1/");
+                command[c++] = String.Format(CultureInfo.InvariantCulture, ".GROUP /{0}/", infgrp.name.Replace("/", "//"));
                 // The comment is used as stored, with no null fallback. A group that has no
                 // comment fails here through the general catch.
-                command[c++] = String.Format(".COMMENT /{0}/", infgrp.comment.Replace("/", "//"));
+                command[c++] = String.Format(CultureInfo.InvariantCulture, ".COMMENT /{0}/", infgrp.comment.Replace("/", "//"));
                 // This uses is3d and not the window found above. If the two disagree, the matching
                 // inf field is null and the call throws.
                 if (is3d)
                 {
-                    command[c++] = String.Format(".VSNO /{0}/", inf.wf.wfno);
+                    command[c++] = String.Format(CultureInfo.InvariantCulture, ".VSNO /{0}/", inf.wf.wfno);
                 }
                 else
                 {
-                    command[c++] = String.Format(".VSNO /{0}/", inf.vs.vsno);
+                    command[c++] = String.Format(CultureInfo.InvariantCulture, ".VSNO /{0}/", inf.vs.vsno);
                 }
 
 
@@ -396,11 +397,11 @@ namespace sxnet
                         {
                             // Each group goes on its own @GRPID line, ahead of the plain shape
                             // ids.
-                            command[c++] = String.Format(";@GRPID ID {0} IDEND", grp[i].id);
+                            command[c++] = String.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND", grp[i].id);
                         }
                     }
                     if (notgrp != null) {
-                        command[c++] = String.Format(";@WINID ID {0}", notgrp[0].id);
+                        command[c++] = String.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}", notgrp[0].id);
                         for (int i = 1; i < notgrp.Length; i++)
                         {
                             if (i % 5 == 0)
@@ -408,7 +409,7 @@ namespace sxnet
                                 c++;
                                 command[c] = "";
                             }
-                            command[c] += String.Format("{0} ", notgrp[i].id);
+                            command[c] += String.Format(CultureInfo.InvariantCulture, "{0} ", notgrp[i].id);
                         }
                         c++;
                         command[c++] = " IDEND";
@@ -472,24 +473,24 @@ namespace sxnet
                     throw SxException.createException((int)SxException.type.E_WIN_INVALTARGETT);
                 }
 
-                command[c++] = String.Format(".SELECT-NUM /0/");
+                command[c++] = String.Format(CultureInfo.InvariantCulture, ".SELECT-NUM /0/");
                 command[c++] = ";GRP-LST";
-                command[c++] = String.Format(".SELECT-NUM /1/");
-                command[c++] = String.Format(".GROUP /{0}/", name.Replace("/", "//"));
+                command[c++] = String.Format(CultureInfo.InvariantCulture, ".SELECT-NUM /1/");
+                command[c++] = String.Format(CultureInfo.InvariantCulture, ".GROUP /{0}/", name.Replace("/", "//"));
                 // Unlike add(SxEnt[]), a null comment falls back to a single space.
                 String comment2 = commentback;
                 if (comment2 == null)
                 {
                     comment2 = " ";
                 }
-                command[c++] = String.Format(".COMMENT /{0}/", comment2.Replace("/", "//"));
+                command[c++] = String.Format(CultureInfo.InvariantCulture, ".COMMENT /{0}/", comment2.Replace("/", "//"));
                 if (is3d)
                 {
-                    command[c++] = String.Format(".VSNO /{0}/", inf.wf.wfno);
+                    command[c++] = String.Format(CultureInfo.InvariantCulture, ".VSNO /{0}/", inf.wf.wfno);
                 }
                 else
                 {
-                    command[c++] = String.Format(".VSNO /{0}/", inf.vs.vsno);
+                    command[c++] = String.Format(CultureInfo.InvariantCulture, ".VSNO /{0}/", inf.vs.vsno);
                 }
                 command[c++] = ";@JVEND";
 
@@ -542,18 +543,18 @@ namespace sxnet
                 {
                     throw SxException.createException((int)SxException.type.E_WIN_INVALTARGETT);
                 }
-                command[c++] = String.Format(".SELECT-NUM /0/");
+                command[c++] = String.Format(CultureInfo.InvariantCulture, ".SELECT-NUM /0/");
                 command[c++] = ";GRP-LST";
-                command[c++] = String.Format(".SELECT-NUM /1/");
-                command[c++] = String.Format(".GROUP /{0}/", infgrp.name.Replace("/", "//"));
-                command[c++] = String.Format(".COMMENT /{0}/", infgrp.comment.Replace("/", "//"));
+                command[c++] = String.Format(CultureInfo.InvariantCulture, ".SELECT-NUM /1/");
+                command[c++] = String.Format(CultureInfo.InvariantCulture, ".GROUP /{0}/", infgrp.name.Replace("/", "//"));
+                command[c++] = String.Format(CultureInfo.InvariantCulture, ".COMMENT /{0}/", infgrp.comment.Replace("/", "//"));
                 if (is3d)
                 {
-                    command[c++] = String.Format(".VSNO /{0}/", inf.wf.wfno);
+                    command[c++] = String.Format(CultureInfo.InvariantCulture, ".VSNO /{0}/", inf.wf.wfno);
                 }
                 else
                 {
-                    command[c++] = String.Format(".VSNO /{0}/", inf.vs.vsno);
+                    command[c++] = String.Format(CultureInfo.InvariantCulture, ".VSNO /{0}/", inf.vs.vsno);
                 }
 
 
@@ -566,12 +567,12 @@ namespace sxnet
                     {
                         for (int i = 0; i < grp.Length; i++)
                         {
-                            command[c++] = String.Format(";@GRPID ID {0} IDEND", grp[i].id);
+                            command[c++] = String.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND", grp[i].id);
                         }
                     }
                     if (notgrp != null)
                     {
-                        command[c++] = String.Format(";@WINID ID {0}", notgrp[0].id);
+                        command[c++] = String.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}", notgrp[0].id);
                         for (int i = 1; i < notgrp.Length; i++)
                         {
                             if (i % 5 == 0)
@@ -579,7 +580,7 @@ namespace sxnet
                                 c++;
                                 command[c] = "";
                             }
-                            command[c] += String.Format("{0} ", notgrp[i].id);
+                            command[c] += String.Format(CultureInfo.InvariantCulture, "{0} ", notgrp[i].id);
                         }
                         c++;
                         command[c++] = " IDEND";
@@ -639,9 +640,9 @@ namespace sxnet
                 {
                     command[c++] = ";GROUP;EXT;ALL";
                 }
-                command[c++] = String.Format(".SELECT-NUM /0/");
+                command[c++] = String.Format(CultureInfo.InvariantCulture, ".SELECT-NUM /0/");
                 command[c++] = ";GRP-ELM";
-                command[c++] = String.Format(";@GRPID ID {0} IDEND", id);
+                command[c++] = String.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND", id);
                 command[c++] = ";@JVEND";
 
                 SxSys.getSxCom().exec(command, true);
@@ -688,9 +689,9 @@ namespace sxnet
                 {
                     throw SxException.createException((int)SxException.type.E_WIN_INVALTARGETT);
                 }
-                command[c++] = String.Format(".SELECT-NUM /0/");
+                command[c++] = String.Format(CultureInfo.InvariantCulture, ".SELECT-NUM /0/");
                 command[c++] = ";GRP-ELM";
-                command[c++] = String.Format(";@GRPID ID {0} IDEND", id);
+                command[c++] = String.Format(CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND", id);
                 command[c++] = ";@JVEND";
 
                 SxSys.getSxCom().exec(command, true);
@@ -761,33 +762,33 @@ namespace sxnet
 
                 // SELECT-NUM 2 expects two name, comment and window blocks: the old identity
                 // first, then the new values.
-                command[c++] = String.Format(".SELECT-NUM /2/");
-                command[c++] = String.Format(".GROUP /{0}/", nameback.Replace("/", "//"));
+                command[c++] = String.Format(CultureInfo.InvariantCulture, ".SELECT-NUM /2/");
+                command[c++] = String.Format(CultureInfo.InvariantCulture, ".GROUP /{0}/", nameback.Replace("/", "//"));
                 // The old comment is used as stored, while the new comment gets the space fallback
                 // when it is null.
-                command[c++] = String.Format(".COMMENT /{0}/", commentback.Replace("/", "//"));
+                command[c++] = String.Format(CultureInfo.InvariantCulture, ".COMMENT /{0}/", commentback.Replace("/", "//"));
                 if (is3d)
                 {
-                    command[c++] = String.Format(".VSNO /{0}/", inf.wf.wfno);
+                    command[c++] = String.Format(CultureInfo.InvariantCulture, ".VSNO /{0}/", inf.wf.wfno);
                 }
                 else
                 {
-                    command[c++] = String.Format(".VSNO /{0}/", inf.vs.vsno);
+                    command[c++] = String.Format(CultureInfo.InvariantCulture, ".VSNO /{0}/", inf.vs.vsno);
                 }
-                command[c++] = String.Format(".GROUP /{0}/", name.Replace("/", "//"));
+                command[c++] = String.Format(CultureInfo.InvariantCulture, ".GROUP /{0}/", name.Replace("/", "//"));
                 String comment2 = comment;
                 if (comment2 == null)
                 {
                     comment2 = " ";
                 }
-                command[c++] = String.Format(".COMMENT /{0}/", comment2.Replace("/", "//"));
+                command[c++] = String.Format(CultureInfo.InvariantCulture, ".COMMENT /{0}/", comment2.Replace("/", "//"));
                 if (is3d)
                 {
-                    command[c++] = String.Format(".VSNO /{0}/", inf.wf.wfno);
+                    command[c++] = String.Format(CultureInfo.InvariantCulture, ".VSNO /{0}/", inf.wf.wfno);
                 }
                 else
                 {
-                    command[c++] = String.Format(".VSNO /{0}/", inf.vs.vsno);
+                    command[c++] = String.Format(CultureInfo.InvariantCulture, ".VSNO /{0}/", inf.vs.vsno);
                 }
                 command[c++] = ";@JVEND";
 

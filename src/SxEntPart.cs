@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace sxnet
 {
@@ -44,7 +45,7 @@ namespace sxnet
 
                 // KIND selects the query: 0 for part info, 1 for the parent, 2 for direct
                 // children, 4 for all levels and 5 for the part tree.
-                cmd[0] = string.Format(";JVGPID .KIND 0 .ID {0} :", this.id);
+                cmd[0] = string.Format(CultureInfo.InvariantCulture, ";JVGPID .KIND 0 .ID {0} :", this.id);
                 cmd[1] = ";@JVEND";
 
                 SxCom sxcom = SxSys.getSxCom();
@@ -73,7 +74,7 @@ namespace sxnet
             {
                 string[] cmd = new string[2];
 
-                cmd[0] = string.Format(";JVGPID .KIND 0 .ID {0} .MODEL 1 :", this.id);
+                cmd[0] = string.Format(CultureInfo.InvariantCulture, ";JVGPID .KIND 0 .ID {0} .MODEL 1 :", this.id);
                 cmd[1] = ";@JVEND";
 
                 SxCom sxcom = SxSys.getSxCom();
@@ -105,7 +106,7 @@ namespace sxnet
             {
                 string[] cmd = new string[2];
 
-                cmd[0] = string.Format(";JVGPID .KIND 1 .ID {0} :", this.id);
+                cmd[0] = string.Format(CultureInfo.InvariantCulture, ";JVGPID .KIND 1 .ID {0} :", this.id);
                 cmd[1] = ";@JVEND";
 
                 SxCom sxcom = SxSys.getSxCom();
@@ -139,7 +140,7 @@ namespace sxnet
             {
                 string[] cmd = new string[2];
 
-                cmd[0] = string.Format(";JVGPID .KIND 2 .ID {0} :", this.id);
+                cmd[0] = string.Format(CultureInfo.InvariantCulture, ";JVGPID .KIND 2 .ID {0} :", this.id);
                 cmd[1] = ";@JVEND";
 
                 SxCom sxcom = SxSys.getSxCom();
@@ -180,7 +181,7 @@ namespace sxnet
 
                 string[] cmd = new string[2];
 
-                cmd[0] = string.Format(";JVGPID .KIND 4 .ID {0} :", this.id);
+                cmd[0] = string.Format(CultureInfo.InvariantCulture, ";JVGPID .KIND 4 .ID {0} :", this.id);
                 cmd[1] = ";@JVEND";
 
                 SxCom sxcom = SxSys.getSxCom();
@@ -215,7 +216,7 @@ namespace sxnet
                 SxCom sxcom = SxSys.getSxCom();
                 string[] cmd = new string[2];
 
-                cmd[0] = string.Format(";GXDMY;JVUENT .KIND 2 .ENTID {0} :", this.id);
+                cmd[0] = string.Format(CultureInfo.InvariantCulture, ";GXDMY;JVUENT .KIND 2 .ENTID {0} :", this.id);
                 cmd[1] = ";@JVEND";
 
                 sxcom.exec(cmd);
@@ -328,30 +329,30 @@ namespace sxnet
                 }
 
                 // SigmaXELページ名称変更処理
-                cmd[cmd_no++] = string.Format(";TD4MOD;PTINF;PTNAM;PARTS;@IOFF ;ALLLEV");
-                cmd[cmd_no++] = string.Format("@PICKID ID {0} IDEND", this.id);
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ";TD4MOD;PTINF;PTNAM;PARTS;@IOFF ;ALLLEV");
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", this.id);
                 cmd[cmd_no++] = "@GO";
-                cmd[cmd_no++] = string.Format(".SHORI /0/"); // 部品環境でそのまま実行
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".SHORI /0/"); // 部品環境でそのまま実行
                 if (change_all)
                 {
-                    cmd[cmd_no++] = string.Format(".CHECKMODE /1/"); // 全インスタンス
+                    cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".CHECKMODE /1/"); // 全インスタンス
                 }
                 else
                 {
-                    cmd[cmd_no++] = string.Format(".CHECKMODE /0/"); // 選択物体のみ
+                    cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".CHECKMODE /0/"); // 選択物体のみ
                 }
                 cmd[cmd_no++] = ".COUNT /1/"; // 現在件数
                 // Every '/' in a field value is doubled, because '/' delimits the values.
-                cmd[cmd_no++] = string.Format(".OLDPNAME /{0}/", part.name.Replace("/", "//"));
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".OLDPNAME /{0}/", part.name.Replace("/", "//"));
                 if (part.is_external)
                 {
-                    cmd[cmd_no++] = string.Format(".OLDMNAME /{0}/", part.ref_model_name.Replace("/", "//"));
+                    cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".OLDMNAME /{0}/", part.ref_model_name.Replace("/", "//"));
                 }
                 else
                 {
                     cmd[cmd_no++] = ".OLDMNAME / /";
                 }
-                cmd[cmd_no++] = string.Format(".NEWPNAME /{0}/", sx_name.Replace("/", "//"));
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".NEWPNAME /{0}/", sx_name.Replace("/", "//"));
                 // A null comment clears the comment. The static setName instead keeps the existing
                 // comment when given null.
                 string s_comment = comment;
@@ -362,7 +363,7 @@ namespace sxnet
                 s_comment = s_comment.Replace("/", "//");
                 if (SxSys.byteLeng(s_comment) <= 40)
                 {
-                    cmd[cmd_no++] = string.Format(".NEWCMNTx /{0}/", s_comment);
+                    cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".NEWCMNTx /{0}/", s_comment);
                 }
                 else
                 {
@@ -385,17 +386,17 @@ namespace sxnet
                     }
                     if (flg)
                     {
-                        cmd[cmd_no++] = string.Format(".NEWCMNT1 /{0}/", divstr[0].Substring(0, divstr[0].Length - 1));
-                        cmd[cmd_no++] = string.Format(".NEWCMNT2 /{0}/", ("/" + divstr[1]));
+                        cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".NEWCMNT1 /{0}/", divstr[0].Substring(0, divstr[0].Length - 1));
+                        cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".NEWCMNT2 /{0}/", ("/" + divstr[1]));
                     }
                     else
                     {
-                        cmd[cmd_no++] = string.Format(".NEWCMNTx /{0}/", s_comment);
+                        cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".NEWCMNTx /{0}/", s_comment);
                     }
                 }
                 if (part.is_external)
                 {
-                    cmd[cmd_no++] = string.Format(".NEWMNAME /{0}/", filename.Replace("/", "//"));
+                    cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".NEWMNAME /{0}/", filename.Replace("/", "//"));
                 }
                 else
                 {
@@ -455,7 +456,7 @@ namespace sxnet
                 }
 
                 cmd[cmd_no++] = ";TD4MAK;JKT0 ;@IOFF OPNPD ;@IOFF ;OUTCRT";
-                cmd[cmd_no++] = string.Format(".PRTNAME /{0}/", name.Replace("/", "//"));
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".PRTNAME /{0}/", name.Replace("/", "//"));
                 cmd[cmd_no++] = ":";
                 cmd[cmd_no++] = ";@JVEND";
 
@@ -539,7 +540,7 @@ namespace sxnet
                 SxEnt[] geollist = SxEnt.getNotGrpList(entlist);
                 if (geollist != null)
                 {
-                    cmd[cmd_no++] = string.Format(";@WINID ID {0}", geollist[0].id);
+                    cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}", geollist[0].id);
                     for (int i = 1; i < geollist.Length; i++)
                     {
                         // The first line holds "@WINID ID" and IDs 0 to 4, and each index that is
@@ -550,19 +551,19 @@ namespace sxnet
                             cmd_no++;
                             cmd[cmd_no] = "";
                         }
-                        cmd[cmd_no] += string.Format("{0} ", geollist[i].id);
+                        cmd[cmd_no] += string.Format(CultureInfo.InvariantCulture, "{0} ", geollist[i].id);
                     }
                     cmd_no++;
                     cmd[cmd_no++] = " IDEND";
                     cmd[cmd_no++] = "@GO";
                 }
                 cmd[cmd_no++] = ".SHORI /1/";
-                cmd[cmd_no++] = string.Format(".PARTSNAME /{0}/", name.Replace("/", "//"));
-                cmd[cmd_no++] = string.Format(".LAYER /{0}/", layer);
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".PARTSNAME /{0}/", name.Replace("/", "//"));
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".LAYER /{0}/", layer);
                 string s_comment = comment;
                 // A null comment is sent as one space, not as an empty field.
                 if (s_comment == null) { s_comment = " "; } // 空の場合にスペースを格納
-                cmd[cmd_no++] = string.Format(".COMMENTx /{0}/", s_comment.Replace("/", "//"));
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".COMMENTx /{0}/", s_comment.Replace("/", "//"));
                 cmd[cmd_no++] = ".MSG /ALL /";
                 cmd[cmd_no++] = ";GXDMY;@JVEND";
 
@@ -642,21 +643,21 @@ namespace sxnet
                 }
 
                 cmd[num_cmd++] = ";JVSMTX";
-                cmd[num_cmd++] = string.Format("@PICKID ID {0} IDEND", this.id);
+                cmd[num_cmd++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", this.id);
                 if (pos != null)
                 {
                     // The origin is sent with eight decimals and the axes with sixteen.
-                    cmd[num_cmd++] = string.Format(".ORGX {0:F8}", pos.x);
-                    cmd[num_cmd++] = string.Format(".ORGY {0:F8}", pos.y);
-                    cmd[num_cmd++] = string.Format(".ORGZ {0:F8}", pos.z);
+                    cmd[num_cmd++] = string.Format(CultureInfo.InvariantCulture, ".ORGX {0:F8}", pos.x);
+                    cmd[num_cmd++] = string.Format(CultureInfo.InvariantCulture, ".ORGY {0:F8}", pos.y);
+                    cmd[num_cmd++] = string.Format(CultureInfo.InvariantCulture, ".ORGZ {0:F8}", pos.z);
                 }
-                cmd[num_cmd++] = string.Format(".KIND {0}", num);
-                cmd[num_cmd++] = string.Format(".ZVECX {0:F16}", vec_z.x);
-                cmd[num_cmd++] = string.Format(".ZVECY {0:F16}", vec_z.y);
-                cmd[num_cmd++] = string.Format(".ZVECZ {0:F16}", vec_z.z);
-                cmd[num_cmd++] = string.Format(".XVECX {0:F16}", vec_x.x);
-                cmd[num_cmd++] = string.Format(".XVECY {0:F16}", vec_x.y);
-                cmd[num_cmd++] = string.Format(".XVECZ {0:F16}", vec_x.z);
+                cmd[num_cmd++] = string.Format(CultureInfo.InvariantCulture, ".KIND {0}", num);
+                cmd[num_cmd++] = string.Format(CultureInfo.InvariantCulture, ".ZVECX {0:F16}", vec_z.x);
+                cmd[num_cmd++] = string.Format(CultureInfo.InvariantCulture, ".ZVECY {0:F16}", vec_z.y);
+                cmd[num_cmd++] = string.Format(CultureInfo.InvariantCulture, ".ZVECZ {0:F16}", vec_z.z);
+                cmd[num_cmd++] = string.Format(CultureInfo.InvariantCulture, ".XVECX {0:F16}", vec_x.x);
+                cmd[num_cmd++] = string.Format(CultureInfo.InvariantCulture, ".XVECY {0:F16}", vec_x.y);
+                cmd[num_cmd++] = string.Format(CultureInfo.InvariantCulture, ".XVECZ {0:F16}", vec_x.z);
                 cmd[num_cmd++] = ":";
                 cmd[num_cmd++] = ";@JVEND";
 
@@ -694,7 +695,7 @@ namespace sxnet
                 SxSys.clear_str(cmd);
 
                 cmd[cmd_no++] = ";TD4MOD;PTFRE";
-                cmd[cmd_no++] = string.Format("@PICKID ID {0} IDEND", this.id);
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", this.id);
                 cmd[cmd_no++] = ";@GO";
                 cmd[cmd_no++] = ".SHORI / 0/";
                 cmd[cmd_no++] = ";GXDMY;@JVEND";
@@ -760,7 +761,7 @@ namespace sxnet
                     if (cnt == 1)
                     {
                         cmd_no++;
-                        cmd[cmd_no] = string.Format("@WINID ID {0}", partlist2[i].id);
+                        cmd[cmd_no] = string.Format(CultureInfo.InvariantCulture, "@WINID ID {0}", partlist2[i].id);
                     }
                     else
                     {
@@ -771,7 +772,7 @@ namespace sxnet
                             cmd_no++;
                             cmd[cmd_no] = "";
                         }
-                        cmd[cmd_no] += string.Format(" {0}", partlist2[i].id);
+                        cmd[cmd_no] += string.Format(CultureInfo.InvariantCulture, " {0}", partlist2[i].id);
                     }
                 }
 
@@ -827,11 +828,11 @@ namespace sxnet
                 SxSys.clear_str(cmd);
 
                 cmd[cmd_no++] = ";TD4MOD;PTMOV;PTPMV";
-                cmd[cmd_no++] = string.Format("@PICKID ID {0} IDEND", this.id);
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", this.id);
                 cmd[cmd_no++] = ";@GO";
                 if (parent != null)
                 {
-                    cmd[cmd_no++] = string.Format("@PICKID ID {0} IDEND", parent.id);
+                    cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", parent.id);
                 }
                 else
                 {
@@ -937,7 +938,7 @@ namespace sxnet
                     cmd[cmd_no++] = ";TD4MOD;PTMOV;PTADD";
                     if (entlist != null)
                     {
-                        cmd[cmd_no++] = string.Format(";@WINID ID {0}", entlist[0].id);
+                        cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}", entlist[0].id);
                         for (int i = 1; i < entlist.Length; i++)
                         {
                             if (entlist[i] != null)
@@ -949,7 +950,7 @@ namespace sxnet
                                     cmd_no++;
                                     cmd[cmd_no] = "";
                                 }
-                                cmd[cmd_no] += string.Format("{0} ", entlist[i].id);
+                                cmd[cmd_no] += string.Format(CultureInfo.InvariantCulture, "{0} ", entlist[i].id);
                             }
                         }
                         cmd_no++;
@@ -965,12 +966,12 @@ namespace sxnet
                     {
                         if (entlist[i] != null)
                         {
-                            cmd[cmd_no++] = string.Format("@PICKID ID {0} IDEND", entlist[i].id);
+                            cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", entlist[i].id);
                         }
                     }
                     cmd[cmd_no++] = "@GO";
                 }
-                cmd[cmd_no++] = string.Format("@PICKID ID {0} IDEND", this.id);
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", this.id);
                 cmd[cmd_no++] = ".SHORI / 0/";
                 cmd[cmd_no++] = ".SHORI / 0/";
                 cmd[cmd_no++] = ".SHORI / 0/";
@@ -1029,7 +1030,7 @@ namespace sxnet
                 wf.setActive();
                 SxEntPart.setActiveTop();
                 cmd[cmd_no++] = ";TD4MOD;INCHG";
-                cmd[cmd_no++] = string.Format("@PICKID ID {0} IDEND", this.id);
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", this.id);
                 cmd[cmd_no++] = ";@GO";
                 // The extra SHORI is sent only when the part holds groups, to match the session's
                 // additional prompt in that case.
@@ -1045,10 +1046,10 @@ namespace sxnet
                     else { cmd[cmd_no++] = ".MSG /NO  / "; }
                 }
                 cmd[cmd_no++] = ".SHORI /1/ "; // 実行要求(SHORI)
-                cmd[cmd_no++] = string.Format(".MODELNAME /{0}/", part.name.Replace("/", "//")); // 部品名称(NAM1)
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".MODELNAME /{0}/", part.name.Replace("/", "//")); // 部品名称(NAM1)
                 // The file is written to the directory of the model that holds the part.
                 SxInfModel model = this.getModel().getInf();
-                cmd[cmd_no++] = string.Format(".DIRx /{0}/", model.path);
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".DIRx /{0}/", model.path);
                 cmd[cmd_no++] = ";GXDMY;@JVEND";
 
                 SxCom sxcom = SxSys.getSxCom();
@@ -1108,17 +1109,17 @@ namespace sxnet
                 wf.setActive();
                 SxEntPart.setActiveTop();
 
-                cmd[cmd_no++] = string.Format(";TD4MOD;OUTCHG");
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ";TD4MOD;OUTCHG");
                 if (alllevel)
                 {
-                    cmd[cmd_no++] = string.Format("@ION;ALLLEV");
-                    cmd[cmd_no++] = string.Format("@PICKID ID {0} IDEND", this.id);
+                    cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "@ION;ALLLEV");
+                    cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", this.id);
                     cmd[cmd_no++] = ";@GO";
                 }
                 else
                 {
-                    cmd[cmd_no++] = string.Format("@IOFF ALLLEV");
-                    cmd[cmd_no++] = string.Format("@PICKID ID {0} IDEND", this.id);
+                    cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "@IOFF ALLLEV");
+                    cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", this.id);
                     cmd[cmd_no++] = ";@GO";
                 }
                 if (parts.Length > 1)
@@ -1225,46 +1226,46 @@ namespace sxnet
                     // The all-levels choice is sent only for internal references.
                     if (!alllevel)
                     {
-                        cmd[cmd_no++] = string.Format("@IOFF;ALLLEV "); // 配置モード
+                        cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "@IOFF;ALLLEV "); // 配置モード
                     }
                     else
                     {
-                        cmd[cmd_no++] = string.Format("@ION;ALLLEV "); // 配置モード
+                        cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "@ION;ALLLEV "); // 配置モード
                     }
 
                 }
                 cmd[cmd_no++] = ";LOD";
                 // The file name is sent without its extension, with the directory on a separate
                 // field.
-                cmd[cmd_no++] = string.Format(".FILEx /{0}/", filemodel.getFileNameNoExt()); // SigmaXELファイル名称
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".FILEx /{0}/", filemodel.getFileNameNoExt()); // SigmaXELファイル名称
                 if (passwd == null || passwd == "")
                 {
-                    cmd[cmd_no++] = string.Format(".PASSWD /        /");
+                    cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".PASSWD /        /");
                 }
                 else
                 {
-                    cmd[cmd_no++] = string.Format(".PASSWD /{0}/", passwd.PadRight(8, ' '));
+                    cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".PASSWD /{0}/", passwd.PadRight(8, ' '));
                 }
-                cmd[cmd_no++] = string.Format(".DIRx /{0}/", filemodel.getDir()); // ディレクトリ名(DIRx)
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".DIRx /{0}/", filemodel.getDir()); // ディレクトリ名(DIRx)
                 // OPMODE 1 opens the file read-only and 0 opens it shared. The external flag
                 // decides whether the part is inserted as an external or internal reference.
                 if (read_only)
                 {
-                    cmd[cmd_no++] = string.Format(".OPMODE /1/"); // 読込専用モード
+                    cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".OPMODE /1/"); // 読込専用モード
                 }
                 else
                 {
-                    cmd[cmd_no++] = string.Format(".OPMODE /0/"); // 共有モード
+                    cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".OPMODE /0/"); // 共有モード
                 }
                 cmd[cmd_no++] = ":";
  
-                cmd[cmd_no++] = string.Format(".OFS /{0}/", offset);
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".OFS /{0}/", offset);
                 
                 cmd[cmd_no++] = ":";
                 // The placement point is sent with eight decimals, then the angles in radians with
                 // fourteen.
-                cmd[cmd_no++] = string.Format("@HIT X {0:F8} Y {1:F8} Z {2:F8} ,@GO", pos.x, pos.y, pos.z);
-                cmd[cmd_no++] = string.Format(".ANGX /{0:F14}/ .ANGY /{1:F14}/ .ANGZ /{2:F14}/", rx, ry, rz);
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "@HIT X {0:F8} Y {1:F8} Z {2:F8} ,@GO", pos.x, pos.y, pos.z);
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".ANGX /{0:F14}/ .ANGY /{1:F14}/ .ANGZ /{2:F14}/", rx, ry, rz);
                 cmd[cmd_no++] = ";@JVEND";
 
                 SxCom sxcom = SxSys.getSxCom();
@@ -1591,17 +1592,17 @@ namespace sxnet
 
                 int cmd_no = 0;
 
-                cmd[cmd_no++] = string.Format(";GXDMY;APLSAV;SAPRT");
-                cmd[cmd_no++] = string.Format("@PICKID ID {0} IDEND", this.id);
-                cmd[cmd_no++] = string.Format(".FILEx /{0}/", sx_fname.Replace("/", "//"));
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ";GXDMY;APLSAV;SAPRT");
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", this.id);
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".FILEx /{0}/", sx_fname.Replace("/", "//"));
                 cmd[cmd_no++] = ".PRTCT /0/";
                 cmd[cmd_no++] = ".PASSWD /        /";
-                cmd[cmd_no++] = string.Format(".DIRx /{0}/", sx_path.Replace("/", "//"));
-                cmd[cmd_no++] = string.Format(".COMMENTx /{0}/", sx_comment.Replace("/", "//"));
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".DIRx /{0}/", sx_path.Replace("/", "//"));
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".COMMENTx /{0}/", sx_comment.Replace("/", "//"));
                 SxInfSys si = SxSys.getInf();
                 // The save level is the system version and level as two digits each; for example,
                 // version 5 and level 3 give "0503".
-                cmd[cmd_no++] = string.Format(".SAVLVL /{0:d2}{1:d2}/", si.version, si.level);
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".SAVLVL /{0:d2}{1:d2}/", si.version, si.level);
                 cmd[cmd_no++] = ";@JVEND";
 
                 sxcom.exec(cmd, true);
@@ -1686,7 +1687,7 @@ namespace sxnet
                 SxSys.clear_str(cmd); // コマンド配列を初期化
 
                 cmd[cmd_no++] = ";TD4MOD;PTINP";
-                cmd[cmd_no++] = string.Format("@PICKID ID {0} IDEND", this.id);
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", this.id);
                 cmd[cmd_no++] = ";GXDMY;@JVEND";
 
                 SxSys.getSxCom().exec(cmd, true);
@@ -1741,7 +1742,7 @@ namespace sxnet
                     SxSys.clear_str(cmd);
 
                     cmd[cmd_no++] = ";TD4MOD;PTINP";
-                    cmd[cmd_no++] = string.Format("@PICKID ID {0} IDEND", this.id);
+                    cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", this.id);
                     cmd[cmd_no++] = ";GXDMY;@JVEND";
 
                     SxSys.getSxCom().exec(cmd, true);
@@ -1789,9 +1790,9 @@ namespace sxnet
                 cmd[cmd_no++] += ";BUHIN";
                 if (chang_all) { cmd[cmd_no++] += ";@ION;ALLCHG"; } // 一括置換え
                 else { cmd[cmd_no++] += ";@IOFF;ALLCHG"; } // この部品のみ置換え
-                cmd[cmd_no++] = string.Format("@PICKID ID {0} IDEND", this.id); // 部品の物体ID(PICKID)
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", this.id); // 部品の物体ID(PICKID)
                 cmd[cmd_no++] = ".SHORI / 0/"; // 実行要求(SHORI)
-                cmd[cmd_no++] = string.Format("@PICKID ID {0} IDEND", part.id); // 部品の物体ID(PICKID)
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", part.id); // 部品の物体ID(PICKID)
                 cmd[cmd_no++] = ".SHORI / 0/"; // 実行要求(SHORI)
                 cmd[cmd_no++] = ";GXDMY;@JVEND";
 
@@ -1846,20 +1847,20 @@ namespace sxnet
                 cmd[cmd_no] += ";BUHIN";
                 if (chang_all) { cmd[cmd_no++] += ";@ION;ALLCHG"; } // 一括置換え
                 else { cmd[cmd_no++] += ";@IOFF;ALLCHG"; } // この部品のみ置換え
-                cmd[cmd_no++] = string.Format("@PICKID ID {0} IDEND", this.id); // 部品の物体ID(PICKID)
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", this.id); // 部品の物体ID(PICKID)
                 cmd[cmd_no++] = ".SHORI / 0/"; // 実行要求(SHORI)
-                cmd[cmd_no++] = string.Format(".FILEx /{0}/", filemodel.getFileNameNoExt()); // SigmaXELファイル名称
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".FILEx /{0}/", filemodel.getFileNameNoExt()); // SigmaXELファイル名称
                 if (passwd == null || passwd == "")
                 {
-                    cmd[cmd_no++] = string.Format(".PASSWD /        /");
+                    cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".PASSWD /        /");
                 }
                 else
                 {
                     // The password field is fixed at eight characters, so shorter passwords are
                     // padded with spaces; PadRight does not shorten longer ones.
-                    cmd[cmd_no++] = string.Format(".PASSWD /{0}/", passwd.PadRight(8, ' '));
+                    cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".PASSWD /{0}/", passwd.PadRight(8, ' '));
                 }
-                cmd[cmd_no++] = string.Format(".DIRx /{0}/", filemodel.getDir()); // ディレクトリ名(DIRx)
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".DIRx /{0}/", filemodel.getDir()); // ディレクトリ名(DIRx)
                 cmd[cmd_no++] = ".OPMODE /0/"; // 共有モード(OPMODE)
                 cmd[cmd_no++] = ".SHORI / 0/"; // 実行要求(SHORI)
                 cmd[cmd_no++] = ".SHORI / 0/"; // 実行要求(SHORI)
@@ -1915,7 +1916,7 @@ namespace sxnet
                 SxSys.clear_str(cmd);
 
                 cmd[cmd_no++] = ";TD4MOD;PTSAI";
-                cmd[cmd_no++] = string.Format("@PICKID ID {0} IDEND", this.id);
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", this.id);
                 cmd[cmd_no++] = "@GO";
                 cmd[cmd_no++] = ".SHORI / 0/";
                 cmd[cmd_no++] = ".SHORI / 0/";
@@ -1977,7 +1978,7 @@ namespace sxnet
                 {
                     cmd[cmd_no++] = ";TD4MOD;PTACC;TAGET";
                 }
-                cmd[cmd_no++] = string.Format("@PICKID ID {0} IDEND", this.id);
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", this.id);
                 cmd[cmd_no++] = "@GO";
                 // Shared access is confirmed with SHORI 2 and read-only with SHORI 0.
                 if (!read_only)
@@ -2135,16 +2136,16 @@ namespace sxnet
                 //ツリー出力対象（外部参照も含める）
                 cmd[cmd_no++] += ";TGFILE";
 
-                cmd[cmd_no++] = string.Format(".FILE /{0}/", filemodel.getFileNameNoExt());
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".FILE /{0}/", filemodel.getFileNameNoExt());
                 if (passwd == null || passwd == "")
                 {
-                    cmd[cmd_no++] = string.Format(".PASSWD /        /");
+                    cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".PASSWD /        /");
                 }
                 else
                 {
-                    cmd[cmd_no++] = string.Format(".PASSWD /{0}/", passwd.PadRight(8, ' '));
+                    cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".PASSWD /{0}/", passwd.PadRight(8, ' '));
                 }
-                cmd[cmd_no++] = string.Format(".DIRx /{0}/", filemodel.getDir());
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".DIRx /{0}/", filemodel.getDir());
                 cmd[cmd_no++] = ".OPMODE /0/";
 
                 cmd[cmd_no++] = ";@JVEND";
@@ -2304,13 +2305,13 @@ namespace sxnet
                 if (mat == null)
                 {
                     cmd[cmd_no++] = ";VOL3D;SET0;DEL1";
-                    cmd[cmd_no++] = string.Format("@WINID ID {0} VISI 6 IDEND", this.id);
+                    cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "@WINID ID {0} VISI 6 IDEND", this.id);
                     cmd[cmd_no++] = "@GO";
                 }
                 else
                 {
                     cmd[cmd_no++] = ";VOL3D;SET0;SET1";
-                    cmd[cmd_no++] = string.Format("@WINID ID {0} IDEND", this.id);
+                    cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "@WINID ID {0} IDEND", this.id);
                     cmd[cmd_no++] = "@GO";
                     cmd[cmd_no++] = ".SHORI / 0/";
                     // Material names up to 64 bytes go on ZAI1, with ZAI2 sent blank. Longer names
@@ -2318,23 +2319,23 @@ namespace sxnet
                     // most 41 bytes.
                     if (SxSys.byteLeng(mat.name) <= 64)
                     {
-                        cmd[cmd_no++] = string.Format(".ZAI1 /{0}/", mat.name.Replace("/", "//"));
+                        cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".ZAI1 /{0}/", mat.name.Replace("/", "//"));
                         cmd[cmd_no++] = ".ZAI2 / /";
                     }
                     else
                     {
                         string[] divstr = SxEntPart.divideString(mat.name);
-                        cmd[cmd_no++] = string.Format(".ZAI1 /{0}/", divstr[0].Replace("/", "//"));
-                        cmd[cmd_no++] = string.Format(".ZAI2 /{0}/", divstr[1].Replace("/", "//"));
+                        cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".ZAI1 /{0}/", divstr[0].Replace("/", "//"));
+                        cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".ZAI2 /{0}/", divstr[1].Replace("/", "//"));
                     }
-                    cmd[cmd_no++] = string.Format(".KIG /{0}/", mat.matid.Replace("/", "//"));
-                    cmd[cmd_no++] = string.Format(".HIJYU /{0:F4}/", mat.spe_grav);
+                    cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".KIG /{0}/", mat.matid.Replace("/", "//"));
+                    cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".HIJYU /{0:F4}/", mat.spe_grav);
                     // Colour components are zero-padded to three digits; for example, 5 is sent as
                     // "005".
-                    cmd[cmd_no++] = string.Format(".DIF /{0:D3},{1:D3},{2:D3},{3:D3}/", mat.dif[0], mat.dif[1], mat.dif[2], mat.dif[3]);
-                    cmd[cmd_no++] = string.Format(".SPE /{0:D3},{1:D3},{2:D3},{3:D3}/", mat.spe[0], mat.spe[1], mat.spe[2], mat.spe[3]);
-                    cmd[cmd_no++] = string.Format(".SHI /{0:D3}/", mat.shi);
-                    cmd[cmd_no++] = string.Format(".ALP /{0:D3}/", mat.alpha);
+                    cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".DIF /{0:D3},{1:D3},{2:D3},{3:D3}/", mat.dif[0], mat.dif[1], mat.dif[2], mat.dif[3]);
+                    cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".SPE /{0:D3},{1:D3},{2:D3},{3:D3}/", mat.spe[0], mat.spe[1], mat.spe[2], mat.spe[3]);
+                    cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".SHI /{0:D3}/", mat.shi);
+                    cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".ALP /{0:D3}/", mat.alpha);
                 }
                 cmd[cmd_no++] = ";GXDMY;@JVEND";
                 sxcom.exec(cmd, true);
@@ -2372,7 +2373,7 @@ namespace sxnet
                 string[] cmd = new string[5];
 
                 // KIND 10 asks the session for every instance of the same part.
-                cmd[0] = string.Format(";JVUENT .KIND 10 .ENTID {0} :", this.id);
+                cmd[0] = string.Format(CultureInfo.InvariantCulture, ";JVUENT .KIND 10 .ENTID {0} :", this.id);
                 cmd[1] = ";@JVEND";
 
                 sxcom.exec(cmd);
@@ -2468,8 +2469,8 @@ namespace sxnet
                             buf = s.Substring(s_bpos, s_epos);
                         }
 
-                        infox_ary.addElement(string.Format("/{0}/", short_str));
-                        infox_ary.addElement(string.Format("/ {0} /", buf.Replace("/", "//")));
+                        infox_ary.addElement(string.Format(CultureInfo.InvariantCulture, "/{0}/", short_str));
+                        infox_ary.addElement(string.Format(CultureInfo.InvariantCulture, "/ {0} /", buf.Replace("/", "//")));
                         short_str = " ";
                     }
                     num_infox++;
@@ -2481,7 +2482,7 @@ namespace sxnet
                 cmd_no = 0;
 
                 cmd[cmd_no++] = ";JVPIX;PSET";
-                cmd[cmd_no++] = string.Format("@WINID ID {0} IDEND", this.id);
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "@WINID ID {0} IDEND", this.id);
                 for (int i = 0; i < infox_ary.Length; i++)
                 {
                     cmd[cmd_no++] = (string)infox_ary[i];
@@ -2520,7 +2521,7 @@ namespace sxnet
                 int cmd_no = 0;
 
                 cmd[cmd_no++] = ";JVPIX;PGET";
-                cmd[cmd_no++] = string.Format("@WINID ID {0} IDEND", this.id);
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "@WINID ID {0} IDEND", this.id);
                 cmd[cmd_no++] = ";@JVEND";
 
                 sxcom.exec(cmd, false, false);
@@ -2565,7 +2566,7 @@ namespace sxnet
                 int cmd_no = 0;
 
                 cmd[cmd_no++] = ";JVPIX;PDEL";
-                cmd[cmd_no++] = string.Format("@WINID ID {0} IDEND", this.id);
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "@WINID ID {0} IDEND", this.id);
                 cmd[cmd_no++] = ";@JVEND";
 
                 sxcom.exec(cmd, false, false);
@@ -2594,7 +2595,7 @@ namespace sxnet
                 int cmd_no = 0;
 
                 cmd[cmd_no++] = ";JVGPID";
-                cmd[cmd_no++] = string.Format(".KIND 5 .ID {0} :", this.id);
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ".KIND 5 .ID {0} :", this.id);
                 cmd[cmd_no++] = ";@JVEND";
 
                 sxcom.exec(cmd, false, false);
@@ -2647,7 +2648,7 @@ namespace sxnet
                 {
                     if (partlist[i] != null)
                     {
-                        cmd[num++] = string.Format(".KIND 0 .ID {0} :", partlist[i].id);
+                        cmd[num++] = string.Format(CultureInfo.InvariantCulture, ".KIND 0 .ID {0} :", partlist[i].id);
                     }
                 }
                 cmd[num++] = ";@GO;@JVEND";
@@ -2724,7 +2725,7 @@ namespace sxnet
                 {
                     if (partlist[i] != null)
                     {
-                        cmd[num++] = string.Format("@WINID ID {0} IDEND", partlist[i].id);
+                        cmd[num++] = string.Format(CultureInfo.InvariantCulture, "@WINID ID {0} IDEND", partlist[i].id);
                     }
                 }
                 cmd[num++] = ";@GO;@JVEND";
@@ -2791,7 +2792,7 @@ namespace sxnet
                 SxCom sxcom = SxSys.getSxCom();
                 string[] cmd = new string[2];
 
-                cmd[0] = string.Format(";JVUENT .KIND 0 .ENTID {0} :", this.id);
+                cmd[0] = string.Format(CultureInfo.InvariantCulture, ";JVUENT .KIND 0 .ENTID {0} :", this.id);
                 cmd[1] = ";@JVEND";
 
                 sxcom.exec(cmd);
@@ -2886,17 +2887,17 @@ namespace sxnet
                     {
 
                         // SigmaXELページ名称変更処理
-                        cmd[cnt++] = string.Format(";TD4MOD;PTINF;PTNAM;PARTS;@IOFF ;ALLLEV");
-                        cmd[cnt++] = string.Format("@PICKID ID {0} IDEND", neccalist[i].part.Id);
+                        cmd[cnt++] = string.Format(CultureInfo.InvariantCulture, ";TD4MOD;PTINF;PTNAM;PARTS;@IOFF ;ALLLEV");
+                        cmd[cnt++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", neccalist[i].part.Id);
                         cmd[cnt++] = "@GO";
-                        cmd[cnt++] = string.Format(".SHORI /0/"); // 部品環境でそのまま実行
+                        cmd[cnt++] = string.Format(CultureInfo.InvariantCulture, ".SHORI /0/"); // 部品環境でそのまま実行
                         if (change_all)
                         {
-                            cmd[cnt++] = string.Format(".CHECKMODE /1/"); // 全インスタンス
+                            cmd[cnt++] = string.Format(CultureInfo.InvariantCulture, ".CHECKMODE /1/"); // 全インスタンス
                         }
                         else
                         {
-                            cmd[cnt++] = string.Format(".CHECKMODE /0/"); // 選択物体のみ
+                            cmd[cnt++] = string.Format(CultureInfo.InvariantCulture, ".CHECKMODE /0/"); // 選択物体のみ
                         }
                         cmd[cnt++] = ".COUNT /1/"; // 現在件数
 
@@ -2956,16 +2957,16 @@ namespace sxnet
                             throw SxException.createException(SxEx.EXCESSIVE_STRING);
                         }
 
-                        cmd[cnt++] = string.Format(".OLDPNAME /{0}/", part.name.Replace("/", "//"));
+                        cmd[cnt++] = string.Format(CultureInfo.InvariantCulture, ".OLDPNAME /{0}/", part.name.Replace("/", "//"));
                         if (part.is_external)
                         {
-                            cmd[cnt++] = string.Format(".OLDMNAME /{0}/", part.ref_model_name.Replace("/", "//"));
+                            cmd[cnt++] = string.Format(CultureInfo.InvariantCulture, ".OLDMNAME /{0}/", part.ref_model_name.Replace("/", "//"));
                         }
                         else
                         {
                             cmd[cnt++] = ".OLDMNAME / /";
                         }
-                        cmd[cnt++] = string.Format(".NEWPNAME /{0}/", sx_name.Replace("/", "//"));
+                        cmd[cnt++] = string.Format(CultureInfo.InvariantCulture, ".NEWPNAME /{0}/", sx_name.Replace("/", "//"));
                         string s_comment = comment;
                         if (s_comment == null)
                         {
@@ -2974,7 +2975,7 @@ namespace sxnet
                         s_comment = s_comment.Replace("/", "//");
                         if (SxSys.byteLeng(s_comment) <= 40)
                         {
-                            cmd[cnt++] = string.Format(".NEWCMNTx /{0}/", s_comment);
+                            cmd[cnt++] = string.Format(CultureInfo.InvariantCulture, ".NEWCMNTx /{0}/", s_comment);
                         }
                         else
                         {
@@ -2993,17 +2994,17 @@ namespace sxnet
                             }
                             if (flg)
                             {
-                                cmd[cnt++] = string.Format(".NEWCMNT1 /{0}/", divstr[0].Substring(0, divstr[0].Length - 1));
-                                cmd[cnt++] = string.Format(".NEWCMNT2 /{0}/", ("/" + divstr[1]));
+                                cmd[cnt++] = string.Format(CultureInfo.InvariantCulture, ".NEWCMNT1 /{0}/", divstr[0].Substring(0, divstr[0].Length - 1));
+                                cmd[cnt++] = string.Format(CultureInfo.InvariantCulture, ".NEWCMNT2 /{0}/", ("/" + divstr[1]));
                             }
                             else
                             {
-                                cmd[cnt++] = string.Format(".NEWCMNTx /{0}/", s_comment);
+                                cmd[cnt++] = string.Format(CultureInfo.InvariantCulture, ".NEWCMNTx /{0}/", s_comment);
                             }
                         }
                         if (part.is_external)
                         {
-                            cmd[cnt++] = string.Format(".NEWMNAME /{0}/", filename.Replace("/", "//"));
+                            cmd[cnt++] = string.Format(CultureInfo.InvariantCulture, ".NEWMNAME /{0}/", filename.Replace("/", "//"));
                         }
                         else
                         {
@@ -3134,20 +3135,20 @@ namespace sxnet
                             num++;
                         }
 
-                        cmd[num_cmd++] = string.Format("@PICKID ID {0} IDEND", tmp.part.Id);
+                        cmd[num_cmd++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", tmp.part.Id);
                         if (tmp.org != null)
                         {
-                            cmd[num_cmd++] = string.Format(".ORGX {0:F8}", tmp.org.x);
-                            cmd[num_cmd++] = string.Format(".ORGY {0:F8}", tmp.org.y);
-                            cmd[num_cmd++] = string.Format(".ORGZ {0:F8}", tmp.org.z);
+                            cmd[num_cmd++] = string.Format(CultureInfo.InvariantCulture, ".ORGX {0:F8}", tmp.org.x);
+                            cmd[num_cmd++] = string.Format(CultureInfo.InvariantCulture, ".ORGY {0:F8}", tmp.org.y);
+                            cmd[num_cmd++] = string.Format(CultureInfo.InvariantCulture, ".ORGZ {0:F8}", tmp.org.z);
                         }
-                        cmd[num_cmd++] = string.Format(".KIND {0}", num);
-                        cmd[num_cmd++] = string.Format(".ZVECX {0:F16}", zvec_tmp.x);
-                        cmd[num_cmd++] = string.Format(".ZVECY {0:F16}", zvec_tmp.y);
-                        cmd[num_cmd++] = string.Format(".ZVECZ {0:F16}", zvec_tmp.z);
-                        cmd[num_cmd++] = string.Format(".XVECX {0:F16}", xvec_tmp.x);
-                        cmd[num_cmd++] = string.Format(".XVECY {0:F16}", xvec_tmp.y);
-                        cmd[num_cmd++] = string.Format(".XVECZ {0:F16}", xvec_tmp.z);
+                        cmd[num_cmd++] = string.Format(CultureInfo.InvariantCulture, ".KIND {0}", num);
+                        cmd[num_cmd++] = string.Format(CultureInfo.InvariantCulture, ".ZVECX {0:F16}", zvec_tmp.x);
+                        cmd[num_cmd++] = string.Format(CultureInfo.InvariantCulture, ".ZVECY {0:F16}", zvec_tmp.y);
+                        cmd[num_cmd++] = string.Format(CultureInfo.InvariantCulture, ".ZVECZ {0:F16}", zvec_tmp.z);
+                        cmd[num_cmd++] = string.Format(CultureInfo.InvariantCulture, ".XVECX {0:F16}", xvec_tmp.x);
+                        cmd[num_cmd++] = string.Format(CultureInfo.InvariantCulture, ".XVECY {0:F16}", xvec_tmp.y);
+                        cmd[num_cmd++] = string.Format(CultureInfo.InvariantCulture, ".XVECZ {0:F16}", xvec_tmp.z);
                         cmd[num_cmd++] = ":";
                     }
                 }
@@ -3257,8 +3258,8 @@ namespace sxnet
                                 buf = s.Substring(s_bpos, s_epos);
                             }
 
-                            cmdlist.Add(string.Format("/{0}/", short_str));
-                            cmdlist.Add(string.Format("/ {0} /", buf.Replace("/", "//")));
+                            cmdlist.Add(string.Format(CultureInfo.InvariantCulture, "/{0}/", short_str));
+                            cmdlist.Add(string.Format(CultureInfo.InvariantCulture, "/ {0} /", buf.Replace("/", "//")));
 
                             short_str = " ";
                         }
@@ -3291,7 +3292,7 @@ namespace sxnet
                 {
                     if (parmlist[i] != null && parmlist[i].part != null && parmlist[i].info != null)
                     {
-                        cmd[cmd_no++] = string.Format("@WINID ID {0} IDEND", parmlist[i].part.Id);
+                        cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "@WINID ID {0} IDEND", parmlist[i].part.Id);
 
                         cmdlist = cmdlistEx[i];
                         for (int j = 0; j < cmdlist.Count; j++)
@@ -3344,7 +3345,7 @@ namespace sxnet
                 {
                     if (partlist[i] != null)
                     {
-                        cmd[cmd_no++] = string.Format("@WINID ID {0} IDEND", partlist[i].Id);
+                        cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "@WINID ID {0} IDEND", partlist[i].Id);
                     }
                 }
                 cmd[cmd_no++] = ";@GO;@JVEND";
@@ -3402,15 +3403,15 @@ namespace sxnet
 
                     cmd[num++] = ";DCLASH;CLSCHK;PRTCHK";
                     cmd[num++] = ";@IOFF QUICHK";
-                    cmd[num++] = string.Format(".CLRTLN {0:F7}", -tol);
-                    cmd[num++] = string.Format(".LMTNUM {0}", lmtnum);
+                    cmd[num++] = string.Format(CultureInfo.InvariantCulture, ".CLRTLN {0:F7}", -tol);
+                    cmd[num++] = string.Format(CultureInfo.InvariantCulture, ".LMTNUM {0}", lmtnum);
                 }
                 else
                 {
                     cmd[num++] = ";DCLASH;CLRCHK;PRTCHK";
                     cmd[num++] = ";@IOFF QUICHK";
-                    cmd[num++] = string.Format(".CLRTOL {0:F7}", tol);
-                    cmd[num++] = string.Format(".LMTNUM {0}", lmtnum);
+                    cmd[num++] = string.Format(CultureInfo.InvariantCulture, ".CLRTOL {0:F7}", tol);
+                    cmd[num++] = string.Format(CultureInfo.InvariantCulture, ".LMTNUM {0}", lmtnum);
                 }
 
                 checkpartlistEx = SxEnt.getEntPartList(partlist);
@@ -3418,7 +3419,7 @@ namespace sxnet
                 // anything to the session.
                 if (checkpartlistEx == null) { return null; }
 
-                cmd[num++] = string.Format(";@WINID ID {0}",checkpartlistEx[0].id);
+                cmd[num++] = string.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}",checkpartlistEx[0].id);
                 for (int j = 1; j < checkpartlistEx.Length; j++)
                 {
                     if (j % 5 == 0)
@@ -3426,7 +3427,7 @@ namespace sxnet
                         num++;
                         cmd[num] = "";
                     }
-                    cmd[num] += string.Format("{0} ", checkpartlistEx[j].id);
+                    cmd[num] += string.Format(CultureInfo.InvariantCulture, "{0} ", checkpartlistEx[j].id);
                 }
                 num++;
                 
@@ -3489,22 +3490,22 @@ namespace sxnet
 
                     cmd[num++] = ";DCLASH;CLSCHK;PRTCHK";
                     cmd[num++] = ";@ION QUICHK";
-                    cmd[num++] = string.Format(".LMTNUM {0}", lmtnum);
+                    cmd[num++] = string.Format(CultureInfo.InvariantCulture, ".LMTNUM {0}", lmtnum);
                 }
                 else
                 {
 
                     cmd[num++] = ";DCLASH;CLRCHK;PRTCHK";
                     cmd[num++] = ";@ION QUICHK";
-                    cmd[num++] = string.Format(".CLRTOL {0:F7}", tol);
-                    cmd[num++] = string.Format(".LMTNUM {0}", lmtnum);
+                    cmd[num++] = string.Format(CultureInfo.InvariantCulture, ".CLRTOL {0:F7}", tol);
+                    cmd[num++] = string.Format(CultureInfo.InvariantCulture, ".LMTNUM {0}", lmtnum);
                 }
 
                 checkpartlist = SxEnt.getEntPartList(partlist);
 
                 if (checkpartlist == null) { return null; }
 
-                cmd[num++] = string.Format(";@WINID ID {0}", checkpartlist[0].id);
+                cmd[num++] = string.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}", checkpartlist[0].id);
 
 
                 for (int j = 1; j < checkpartlist.Length; j++)
@@ -3514,7 +3515,7 @@ namespace sxnet
                         num++;
                         cmd[num] = "";
                     }
-                    cmd[num] += string.Format("{0} ", checkpartlist[j].id);
+                    cmd[num] += string.Format(CultureInfo.InvariantCulture, "{0} ", checkpartlist[j].id);
                 }
                 num++;
                 cmd[num++] = " IDEND";
@@ -3668,10 +3669,10 @@ namespace sxnet
                                     throw SxException.createException(SxEx.NOT_ROTATION_MAT);
                                 }
 
-                                as_cmd[cmd_no++] = string.Format("{0:F8} {1:F8} {2:F8}", tmp.pnt.x, tmp.pnt.y, tmp.pnt.z);
-                                as_cmd[cmd_no++] = string.Format("{0:F8} {1:F8} {2:F8}", tmp.vec.x, tmp.vec.y, tmp.vec.z);
-                                as_cmd[cmd_no++] = string.Format("{0:F15} {1:F15} {2:F15}", tmp.zvec.x, tmp.zvec.y, tmp.zvec.z);
-                                as_cmd[cmd_no++] = string.Format("{0:F15} {1:F15} {2:F15}", tmp.xvec.x, tmp.xvec.y, tmp.xvec.z);
+                                as_cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "{0:F8} {1:F8} {2:F8}", tmp.pnt.x, tmp.pnt.y, tmp.pnt.z);
+                                as_cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "{0:F8} {1:F8} {2:F8}", tmp.vec.x, tmp.vec.y, tmp.vec.z);
+                                as_cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "{0:F15} {1:F15} {2:F15}", tmp.zvec.x, tmp.zvec.y, tmp.zvec.z);
+                                as_cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "{0:F15} {1:F15} {2:F15}", tmp.xvec.x, tmp.xvec.y, tmp.xvec.z);
                                 if (tmp.child_part)
                                 {
                                     as_cmd[cmd_no++] = "1";
@@ -3686,7 +3687,7 @@ namespace sxnet
                                     as_cmd[cmd_no] = "";
                                     for (int j = 0; j < grouplist.Length; j++)
                                     {
-                                        as_cmd[cmd_no] += string.Format("{0} ", grouplist[j].id);
+                                        as_cmd[cmd_no] += string.Format(CultureInfo.InvariantCulture, "{0} ", grouplist[j].id);
                                         // A line is closed after every fifth ID (j % 5 == 4). If
                                         // the count is an exact multiple of five, the line that
                                         // was opened last stays empty and is reused rather than
@@ -3708,7 +3709,7 @@ namespace sxnet
                                     as_cmd[cmd_no] = "";
                                     for (int j = 0; j < notglist.Length; j++)
                                     {
-                                        as_cmd[cmd_no] += string.Format("{0} ", notglist[j].id);
+                                        as_cmd[cmd_no] += string.Format(CultureInfo.InvariantCulture, "{0} ", notglist[j].id);
                                         if (j % 5 == 4)
                                         {
                                             cmd_no++;
@@ -3755,7 +3756,7 @@ namespace sxnet
                         as_cmd[cmd_no] = "";
                         for (int j = 0; j < relist.Length; j++)
                         {
-                            as_cmd[cmd_no] += string.Format("{0} ", relist[j].id);
+                            as_cmd[cmd_no] += string.Format(CultureInfo.InvariantCulture, "{0} ", relist[j].id);
                             if (j % 5 == 4)
                             {
                                 cmd_no++;
@@ -3779,7 +3780,7 @@ namespace sxnet
                         as_cmd[cmd_no] = "";
                         for (int j = 0; j < relist.Length; j++)
                         {
-                            as_cmd[cmd_no] += string.Format("{0} ", relist[j].id);
+                            as_cmd[cmd_no] += string.Format(CultureInfo.InvariantCulture, "{0} ", relist[j].id);
                             if (j % 5 == 4)
                             {
                                 cmd_no++;
@@ -3894,13 +3895,13 @@ namespace sxnet
 
                 // mode indexes {"REF","INST"}. Any mode other than 0 or 1 throws an index error,
                 // which is logged and rethrown.
-                cmd[cmd_no++] = string.Format(";JVPIX3;ATTRGET;{0}", cmd2[mode]);
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ";JVPIX3;ATTRGET;{0}", cmd2[mode]);
                 for (int i = 0; i < partlist.Length; i++)
                 {
                     if (partlist[i] != null)
                     {
-                        cmd[cmd_no++] = string.Format("/ {0} /", SxSys.StringToBase64String(attr_name));
-                        cmd[cmd_no++] = string.Format("@WINID ID {0} IDEND", partlist[i].Id);
+                        cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "/ {0} /", SxSys.StringToBase64String(attr_name));
+                        cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "@WINID ID {0} IDEND", partlist[i].Id);
                     }
                 }
                 cmd[cmd_no++] = ";@GO;@JVEND";
@@ -4095,7 +4096,7 @@ namespace sxnet
                         }
 
                         info_list.Add("/ /");
-                        info_list.Add(string.Format("/ {0} /", buf));
+                        info_list.Add(string.Format(CultureInfo.InvariantCulture, "/ {0} /", buf));
                     }
 
                     info_listEx.Add(info_list);
@@ -4122,13 +4123,13 @@ namespace sxnet
 
                 SxSys.clear_str(cmd);
 
-                cmd[cmd_no++] = string.Format(";JVPIX3;ATTRSET;{0}", cmd2[mode]);
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ";JVPIX3;ATTRSET;{0}", cmd2[mode]);
                 for (int i = 0; i < partlist.Length; i++)
                 {
                     if (partlist[i] != null && info[i] != null)
                     {
-                        cmd[cmd_no++] = string.Format("/ {0} /", SxSys.StringToBase64String(attr_name));
-                        cmd[cmd_no++] = string.Format("@WINID ID {0} IDEND", partlist[i].Id);
+                        cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "/ {0} /", SxSys.StringToBase64String(attr_name));
+                        cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "@WINID ID {0} IDEND", partlist[i].Id);
 
                         info_list = info_listEx[i];
                         for (int j = 0; j < info_list.Count; j++)
@@ -4254,13 +4255,13 @@ namespace sxnet
 
                 SxSys.clear_str(cmd);
 
-                cmd[cmd_no++] = string.Format(";JVPIX3;ATTRDEL;{0}", cmd2[mode]);
+                cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, ";JVPIX3;ATTRDEL;{0}", cmd2[mode]);
                 for (int i = 0; i < partlist.Length; i++)
                 {
                     if (partlist[i] != null)
                     {
-                        cmd[cmd_no++] = string.Format("/ {0} /", SxSys.StringToBase64String(attr_name));
-                        cmd[cmd_no++] = string.Format("@WINID ID {0} IDEND", partlist[i].Id);
+                        cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "/ {0} /", SxSys.StringToBase64String(attr_name));
+                        cmd[cmd_no++] = string.Format(CultureInfo.InvariantCulture, "@WINID ID {0} IDEND", partlist[i].Id);
                     }
                 }
                 cmd[cmd_no++] = ";@GO;@JVEND";
@@ -4335,8 +4336,8 @@ namespace sxnet
             {
                 string[] cmd = new string[3];
 
-                cmd[0] = string.Format(";JVPCHS");
-                cmd[1] = string.Format(".PID {0} :", this.id);
+                cmd[0] = string.Format(CultureInfo.InvariantCulture, ";JVPCHS");
+                cmd[1] = string.Format(CultureInfo.InvariantCulture, ".PID {0} :", this.id);
                 cmd[2] = ";@JVEND";
 
                 SxCom sxcom = SxSys.getSxCom();
@@ -4380,7 +4381,7 @@ namespace sxnet
                 {
                     if (partlist[i] != null)
                     {
-                        cmd[num++] = string.Format(".PID {0} :", partlist[i].id);
+                        cmd[num++] = string.Format(CultureInfo.InvariantCulture, ".PID {0} :", partlist[i].id);
                     }
                 }
                 // There is no increment here, so ;@JVEND is always the last line sent. The array
@@ -4529,16 +4530,16 @@ namespace sxnet
                 cmd = new string[11];
 
                 cmd[0] = ";TD4MOD;PTINF;PTPCHS";
-                cmd[1] = string.Format("@PICKID ID {0} IDEND", this.id);
+                cmd[1] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", this.id);
                 //@PICKIDしないと、置いた直後の、部品にPUTしてるので、まずい。
                 cmd[2] = "..PROCMD /1/";
-                cmd[3] = string.Format("..MJRTYP /{0}/", info.major_type);
-                cmd[4] = string.Format("..MNRTYP /{0}/", info.minor_type);
+                cmd[3] = string.Format(CultureInfo.InvariantCulture, "..MJRTYP /{0}/", info.major_type);
+                cmd[4] = string.Format(CultureInfo.InvariantCulture, "..MNRTYP /{0}/", info.minor_type);
 
-                cmd[5] = string.Format("..SRLNUM /{0}/", serial[0]);
-                cmd[6] = string.Format("..SRLNUM /{0}/", serial[1]);
-                cmd[7] = string.Format("..SRLNUM /{0}/", serial[2]);
-                cmd[8] = string.Format("..MKRNAM /{0}/", maker);
+                cmd[5] = string.Format(CultureInfo.InvariantCulture, "..SRLNUM /{0}/", serial[0]);
+                cmd[6] = string.Format(CultureInfo.InvariantCulture, "..SRLNUM /{0}/", serial[1]);
+                cmd[7] = string.Format(CultureInfo.InvariantCulture, "..SRLNUM /{0}/", serial[2]);
+                cmd[8] = string.Format(CultureInfo.InvariantCulture, "..MKRNAM /{0}/", maker);
                 // SAMEPT 1 applies the change to all instances of the same part; 0 applies it only
                 // to this instance.
                 if (change_all)
@@ -4582,17 +4583,17 @@ namespace sxnet
 
                 string[] cmd = new string[11];
 
-                cmd[0] = string.Format(";TD4MOD;PTINF;PTPCHS");
-                cmd[1] = string.Format("@PICKID ID {0} IDEND", this.id);
+                cmd[0] = string.Format(CultureInfo.InvariantCulture, ";TD4MOD;PTINF;PTPCHS");
+                cmd[1] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", this.id);
                 //@PICKIDしないと、置いた直後の、部品にPUTしてるので、まずい。
-                cmd[2] = string.Format("..PROCMD /2/");
-                cmd[3] = string.Format("..MJRTYP /{0}/", 99);
-                cmd[4] = string.Format("..MNRTYP /{0}/", 99000);
+                cmd[2] = string.Format(CultureInfo.InvariantCulture, "..PROCMD /2/");
+                cmd[3] = string.Format(CultureInfo.InvariantCulture, "..MJRTYP /{0}/", 99);
+                cmd[4] = string.Format(CultureInfo.InvariantCulture, "..MNRTYP /{0}/", 99000);
 
-                cmd[5] = string.Format("..SRLNUM //");
-                cmd[6] = string.Format("..SRLNUM //");
-                cmd[7] = string.Format("..SRLNUM //");
-                cmd[8] = string.Format("..MKRNAM //");
+                cmd[5] = string.Format(CultureInfo.InvariantCulture, "..SRLNUM //");
+                cmd[6] = string.Format(CultureInfo.InvariantCulture, "..SRLNUM //");
+                cmd[7] = string.Format(CultureInfo.InvariantCulture, "..SRLNUM //");
+                cmd[8] = string.Format(CultureInfo.InvariantCulture, "..MKRNAM //");
                 if (change_all)
                 {
                     cmd[9] = "..SAMEPT /1/"; // 名称置換え時。すべて。同一部品は、自動生成(自動置換え)

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace sxnet
 {
@@ -38,7 +39,7 @@ namespace sxnet
 				SxCom com = SxSys.getSxCom();
 
 				string[] s = new string[2];
-				s[ 0 ] = string.Format( ";GXDMY;JVUENT .KIND 2 .ENTID {0} :", id );
+				s[ 0 ] = string.Format( CultureInfo.InvariantCulture, ";GXDMY;JVUENT .KIND 2 .ENTID {0} :", id );
 				s[ 1 ] = ";@JVEND";
 
 				/* コマンドを実行する. */
@@ -68,7 +69,7 @@ namespace sxnet
 			try
 			{
 				string[] s = new string[2];
-				s[ 0 ] = string.Format( ";JVGPID .KIND 0 .ID {0} :" , id );
+				s[ 0 ] = string.Format( CultureInfo.InvariantCulture, ";JVGPID .KIND 0 .ID {0} :" , id );
 				s[ 1 ] = ";@JVEND";
 				
 				SxCom com = SxSys.getSxCom();
@@ -115,7 +116,7 @@ namespace sxnet
 				{
 					if( rpartlist[ i ] != null )
 					{
-						cmd[ c++ ] = string.Format( ".KIND 0 .ID {0} :", rpartlist[i].id );
+						cmd[ c++ ] = string.Format( CultureInfo.InvariantCulture, ".KIND 0 .ID {0} :", rpartlist[i].id );
 					}
 				}
 				
@@ -238,7 +239,7 @@ namespace sxnet
 					SxEnt.getEntRPartList( entnotgrp );
 
 					/* 通常要素の開始 */
-					com[ i++ ] = string.Format( ";@WINID ID {0}", entnotgrp[ 0 ].id );
+					com[ i++ ] = string.Format( CultureInfo.InvariantCulture, ";@WINID ID {0}", entnotgrp[ 0 ].id );
 
 					// Ids after the first are packed five per script line: with 12 ids, line one
 					// holds the first, then ids 2-5, 6-10 and 11-12 go on three more lines.
@@ -249,7 +250,7 @@ namespace sxnet
 							i++;
 							com[ i ] = "";
 						}
-						com[ i ] += string.Format( "{0} ", entnotgrp[ c ].id );
+						com[ i ] += string.Format( CultureInfo.InvariantCulture, "{0} ", entnotgrp[ c ].id );
 					}
 					// Moves past the last partly filled id line so the terminator gets a line of
 					// its own.
@@ -262,7 +263,7 @@ namespace sxnet
 				{
 					for( int c = 0; c < entgrp.Length; c++ )
 					{
-						com[ i++ ] = string.Format( ";@GRPID ID {0} IDEND", entgrp[ c ].id );
+						com[ i++ ] = string.Format( CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND", entgrp[ c ].id );
 					}
 				}
 
@@ -273,10 +274,10 @@ namespace sxnet
 				com[ i++ ] = ".MSG /YES/";
 
 				/*部品名の設置 */
-				com[ i++ ] = string.Format( ".RPARTS /{0}/", name.Replace("/","//") );
+				com[ i++ ] = string.Format( CultureInfo.InvariantCulture, ".RPARTS /{0}/", name.Replace("/","//") );
 
 				/* レイヤ名称の設置 */
-				com[ i++ ] = string.Format( ".LAYER /{0}/", layer );
+				com[ i++ ] = string.Format( CultureInfo.InvariantCulture, ".LAYER /{0}/", layer );
 
 				com[ i++ ] = ";GXDMY;@JVEND";
 
@@ -352,7 +353,7 @@ namespace sxnet
 				// group needs its own ".MSG /YES/" reply.
 				com[ i++ ] = ";JBRPTS;ADD";
 				com[ i++ ] = "@ENT @JBEC2";
-				com[ i++ ] = string.Format( ".SELPARTS /{0}/", id );
+				com[ i++ ] = string.Format( CultureInfo.InvariantCulture, ".SELPARTS /{0}/", id );
 				com[ i++ ] = ".PANMOOD /YES/";
 
 				/* 通常要素とグループ要素を分離 */
@@ -362,7 +363,7 @@ namespace sxnet
 				if( entnotgrp != null )
 				{
 					/* 通常要素の開始 */
-					com[ i++ ] = string.Format( ";@WINID ID {0}", entnotgrp[ 0 ].id );
+					com[ i++ ] = string.Format( CultureInfo.InvariantCulture, ";@WINID ID {0}", entnotgrp[ 0 ].id );
 
 					for( int c = 1; c < entnotgrp.Length; c++ )
 					{
@@ -371,7 +372,7 @@ namespace sxnet
 							i++;
 							com[ i ] = "";
 						}
-						com[ i ] += string.Format( "{0} ", entnotgrp[ c ].id );
+						com[ i ] += string.Format( CultureInfo.InvariantCulture, "{0} ", entnotgrp[ c ].id );
 					}
 					i++;
 					/* 通常要素の終端 */
@@ -384,7 +385,7 @@ namespace sxnet
 				{
 					for( int c = 0; c < entgrp.Length; c++ )
 					{
-						com[ i++ ] = string.Format( ";@GRPID ID {0} IDEND", entgrp[ c ].id );
+						com[ i++ ] = string.Format( CultureInfo.InvariantCulture, ";@GRPID ID {0} IDEND", entgrp[ c ].id );
 						com[ i++ ] = ".MSG /YES/";
 					}
 				}
@@ -441,14 +442,14 @@ namespace sxnet
 				SxSys.clear_str( com );
 
 				com[ i++ ] = ";JBRPTS;EXT";
-				com[ i++ ] = string.Format( ";@PICKID ID {0} IDEND", id );
+				com[ i++ ] = string.Format( CultureInfo.InvariantCulture, ";@PICKID ID {0} IDEND", id );
 
 				// Unlike add and create, groups are not split out; every element is listed by
 				// plain id.
 				if( entlist != null )
 				{
 					/* 通常要素の開始 */
-					com[ i++ ] = string.Format( ";@WINID ID {0}", entlist[ 0 ].id );
+					com[ i++ ] = string.Format( CultureInfo.InvariantCulture, ";@WINID ID {0}", entlist[ 0 ].id );
 
 					for( int c = 1; c < entlist.Length; c++ )
 					{
@@ -457,7 +458,7 @@ namespace sxnet
 							i++;
 							com[ i ] = "";
 						}
-						com[ i ] += string.Format( "{0} ", entlist[ c ].id );
+						com[ i ] += string.Format( CultureInfo.InvariantCulture, "{0} ", entlist[ c ].id );
 					}
 					i++;
 					/* 通常要素の終端 */
@@ -512,7 +513,7 @@ namespace sxnet
 				SxSys.clear_str( com );
 
 				com[ i++ ] = ";RPARTS;DEL";
-				com[ i++ ] = string.Format( ";@WINID ID {0} IDEND" , id );
+				com[ i++ ] = string.Format( CultureInfo.InvariantCulture, ";@WINID ID {0} IDEND" , id );
 				com[ i++ ] = "@GO";
 				com[ i++ ] = ";@JVEND";
 				
@@ -593,11 +594,11 @@ namespace sxnet
 				// The comment is set first and the name second, each as its own script line under
 				// the same @JVEND.
 				com[ i++ ] = string.Format(
-					";JBCCNS {0} {1} /{2}/ /{3}/ /{4}/ 0 / /",
+					CultureInfo.InvariantCulture, ";JBCCNS {0} {1} /{2}/ /{3}/ /{4}/ 0 / /",
 					vpinfo.No , entinfo.dim, vsinfo.name.Replace( "/", "//" ), id, s.Replace( "/", "//" ) );
 
 				com[ i++ ] = string.Format(
-					";JBNCNS {0} {1} /{2}/ /{3}/ /{4}/ 0 / /",
+					CultureInfo.InvariantCulture, ";JBNCNS {0} {1} /{2}/ /{3}/ /{4}/ 0 / /",
 					vpinfo.No, entinfo.dim, vsinfo.name.Replace( "/", "//" ), id, name.Replace( "/", "//" ) );
 
 				com[ i++ ] = ";@JVEND";
@@ -692,12 +693,12 @@ namespace sxnet
 					}
 
 					com[ i++ ] = string.Format(
-						";JBCCNG {0} {1} /{2}/ /{3}/ /{4}/ 0 / /",
+						CultureInfo.InvariantCulture, ";JBCCNG {0} {1} /{2}/ /{3}/ /{4}/ 0 / /",
 						vpinfo.No, entinfo.dim, vsinfo.name.Replace( "/", "//" ),
 						rpartinfo.name.Replace( "/", "//" ), s.Replace( "/", "//" ) );
 
 					com[ i++ ] = string.Format(
-						";JBNCNG {0} {1} /{2}/ /{3}/ /{4}/ 0 / /",
+						CultureInfo.InvariantCulture, ";JBNCNG {0} {1} /{2}/ /{3}/ /{4}/ 0 / /",
 						vpinfo.No, entinfo.dim, vsinfo.name.Replace( "/", "//" ),
 						rpartinfo.name.Replace( "/", "//" ), name.Replace( "/", "//" ) );
 
@@ -758,11 +759,11 @@ namespace sxnet
 				SxInfVS vsinfo = entinfo.vs.getInf();
 
 				com[ i++ ] = ";JBRPTS ;BAS @ENT @JBEC2";
-				com[ i++ ] = string.Format( ".SELPARTS /{0}/" , id );
+				com[ i++ ] = string.Format( CultureInfo.InvariantCulture, ".SELPARTS /{0}/" , id );
 				com[ i++ ] = ".PANMOOD /YES/" ;
 				com[ i++ ] = ".MSG /OK/";
 				// The new base point is picked at x, y, z with eight decimals.
-				com[ i++ ] = string.Format( "@POS @HIT x {0:F8} y {1:F8} z {2:F8}," ,
+				com[ i++ ] = string.Format( CultureInfo.InvariantCulture, "@POS @HIT x {0:F8} y {1:F8} z {2:F8}," ,
 					pos.x , pos.y, pos.z );
 				com[ i++ ] = ";@JVEND";
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace sxnet
 {
@@ -45,7 +46,7 @@ namespace sxnet
 				string[] s = new string[2];
 				// Asks the engine for this element's details; the reply is read back from the
 				// SxCom that just ran the command.
-				s[ 0 ] = string.Format( ";JVGPID .KIND 0 .ID {0} :", id );
+				s[ 0 ] = string.Format( CultureInfo.InvariantCulture, ";JVGPID .KIND 0 .ID {0} :", id );
 				s[ 1 ] = ";@JVEND";
 
 				/* 実行 */
@@ -119,19 +120,19 @@ namespace sxnet
 				}
 
 				/* 図元名 */
-				com[ i++ ] = string.Format( ".KOZUNAME /{0}/", vsinfo.name.Replace( "/", "//" ) );
+				com[ i++ ] = string.Format( CultureInfo.InvariantCulture, ".KOZUNAME /{0}/", vsinfo.name.Replace( "/", "//" ) );
 				com[ i++ ] = ":";
 
 				/* 拡大率 */
-				com[ i++ ] = string.Format( ".SCL {0:F6}", scale );
+				com[ i++ ] = string.Format( CultureInfo.InvariantCulture, ".SCL {0:F6}", scale );
 
 				/* 角度 */
-				com[ i++ ] = string.Format( ".ANG {0:F8}", ang );
+				com[ i++ ] = string.Format( CultureInfo.InvariantCulture, ".ANG {0:F8}", ang );
 
 				com[ i++ ] = ":";
 
 				/* 配置 */
-				com[ i++ ] = string.Format( "@POS @HIT X {0:F8} Y {1:F8} Z 0 ,", pos.x, pos.y );
+				com[ i++ ] = string.Format( CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z 0 ,", pos.x, pos.y );
 				com[ i++ ] = "@GO";
 				com[ i++ ] = "@JVEND";
 
@@ -200,7 +201,7 @@ namespace sxnet
 					throw SxException.createException( 18 );
 				}
 
-				com[ 1 ] = string.Format( "@WINID ID {0} IDEND", this.id );
+				com[ 1 ] = string.Format( CultureInfo.InvariantCulture, "@WINID ID {0} IDEND", this.id );
 				com[ 2 ] = "@GO";
 				com[ 3 ] = "@JVEND";
 				sxcom.exec( com, false );
@@ -252,9 +253,9 @@ namespace sxnet
 				getVS().setActive();
 
 				com[ 0 ] = ";KACNTL;SCL";
-				com[ 1 ] = string.Format( "@WINID ID {0} IDEND", this.id );
+				com[ 1 ] = string.Format( CultureInfo.InvariantCulture, "@WINID ID {0} IDEND", this.id );
 				com[ 2 ] = "@GO";
-				com[ 3 ] = string.Format( ".SCL {0:F6} :", scale );
+				com[ 3 ] = string.Format( CultureInfo.InvariantCulture, ".SCL {0:F6} :", scale );
 				com[ 4 ] = "@JVEND";
 				sxcom.exec( com, false );
 			}
@@ -321,9 +322,9 @@ namespace sxnet
 				vs_parent.setActive();
 
 				com[ 0 ] = ";KACNTL;CHG";
-				com[ 1 ] = string.Format( "@WINID ID {0} IDEND", this.id );
+				com[ 1 ] = string.Format( CultureInfo.InvariantCulture, "@WINID ID {0} IDEND", this.id );
 				com[ 2 ] = "@GO";
-				com[ 3 ] = string.Format( ".KOZUNAME /{0}/", vsinfo.name.Replace( "/", "//" ) );
+				com[ 3 ] = string.Format( CultureInfo.InvariantCulture, ".KOZUNAME /{0}/", vsinfo.name.Replace( "/", "//" ) );
 				com[ 4 ] = ":";
 				com[ 5 ] = "@JVEND";
 				sxcom.exec( com, true );
@@ -387,7 +388,7 @@ namespace sxnet
 					com[ 0 ] += ";NON";
 				}
 
-				com[ 1 ] = string.Format( "@WINID ID {0} IDEND", this.id );
+				com[ 1 ] = string.Format( CultureInfo.InvariantCulture, "@WINID ID {0} IDEND", this.id );
 				com[ 2 ] = "@GO";
 				com[ 3 ] = "@JVEND";
 				sxcom.exec( com, false );

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace sxnet {
 
@@ -90,7 +91,7 @@ namespace sxnet {
 							}
 							if(opt.setangle) {
 								cmds[i++] = ";@ION OPTS";
-								cmds[i++] = string.Format(".ANG /{0:F8}/",opt.angle);
+								cmds[i++] = string.Format(CultureInfo.InvariantCulture, ".ANG /{0:F8}/",opt.angle);
 							} else {
 								cmds[i++] = ";@IOFF OPTS";
 							}
@@ -108,7 +109,7 @@ namespace sxnet {
 				if(objstr == "sxnet.SxPos") {    //SxPosの場合
 					// The point target is sent directly as its own hit position. pnt1 and pnt2 are
 					// not used here.
-					cmds[i++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",((SxPos)obj).x,((SxPos)obj).y,((SxPos)obj).z);
+					cmds[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",((SxPos)obj).x,((SxPos)obj).y,((SxPos)obj).z);
 				} else if(objstr == "sxnet.SxEdge") {    //Edgeの場合
 					
 					//エッジが掃引建ての場合
@@ -118,11 +119,11 @@ namespace sxnet {
 						// still produced.
 						try {
 							pnt = ((SxEdge)obj).getOnPoint(pnt1,true);
-							cmds[i++] = string.Format(";@ENT @PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
+							cmds[i++] = string.Format(CultureInfo.InvariantCulture, ";@ENT @PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
 								((SxEdge)obj).id,((SxEdge)obj).prmno,((SxEdge)obj).edgeno,((SxEdge)obj).csgsol,
 								pnt.x,pnt.y,pnt.z);
 						} catch(Exception) {
-							cmds[i++] = string.Format(";@ENT @PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
+							cmds[i++] = string.Format(CultureInfo.InvariantCulture, ";@ENT @PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
 								((SxEdge)obj).id,((SxEdge)obj).prmno,((SxEdge)obj).edgeno,((SxEdge)obj).csgsol,
 								pnt1.x,pnt1.y,pnt1.z);
 						}
@@ -130,13 +131,13 @@ namespace sxnet {
 						// sub-line is requested. This matches the title cards above, so the engine
 						// receives the positions it expects.
 						if(opt.lead_line && opt.lead_standard && opt.additionalline) {
-							cmds[i++]=string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",pnt1.x,pnt1.y,pnt1.z);
+							cmds[i++]=string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",pnt1.x,pnt1.y,pnt1.z);
 						}
 						// The order is pnt1 (optional), pnt2, then the derived leader point.
 						// Changing the order changes which point the engine treats as which.
-						cmds[i++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",pnt2.x,pnt2.y,pnt2.z);
+						cmds[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",pnt2.x,pnt2.y,pnt2.z);
 						if(opt.lead_line==true) {
-							cmds[i++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",pp.x,pp.y,pp.z);
+							cmds[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",pp.x,pp.y,pp.z);
 						}
 					} else {
 						throw SxException.createException(18);
@@ -149,9 +150,9 @@ namespace sxnet {
 						|| ((SxEntSeg)obj).type == SEGTYPE_ELP || ((SxEntSeg)obj).type == SEGTYPE_ELPA || ((SxEntSeg)obj).type == SEGTYPE_SPL) {
 						try {
 							pnt = ((SxEntSeg)obj).getOnPoint(pnt1,true);
-							cmds[i++] = string.Format(";@ENT @PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",((SxEntSeg)obj).id,pnt.x,pnt.y,pnt.z);
+							cmds[i++] = string.Format(CultureInfo.InvariantCulture, ";@ENT @PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",((SxEntSeg)obj).id,pnt.x,pnt.y,pnt.z);
 						} catch(Exception) {
-							cmds[i++] = string.Format(";@ENT @PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",((SxEntSeg)obj).id,pnt1.x,pnt1.y,pnt1.z);
+							cmds[i++] = string.Format(CultureInfo.InvariantCulture, ";@ENT @PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",((SxEntSeg)obj).id,pnt1.x,pnt1.y,pnt1.z);
 						}
 					} else if(((SxEntSeg)obj).type == SEGTYPE_DARC || ((SxEntSeg)obj).type == SEGTYPE_DCHA) {
 						// Dimension-type segments are accepted only with a non-standard leader.
@@ -176,7 +177,7 @@ namespace sxnet {
 							if(win == null) {
 								throw SxException.createException(18);
 							}
-							cmds[i++] = string.Format("@ENT S {0} X {1:F6} Y {2:F6} Z {3:F6} ,",
+							cmds[i++] = string.Format(CultureInfo.InvariantCulture, "@ENT S {0} X {1:F6} Y {2:F6} Z {3:F6} ,",
 								win.pdno,pnt.x,pnt.y,pnt.z);
 						} else {
 							throw SxException.createException(18);
@@ -187,27 +188,27 @@ namespace sxnet {
 			
 					//直線カード
 					if(opt.lead_line && opt.lead_standard && opt.additionalline) {
-						cmds[i++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",pnt1.x,pnt1.y,pnt1.z);
+						cmds[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",pnt1.x,pnt1.y,pnt1.z);
 					}
-					cmds[i++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",pnt2.x,pnt2.y,pnt2.z);
+					cmds[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",pnt2.x,pnt2.y,pnt2.z);
 					if(opt.lead_line == true) {
-						cmds[i++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",pp.x,pp.y,pp.z);
+						cmds[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",pp.x,pp.y,pp.z);
 					}
 				}
 			
 				//サーフォプションカード
-				cmds[i++] = string.Format("..JKTYPE /{0:D}/",opt.jktype + 1);
-				cmds[i++] = string.Format("..SHTYPE /{0:D}/",opt.shtype);
+				cmds[i++] = string.Format(CultureInfo.InvariantCulture, "..JKTYPE /{0:D}/",opt.jktype + 1);
+				cmds[i++] = string.Format(CultureInfo.InvariantCulture, "..SHTYPE /{0:D}/",opt.shtype);
 				// All five string cards are always sent. An empty or null entry gives an empty
 				// value, so the card count never changes. opt.cinf must have at least five
 				// elements.
 				for(int k = 0;k < 5;k++) {
 					if(opt.cinf[k] == null || opt.cinf[k] == "") {
-						cmds[i++] = string.Format("..STRI0{0} //",k+1);
+						cmds[i++] = string.Format(CultureInfo.InvariantCulture, "..STRI0{0} //",k+1);
 					} else {
 						// A slash delimits card values, so each slash inside the text is doubled.
 						// For example, "A/B" is sent as /A//B/.
-						cmds[i++] = string.Format("..STRI0{0} /{1}/",k+1,opt.cinf[k].Replace("/","//"));
+						cmds[i++] = string.Format(CultureInfo.InvariantCulture, "..STRI0{0} /{1}/",k+1,opt.cinf[k].Replace("/","//"));
 					}
 				}
 		
@@ -293,10 +294,10 @@ namespace sxnet {
 				// In this form the options are sent as named cards before the positions, not after
 				// them as in the other overload.
 				cmds[i++] = ";NSMARK;DETA"; 
-				cmds[i++] = string.Format("..REMTYP /{0:D}/",opt.jktype + 1);
-				cmds[i++] = string.Format("..STREAK /{0:D}/",opt.shtype);
-				cmds[i++] = string.Format("..CIRCUM /{0:D}/",(opt.circle_mark ? 1 : 0));
-				cmds[i++] = string.Format("..ARWTYP /{0:D}/",arrow_type_a[opt.arrow_type]);
+				cmds[i++] = string.Format(CultureInfo.InvariantCulture, "..REMTYP /{0:D}/",opt.jktype + 1);
+				cmds[i++] = string.Format(CultureInfo.InvariantCulture, "..STREAK /{0:D}/",opt.shtype);
+				cmds[i++] = string.Format(CultureInfo.InvariantCulture, "..CIRCUM /{0:D}/",(opt.circle_mark ? 1 : 0));
+				cmds[i++] = string.Format(CultureInfo.InvariantCulture, "..ARWTYP /{0:D}/",arrow_type_a[opt.arrow_type]);
 			
 			
 				string objstr = obj.ToString();
@@ -330,30 +331,30 @@ namespace sxnet {
 				if(opt.cinf[1] == null || opt.cinf[1] == "") {
 					cmds[i++] = "..CUTING //";
 				} else {
-					cmds[i++] = string.Format("..CUTING /{0}/",opt.cinf[1].Replace("/","//"));
+					cmds[i++] = string.Format(CultureInfo.InvariantCulture, "..CUTING /{0}/",opt.cinf[1].Replace("/","//"));
 				}
 				if(opt.cinf[0] == null || opt.cinf[0] == "") {
 					cmds[i++] = "..PROWAY //";
 				} else {
-					cmds[i++] = string.Format("..PROWAY /{0}/",opt.cinf[0].Replace("/","//"));
+					cmds[i++] = string.Format(CultureInfo.InvariantCulture, "..PROWAY /{0}/",opt.cinf[0].Replace("/","//"));
 				}
 				//サーフォプションカード
 				if(opt.cinf[2] == null || opt.cinf[2] == "") {
 					cmds[i++] = "..PARAM1 //";
 				} else {
-					cmds[i++] = string.Format("..PARAM1 /{0}/",opt.cinf[2].Replace("/","//"));
+					cmds[i++] = string.Format(CultureInfo.InvariantCulture, "..PARAM1 /{0}/",opt.cinf[2].Replace("/","//"));
 				}
 				//サーフォプションカード
 				if(opt.cinf[3] == null || opt.cinf[3] == "") {
 					cmds[i++] = "..PARAM2 //";
 				} else {
-					cmds[i++] = string.Format("..PARAM2 /{0}/",opt.cinf[3].Replace("/","//"));
+					cmds[i++] = string.Format(CultureInfo.InvariantCulture, "..PARAM2 /{0}/",opt.cinf[3].Replace("/","//"));
 				}
 				//サーフォプションカード
 				if(opt.cinf[4] == null || opt.cinf[4] == "") {
 					cmds[i++] = "..PARAM3 //";
 				} else {
-					cmds[i++] = string.Format("..PARAM3 /{0}/",opt.cinf[4].Replace("/","//"));
+					cmds[i++] = string.Format(CultureInfo.InvariantCulture, "..PARAM3 /{0}/",opt.cinf[4].Replace("/","//"));
 				}
 				// The four value cards are always sent empty.
 				cmds[i++] = "..VALUE1 //";
@@ -363,35 +364,35 @@ namespace sxnet {
 				//角度設定を作成する
 				if(opt.setangle) {
 					cmds[i++] = ";@ION OPTS";
-					cmds[i++] = string.Format(".ANG {0:F8}",opt.angle);
+					cmds[i++] = string.Format(CultureInfo.InvariantCulture, ".ANG {0:F8}",opt.angle);
 				} else {
 					cmds[i++] = ";@IOFF OPTS";
 				}
 			
 				//位置カードを作成する
 				if(objstr == "sxnet.SxPos") {    //SxPosの場合
-					cmds[i++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",((SxPos)obj).x,((SxPos)obj).y,((SxPos)obj).z);
+					cmds[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",((SxPos)obj).x,((SxPos)obj).y,((SxPos)obj).z);
 				} else if(objstr == "sxnet.SxEdge") {    //Edgeの場合
 					//エッジが掃引建ての場合
 					if(((SxEdge)obj).edge_type == SEGTYPE_LPRJ || ((SxEdge)obj).edge_type == SEGTYPE_ROT 
 						|| ((SxEdge)obj).edge_type == SEGTYPE_CONE) {
 						try {
 							pnt = ((SxEdge)obj).getOnPoint(pnt1,true);
-							cmds[i++] = string.Format(";@ENT @PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
+							cmds[i++] = string.Format(CultureInfo.InvariantCulture, ";@ENT @PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
 								((SxEdge)obj).id,((SxEdge)obj).prmno,((SxEdge)obj).edgeno,((SxEdge)obj).csgsol,
 								pnt.x,pnt.y,pnt.z);
 						} catch(Exception) {
-							cmds[i++] = string.Format(";@ENT @PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
+							cmds[i++] = string.Format(CultureInfo.InvariantCulture, ";@ENT @PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
 								((SxEdge)obj).id,((SxEdge)obj).prmno,((SxEdge)obj).edgeno,((SxEdge)obj).csgsol,
 								pnt1.x,pnt1.y,pnt1.z);
 						}
 						// Positions follow the same rules and order as in the other overload.
 						if(opt.lead_line && opt.lead_standard && opt.additionalline) {
-							cmds[i++]=string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",pnt1.x,pnt1.y,pnt1.z);
+							cmds[i++]=string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",pnt1.x,pnt1.y,pnt1.z);
 						}
-						cmds[i++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",pnt2.x,pnt2.y,pnt2.z);
+						cmds[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",pnt2.x,pnt2.y,pnt2.z);
 						if(opt.lead_line==true) {
-							cmds[i++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",pp.x,pp.y,pp.z);
+							cmds[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",pp.x,pp.y,pp.z);
 						}
 					} else {
 						throw SxException.createException(18);
@@ -401,10 +402,10 @@ namespace sxnet {
 						|| ((SxEntSeg)obj).type == SEGTYPE_ELP || ((SxEntSeg)obj).type == SEGTYPE_ELPA || ((SxEntSeg)obj).type == SEGTYPE_SPL) {
 						try {
 							pnt = ((SxEntSeg)obj).getOnPoint(pnt1,true);
-							cmds[i++] = string.Format(";@ENT @PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
+							cmds[i++] = string.Format(CultureInfo.InvariantCulture, ";@ENT @PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
 								((SxEntSeg)obj).id,pnt.x,pnt.y,pnt.z);
 						} catch(Exception) {
-							cmds[i++] = string.Format(";@ENT @PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
+							cmds[i++] = string.Format(CultureInfo.InvariantCulture, ";@ENT @PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
 								((SxEntSeg)obj).id,pnt1.x,pnt1.y,pnt1.z);
 						}
 					} else if(((SxEntSeg)obj).type == SEGTYPE_DARC || ((SxEntSeg)obj).type == SEGTYPE_DCHA) {
@@ -428,7 +429,7 @@ namespace sxnet {
 							if(win == null) {
 								throw SxException.createException(18);
 							}
-							cmds[i++] = string.Format("@ENT S {0} X {1:F6} Y {2:F6} Z {3:F6} ,",
+							cmds[i++] = string.Format(CultureInfo.InvariantCulture, "@ENT S {0} X {1:F6} Y {2:F6} Z {3:F6} ,",
 								win.pdno,pnt.x,pnt.y,pnt.z);
 						} else {
 							throw SxException.createException(18);
@@ -439,11 +440,11 @@ namespace sxnet {
 			
 					//直線カードを作成する
 					if(opt.lead_line && opt.lead_standard && opt.additionalline) {
-						cmds[i++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",pnt1.x,pnt1.y,pnt1.z);
+						cmds[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",pnt1.x,pnt1.y,pnt1.z);
 					}
-					cmds[i++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",pnt2.x,pnt2.y,pnt2.z);
+					cmds[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",pnt2.x,pnt2.y,pnt2.z);
 					if(opt.lead_line == true) {
-						cmds[i++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",pp.x,pp.y,pp.z);
+						cmds[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",pp.x,pp.y,pp.z);
 					}
 				}
 			
@@ -748,55 +749,55 @@ namespace sxnet {
 				// Vertical direction is possible only with the stroke font. Any other font is
 				// always sent as horizontal.
 				if(opt.font_name == "ストローク" || opt.font_name == "Stroke") {
-					cmds[j++] = string.Format(";{0}",chrd[(opt.direc ? 0 : 1)]);
+					cmds[j++] = string.Format(CultureInfo.InvariantCulture, ";{0}",chrd[(opt.direc ? 0 : 1)]);
 				} else {
 					cmds[j++] = ";HOR";
 				}
-				cmds[j++] = string.Format(";{0};{1};{2}",head1[opt.h_position],head2[opt.v_position],type[opt.ttype]);
-				cmds[j++] = string.Format(".OVR {0:F8}",opt.margin[0]);
-				cmds[j++] = string.Format(".UND {0:F8}",opt.margin[1]);
-				cmds[j++] = string.Format(".LFT {0:F8}",opt.margin[2]);
-				cmds[j++] = string.Format(".RGT {0:F8}",opt.margin[3]);
-				cmds[j++] = string.Format(".ANG {0:F8}",opt.angle);
+				cmds[j++] = string.Format(CultureInfo.InvariantCulture, ";{0};{1};{2}",head1[opt.h_position],head2[opt.v_position],type[opt.ttype]);
+				cmds[j++] = string.Format(CultureInfo.InvariantCulture, ".OVR {0:F8}",opt.margin[0]);
+				cmds[j++] = string.Format(CultureInfo.InvariantCulture, ".UND {0:F8}",opt.margin[1]);
+				cmds[j++] = string.Format(CultureInfo.InvariantCulture, ".LFT {0:F8}",opt.margin[2]);
+				cmds[j++] = string.Format(CultureInfo.InvariantCulture, ".RGT {0:F8}",opt.margin[3]);
+				cmds[j++] = string.Format(CultureInfo.InvariantCulture, ".ANG {0:F8}",opt.angle);
 
 				//位置カードの作成
-				cmds[j++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",pnt1.x,pnt1.y,pnt1.z);
-				cmds[j++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",pnt2.x,pnt2.y,pnt2.z);
+				cmds[j++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",pnt1.x,pnt1.y,pnt1.z);
+				cmds[j++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",pnt2.x,pnt2.y,pnt2.z);
 				
 				//文字情報カードの作成
 				cmds[j++] = "..CODFLG /1/";
 				// The line count is sent twice, as a line-count card and as the font count.
-				cmds[j++] = string.Format("..NUMLIN /{0:D}LIN/",k);
-				cmds[j++] = string.Format("..FNTNUM /{0:D}/",k);
+				cmds[j++] = string.Format(CultureInfo.InvariantCulture, "..NUMLIN /{0:D}LIN/",k);
+				cmds[j++] = string.Format(CultureInfo.InvariantCulture, "..FNTNUM /{0:D}/",k);
 				//フォントカードの作成
 				if(opt.font_name == "ストローク" || opt.font_name == "Stroke") {
 					// The stroke font is sent without a name. Its italic and bold flags are always
 					// 0, whatever the options say.
 					cmds[j++] = "..FNTTYP /0/";
 					cmds[j++] = "..FNTNAM /OFF/";
-					cmds[j++] = string.Format("..FNTITL /{0:D}/",0);
-					cmds[j++] = string.Format("..FNTBLD /{0:D}/",0);
+					cmds[j++] = string.Format(CultureInfo.InvariantCulture, "..FNTITL /{0:D}/",0);
+					cmds[j++] = string.Format(CultureInfo.InvariantCulture, "..FNTBLD /{0:D}/",0);
 				} else {
 					cmds[j++] = "..FNTTYP /1/";
-					cmds[j++] = string.Format("..FNTNAM /{0}/",opt.font_name);
+					cmds[j++] = string.Format(CultureInfo.InvariantCulture, "..FNTNAM /{0}/",opt.font_name);
 					if(opt.italic) {
-						cmds[j++] = string.Format("..FNTITL /{0:D}/",1);
+						cmds[j++] = string.Format(CultureInfo.InvariantCulture, "..FNTITL /{0:D}/",1);
 					} else {
-						cmds[j++] = string.Format("..FNTITL /{0:D}/",0);
+						cmds[j++] = string.Format(CultureInfo.InvariantCulture, "..FNTITL /{0:D}/",0);
 					}
 					if(opt.bold) {
-						cmds[j++] = string.Format("..FNTBLD /{0:D}/",1);
+						cmds[j++] = string.Format(CultureInfo.InvariantCulture, "..FNTBLD /{0:D}/",1);
 					} else {
-						cmds[j++] = string.Format("..FNTBLD /{0:D}/",0);
+						cmds[j++] = string.Format(CultureInfo.InvariantCulture, "..FNTBLD /{0:D}/",0);
 					}
 				}
 				
-				cmds[j++] = string.Format("..FNTHIT /{0:D}/",4);
+				cmds[j++] = string.Format(CultureInfo.InvariantCulture, "..FNTHIT /{0:D}/",4);
 				
 				for(i=0;i<k;i++) {
 					// Each line is numbered with two digits from 01 and sent as Base64. This means
 					// slashes in the text need no doubling, unlike the surface-mark strings.
-					cmds[j++] = string.Format("..STRI{0:D2} /{1}/",i+1,SxSys.StringToBase64String(opt.text[i]));
+					cmds[j++] = string.Format(CultureInfo.InvariantCulture, "..STRI{0:D2} /{1}/",i+1,SxSys.StringToBase64String(opt.text[i]));
 				}
 				
 				//アスキーカードの終了
@@ -881,45 +882,45 @@ namespace sxnet {
 				//注記タイトルカードの作成
 				cmds[j++] = ";NOTE;PCHR";
 				if(opt.font_name == "ストローク" || opt.font_name == "Stroke") {
-					cmds[j++] = string.Format(";{0}",chrd[(opt.direc ? 0 : 1)]);
+					cmds[j++] = string.Format(CultureInfo.InvariantCulture, ";{0}",chrd[(opt.direc ? 0 : 1)]);
 				} else {
 					cmds[j++] = ";HOR";
 				}
-				cmds[j++] = string.Format(";{0};{1}",head1[opt.position],type[opt.ttype]);
-				cmds[j++] = string.Format(".ANG {0:F8}",opt.angle);
+				cmds[j++] = string.Format(CultureInfo.InvariantCulture, ";{0};{1}",head1[opt.position],type[opt.ttype]);
+				cmds[j++] = string.Format(CultureInfo.InvariantCulture, ".ANG {0:F8}",opt.angle);
 			
 				//位置カードの作成
-				cmds[j++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",pnt.x,pnt.y,pnt.z);
+				cmds[j++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",pnt.x,pnt.y,pnt.z);
 				
 				//文字情報カードの作成
 				cmds[j++] = "..CODFLG /1/";
-				cmds[j++] = string.Format("..NUMLIN /{0:D}LIN/",k);
-				cmds[j++] = string.Format("..FNTNUM /{0:D}/",k);
+				cmds[j++] = string.Format(CultureInfo.InvariantCulture, "..NUMLIN /{0:D}LIN/",k);
+				cmds[j++] = string.Format(CultureInfo.InvariantCulture, "..FNTNUM /{0:D}/",k);
 				//フォントカードの作成
 				if(opt.font_name == "ストローク" || opt.font_name == "Stroke") {
 					cmds[j++] = "..FNTTYP /0/";
 					cmds[j++] = "..FNTNAM /OFF/";
-					cmds[j++] = string.Format("..FNTITL /{0:D}/",0);
-					cmds[j++] = string.Format("..FNTBLD /{0:D}/",0);
+					cmds[j++] = string.Format(CultureInfo.InvariantCulture, "..FNTITL /{0:D}/",0);
+					cmds[j++] = string.Format(CultureInfo.InvariantCulture, "..FNTBLD /{0:D}/",0);
 				} else {
 					cmds[j++] = "..FNTTYP /1/";
-					cmds[j++] = string.Format("..FNTNAM /{0}/",opt.font_name);
+					cmds[j++] = string.Format(CultureInfo.InvariantCulture, "..FNTNAM /{0}/",opt.font_name);
 					if(opt.italic) {
-						cmds[j++] = string.Format("..FNTITL /{0:D}/",1);
+						cmds[j++] = string.Format(CultureInfo.InvariantCulture, "..FNTITL /{0:D}/",1);
 					} else {
-						cmds[j++] = string.Format("..FNTITL /{0:D}/",0);
+						cmds[j++] = string.Format(CultureInfo.InvariantCulture, "..FNTITL /{0:D}/",0);
 					}
 					if(opt.bold) {
-						cmds[j++] = string.Format("..FNTBLD /{0:D}/",1);
+						cmds[j++] = string.Format(CultureInfo.InvariantCulture, "..FNTBLD /{0:D}/",1);
 					} else {
-						cmds[j++] = string.Format("..FNTBLD /{0:D}/",0);
+						cmds[j++] = string.Format(CultureInfo.InvariantCulture, "..FNTBLD /{0:D}/",0);
 					}
 				}
 			
-				cmds[j++] = string.Format("..FNTHIT /{0:D}/",4);
+				cmds[j++] = string.Format(CultureInfo.InvariantCulture, "..FNTHIT /{0:D}/",4);
 				
 				for(i=0;i<k;i++) {
-					cmds[j++] = string.Format("..STRI{0:D2} /{1}/",i+1,SxSys.StringToBase64String(opt.text[i]));
+					cmds[j++] = string.Format(CultureInfo.InvariantCulture, "..STRI{0:D2} /{1}/",i+1,SxSys.StringToBase64String(opt.text[i]));
 				}
 			
 				//アスキーカードの終了

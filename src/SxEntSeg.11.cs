@@ -2,6 +2,7 @@ using System;
 
 
 using sxnet;
+using System.Globalization;
 
 
 
@@ -192,25 +193,25 @@ namespace sxnet{
 
         // OPT marks the label as created without a fixed angle; the angle overloads use FIX with
         // an .ANG line instead.
-        str[i++]=String.Format(";LABEL;CRT;OPT;{0};{1};@IOFF PLBL",
+        str[i++]=String.Format(CultureInfo.InvariantCulture, ";LABEL;CRT;OPT;{0};{1};@IOFF PLBL",
 
           cttype[ttype],cverline[arrowtyp]);
 
 
 
-        str[i++]=String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 
           pnt1.x,pnt1.y,pnt1.z);
 
-        str[i++]=String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 
           pnt2.x,pnt2.y,pnt2.z);
 
         // The @GO between the second and third points separates the leader points from the text
         // position, so the three position lines must stay in this order.
-        str[i++]=String.Format("@GO");
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "@GO");
 
-        str[i++]=String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 
           pnt3.x,pnt3.y,pnt3.z);
 
@@ -218,19 +219,19 @@ namespace sxnet{
 
         // The line count goes out twice, as NUMLIN and FNTNUM, and both must match the number of
         // STRI lines written below.
-        str[i++]=String.Format("..NUMLIN /{0:D}LIN/",cnt);//行数
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "..NUMLIN /{0:D}LIN/",cnt);//行数
 
-        str[i++]=String.Format("..FNTNUM /{0:D}/",cnt);//行数
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "..FNTNUM /{0:D}/",cnt);//行数
 
-        str[i++]=String.Format("..FNTTYP /{0:D}/",0);//半角
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "..FNTTYP /{0:D}/",0);//半角
 
-        str[i++]=String.Format("..FNTNAM /{0}/","OFF");
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "..FNTNAM /{0}/","OFF");
 
-        str[i++]=String.Format("..FNTITL /{0:D}/",0);//天ー空側
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "..FNTITL /{0:D}/",0);//天ー空側
 
-        str[i++]=String.Format("..FNTBLD /{0:D}/",0);//天ー空側
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "..FNTBLD /{0:D}/",0);//天ー空側
 
-        str[i++]=String.Format("..FNTHIT /{0:D}/",4);//「地」
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "..FNTHIT /{0:D}/",4);//「地」
 
 
 
@@ -240,15 +241,15 @@ namespace sxnet{
 
           // Each line is numbered from 01 and Base64-encoded, so slashes or other special
           // characters in the text cannot break the slash-delimited value.
-          str[i++]=String.Format("..STRI{0:D2} /{1}/", (j+1),SxSys.StringToBase64String(cinf[j]));
+          str[i++]=String.Format(CultureInfo.InvariantCulture, "..STRI{0:D2} /{1}/", (j+1),SxSys.StringToBase64String(cinf[j]));
 
         }
 
         //縦線、下線
 
-        str[i++]=String.Format("..TATEFL /{0:D}/",verline==true?1:0);
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "..TATEFL /{0:D}/",verline==true?1:0);
 
-        str[i++]=String.Format("..SITAFL /{0:D}/",underline==true?1:0);
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "..SITAFL /{0:D}/",underline==true?1:0);
 
 
 
@@ -436,48 +437,48 @@ namespace sxnet{
 
         // FIX together with the following ".ANG" and ":" lines sets the rotation before any
         // positions are given.
-        str[i++]=String.Format(";LABEL;CRT;FIX;{0};{1};@IOFF PLBL",
+        str[i++]=String.Format(CultureInfo.InvariantCulture, ";LABEL;CRT;FIX;{0};{1};@IOFF PLBL",
 
           cttype[ttype],cverline[arrowtyp]);
 
         //回転角度設定
 
-        str[i++]=String.Format(".ANG {0:F8}",angle);
+        str[i++]=String.Format(CultureInfo.InvariantCulture, ".ANG {0:F8}",angle);
 
         // The lone ":" ends the option block and must come before the first @POS line.
         str[i++]=":";
 
 
 
-        str[i++]=String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 
           pnt1.x,pnt1.y,pnt1.z);
 
-        str[i++]=String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 
           pnt2.x,pnt2.y,pnt2.z);
 
-        str[i++]=String.Format("@GO");
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "@GO");
 
-        str[i++]=String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 
           pnt3.x,pnt3.y,pnt3.z);
 
         str[i++]="..CODFLG /1/";
 
-        str[i++]=String.Format("..NUMLIN /{0:D}LIN/",cnt);//行数
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "..NUMLIN /{0:D}LIN/",cnt);//行数
 
-        str[i++]=String.Format("..FNTNUM /{0:D}/",cnt);//行数
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "..FNTNUM /{0:D}/",cnt);//行数
 
-        str[i++]=String.Format("..FNTTYP /{0:D}/",0);//半角
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "..FNTTYP /{0:D}/",0);//半角
 
-        str[i++]=String.Format("..FNTNAM /{0}/","OFF");
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "..FNTNAM /{0}/","OFF");
 
-        str[i++]=String.Format("..FNTITL /{0:D}/",0);//天ー空側
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "..FNTITL /{0:D}/",0);//天ー空側
 
-        str[i++]=String.Format("..FNTBLD /{0:D}/",0);//天ー空側
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "..FNTBLD /{0:D}/",0);//天ー空側
 
-        str[i++]=String.Format("..FNTHIT /{0:D}/",4);//「地」
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "..FNTHIT /{0:D}/",4);//「地」
 
 
 
@@ -485,15 +486,15 @@ namespace sxnet{
 
         for(int j=0;j<cnt;j++){
 
-          str[i++]=String.Format("..STRI{0:D2} /{1}/", (j+1), SxSys.StringToBase64String(cinf[j]));
+          str[i++]=String.Format(CultureInfo.InvariantCulture, "..STRI{0:D2} /{1}/", (j+1), SxSys.StringToBase64String(cinf[j]));
 
         }
 
         //縦線、下線
 
-        str[i++]=String.Format("..TATEFL /{0:D}/",verline==true?1:0);
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "..TATEFL /{0:D}/",verline==true?1:0);
 
-        str[i++]=String.Format("..SITAFL /{0:D}/",underline==true?1:0);
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "..SITAFL /{0:D}/",underline==true?1:0);
 
 
 
@@ -690,62 +691,62 @@ namespace sxnet{
 
 
 
-        str[i++]=String.Format(";LABEL;CRT;OPT;{0};{1};@IOFF PLBL",
+        str[i++]=String.Format(CultureInfo.InvariantCulture, ";LABEL;CRT;OPT;{0};{1};@IOFF PLBL",
 
           cttype[ttype],cverline[arrowtyp]);
 
 
 
-        str[i++]=String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 
           pnt1.x,pnt1.y,pnt1.z);
 
-        str[i++]=String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 
           pnt2.x,pnt2.y,pnt2.z);
 
-        str[i++]=String.Format("@GO");
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "@GO");
 
-        str[i++]=String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 
           pnt3.x,pnt3.y,pnt3.z);
 
         str[i++]="..CODFLG /1/";
 
-        str[i++]=String.Format("..NUMLIN /{0:D}LIN/",cnt);//行数
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "..NUMLIN /{0:D}LIN/",cnt);//行数
 
-        str[i++]=String.Format("..FNTNUM /{0:D}/",cnt);//行数
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "..FNTNUM /{0:D}/",cnt);//行数
 
         // FNTTYP 1 goes with a named font; the default-font overloads send 0 and the name OFF.
-        str[i++]=String.Format("..FNTTYP /{0:D}/",1);//省略
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "..FNTTYP /{0:D}/",1);//省略
 
-        str[i++]=String.Format("..FNTNAM /{0}/",font_name);//フォント名指定
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "..FNTNAM /{0}/",font_name);//フォント名指定
 
         if(italic==true){
 
-          str[i++]=String.Format("..FNTITL /{0:D}/",1);// 斜字指定
+          str[i++]=String.Format(CultureInfo.InvariantCulture, "..FNTITL /{0:D}/",1);// 斜字指定
 
         }
 
         else{
 
-          str[i++]=String.Format("..FNTITL /{0:D}/",0);// 斜字指定
+          str[i++]=String.Format(CultureInfo.InvariantCulture, "..FNTITL /{0:D}/",0);// 斜字指定
 
         }
 
         if(bold==true){
 
-          str[i++]=String.Format("..FNTBLD /{0:D}/",1);//太字指定
+          str[i++]=String.Format(CultureInfo.InvariantCulture, "..FNTBLD /{0:D}/",1);//太字指定
 
         }
 
         else{
 
-          str[i++]=String.Format("..FNTBLD /{0:D}/",0);//太字指定
+          str[i++]=String.Format(CultureInfo.InvariantCulture, "..FNTBLD /{0:D}/",0);//太字指定
 
         }
 
-        str[i++]=String.Format("..FNTHIT /{0:D}/",4);//「地」
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "..FNTHIT /{0:D}/",4);//「地」
 
 
 
@@ -753,15 +754,15 @@ namespace sxnet{
 
         for(int j=0;j<cnt;j++){
 
-          str[i++]=String.Format("..STRI{0:D2} /{1}/", (j+1), SxSys.StringToBase64String(cinf[j]));
+          str[i++]=String.Format(CultureInfo.InvariantCulture, "..STRI{0:D2} /{1}/", (j+1), SxSys.StringToBase64String(cinf[j]));
 
         }
 
         //縦線、下線
 
-        str[i++]=String.Format("..TATEFL /{0:D}/",verline==true?1:0);
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "..TATEFL /{0:D}/",verline==true?1:0);
 
-        str[i++]=String.Format("..SITAFL /{0:D}/",underline==true?1:0);
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "..SITAFL /{0:D}/",underline==true?1:0);
 
 
 
@@ -958,63 +959,63 @@ namespace sxnet{
 
 
 
-        str[i++]=String.Format(";LABEL;CRT;FIX;{0};{1};@IOFF PLBL",
+        str[i++]=String.Format(CultureInfo.InvariantCulture, ";LABEL;CRT;FIX;{0};{1};@IOFF PLBL",
 
           cttype[ttype],cverline[arrowtyp]);
 
         //回転角度設定
 
-        str[i++]=String.Format(".ANG {0:F8}",angle);
+        str[i++]=String.Format(CultureInfo.InvariantCulture, ".ANG {0:F8}",angle);
 
         str[i++]=":";
 
 
 
-        str[i++]=String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 
           pnt1.x,pnt1.y,pnt1.z);
 
-        str[i++]=String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 
           pnt2.x,pnt2.y,pnt2.z);
 
-        str[i++]=String.Format("@GO");
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "@GO");
 
-        str[i++]=String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 
           pnt3.x,pnt3.y,pnt3.z);
 
         str[i++]="..CODFLG /1/";
 
-        str[i++]=String.Format("..NUMLIN /{0:D}LIN/",cnt);//行数
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "..NUMLIN /{0:D}LIN/",cnt);//行数
 
-        str[i++]=String.Format("..FNTNUM /{0:D}/",cnt);//行数
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "..FNTNUM /{0:D}/",cnt);//行数
 
-        str[i++]=String.Format("..FNTTYP /{0:D}/",1);//省略
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "..FNTTYP /{0:D}/",1);//省略
 
-        str[i++]=String.Format("..FNTNAM /{0}/",font_name);//フォント名指定
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "..FNTNAM /{0}/",font_name);//フォント名指定
 
         if(italic==true){
 
-          str[i++]=String.Format("..FNTITL /{0:D}/",1);// 斜字指定
+          str[i++]=String.Format(CultureInfo.InvariantCulture, "..FNTITL /{0:D}/",1);// 斜字指定
 
         }else{
 
-          str[i++]=String.Format("..FNTITL /{0:D}/",0);// 斜字指定
+          str[i++]=String.Format(CultureInfo.InvariantCulture, "..FNTITL /{0:D}/",0);// 斜字指定
 
         }
 
         if(bold==true){
 
-          str[i++]=String.Format("..FNTBLD /{0:D}/",1);//太字指定
+          str[i++]=String.Format(CultureInfo.InvariantCulture, "..FNTBLD /{0:D}/",1);//太字指定
 
         }else{
 
-          str[i++]=String.Format("..FNTBLD /{0:D}/",0);//太字指定
+          str[i++]=String.Format(CultureInfo.InvariantCulture, "..FNTBLD /{0:D}/",0);//太字指定
 
         }
 
-        str[i++]=String.Format("..FNTHIT /{0:D}/",4);//「地」
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "..FNTHIT /{0:D}/",4);//「地」
 
 
 
@@ -1022,15 +1023,15 @@ namespace sxnet{
 
         for(int j=0;j<cnt;j++){
 
-          str[i++]=String.Format("..STRI{0:D2} /{1}/", (j+1), SxSys.StringToBase64String(cinf[j]));
+          str[i++]=String.Format(CultureInfo.InvariantCulture, "..STRI{0:D2} /{1}/", (j+1), SxSys.StringToBase64String(cinf[j]));
 
         }
 
         //縦線、下線
 
-        str[i++]=String.Format("..TATEFL /{0:D}/",verline==true?1:0);
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "..TATEFL /{0:D}/",verline==true?1:0);
 
-        str[i++]=String.Format("..SITAFL /{0:D}/",underline==true?1:0);
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "..SITAFL /{0:D}/",underline==true?1:0);
 
 
 
@@ -1293,7 +1294,7 @@ namespace sxnet{
 
 
 
-        str[i++]=String.Format(";BALOON;CRT;OPT;{0};@IOFF PBAL",
+        str[i++]=String.Format(CultureInfo.InvariantCulture, ";BALOON;CRT;OPT;{0};@IOFF PBAL",
 
           cverline[arrowtyp]);
 
@@ -1303,7 +1304,7 @@ namespace sxnet{
         // it.
         if(pnt1!=null){
 
-          str[i++]=String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+          str[i++]=String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 
             pnt1.x,pnt1.y,pnt1.z);
 
@@ -1311,7 +1312,7 @@ namespace sxnet{
 
 
 
-        str[i++]=String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 
           pnt2.x,pnt2.y,pnt2.z);
 
@@ -1322,16 +1323,16 @@ namespace sxnet{
         if(cinf1==null||cinf1=="")throw SxException.createException(3);
 
         // Slashes are doubled because the text value is slash-delimited.
-        str[i++]=String.Format(".UTXT /{0}/", cinf1.Replace("/","//"));
+        str[i++]=String.Format(CultureInfo.InvariantCulture, ".UTXT /{0}/", cinf1.Replace("/","//"));
 
         string sss=cinf2;
 
         // Empty lower text is sent as a single space instead of an empty value.
         if(sss==null || sss=="")sss=" ";
 
-        str[i++]=String.Format(".DTXT /{0}/", sss.Replace("/","//"));
+        str[i++]=String.Format(CultureInfo.InvariantCulture, ".DTXT /{0}/", sss.Replace("/","//"));
 
-        str[i++]=String.Format("@GO");
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "@GO");
 
         str[i++]=";@JVEND";
 
@@ -1446,19 +1447,19 @@ namespace sxnet{
 
 
 
-        str[i++]=String.Format(";BALOON;CRT;FIX;{0};@IOFF PBAL",
+        str[i++]=String.Format(CultureInfo.InvariantCulture, ";BALOON;CRT;FIX;{0};@IOFF PBAL",
 
           cverline[arrowtyp]);
 
 
 
-        str[i++]=String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 
           pnt1.x,pnt1.y,pnt1.z);
 
 
 
-        str[i++]=String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 
           pnt2.x,pnt2.y,pnt2.z);
 
@@ -1466,21 +1467,21 @@ namespace sxnet{
 
         if(cinf1==null||cinf1=="")throw SxException.createException(3);
 
-        str[i++]=String.Format(".UTXT /{0}/", cinf1.Replace("/","//"));
+        str[i++]=String.Format(CultureInfo.InvariantCulture, ".UTXT /{0}/", cinf1.Replace("/","//"));
 
         string sss=cinf2;
 
         if(sss==null || sss=="")sss=" ";
 
-        str[i++]=String.Format(".DTXT /{0}/", sss.Replace("/","//"));
+        str[i++]=String.Format(CultureInfo.InvariantCulture, ".DTXT /{0}/", sss.Replace("/","//"));
 
 
 
         //回転角度を設定
 
-        str[i++]=String.Format(".ANG  {0:F8}",angle);
+        str[i++]=String.Format(CultureInfo.InvariantCulture, ".ANG  {0:F8}",angle);
 
-        str[i++]=String.Format("@GO");
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "@GO");
 
         str[i++]=";@JVEND";
 
@@ -1589,13 +1590,13 @@ namespace sxnet{
         str[i++]=";SMBAPL;LAR;CRT";
 
         // The space before the closing slash is part of the command text.
-        str[i++]=String.Format(".YASI  /{0} /", name.Replace("/","//"));
+        str[i++]=String.Format(CultureInfo.InvariantCulture, ".YASI  /{0} /", name.Replace("/","//"));
 
-        str[i++]=String.Format("@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},",
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},",
 
           pnt1.x,pnt1.y,pnt1.z);
 
-        str[i++]=String.Format("@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},",
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},",
 
           pnt2.x,pnt2.y,pnt2.z);
 
@@ -1737,7 +1738,7 @@ namespace sxnet{
 
 
 
-        str[i++]=String.Format(".SETU  /{0}/", name.Replace("/","//"));
+        str[i++]=String.Format(CultureInfo.InvariantCulture, ".SETU  /{0}/", name.Replace("/","//"));
 
 
 
@@ -1757,11 +1758,11 @@ namespace sxnet{
                 // already been written, so it stays in place.
                 try{
 
-                  str[i++]=String.Format("@ENT");
+                  str[i++]=String.Format(CultureInfo.InvariantCulture, "@ENT");
 
                   pos=((SxEdge)obj[j]).getMiddlePoint();
 
-                  str[i++]=String.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
+                  str[i++]=String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
 
                     ((SxEdge)obj[j]).id,((SxEdge)obj[j]).prmno,((SxEdge)obj[j]).edgeno,((SxEdge)obj[j]).csgsol,pos.x,pos.y,pos.z);
 
@@ -1769,7 +1770,7 @@ namespace sxnet{
 
                 catch(Exception){
 
-                  str[i++]=String.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
+                  str[i++]=String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
 
                     ((SxEdge)obj[j]).id,((SxEdge)obj[j]).prmno,((SxEdge)obj[j]).edgeno,((SxEdge)obj[j]).csgsol);
 
@@ -1781,11 +1782,11 @@ namespace sxnet{
 
                 try{
 
-                  str[i++]=String.Format("@ENT");
+                  str[i++]=String.Format(CultureInfo.InvariantCulture, "@ENT");
 
                   pos=((SxEntSeg)obj[j]).getMiddlePoint();
 
-                  str[i++]=String.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
+                  str[i++]=String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
 
                     ((SxEntSeg)obj[j]).id,pos.x,pos.y,pos.z);
 
@@ -1793,7 +1794,7 @@ namespace sxnet{
 
                 catch(Exception){
 
-                  str[i++]=String.Format("@PICKID ID {0:D} IDEND",
+                  str[i++]=String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND",
 
                     ((SxEntSeg)obj[j]).id);
 
@@ -1803,7 +1804,7 @@ namespace sxnet{
 
               case "sxnet.SxPos":
 
-                str[i++]=String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+                str[i++]=String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 
                   ((SxPos)obj[j]).x,((SxPos)obj[j]).y,((SxPos)obj[j]).z);
 
@@ -1820,13 +1821,13 @@ namespace sxnet{
         }
 
         // @GO ends the element list; the two cut-line points must follow it.
-        str[i++]=String.Format("@GO");
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "@GO");
 
-        str[i++]=String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 
           pnt1.x,pnt1.y,pnt1.z);
 
-        str[i++]=String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 
           pnt2.x,pnt2.y,pnt2.z);
 
@@ -1920,7 +1921,7 @@ namespace sxnet{
 
 
 
-        str[i++]=String.Format("..SYMBNO /{0}/",symbol);
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "..SYMBNO /{0}/",symbol);
 
 
 
@@ -1932,9 +1933,9 @@ namespace sxnet{
 
           case 5:
 
-            // Size is formatted with the current culture and no fixed precision, unlike the F8
+            // Size is formatted with the invariant culture and no fixed precision, unlike the F8
             // coordinates.
-            str[i++]=String.Format(".YSCL {0}",size);
+            str[i++]=String.Format(CultureInfo.InvariantCulture, ".YSCL {0}",size);
 
             break;
 
@@ -1942,19 +1943,19 @@ namespace sxnet{
 
           case 7:
 
-            str[i++]=String.Format(".KHABA {0}",size);
+            str[i++]=String.Format(CultureInfo.InvariantCulture, ".KHABA {0}",size);
 
             break;
 
           case 8:
 
-            str[i++]=String.Format(".MSIZE {0}",size);
+            str[i++]=String.Format(CultureInfo.InvariantCulture, ".MSIZE {0}",size);
 
             break;
 
           case 9:
 
-            str[i++]=String.Format(".ISCL {0}",size);
+            str[i++]=String.Format(CultureInfo.InvariantCulture, ".ISCL {0}",size);
 
             break;
 
@@ -1966,7 +1967,7 @@ namespace sxnet{
 
 
 
-        str[i++]=String.Format("@ENT");
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "@ENT");
 
         switch(obj.ToString()){
 
@@ -1976,7 +1977,7 @@ namespace sxnet{
 
               pnt=((SxEdge)obj).getMiddlePoint();
 
-              str[i++]=String.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
+              str[i++]=String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
 
                 ((SxEdge)obj).id,((SxEdge)obj).prmno,((SxEdge)obj).edgeno,((SxEdge)obj).csgsol,pnt.x,pnt.y,pnt.z);
 
@@ -1984,7 +1985,7 @@ namespace sxnet{
 
             catch(Exception){
 
-              str[i++]=String.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
+              str[i++]=String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
 
                 ((SxEdge)obj).id,((SxEdge)obj).prmno,((SxEdge)obj).edgeno,((SxEdge)obj).csgsol);
 
@@ -1998,7 +1999,7 @@ namespace sxnet{
 
               pnt=((SxEntSeg)obj).getMiddlePoint();
 
-              str[i++]=String.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
+              str[i++]=String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
 
                 ((SxEntSeg)obj).id,pnt.x,pnt.y,pnt.z);
 
@@ -2006,7 +2007,7 @@ namespace sxnet{
 
             catch(Exception){
 
-              str[i++]=String.Format("@PICKID ID {0:D} IDEND",
+              str[i++]=String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND",
 
                 ((SxEntSeg)obj).id);
 
@@ -2024,7 +2025,7 @@ namespace sxnet{
         // Symbol 8 takes no placement position.
         if(symbol!=8){
 
-          str[i++]=String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+          str[i++]=String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 
             pos.x,pos.y,pos.z);
 
@@ -2033,7 +2034,7 @@ namespace sxnet{
         // Only symbol 9 needs a closing @GO before the end.
         if(symbol==9){
 
-          str[i++]=String.Format("@GO");
+          str[i++]=String.Format(CultureInfo.InvariantCulture, "@GO");
 
         }
 
@@ -2104,7 +2105,7 @@ namespace sxnet{
         str[i++]=";SMBAPL;ARR;CRT";
         for(int k=0;k<pntlist.Length;k++){
           if(pntlist[k]!=null){
-            str[i++]=String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",pntlist[k].x,pntlist[k].y,pntlist[k].z);
+            str[i++]=String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",pntlist[k].x,pntlist[k].y,pntlist[k].z);
             j++;
           }
         }
@@ -2112,7 +2113,7 @@ namespace sxnet{
         if(j>29 || j<2){
           throw SxException.createException(3);
         }
-        str[i++]=String.Format("@GO");
+        str[i++]=String.Format(CultureInfo.InvariantCulture, "@GO");
         str[i++]=";@JVEND";
         cmd.exec(str,true);
         return (SxEntSeg)cmd.getEnt();
@@ -2244,9 +2245,9 @@ namespace sxnet{
 
             str[i++]=";SMBAPL;SYM;CRT";
 
-            str[i++]=String.Format("..SYMBNO /{0}/",symbol);
+            str[i++]=String.Format(CultureInfo.InvariantCulture, "..SYMBNO /{0}/",symbol);
 
-            str[i++]=String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+            str[i++]=String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 
               pos.x,pos.y,pos.z);
             str[i++]=";@JVEND";

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace sxnet
 {
@@ -62,11 +63,11 @@ public partial class SxEntSeg : SxEnt
                 throw SxException.createException(3);
             }
 
-            c_line[idx++] = String.Format(";SMBAPL;FIN;{0}",FinishMarkType[type]);
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, ";SMBAPL;FIN;{0}",FinishMarkType[type]);
             switch (obj.ToString())
             {
                 case "sxnet.SxPos":
-                    c_line[idx++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", ((SxPos)obj).x, ((SxPos)obj).y, ((SxPos)obj).z);
+                    c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", ((SxPos)obj).x, ((SxPos)obj).y, ((SxPos)obj).z);
                     break;
                 case "sxnet.SxEdge":
                     // Only edges of the LPRJ, ROT and CONE types can carry a finish mark; any
@@ -79,7 +80,7 @@ public partial class SxEntSeg : SxEnt
                         throw SxException.createException(18);
                     }
                     
-                    c_line[idx++] = String.Format("@ENT @PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND"
+                    c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "@ENT @PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND"
                                                     ,  ((SxEdge)obj).id
                                                     ,  ((SxEdge)obj).prmno
                                                     ,  ((SxEdge)obj).edgeno
@@ -87,7 +88,7 @@ public partial class SxEntSeg : SxEnt
                                                     ,  pnt.x
                                                     , pnt.y
                                                     , pnt.z);
-                    c_line[idx++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+                    c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
                             pnt.x,pnt.y,pnt.z);
 
                     break;
@@ -100,10 +101,10 @@ public partial class SxEntSeg : SxEnt
                         ||((SxEntSeg)obj).type==5 
                         )
                     {
-                        c_line[idx++] = String.Format("@ENT @PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND"
+                        c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "@ENT @PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND"
                                                         ,((SxEntSeg)obj).id
                                                         , pnt.x, pnt.y, pnt.z);
-                        c_line[idx++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+                        c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
                                                         pnt.x, pnt.y, pnt.z);
                     }
                     else if (((SxEntSeg)obj).type == SxEntSeg.SEGTYPE_ELP
@@ -111,7 +112,7 @@ public partial class SxEntSeg : SxEnt
                         || ((SxEntSeg)obj).type==SxEntSeg.SEGTYPE_SPL
                         )
                     {
-                        c_line[idx++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+                        c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
                                                         pnt.x, pnt.y, pnt.z);
                     }
                     else
@@ -203,11 +204,11 @@ public partial class SxEntSeg : SxEnt
 
             c_line[idx++] = ";SMBAPL;DLT;CRT";
             // "/" is the field delimiter, so any "/" in the delta name is doubled.
-            c_line[idx++] = String.Format(".DTXT  /{0}/", txt.Replace("/", "//"));
-            c_line[idx++] = String.Format(".DANG  {0:F8}", angle);
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, ".DTXT  /{0}/", txt.Replace("/", "//"));
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, ".DANG  {0:F8}", angle);
             // The ":" line ends the option fields before the position is given.
             c_line[idx++] = ":";
-            c_line[idx++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
                     pos.x,pos.y,pos.z);
             c_line[idx++] = ";@JVEND";
             com.exec(c_line, true);
@@ -322,7 +323,7 @@ public partial class SxEntSeg : SxEnt
             c_line[idx++] = "@ENT";
             // The face is identified by its ids together with the shifted point; the result can be
             // several dimension entities, so a list is returned.
-            c_line[idx++] = String.Format("@PICKID ID {0:D} PNO {1} FNO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND"
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} FNO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND"
                                                     , face.id
                                                     , face.prmno
                                                     , face.faceno
@@ -403,7 +404,7 @@ public partial class SxEntSeg : SxEnt
             }
             // The body dimension picks this entity through its own id, so the method applies to
             // the instance rather than to a face.
-            c_line[idx++] = String.Format("@WINID ID {0} IDEND @GO",this.id);
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "@WINID ID {0} IDEND @GO",this.id);
             c_line[idx++] = ";@JVEND";
             com.exec(c_line, true);
 
@@ -673,13 +674,13 @@ public partial class SxEntSeg : SxEnt
                 throw SxException.createException(3);
             }
 
-            c_line[idx++] = String.Format("..WELPLA /{0}/",weld.weld_place);
-            c_line[idx++] = String.Format("..WELNO1 /{0}/",weld.upper_mark_type);
-            c_line[idx++] = String.Format("..WELNO2 /{0}/",weld.lower_mark_type);
-            c_line[idx++] = String.Format("..WELWEL /{0}/",weld.circum_mark);
-            c_line[idx++] = String.Format("..WELSUR /{0}/",weld.upper_face_form);
-            c_line[idx++] = String.Format("..WELSU2 /{0}/",weld.lower_face_form);
-            c_line[idx++] = String.Format("..WELNJI /{0}/",(weld.is_panel_fit?2:1));
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELPLA /{0}/",weld.weld_place);
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELNO1 /{0}/",weld.upper_mark_type);
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELNO2 /{0}/",weld.lower_mark_type);
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELWEL /{0}/",weld.circum_mark);
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELSUR /{0}/",weld.upper_face_form);
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELSU2 /{0}/",weld.lower_face_form);
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELNJI /{0}/",(weld.is_panel_fit?2:1));
 
 
             // The point count belongs in WELNPT for the upper side and in WELNP2 for the lower
@@ -689,28 +690,28 @@ public partial class SxEntSeg : SxEnt
             {
                 if (weld.weld_points == 0)
                 {
-                    c_line[idx++] = String.Format("..WELNPT //");
+                    c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELNPT //");
                 }
                 else
                 {
-                    c_line[idx++] = String.Format("..WELNPT /{0}/",weld.weld_points);
+                    c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELNPT /{0}/",weld.weld_points);
                 }
                 
             }
             else if(weld.weld_place == 2)
             {
-                c_line[idx++] = String.Format("..WELNPT //");
+                c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELNPT //");
   
             }
             else if(weld.weld_place == 3)
             {
                 if (weld.upper_weld_points == 0)
                 {
-                    c_line[idx++] = String.Format("..WELNPT //");
+                    c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELNPT //");
                 }
                 else
                 {
-                    c_line[idx++] = String.Format("..WELNPT /{0}/", weld.upper_weld_points);
+                    c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELNPT /{0}/", weld.upper_weld_points);
                 }
             }
 
@@ -719,80 +720,80 @@ public partial class SxEntSeg : SxEnt
             // empty string.
             if( weld.upper_finish_way =="")
             {
-                c_line[idx++] = String.Format("..WELSMK //");
+                c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELSMK //");
             }
             else
             {
-                c_line[idx++] = String.Format("..WELSMK /{0}/",weld.upper_finish_way.Replace("/","//" ));
+                c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELSMK /{0}/",weld.upper_finish_way.Replace("/","//" ));
             }
             if( weld.lower_finish_way =="")
             {
-                c_line[idx++] = String.Format("..WELSM2 //");
+                c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELSM2 //");
             }
             else
             {
-                c_line[idx++] = String.Format("..WELSM2 /{0}/",weld.lower_finish_way.Replace("/","//" ));
+                c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELSM2 /{0}/",weld.lower_finish_way.Replace("/","//" ));
             }
 
             // Text is sent between "/" delimiters, so each "/" inside it is doubled. For example,
             // "3/2" is sent as /3//2/.
-            c_line[idx++] = String.Format("..WELRUT /{0}/", weld.upper_roude_space.Replace("/", "//"));
-            c_line[idx++] = String.Format("..WELRU2 /{0}/", weld.lower_roude_space.Replace("/", "//"));
-            c_line[idx++] = String.Format("..WELANG /{0}/", weld.upper_groove_angle.Replace("/", "//"));
-            c_line[idx++] = String.Format("..WELAN2 /{0}/", weld.lower_groove_angle.Replace("/", "//"));
-            c_line[idx++] = String.Format("..WELDEP /{0}/", weld.upper_groove_depth1.Replace("/", "//"));
-            c_line[idx++] = String.Format("..WELDE2 /{0}/", weld.lower_groove_depth1.Replace("/", "//"));
-            c_line[idx++] = String.Format("..WELLBP /{0}/", weld.upper_length_width_pitch1.Replace("/", "//"));
-            c_line[idx++] = String.Format("..WELLB2 /{0}/", weld.lower_length_width_pitch1.Replace("/", "//"));
-            c_line[idx++] = String.Format("..WELAB1 /{0}/", weld.weld_note[0].Replace("/", "//"));
-            c_line[idx++] = String.Format("..WELAB2 /{0}/", weld.weld_note[1].Replace("/", "//"));
-            c_line[idx++] = String.Format("..WELAB3 /{0}/", weld.weld_note[2].Replace("/", "//"));
-            c_line[idx++] = String.Format("..WELAB4 /{0}/", weld.weld_note[3].Replace("/", "//"));
-            c_line[idx++] = String.Format("..WELDE3 /{0}/", weld.upper_groove_depth2.Replace("/", "//"));
-            c_line[idx++] = String.Format("..WELDE4 /{0}/", weld.lower_groove_depth2.Replace("/", "//"));
-            c_line[idx++] = String.Format("..WELLB3 /{0}/", weld.upper_length_width_pitch2.Replace("/", "//"));
-            c_line[idx++] = String.Format("..WELLB4 /{0}/", weld.lower_length_width_pitch2.Replace("/", "//"));
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELRUT /{0}/", weld.upper_roude_space.Replace("/", "//"));
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELRU2 /{0}/", weld.lower_roude_space.Replace("/", "//"));
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELANG /{0}/", weld.upper_groove_angle.Replace("/", "//"));
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELAN2 /{0}/", weld.lower_groove_angle.Replace("/", "//"));
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELDEP /{0}/", weld.upper_groove_depth1.Replace("/", "//"));
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELDE2 /{0}/", weld.lower_groove_depth1.Replace("/", "//"));
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELLBP /{0}/", weld.upper_length_width_pitch1.Replace("/", "//"));
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELLB2 /{0}/", weld.lower_length_width_pitch1.Replace("/", "//"));
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELAB1 /{0}/", weld.weld_note[0].Replace("/", "//"));
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELAB2 /{0}/", weld.weld_note[1].Replace("/", "//"));
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELAB3 /{0}/", weld.weld_note[2].Replace("/", "//"));
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELAB4 /{0}/", weld.weld_note[3].Replace("/", "//"));
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELDE3 /{0}/", weld.upper_groove_depth2.Replace("/", "//"));
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELDE4 /{0}/", weld.lower_groove_depth2.Replace("/", "//"));
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELLB3 /{0}/", weld.upper_length_width_pitch2.Replace("/", "//"));
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELLB4 /{0}/", weld.lower_length_width_pitch2.Replace("/", "//"));
 
             if(weld.weld_place == 1)
             {
-                c_line[idx++] = String.Format("..WELNP2 //");
+                c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELNP2 //");
             }
             else if(weld.weld_place ==2)
             {
                 if (weld.weld_points == 0)
                 {
-                    c_line[idx++] = String.Format("..WELNP2 //");
+                    c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELNP2 //");
                 }
                 else
                 {
-                    c_line[idx++] = String.Format("..WELNP2 /{0}/", weld.weld_points);
+                    c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELNP2 /{0}/", weld.weld_points);
                 }
             }
             else if(weld.weld_place == 3)
             {
                 if (weld.lower_weld_points == 0)
                 {
-                    c_line[idx++] = String.Format("..WELNP2 //");
+                    c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELNP2 //");
                 }
                 else
                 {
-                    c_line[idx++] = String.Format("..WELNP2 /{0}/", weld.lower_weld_points);
+                    c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELNP2 /{0}/", weld.lower_weld_points);
                 }
             }
 
-            c_line[idx++] = String.Format("..WELBAK /{0}/", weld.back_side);
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELBAK /{0}/", weld.back_side);
             // An arrow type of 0 is sent as 5, so 0 serves as the default arrow.
-            c_line[idx++] = String.Format("..TAMAJI /{0}/",(arrow_type==0?5:arrow_type));
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..TAMAJI /{0}/",(arrow_type==0?5:arrow_type));
             
             // The two arrow points must come before @GO and the symbol position after it; the
             // session reads them in that order.
-            c_line[idx++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
                     pnt1.x,pnt1.y,pnt1.z);
-            c_line[idx++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
                     pnt2.x,pnt2.y,pnt2.z);
             
             c_line[idx++] = "@GO";
-            c_line[idx++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
                     pnt3.x,pnt3.y,pnt3.z);
             c_line[idx++] = ";@JVEND";
             com.exec(c_line, true);
@@ -881,14 +882,14 @@ public partial class SxEntSeg : SxEnt
 
             c_line[idx++] = ";WELD;NEX";
             c_line[idx++] = "..WELTYP /2/";
-            c_line[idx++] = String.Format("..WELNO1 /{0}/",mark);
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELNO1 /{0}/",mark);
             c_line[idx++] = "..WELNO2 /0/";
             c_line[idx++] = "..WELPLA /1/";
 
             // The leader length is given through the LENG option, and it has to come before the
             // entity pick.
             c_line[idx++] = ";@ION LENG";
-            c_line[idx++] = String.Format(".LEN {0}",length);
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, ".LEN {0}",length);
 
 
             c_line[idx++] = "@ENT";
@@ -902,7 +903,7 @@ public partial class SxEntSeg : SxEnt
                         // coordinates, and the symbol is still created.
                         pos = ((SxEdge)obj).getMiddlePoint();
 
-                        c_line[idx++] = String.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND"
+                        c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND"
                                                         ,  ((SxEdge)obj).id
                                                         ,  ((SxEdge)obj).prmno
                                                         ,  ((SxEdge)obj).edgeno
@@ -913,7 +914,7 @@ public partial class SxEntSeg : SxEnt
                     }
                     catch(Exception)
                     {
-                        c_line[idx++] = String.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND"
+                        c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND"
                                                         ,  ((SxEdge)obj).id
                                                         ,  ((SxEdge)obj).prmno
                                                         ,  ((SxEdge)obj).edgeno
@@ -926,21 +927,21 @@ public partial class SxEntSeg : SxEnt
                     {
                         pos = ((SxEntSeg)obj).getMiddlePoint();
 
-                        c_line[idx++] = String.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND"
+                        c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND"
                                                         ,((SxEntSeg)obj).id
                                                         , pos.x, pos.y, pos.z);
 
                     }
                     catch(Exception)
                     {
-                        c_line[idx++] = String.Format("@PICKID ID {0:D} IDEND",((SxEntSeg)obj).id);
+                        c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND",((SxEntSeg)obj).id);
                     }
                     break;
                 default:
                     throw SxException.createException(3);
             }
 
-            c_line[idx++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
                     pnt.x,pnt.y,pnt.z);
 
             c_line[idx++] = ";@JVEND";
@@ -1014,12 +1015,12 @@ public partial class SxEntSeg : SxEnt
 
             c_line[idx++] = ";WELD;NEX";
             c_line[idx++] = "..WELTYP /3/";
-            c_line[idx++] = String.Format("..WELNO1 /{0}/",mark);
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELNO1 /{0}/",mark);
             c_line[idx++] = "..WELNO2 /0/";
             // The field-weld symbol is always placed on the upper side, with no lower mark.
             c_line[idx++] = "..WELPLA /1/";
 
-            c_line[idx++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
                     pnt.x,pnt.y,pnt.z);
 
             c_line[idx++] = ";@JVEND";
@@ -1101,12 +1102,12 @@ public partial class SxEntSeg : SxEnt
             c_line[idx++] = ";WELD;NEX";
             // This variant attaches to an existing label line by id, so no position is sent.
             c_line[idx++] = "..WELTYP /4/";
-            c_line[idx++] = String.Format("..WELNO1 /{0}/",mark);
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..WELNO1 /{0}/",mark);
             c_line[idx++] = "..WELNO2 /0/";
             c_line[idx++] = "..WELPLA /1/";
 
             c_line[idx++] = "@ENT";
-            c_line[idx++] = String.Format("@PICKID ID {0:D} IDEND",note.id);
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND",note.id);
 
             c_line[idx++] = ";@JVEND";
 
@@ -1300,7 +1301,7 @@ public partial class SxEntSeg : SxEnt
                     {
                         spos = ((SxEdge)obj).getMiddlePoint();
 
-                        c_line[idx++] = String.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND"
+                        c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND"
                                                         ,  ((SxEdge)obj).id
                                                         ,  ((SxEdge)obj).prmno
                                                         ,  ((SxEdge)obj).edgeno
@@ -1311,7 +1312,7 @@ public partial class SxEntSeg : SxEnt
                     }
                     catch(Exception)
                     {
-                        c_line[idx++] = String.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND"
+                        c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND"
                                                         ,  ((SxEdge)obj).id
                                                         ,  ((SxEdge)obj).prmno
                                                         ,  ((SxEdge)obj).edgeno
@@ -1324,14 +1325,14 @@ public partial class SxEntSeg : SxEnt
                     {
                         spos = ((SxEntSeg)obj).getMiddlePoint();
 
-                        c_line[idx++] = String.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
+                        c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
                                                         ((SxEntSeg)obj).id,
                                                         spos.x, spos.y, spos.z);
 
                     }
                     catch(Exception)
                     {
-                        c_line[idx++] = String.Format("@PICKID ID {0:D} IDEND",((SxEntSeg)obj).id);
+                        c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND",((SxEntSeg)obj).id);
                     }
 
                     if( ((SxEntSeg)obj).type == SEGTYPE_DANG 
@@ -1349,32 +1350,32 @@ public partial class SxEntSeg : SxEnt
                     throw SxException.createException(3);
             }
 
-            c_line[idx++] = String.Format("..GEOMAK /{0}/",frame.tol_mark);
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..GEOMAK /{0}/",frame.tol_mark);
             if(frame.is_one_step)
             {
-                c_line[idx++] = String.Format("..GEOTAB /1/");
+                c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..GEOTAB /1/");
             }
             else
             {
-                c_line[idx++] = String.Format("..GEOTAB /2/");
+                c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..GEOTAB /2/");
             }
-            c_line[idx++] = String.Format("..GEOMRK /{0}/",frame.tol_area_mark);
-            c_line[idx++] = String.Format("..GEOMR1 /{0}/",frame.datum1_mark);
-            c_line[idx++] = String.Format("..GEOMR2 /{0}/",frame.datum2_mark);
-            c_line[idx++] = String.Format("..GEOMR3 /{0}/",frame.datum3_mark);
-            c_line[idx++] = String.Format("..GEOMR4 /{0}/",frame.tol_value_mark1);
-            c_line[idx++] = String.Format("..GEOMR5 /{0}/",frame.tol_value_mark2);
-            c_line[idx++] = String.Format("..GEOMR6 /{0}/",frame.tol_value_mark3);
-            c_line[idx++] = String.Format("..GEOMR7 /{0}/",frame.tol_value_mark4);
-            c_line[idx++] = String.Format("..GEOKST /{0}/",frame.str_tolvalue.Replace("/","//" ));
-            c_line[idx++] = String.Format("..GEOHIF /{0}/",frame.str_range.Replace("/","//" ));
-            c_line[idx++] = String.Format("..GEOBKS /{0}/",frame.str_part_tol.Replace("/","//" ));
-            c_line[idx++] = String.Format("..GEODT1 /{0}/",frame.str_datum1.Replace("/","//" ));
-            c_line[idx++] = String.Format("..GEODT2 /{0}/",frame.str_datum2.Replace("/","//" ));
-            c_line[idx++] = String.Format("..GEODT3 /{0}/",frame.str_datum3.Replace("/","//" ));
-            c_line[idx++] = String.Format("..GEOKTK /{0}/",frame.str_tol_note.Replace("/","//" ));
-            c_line[idx++] = String.Format("..GEOAAS /{0}/",(frame.circle_mark? 1:0 ));
-            c_line[idx++] = String.Format("..GEOUTX /{0}/",frame.str_tol_utext.Replace("/","//" ));
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..GEOMRK /{0}/",frame.tol_area_mark);
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..GEOMR1 /{0}/",frame.datum1_mark);
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..GEOMR2 /{0}/",frame.datum2_mark);
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..GEOMR3 /{0}/",frame.datum3_mark);
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..GEOMR4 /{0}/",frame.tol_value_mark1);
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..GEOMR5 /{0}/",frame.tol_value_mark2);
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..GEOMR6 /{0}/",frame.tol_value_mark3);
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..GEOMR7 /{0}/",frame.tol_value_mark4);
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..GEOKST /{0}/",frame.str_tolvalue.Replace("/","//" ));
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..GEOHIF /{0}/",frame.str_range.Replace("/","//" ));
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..GEOBKS /{0}/",frame.str_part_tol.Replace("/","//" ));
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..GEODT1 /{0}/",frame.str_datum1.Replace("/","//" ));
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..GEODT2 /{0}/",frame.str_datum2.Replace("/","//" ));
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..GEODT3 /{0}/",frame.str_datum3.Replace("/","//" ));
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..GEOKTK /{0}/",frame.str_tol_note.Replace("/","//" ));
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..GEOAAS /{0}/",(frame.circle_mark? 1:0 ));
+            c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "..GEOUTX /{0}/",frame.str_tol_utext.Replace("/","//" ));
 
 
             // A null entry ends the point list, so any points after the first null are ignored.
@@ -1386,7 +1387,7 @@ public partial class SxEntSeg : SxEnt
                 {
                     break;
                 }
-                c_line[idx++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+                c_line[idx++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
                         pos[i].x,pos[i].y,pos[i].z);
                 point_cnt++;
             }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace sxnet
 {
@@ -75,32 +76,32 @@ namespace sxnet
 
 				buf[n++] = ";GEOTOL;OGEO;STA";
  
-				buf[n++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
-				buf[n++] = string.Format("..GEOMAK /{0}/", frame.tol_mark);
-				buf[n++] = string.Format("..GEOTAB /{0}/", frame.is_one_step ? 1 : 2);
-				buf[n++] = string.Format("..GEOMRK /{0}/", frame.tol_area_mark);
-				buf[n++] = string.Format("..GEOMR1 /{0}/", frame.datum1_mark);
-				buf[n++] = string.Format("..GEOMR2 /{0}/", frame.datum2_mark);
-				buf[n++] = string.Format("..GEOMR3 /{0}/", frame.datum3_mark);
-				buf[n++] = string.Format("..GEOMR4 /{0}/", frame.tol_value_mark1);
-				buf[n++] = string.Format("..GEOMR5 /{0}/", frame.tol_value_mark2);
-				buf[n++] = string.Format("..GEOMR6 /{0}/", frame.tol_value_mark3);
-				buf[n++] = string.Format("..GEOMR7 /{0}/", frame.tol_value_mark4);
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, "..GEOMAK /{0}/", frame.tol_mark);
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, "..GEOTAB /{0}/", frame.is_one_step ? 1 : 2);
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, "..GEOMRK /{0}/", frame.tol_area_mark);
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, "..GEOMR1 /{0}/", frame.datum1_mark);
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, "..GEOMR2 /{0}/", frame.datum2_mark);
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, "..GEOMR3 /{0}/", frame.datum3_mark);
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, "..GEOMR4 /{0}/", frame.tol_value_mark1);
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, "..GEOMR5 /{0}/", frame.tol_value_mark2);
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, "..GEOMR6 /{0}/", frame.tol_value_mark3);
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, "..GEOMR7 /{0}/", frame.tol_value_mark4);
 				// A slash delimits values in the command script, so any slash inside a value is
 				// doubled. Every string built into a /.../ field in this file follows the same
 				// rule.
-				buf[n++] = string.Format("..GEOKST /{0}/", frame.str_tolvalue.Replace("/", "//"));
-				buf[n++] = string.Format("..GEOHIF /{0}/", frame.str_range.Replace("/", "//"));
-				buf[n++] = string.Format("..GEOBKS /{0}/", frame.str_part_tol.Replace("/", "//"));
-				buf[n++] = string.Format("..GEODT1 /{0}/", frame.str_datum1.Replace("/", "//"));
-				buf[n++] = string.Format("..GEODT2 /{0}/", frame.str_datum2.Replace("/", "//"));
-				buf[n++] = string.Format("..GEODT3 /{0}/", frame.str_datum3.Replace("/", "//"));
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, "..GEOKST /{0}/", frame.str_tolvalue.Replace("/", "//"));
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, "..GEOHIF /{0}/", frame.str_range.Replace("/", "//"));
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, "..GEOBKS /{0}/", frame.str_part_tol.Replace("/", "//"));
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, "..GEODT1 /{0}/", frame.str_datum1.Replace("/", "//"));
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, "..GEODT2 /{0}/", frame.str_datum2.Replace("/", "//"));
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, "..GEODT3 /{0}/", frame.str_datum3.Replace("/", "//"));
 				// str_tol_note and str_tol_utext are not trimmed. A null value reaches Replace,
 				// and the resulting NullReferenceException becomes error code 3.
-				buf[n++] = string.Format("..GEOKTK /{0}/", frame.str_tol_note.Replace("/", "//"));
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, "..GEOKTK /{0}/", frame.str_tol_note.Replace("/", "//"));
 				// The value is fixed at 0 and is not taken from frame.
-				buf[n++] = string.Format("..GEOAAS /{0}/", 0);		// 欧文注記
-				buf[n++] = string.Format("..GEOUTX /{0}/", frame.str_tol_utext.Replace("/", "//"));		// フリー注記
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, "..GEOAAS /{0}/", 0);		// 欧文注記
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, "..GEOUTX /{0}/", frame.str_tol_utext.Replace("/", "//"));		// フリー注記
  
 				buf[n++] = ";@JVEND";
 
@@ -201,7 +202,7 @@ namespace sxnet
 				SxSys.clear_str(buf);
 
 				buf[n++] = ";GEOTOL;FRM;STA";
-				buf[n++] = string.Format(".SGN  /{0}/", mark_str.Replace("/", "//"));	// 記号文字列）
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, ".SGN  /{0}/", mark_str.Replace("/", "//"));	// 記号文字列）
 
 				buf[n++] = "@ENT";
 
@@ -217,13 +218,13 @@ namespace sxnet
 							// If computing the midpoint throws, the pick is sent by id alone,
 							// without a point.
 							p = ((SxEdge)obj).getMiddlePoint();
-							buf[n++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
+							buf[n++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
 								((SxEdge)obj).id, ((SxEdge)obj).prmno, ((SxEdge)obj).edgeno, ((SxEdge)obj).csgsol,
 										p.x, p.y, p.z);
 						}
 						catch (System.Exception)
 						{
-							buf[n++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
+							buf[n++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
 								((SxEdge)obj).id, ((SxEdge)obj).prmno, ((SxEdge)obj).edgeno, ((SxEdge)obj).csgsol);
 						}
 						break;
@@ -231,12 +232,12 @@ namespace sxnet
 						try
 						{
 							p = ((SxEntSeg)obj).getMiddlePoint();
-							buf[n++] = string.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
+							buf[n++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
 								((SxEntSeg)obj).id, p.x, p.y, p.z);
 						}
 						catch (System.Exception)
 						{
-							buf[n++] = string.Format("@PICKID ID {0:D} IDEND", ((SxEntSeg)obj).id);
+							buf[n++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND", ((SxEntSeg)obj).id);
 						}
 
 						// For angular, linear or arc dimension segments, the first command line is
@@ -257,7 +258,7 @@ namespace sxnet
 					if (pos[i] == null)
 						break;
 
-					buf[n++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pos[i].x, pos[i].y, pos[i].z);
+					buf[n++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pos[i].x, pos[i].y, pos[i].z);
 					n2++;
 				}
 
@@ -327,14 +328,14 @@ namespace sxnet
 				SxSys.clear_str(buf);
 
 				buf[n++] = ";GEOTOL;FRM;STA";
-				buf[n++] = string.Format(".SGN  /{0}/", mark_str.Replace("/", "//"));	// 記号文字列）
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, ".SGN  /{0}/", mark_str.Replace("/", "//"));	// 記号文字列）
 
 				for (int i = 0; i < pos.Length; i++)
 				{
 					if (pos[i] == null)
 						break;
 
-					buf[n++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pos[i].x, pos[i].y, pos[i].z);
+					buf[n++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pos[i].x, pos[i].y, pos[i].z);
 					n2++;
 				}
 
@@ -403,7 +404,7 @@ namespace sxnet
 				SxSys.clear_str(buf);
 
 				buf[n++] = ";GEOTOL;DAT;STA";
-				buf[n++] = string.Format(".SGN  /{0}/", mark_str.Replace("/", "//"));	// 記号文字列）
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, ".SGN  /{0}/", mark_str.Replace("/", "//"));	// 記号文字列）
 				// The colon line is sent only for datums.
 				buf[n++] = ":";
 
@@ -416,13 +417,13 @@ namespace sxnet
 						try
 						{
 							p = ((SxEdge)obj).getMiddlePoint();
-							buf[n++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
+							buf[n++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
 								((SxEdge)obj).id, ((SxEdge)obj).prmno, ((SxEdge)obj).edgeno, ((SxEdge)obj).csgsol,
 										p.x, p.y, p.z);
 						}
 						catch (System.Exception)
 						{
-							buf[n++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
+							buf[n++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
 								((SxEdge)obj).id, ((SxEdge)obj).prmno, ((SxEdge)obj).edgeno, ((SxEdge)obj).csgsol);
 						}
 						break;
@@ -430,12 +431,12 @@ namespace sxnet
 						try
 						{
 							p = ((SxEntSeg)obj).getMiddlePoint();
-							buf[n++] = string.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
+							buf[n++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
 								((SxEntSeg)obj).id, p.x, p.y, p.z);
 						}
 						catch (System.Exception)
 						{
-							buf[n++] = string.Format("@PICKID ID {0:D} IDEND", ((SxEntSeg)obj).id);
+							buf[n++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND", ((SxEntSeg)obj).id);
 						}
 
 						if (((SxEntSeg)obj).type == SEGTYPE_DANG || ((SxEntSeg)obj).type == SEGTYPE_DLIN || ((SxEntSeg)obj).type == SEGTYPE_DARC)
@@ -451,7 +452,7 @@ namespace sxnet
 					if (pos[i] == null)
 						break;
 
-					buf[n++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pos[i].x, pos[i].y, pos[i].z);
+					buf[n++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pos[i].x, pos[i].y, pos[i].z);
 					n2++;
 				}
 
@@ -522,12 +523,11 @@ namespace sxnet
 				SxSys.clear_str(buf);
 
 
-				buf[n++] = string.Format(";HATCH;CRT;SNG;{0};@ION SCL", pattern_key[pattern]);
-				// Angle, width and pitch are formatted with the current culture, unlike the F8
-				// coordinates. In a locale that uses a comma as the decimal separator, 1.5 is
-				// written as 1,5.
-				buf[n++] = string.Format(".ANG  {0} .WDH  {1}  .PCH {2}", slant, space, pitch);
-				buf[n++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, ";HATCH;CRT;SNG;{0};@ION SCL", pattern_key[pattern]);
+				// Angle, width and pitch are formatted with no fixed precision, unlike the F8
+				// coordinates.
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, ".ANG  {0} .WDH  {1}  .PCH {2}", slant, space, pitch);
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
 				buf[n++] = ";@JVEND";
 
 				uc.exec(buf, true);
@@ -585,8 +585,8 @@ namespace sxnet
 				SxSys.clear_str(buf);
 
 
-				buf[n++] = string.Format(";HATCH;CRT;LUM;{0};@ION SCL", pattern_key[pattern]);
-				buf[n++] = string.Format(".ANG  {0} .WDH  {1}  .PCH {2}", slant, space, pitch);
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, ";HATCH;CRT;LUM;{0};@ION SCL", pattern_key[pattern]);
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, ".ANG  {0} .WDH  {1}  .PCH {2}", slant, space, pitch);
 
 				for (int i = 0; i < seglist.Length; i++)
 				{
@@ -598,13 +598,13 @@ namespace sxnet
 					// branches count the segment.
 					if (p != null)
 					{
-						buf[n++] = string.Format("@ENT @PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
+						buf[n++] = string.Format(CultureInfo.InvariantCulture, "@ENT @PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
 							seglist[i].id, p.x, p.y, p.z);
 						n2++;
 					}
 					else
 					{
-						buf[n++] = string.Format("@ENT @PICKID ID {0:D} IDEND", seglist[i].id);
+						buf[n++] = string.Format(CultureInfo.InvariantCulture, "@ENT @PICKID ID {0:D} IDEND", seglist[i].id);
 						n2++;
 					}
 				}
@@ -677,15 +677,15 @@ namespace sxnet
 				SxSys.clear_str(buf);
 
 
-				buf[n++] = string.Format(";HATCH;CRT;MIX;@IOFF LEN;{0};@ION SCL", pattern_key[pattern]);
-				buf[n++] = string.Format(".ANG  {0} .WDH  {1}  .PCH {2}", slant, space, pitch);
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, ";HATCH;CRT;MIX;@IOFF LEN;{0};@ION SCL", pattern_key[pattern]);
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, ".ANG  {0} .WDH  {1}  .PCH {2}", slant, space, pitch);
 
 				for (int i = 0; i < pntlist.Length; i++)
 				{
 					if (pntlist[i] == null)
 						break;
 
-					buf[n++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pntlist[i].x, pntlist[i].y, pntlist[i].z);
+					buf[n++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pntlist[i].x, pntlist[i].y, pntlist[i].z);
 					n2++;
 				}
 
@@ -745,12 +745,12 @@ namespace sxnet
 				// PT9 selects a user hatch file, and the closing PT1 line below ends that mode.
 				// Leaving out the closing line would leave the host in file-hatch mode.
 				buf[n++] = ";HATCH;CRT;SNG;@ION SCL;PT9";
-				buf[n++] = string.Format(".FILEx /{0}/", hatchfile.getFileNameNoExt());
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, ".FILEx /{0}/", hatchfile.getFileNameNoExt());
 				// The password field is always sent as blank padding between the slashes.
-				buf[n++] = string.Format(".PASSWD /        /");
-				buf[n++] = string.Format(".DIRx /{0}/", hatchfile.getDir());
-				buf[n++] = string.Format(".ANG  {0} .SCL  {1}", slant, scale);
-				buf[n++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, ".PASSWD /        /");
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, ".DIRx /{0}/", hatchfile.getDir());
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, ".ANG  {0} .SCL  {1}", slant, scale);
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
 
 				buf[n++] = ";PT1";										// ユーザーハッチング作成終了
 				buf[n++] = ";@JVEND";
@@ -804,10 +804,10 @@ namespace sxnet
 				SxSys.clear_str(buf);
 
 				buf[n++] = ";HATCH;CRT;LUM;@ION SCL;PT9";			// ユーザーハッチング作成開始
-				buf[n++] = string.Format(".FILEx /{0}/", hatchfile.getFileNameNoExt());
-				buf[n++] = string.Format(".PASSWD /        /");
-				buf[n++] = string.Format(".DIRx /{0}/", hatchfile.getDir());
-				buf[n++] = string.Format(".ANG  {0} .SCL {1}", slant, scale);
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, ".FILEx /{0}/", hatchfile.getFileNameNoExt());
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, ".PASSWD /        /");
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, ".DIRx /{0}/", hatchfile.getDir());
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, ".ANG  {0} .SCL {1}", slant, scale);
 
 				for (int i = 0; i < seglist.Length; i++)
 				{
@@ -817,13 +817,13 @@ namespace sxnet
 					p = seglist[i].getMiddlePoint();
 					if (p != null)
 					{
-						buf[n++] = string.Format("@ENT @PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
+						buf[n++] = string.Format(CultureInfo.InvariantCulture, "@ENT @PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
 							seglist[i].id, p.x, p.y, p.z);
 						n2++;
 					}
 					else
 					{
-						buf[n++] = string.Format("@ENT @PICKID ID {0:D} IDEND", seglist[i].id);
+						buf[n++] = string.Format(CultureInfo.InvariantCulture, "@ENT @PICKID ID {0:D} IDEND", seglist[i].id);
 						n2++;
 					}
 				}
@@ -886,17 +886,17 @@ namespace sxnet
 				SxSys.clear_str(buf);
 
 				buf[n++] = ";GXDMY;HATCH;CRT;MIX;@ION SCL;@IOFF LEN;PT9"; // ユーザーハッチング作成開始
-				buf[n++] = string.Format(".FILEx /{0}/", hatchfile.getFileNameNoExt());
-				buf[n++] = string.Format(".PASSWD /        /");
-				buf[n++] = string.Format(".DIRx /{0}/", hatchfile.getDir());
-				buf[n++] = string.Format(".ANG  {0} .SCL {1}", slant, scale);
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, ".FILEx /{0}/", hatchfile.getFileNameNoExt());
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, ".PASSWD /        /");
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, ".DIRx /{0}/", hatchfile.getDir());
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, ".ANG  {0} .SCL {1}", slant, scale);
 
 				for (int i = 0; i < pntlist.Length; i++)
 				{
 					if (pntlist[i] == null)
 						break;
 
-					buf[n++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pntlist[i].x, pntlist[i].y, pntlist[i].z);
+					buf[n++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pntlist[i].x, pntlist[i].y, pntlist[i].z);
 					n2++;
 				}
 				if (n2 < 3)
@@ -938,7 +938,7 @@ namespace sxnet
 
 				// KIND 1 asks for line attributes, and KIND 0 in getInfMaterial asks for material.
 				// The result list is whatever the host returns, with no length check.
-				buf[0] = string.Format(";GXDMY;JVUENT .KIND 1 .ENTID {0} .PRMNO {1} :", this.id, prmno);
+				buf[0] = string.Format(CultureInfo.InvariantCulture, ";GXDMY;JVUENT .KIND 1 .ENTID {0} .PRMNO {1} :", this.id, prmno);
 				buf[1] = ";@JVEND";
 
 				// Unlike the builders, this call and the material query pass false to exec.
@@ -999,7 +999,7 @@ namespace sxnet
 				for (int i = 0; i < seglist.Length; i++)
 				{
 					if (seglist[i] != null)
-						buf[n++] = string.Format(".KIND 1 .ENTID {0} .PRMNO {1} :", seglist[i].id, 0);
+						buf[n++] = string.Format(CultureInfo.InvariantCulture, ".KIND 1 .ENTID {0} .PRMNO {1} :", seglist[i].id, 0);
 				}
 
 				// Both the GO and the end marker are sent on one line here, unlike the other
@@ -1063,7 +1063,7 @@ namespace sxnet
 
 				string[] buf = new string[2];
 
-				buf[0] = string.Format(";GXDMY;JVUENT .KIND 0 .ENTID {0} :", this.id);
+				buf[0] = string.Format(CultureInfo.InvariantCulture, ";GXDMY;JVUENT .KIND 0 .ENTID {0} :", this.id);
 				buf[1] = ";@JVEND";
 
 				uc.exec(buf, false);
@@ -1103,13 +1103,13 @@ namespace sxnet
 				if (mat == null)
 				{
 					buf[n++] = ";VOL3D;SET0;DEL1";
-					buf[n++] = string.Format("@WINID ID {0} VISI 6 IDEND", this.id);
+					buf[n++] = string.Format(CultureInfo.InvariantCulture, "@WINID ID {0} VISI 6 IDEND", this.id);
 					buf[n++] = "@GO";
 				}
 				else
 				{
 					buf[n++] = ";VOL3D;SET0;SET1";
-					buf[n++] = string.Format("@WINID ID {0} VISI 6 IDEND", this.id);
+					buf[n++] = string.Format(CultureInfo.InvariantCulture, "@WINID ID {0} VISI 6 IDEND", this.id);
 					buf[n++] = "@GO";
 					buf[n++] = ".SHORI / 0/";
 					// A name whose byte length is at most SEGTYPE_PRSM goes whole into ZAI1 and
@@ -1117,25 +1117,25 @@ namespace sxnet
 					// SxEntPart.divideString and the first two parts fill ZAI1 and ZAI2.
 					if (SxSys.byteLeng(mat.name) <= SEGTYPE_PRSM)
 					{
-						buf[n++] = string.Format(".ZAI1 /{0}/", mat.name.Replace("/", "//"));
+						buf[n++] = string.Format(CultureInfo.InvariantCulture, ".ZAI1 /{0}/", mat.name.Replace("/", "//"));
 						buf[n++] = ".ZAI2 / /";
 					}
 					else
 					{
 						string[] mats = SxEntPart.divideString(mat.name);
-						buf[n++] = string.Format(".ZAI1 /{0}/", mats[0].Replace("/", "//"));
-						buf[n++] = string.Format(".ZAI2 /{0}/", mats[1].Replace("/", "//"));
+						buf[n++] = string.Format(CultureInfo.InvariantCulture, ".ZAI1 /{0}/", mats[0].Replace("/", "//"));
+						buf[n++] = string.Format(CultureInfo.InvariantCulture, ".ZAI2 /{0}/", mats[1].Replace("/", "//"));
 					}
 
-					buf[n++] = string.Format(".KIG /{0}/", mat.matid.Replace("/", "//"));
-					buf[n++] = string.Format(".HIJYU /{0:F4}/", mat.spe_grav);
+					buf[n++] = string.Format(CultureInfo.InvariantCulture, ".KIG /{0}/", mat.matid.Replace("/", "//"));
+					buf[n++] = string.Format(CultureInfo.InvariantCulture, ".HIJYU /{0:F4}/", mat.spe_grav);
 					// dif and spe must each hold at least four elements. D3 pads every value to
 					// three digits, so 5 is sent as 005. A short array raises
 					// IndexOutOfRangeException, which is logged and rethrown as is.
-					buf[n++] = string.Format(".DIF /{0:D3},{1:D3},{2:D3},{3:D3}/", mat.dif[0], mat.dif[1], mat.dif[2], mat.dif[3]);
-					buf[n++] = string.Format(".SPE /{0:D3},{1:D3},{2:D3},{3:D3}/", mat.spe[0], mat.spe[1], mat.spe[2], mat.spe[3]);
-					buf[n++] = string.Format(".SHI /{0:D3}/", mat.shi);
-					buf[n++] = string.Format(".ALP /{0:D3}/", mat.alpha);
+					buf[n++] = string.Format(CultureInfo.InvariantCulture, ".DIF /{0:D3},{1:D3},{2:D3},{3:D3}/", mat.dif[0], mat.dif[1], mat.dif[2], mat.dif[3]);
+					buf[n++] = string.Format(CultureInfo.InvariantCulture, ".SPE /{0:D3},{1:D3},{2:D3},{3:D3}/", mat.spe[0], mat.spe[1], mat.spe[2], mat.spe[3]);
+					buf[n++] = string.Format(CultureInfo.InvariantCulture, ".SHI /{0:D3}/", mat.shi);
+					buf[n++] = string.Format(CultureInfo.InvariantCulture, ".ALP /{0:D3}/", mat.alpha);
 				}
 
 				buf[n++] = ";GXDMY;@JVEND";
@@ -1198,7 +1198,7 @@ namespace sxnet
 				SxSys.clear_str(buf);
 
 				buf[n++] = ";JVFACS";
-				buf[n++] = string.Format(".ENTID {0:D}", id);
+				buf[n++] = string.Format(CultureInfo.InvariantCulture, ".ENTID {0:D}", id);
 				// The colon ends the parameter entry before the end marker is sent.
 				buf[n++] = ":";
 				buf[n++] = ";@JVEND";

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 
 namespace sxnet
@@ -39,7 +40,7 @@ namespace sxnet
 					if ( seglist[i] != null )
 					{
 						cmd[n++] = ";JVFACS";
-						cmd[n++] = string.Format(".ENTID {0:D} :", seglist[i].Id);
+						cmd[n++] = string.Format(CultureInfo.InvariantCulture, ".ENTID {0:D} :", seglist[i].Id);
 					}
 				}
 				cmd[n++] = ";@JVEND";
@@ -126,7 +127,7 @@ namespace sxnet
 
 				SxSys.clear_str(cmd);
 				cmd[n++] = ";JVEDGS";
-				cmd[n++] = string.Format(".ENTID {0:D}", id);
+				cmd[n++] = string.Format(CultureInfo.InvariantCulture, ".ENTID {0:D}", id);
 				cmd[n++] = ":";
 				cmd[n++] = ";@JVEND";
 
@@ -172,7 +173,7 @@ namespace sxnet
 					if ( seglist[i] != null )
 					{
 						cmd[n++] = ";JVEDGS";
-						cmd[n++] = string.Format(".ENTID {0:D} :", seglist[i].Id);
+						cmd[n++] = string.Format(CultureInfo.InvariantCulture, ".ENTID {0:D} :", seglist[i].Id);
 					}
 				}
 				cmd[n++] = ";@JVEND";
@@ -254,7 +255,7 @@ namespace sxnet
 
 				// KIND 5 asks the engine for end points; prmno picks the primitive inside the
 				// entity.
-				cmd[0] = string.Format(";JVUENT .KIND 5 .ENTID {0} .PRMNO {1} .DSPID 0 .EDGENO 0", id, prmno);
+				cmd[0] = string.Format(CultureInfo.InvariantCulture, ";JVUENT .KIND 5 .ENTID {0} .PRMNO {1} .DSPID 0 .EDGENO 0", id, prmno);
 				cmd[1] = ";@JVEND";
 
 				com.exec(cmd, false);
@@ -288,7 +289,7 @@ namespace sxnet
 				string[]	cmd = new string[2];
 
 				// KIND 6 asks for the middle point; otherwise the request matches getEndPoints.
-				cmd[0] = string.Format(";JVUENT .KIND 6 .ENTID {0} .PRMNO {1} .DSPID 0 .EDGENO 0", id, prmno);
+				cmd[0] = string.Format(CultureInfo.InvariantCulture, ";JVUENT .KIND 6 .ENTID {0} .PRMNO {1} .DSPID 0 .EDGENO 0", id, prmno);
 				cmd[1] = ";@JVEND";
 
 				com.exec(cmd, false);
@@ -333,9 +334,9 @@ namespace sxnet
 				{
 					cmd[0] = ";JVVEC .KIND 1 ";
 				}
-				cmd[0] += string.Format(".ENTID {0} .PRMNO {1}", id, prmno);
+				cmd[0] += string.Format(CultureInfo.InvariantCulture, ".ENTID {0} .PRMNO {1}", id, prmno);
 				// F8 keeps eight decimals of each coordinate in the script text.
-				cmd[1] = string.Format(".PX {0:F8} .PY {1:F8} .PZ {2:F8} :", pnt.x, pnt.y, pnt.z);
+				cmd[1] = string.Format(CultureInfo.InvariantCulture, ".PX {0:F8} .PY {1:F8} .PZ {2:F8} :", pnt.x, pnt.y, pnt.z);
 				cmd[2] = ";@JVEND";
 
 				com.exec(cmd, false);
@@ -372,8 +373,8 @@ namespace sxnet
 				// Uses the same KIND 1 request as getOnPoint with real false; only the reply
 				// reader differs, getVec instead of getPos.
 				cmd[0] = ";JVVEC .KIND 1 ";
-				cmd[0] += string.Format(".ENTID {0} .PRMNO {1}", id, prmno);
-				cmd[1] = string.Format(".PX {0:F8} .PY {1:F8} .PZ {2:F8} :", pnt.x, pnt.y, pnt.z);
+				cmd[0] += string.Format(CultureInfo.InvariantCulture, ".ENTID {0} .PRMNO {1}", id, prmno);
+				cmd[1] = string.Format(CultureInfo.InvariantCulture, ".PX {0:F8} .PY {1:F8} .PZ {2:F8} :", pnt.x, pnt.y, pnt.z);
 				cmd[2] = ";@JVEND";
 
 				com.exec(cmd, false);
@@ -408,7 +409,7 @@ namespace sxnet
 
 				SxSys.clear_str(cmd);
 				cmd[n++] = ";JVGEOM";
-				cmd[n++] = string.Format(".ENTID {0} .PRMNO {1} :", id, prmno);
+				cmd[n++] = string.Format(CultureInfo.InvariantCulture, ".ENTID {0} .PRMNO {1} :", id, prmno);
 				cmd[n++] = ";@JVEND";
 				com.exec(cmd, false);
 
@@ -529,12 +530,12 @@ namespace sxnet
 						case 90:
 						case 92:
 						case 94:
-							cmd[n++] = string.Format(".ENTID {0} .PRMNO {1} :", seglist[i].id, seglist[i].prmno);
+							cmd[n++] = string.Format(CultureInfo.InvariantCulture, ".ENTID {0} .PRMNO {1} :", seglist[i].id, seglist[i].prmno);
 							break;
 						case 220:
 							if ( SxSys.proc_sysecom == true )
 							{
-								cmd[n++] = string.Format(".ENTID {0} .PRMNO {1} :", seglist[i].id, seglist[i].prmno);
+								cmd[n++] = string.Format(CultureInfo.InvariantCulture, ".ENTID {0} .PRMNO {1} :", seglist[i].id, seglist[i].prmno);
 							}
 							break;
 						}
@@ -595,7 +596,7 @@ namespace sxnet
 				string[]	cmd = new string[4];
 
 				// KIND 14 selects hole information. The ;GXDMY step comes before the request.
-				cmd[0] = string.Format(";GXDMY;JVUENT .KIND 14 .ENTID {0} :", id);
+				cmd[0] = string.Format(CultureInfo.InvariantCulture, ";GXDMY;JVUENT .KIND 14 .ENTID {0} :", id);
 				cmd[1] = ";@JVEND";
 				com.exec(cmd, false);
 				return com.getInfHoleList();
@@ -631,7 +632,7 @@ namespace sxnet
 				{
 					if ( seglist[i] != null )
 					{
-						cmd[n++] = string.Format(".KIND 14 .ENTID {0} :", seglist[i].id);
+						cmd[n++] = string.Format(CultureInfo.InvariantCulture, ".KIND 14 .ENTID {0} :", seglist[i].id);
 					}
 				}
 				cmd[n++] = ";@GO;@JVEND";
@@ -712,7 +713,7 @@ namespace sxnet
 
 				// KIND 17 selects machined-surface definitions, with the same request shape as the
 				// hole query.
-				cmd[0] = string.Format(";GXDMY;JVUENT .KIND 17 .ENTID {0} :", id);
+				cmd[0] = string.Format(CultureInfo.InvariantCulture, ";GXDMY;JVUENT .KIND 17 .ENTID {0} :", id);
 				cmd[1] = ";@JVEND";
 				com.exec(cmd, false);
 				return com.getInfMachinedSurfaceList();
@@ -748,7 +749,7 @@ namespace sxnet
 				{
 					if ( seglist[i] != null )
 					{
-						cmd[n++] = string.Format(".KIND 17 .ENTID {0} :", seglist[i].id);
+						cmd[n++] = string.Format(CultureInfo.InvariantCulture, ".KIND 17 .ENTID {0} :", seglist[i].id);
 					}
 				}
 				cmd[n++] = ";@GO;@JVEND";
@@ -916,19 +917,19 @@ namespace sxnet
 				default:
 					throw SxException.createException(3);
 				}
-				cmd[n++] = string.Format(";@ENT @PICKID ID {0} PNO {1} VISI 6 IDEND", id, prmno);
+				cmd[n++] = string.Format(CultureInfo.InvariantCulture, ";@ENT @PICKID ID {0} PNO {1} VISI 6 IDEND", id, prmno);
 				if ( entlist != null )
 				{
 					// Only the first id goes on the @WINID line. The rest are written five per
 					// line to keep each script line short.
-					cmd[n++] = string.Format(";@WINID ID {0}", entlist[0].id);
+					cmd[n++] = string.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}", entlist[0].id);
 
 					for ( int i=1; i<entlist.Length; i++ ) 
 					{
 						// For example, with 12 entities ids 1 to 4 share a line, ids 5 to 9 share
 						// the next one, and ids 10 and 11 share the last.
 						if ( ( i % 5 ) == 0 ) { n++;cmd[n]=""; };
-						cmd[n] += string.Format("{0} ",  entlist[i].id);
+						cmd[n] += string.Format(CultureInfo.InvariantCulture, "{0} ",  entlist[i].id);
 					}
 					// Steps past the last partial id line so that IDEND gets its own line.
 					n++;
@@ -1044,10 +1045,10 @@ namespace sxnet
 				default:
 					throw SxException.createException(3);
 				}
-				cmd[n++] = string.Format(".RADIUS {0:F8}", radius);
+				cmd[n++] = string.Format(CultureInfo.InvariantCulture, ".RADIUS {0:F8}", radius);
 				if ( edge_list == null )
 				{
-					cmd[n++] = string.Format(";@ENT @PICKID ID {0} PNO {1} VISI 6 IDEND", id, prmno);
+					cmd[n++] = string.Format(CultureInfo.InvariantCulture, ";@ENT @PICKID ID {0} PNO {1} VISI 6 IDEND", id, prmno);
 				}
 				else
 				{
@@ -1063,9 +1064,9 @@ namespace sxnet
 
 							// Each pick carries the edge middle point, which costs one engine
 							// query per edge before the blend runs.
-							cmd[n++] = string.Format(";@ENT @PICKID ID {0} MID {1} PNO {2} ENO {3} ",
+							cmd[n++] = string.Format(CultureInfo.InvariantCulture, ";@ENT @PICKID ID {0} MID {1} PNO {2} ENO {3} ",
 								edge_list[i].id, edge_list[i].csgsol, edge_list[i].prmno, edge_list[i].edgeno);
-							cmd[n++] = string.Format(" P {0:F8} {1:F8} {2:F8} VISI 6 IDEND", pos.x, pos.y, pos.z);
+							cmd[n++] = string.Format(CultureInfo.InvariantCulture, " P {0:F8} {1:F8} {2:F8} VISI 6 IDEND", pos.x, pos.y, pos.z);
 						}
 					}
 				}
@@ -1166,7 +1167,7 @@ namespace sxnet
 
 				if ( face_list == null )
 				{
-					cmd[n++] = string.Format(";@ENT @PICKID ID {0} PNO {1} VISI 6 IDEND", id, prmno);
+					cmd[n++] = string.Format(CultureInfo.InvariantCulture, ";@ENT @PICKID ID {0} PNO {1} VISI 6 IDEND", id, prmno);
 				}
 				else
 				{
@@ -1178,9 +1179,9 @@ namespace sxnet
 						{
 							pos = face_list[i].getCenterPoint();
 
-							cmd[n++] = string.Format(";@ENT @PICKID ID {0} PNO {1} MID {2} FNO {3}",
+							cmd[n++] = string.Format(CultureInfo.InvariantCulture, ";@ENT @PICKID ID {0} PNO {1} MID {2} FNO {3}",
 								face_list[i].id, face_list[i].prmno, face_list[i].csgsol, face_list[i].faceno);
-							cmd[n++] = string.Format(" P {0:F8} {1:F8} {2:F8} VISI 6 IDEND", pos.x, pos.y, pos.z);
+							cmd[n++] = string.Format(CultureInfo.InvariantCulture, " P {0:F8} {1:F8} {2:F8} VISI 6 IDEND", pos.x, pos.y, pos.z);
 							n2++;
 						}
 					}
@@ -1191,7 +1192,7 @@ namespace sxnet
 					}
 					cmd[n++] = "@GO";
 				}
-				cmd[n++] = string.Format(".SHWD01 {0:F8}", shell_thick);
+				cmd[n++] = string.Format(CultureInfo.InvariantCulture, ".SHWD01 {0:F8}", shell_thick);
 				cmd[n++] = ":";
 
 				cmd[n++] = "@GO";
@@ -1276,9 +1277,9 @@ namespace sxnet
 					{
 						pos = face_list[i].getCenterPoint();
 
-						cmd[n++] = string.Format("@ENT @PICKID ID {0} MID {1} PNO {2} FNO {3} ",
+						cmd[n++] = string.Format(CultureInfo.InvariantCulture, "@ENT @PICKID ID {0} MID {1} PNO {2} FNO {3} ",
 							face_list[i].id, face_list[i].csgsol, face_list[i].prmno, face_list[i].faceno);
-						cmd[n++] = string.Format(" P {0:F8} {1:F8} {2:F8} VISI 6 IDEND", pos.x, pos.y, pos.z);
+						cmd[n++] = string.Format(CultureInfo.InvariantCulture, " P {0:F8} {1:F8} {2:F8} VISI 6 IDEND", pos.x, pos.y, pos.z);
 						n2++;
 					}
 				}
@@ -1289,13 +1290,13 @@ namespace sxnet
 				cmd[n++] = "@GO";
 
 				pos = base_face.getCenterPoint();
-				cmd[n++] = string.Format("@ENT @PICKID ID {0} MID {1} PNO {2} FNO {3} ",
+				cmd[n++] = string.Format(CultureInfo.InvariantCulture, "@ENT @PICKID ID {0} MID {1} PNO {2} FNO {3} ",
 					base_face.id, base_face.csgsol, base_face.prmno, base_face.faceno);
-				cmd[n++] = string.Format(" P {0:F8} {1:F8} {2:F8} VISI 6 IDEND", pos.x, pos.y, pos.z);
+				cmd[n++] = string.Format(CultureInfo.InvariantCulture, " P {0:F8} {1:F8} {2:F8} VISI 6 IDEND", pos.x, pos.y, pos.z);
 
 				// The angle goes out in degrees with twelve decimals; createTaperRad converts
 				// radians before calling this.
-				cmd[n++] = string.Format(".ANG {0:F12}", ang);
+				cmd[n++] = string.Format(CultureInfo.InvariantCulture, ".ANG {0:F12}", ang);
 				cmd[n++] = ":";
 
 				cmd[n++] = ";@JVEND";
@@ -1359,7 +1360,7 @@ namespace sxnet
 				int n2 = 0;
 
 				cmd[n++] = ";FAADJ;OFFSET";
-				cmd[n++] = string.Format(".OFWD01 {0:F8}", offset);
+				cmd[n++] = string.Format(CultureInfo.InvariantCulture, ".OFWD01 {0:F8}", offset);
 
 				for ( int i=0; i<facelist.Length; i++ )
 				{
@@ -1369,7 +1370,7 @@ namespace sxnet
 						{
 							throw SxException.createException(3);
 						}
-						cmd[n++] = string.Format("@PICKID ID {0} MID {1} PNO {2} FNO {3} VISI 6 IDEND",
+						cmd[n++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} MID {1} PNO {2} FNO {3} VISI 6 IDEND",
 							facelist[i].id, facelist[i].csgsol, facelist[i].prmno, facelist[i].faceno);
 						n2++;
 					}
@@ -1433,7 +1434,7 @@ namespace sxnet
 				{	/// 単純形状
 					cmd[n++] += ";SIMPLE";
 				}
-				cmd[n++] = string.Format("@WINID ID {0} IDEND", Id);
+				cmd[n++] = string.Format(CultureInfo.InvariantCulture, "@WINID ID {0} IDEND", Id);
 				cmd[n++] = "@GO @JVEND";
 				com.exec(cmd, true);
 			}

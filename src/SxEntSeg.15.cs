@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace sxnet
 {
@@ -25,7 +26,7 @@ namespace sxnet
 				if (state)	com[com_pt++] += ";DETAIL";
 				else		com[com_pt++] += ";SIMPLE";
 
-				com[com_pt++] = string.Format(";@WINID ID {0}", seglist[0].id);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}", seglist[0].id);
 				// Ids after the first are packed up to five per line, and a new line starts at
 				// each index divisible by 5. With 7 segments, the @WINID line holds id 0, the next
 				// line holds ids 1 to 4, and the line after holds ids 5 and 6.
@@ -35,7 +36,7 @@ namespace sxnet
 						// A new line starts empty so the following += appends to "".
 						com[com_pt] = "";
 					}
-					com[com_pt] += string.Format("{0} ", seglist[i].id);
+					com[com_pt] += string.Format(CultureInfo.InvariantCulture, "{0} ", seglist[i].id);
 				}
 				com_pt++;
 				// IDEND closes the ID list and @GO runs the change. It must come after every id
@@ -84,7 +85,7 @@ namespace sxnet
 						SxGeomText geom = getGeom() as SxGeomText;
 
 						com[com_pt++] = ";NOTE;EDT;ETEXT";
-						com[com_pt++] = string.Format("@PICKID ID {0} IDEND", id);
+						com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", id);
 
 						// NUMLIN and FNTNUM must state the line count before the STRI lines are
 						// written, so the non-empty lines are counted first. Null and empty
@@ -99,27 +100,27 @@ namespace sxnet
 						if (ent_text_lin_num < 1)	throw SxException.createException(3);
 
 						com[com_pt++] = "..CODFLG /1/";
-						com[com_pt++] = string.Format("..NUMLIN /{0}LIN/", ent_text_lin_num);
-						com[com_pt++] = string.Format("..FNTNUM /{0}/", ent_text_lin_num);
+						com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..NUMLIN /{0}LIN/", ent_text_lin_num);
+						com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..FNTNUM /{0}/", ent_text_lin_num);
 						// A named font sends its name, italic and bold flags. A tilt of exactly
 						// -15 counts as italic and a width of exactly 1 counts as bold. Without a
 						// named font, the name is sent as OFF with both flags cleared, and the
 						// height is kept either way.
 						if (geom.atr_word.font) {
-							com[com_pt++] = string.Format("..FNTTYP /{0}/", 1);
-							com[com_pt++] = string.Format("..FNTNAM /{0}/", geom.atr_word.font_name);
-							if (geom.atr_word.tilt == -15)	com[com_pt++] = string.Format("..FNTITL /{0}/", 1);
-							else							com[com_pt++] = string.Format("..FNTITL /{0}/", 0);
-							if (geom.atr_word.width == 1)	com[com_pt++] = string.Format("..FNTBLD /{0}/", 1);
-							else							com[com_pt++] = string.Format("..FNTBLD /{0}/", 0);
-							com[com_pt++] = string.Format("..FNTHIT /{0}/", geom.atr_word.height);
+							com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..FNTTYP /{0}/", 1);
+							com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..FNTNAM /{0}/", geom.atr_word.font_name);
+							if (geom.atr_word.tilt == -15)	com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..FNTITL /{0}/", 1);
+							else							com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..FNTITL /{0}/", 0);
+							if (geom.atr_word.width == 1)	com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..FNTBLD /{0}/", 1);
+							else							com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..FNTBLD /{0}/", 0);
+							com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..FNTHIT /{0}/", geom.atr_word.height);
 						}
 						else {
-							com[com_pt++] = string.Format("..FNTTYP /{0}/", 0);
-							com[com_pt++] = string.Format("..FNTNAM /{0}/", "OFF");
-							com[com_pt++] = string.Format("..FNTITL /{0}/", 0);
-							com[com_pt++] = string.Format("..FNTBLD /{0}/", 0);
-							com[com_pt++] = string.Format("..FNTHIT /{0}/", geom.atr_word.height);
+							com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..FNTTYP /{0}/", 0);
+							com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..FNTNAM /{0}/", "OFF");
+							com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..FNTITL /{0}/", 0);
+							com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..FNTBLD /{0}/", 0);
+							com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..FNTHIT /{0}/", geom.atr_word.height);
 						}
 
 						// The counter is reset so the STRI numbers run without gaps over the
@@ -131,7 +132,7 @@ namespace sxnet
 							ent_text_lin_num++;
 							// The text is sent Base64-encoded, so a slash inside it needs no
 							// doubling, unlike the plain /.../ fields.
-							com[com_pt++] = string.Format("..STRI{0:D2} /{1}/", ent_text_lin_num, SxSys.StringToBase64String(text[i]));
+							com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..STRI{0:D2} /{1}/", ent_text_lin_num, SxSys.StringToBase64String(text[i]));
 						}
 						break;
 						
@@ -140,7 +141,7 @@ namespace sxnet
 						SxGeomLabel label = getGeom() as SxGeomLabel;
 
 						com[com_pt++] = ";LABEL;LBL;ETXT";
-						com[com_pt++] = string.Format("@PICKID ID {0} IDEND", id);
+						com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", id);
 
 						// Label lines have no 80-character check here, unlike plain text. Blank
 						// entries are skipped in the same way as above.
@@ -151,29 +152,29 @@ namespace sxnet
 						if (ent_text_lin_num < 1)	throw SxException.createException(3);
 
 						com[com_pt++] = "..CODFLG /1/";
-						com[com_pt++] = string.Format("..NUMLIN /{0}LIN/", ent_text_lin_num);
-						com[com_pt++] = string.Format("..FNTNUM /{0}/", ent_text_lin_num);
+						com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..NUMLIN /{0}LIN/", ent_text_lin_num);
+						com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..FNTNUM /{0}/", ent_text_lin_num);
 						if (label.atr_word.font) {
-							com[com_pt++] = string.Format("..FNTTYP /{0}/", 1);
-							com[com_pt++] = string.Format("..FNTNAM /{0}/", label.atr_word.font_name);
-							if (label.atr_word.tilt == -15)	com[com_pt++] = string.Format("..FNTITL /{0}/", 1);
-							else							com[com_pt++] = string.Format("..FNTITL /{0}/", 0);
-							if (label.atr_word.width == 1)	com[com_pt++] = string.Format("..FNTBLD /{0}/", 1);
-							else							com[com_pt++] = string.Format("..FNTBLD /{0}/", 0);
-							com[com_pt++] = string.Format("..FNTHIT /{0}/", label.atr_word.height);
+							com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..FNTTYP /{0}/", 1);
+							com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..FNTNAM /{0}/", label.atr_word.font_name);
+							if (label.atr_word.tilt == -15)	com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..FNTITL /{0}/", 1);
+							else							com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..FNTITL /{0}/", 0);
+							if (label.atr_word.width == 1)	com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..FNTBLD /{0}/", 1);
+							else							com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..FNTBLD /{0}/", 0);
+							com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..FNTHIT /{0}/", label.atr_word.height);
 						}
 						else {
-							com[com_pt++] = string.Format("..FNTTYP /{0}/", 0);
-							com[com_pt++] = string.Format("..FNTNAM /{0}/", "OFF");
-							com[com_pt++] = string.Format("..FNTITL /{0}/", 0);
-							com[com_pt++] = string.Format("..FNTBLD /{0}/", 0);
-							com[com_pt++] = string.Format("..FNTHIT /{0}/", label.atr_word.height);
+							com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..FNTTYP /{0}/", 0);
+							com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..FNTNAM /{0}/", "OFF");
+							com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..FNTITL /{0}/", 0);
+							com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..FNTBLD /{0}/", 0);
+							com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..FNTHIT /{0}/", label.atr_word.height);
 						}
 						ent_text_lin_num = 0;
 						for (int i=0; i<text.Length; i++) {
 							if (text[i] == null || text[i] == "")	continue;
 							ent_text_lin_num++;
-							com[com_pt++] = string.Format("..STRI{0:D2} /{1}/", ent_text_lin_num, SxSys.StringToBase64String(text[i]));
+							com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..STRI{0:D2} /{1}/", ent_text_lin_num, SxSys.StringToBase64String(text[i]));
 						}
 						
 						// The vertical-line and underline flags are always sent, so the label
@@ -194,8 +195,8 @@ namespace sxnet
 						string	dtext = " ";
 						if (text.Length > 1 && text[1] != null && text[1] != "")	dtext = text[1].Replace("/", "//");
 						com[com_pt++] = ";BALOON;BAL;ETXT";
-						com[com_pt++] = string.Format("@PICKID ID {0} IDEND", id);
-						com[com_pt++] = string.Format(".UTXT /{0}/ .DTXT /{1}/ :", utext, dtext);
+						com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", id);
+						com[com_pt++] = string.Format(CultureInfo.InvariantCulture, ".UTXT /{0}/ .DTXT /{1}/ :", utext, dtext);
 						break;
 
 					// 端寸法，線>寸法
@@ -210,7 +211,7 @@ namespace sxnet
 						if (text[0] == null || text[0] == "")	throw SxException.createException(3);
 						if (text[0].Length > 32)	throw SxException.createException(SEGTYPE_DANG);
 						com[com_pt++] = ";CHGDM2;CDIM;CED";
-						com[com_pt++] = string.Format("@PICKID ID {0} IDEND", id);
+						com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", id);
 						com[com_pt++] = "..CODFLG /1/";
 						com[com_pt++] = "..NUMLIN /1LIN/";
 						com[com_pt++] = "..FNTNUM /0/";
@@ -219,7 +220,7 @@ namespace sxnet
 						com[com_pt++] = "..FNTITL /0/";
 						com[com_pt++] = "..FNTBLD /0/";
 						com[com_pt++] = "..FNTHIT /0/";
-						com[com_pt++] = string.Format("..STRI01 /{0}/", SxSys.StringToBase64String(text[0]));
+						com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..STRI01 /{0}/", SxSys.StringToBase64String(text[0]));
 						break;
 
 					// シンボル注釈
@@ -230,8 +231,8 @@ namespace sxnet
 						if (SxSys.byteLeng(text[0]) > 3)		throw SxException.createException(SEGTYPE_DANG);
 
 						com[com_pt++] = ";SMBAPL;DLT;EDT";
-						com[com_pt++] = string.Format("@PICKID ID {0} IDEND", id);
-						com[com_pt++] = string.Format(".DTXT /{0}/", text[0].Replace("/", "//"));
+						com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", id);
+						com[com_pt++] = string.Format(CultureInfo.InvariantCulture, ".DTXT /{0}/", text[0].Replace("/", "//"));
 						com[com_pt++] = ":";
 						break;
 
@@ -246,8 +247,8 @@ namespace sxnet
 						if (gtype == "sxnet.SxGeomTolFormSpec" || gtype == "sxnet.SxGeomTolDatum") {
 							if (SxSys.byteLeng(text[0]) > 2)		throw SxException.createException(SEGTYPE_DANG);
 							com[com_pt++] = ";GEOTOL;GEW;KIGO";
-							com[com_pt++] = string.Format("@PICKID ID {0} IDEND", id);
-							com[com_pt++] = string.Format(".SGN /{0}/", text[0].Replace("/", "//"));
+							com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", id);
+							com[com_pt++] = string.Format(CultureInfo.InvariantCulture, ".SGN /{0}/", text[0].Replace("/", "//"));
 							com[com_pt++] = ":";
 						}
 						else {
@@ -266,15 +267,15 @@ namespace sxnet
 							// 矢示線
 							case "sxnet.SxGeomArrowView":
 								com[com_pt++] = ";SMBAPL;LAR;EDY;ETXT";
-								com[com_pt++] = string.Format("@PICKID ID {0} IDEND", id);
-								com[com_pt++] = string.Format(".YASI /{0}/", text[0].Replace("/", "//"));
+								com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", id);
+								com[com_pt++] = string.Format(CultureInfo.InvariantCulture, ".YASI /{0}/", text[0].Replace("/", "//"));
 								com[com_pt++] = ":";
 								break;
 							// 切断線
 							case "sxnet.SxGeomCutLine":
 								com[com_pt++] = ";SMBAPL;LCT;EDS;ETXT";
-								com[com_pt++] = string.Format("@PICKID ID {0} IDEND", id);
-								com[com_pt++] = string.Format(".SETU /{0}/", text[0].Replace("/", "//"));
+								com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", id);
+								com[com_pt++] = string.Format(CultureInfo.InvariantCulture, ".SETU /{0}/", text[0].Replace("/", "//"));
 								com[com_pt++] = ":";
 								break;
 							default:
@@ -396,13 +397,13 @@ namespace sxnet
 				}
 
 				com[com_pt++] = ";CHGDM2;CDIM;OCED";
-				com[com_pt++] = string.Format("@PICKID ID {0} IDEND", this.id);
-				com[com_pt++] = string.Format("..DIMTYP /{0}/", 1);
-				com[com_pt++] = string.Format("..DIMKIN /{0}/", 1);
-				com[com_pt++] = string.Format("..DIMTX1 /{0}/", dimtext.frontword.Replace("/", "//"));
-				com[com_pt++] = string.Format("..DIMTX2 /{0}/", dimtext.backword.Replace("/", "//"));
-				com[com_pt++] = string.Format("..DIMTX3 /{0}/", dimtext.downword.Replace("/", "//"));
-				com[com_pt++] = string.Format("..DIMNUM /{0}/", dimtext.str_num);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", this.id);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..DIMTYP /{0}/", 1);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..DIMKIN /{0}/", 1);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..DIMTX1 /{0}/", dimtext.frontword.Replace("/", "//"));
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..DIMTX2 /{0}/", dimtext.backword.Replace("/", "//"));
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..DIMTX3 /{0}/", dimtext.downword.Replace("/", "//"));
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..DIMNUM /{0}/", dimtext.str_num);
 				
 				// The three mark fields are packed into one code: 100 when mark1 is set, plus
 				// mark2*10, plus mark3. For mark1 true, mark2 2 and mark3 3, the code is 123.
@@ -445,27 +446,27 @@ namespace sxnet
 					}
 				}
 				
-				com[com_pt++] = string.Format("..DIMSIN /{0}/", v_sin);
-				com[com_pt++] = string.Format("..DIMNIN /{0}/", dimtext.opt_word);
-				com[com_pt++] = string.Format("..DIMREF /{0}/", dimtext.val_refer ? 1 : 0);
-				com[com_pt++] = string.Format("..DIMTFG /{0}/", dimtext.dimval_type ? 1 : 2);
-				com[com_pt++] = string.Format("..DIMNOT /{0}/", dimtext.valword.Replace("/", "//"));
-				com[com_pt++] = string.Format("..DIMDIS /{0}/", dimtext.dist1);
-				com[com_pt++] = string.Format("..DIMDI2 /{0}/", dimtext.dist2);
-				com[com_pt++] = string.Format("..DIMHEM /{0}/", dimtext.hmword.Replace("/", "//"));
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..DIMSIN /{0}/", v_sin);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..DIMNIN /{0}/", dimtext.opt_word);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..DIMREF /{0}/", dimtext.val_refer ? 1 : 0);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..DIMTFG /{0}/", dimtext.dimval_type ? 1 : 2);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..DIMNOT /{0}/", dimtext.valword.Replace("/", "//"));
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..DIMDIS /{0}/", dimtext.dist1);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..DIMDI2 /{0}/", dimtext.dist2);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..DIMHEM /{0}/", dimtext.hmword.Replace("/", "//"));
 
 				// 公差記入
-				com[com_pt++] = string.Format("..DIMRE2 /{0}/", dimtext.tol_refer ? 1 : 0);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..DIMRE2 /{0}/", dimtext.tol_refer ? 1 : 0);
 				dimtext.upper_tolword = dimtext.upper_tolword.Trim();
 				if (dimtext.upper_tolword != "" && dimtext.upper_tolword != null) {
 					dimtext.down_tolword = dimtext.down_tolword.Trim();
 					if (dimtext.down_tolword != "" && dimtext.down_tolword != null) {
 						// Both tolerances are sent as two slash-delimited fields, and "±" is
 						// written as "*".
-						com[com_pt++] = string.Format("..DIMTOL /{0}//{1}/", dimtext.upper_tolword.Replace("±", "*"), dimtext.down_tolword.Replace("±", "*"));
+						com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..DIMTOL /{0}//{1}/", dimtext.upper_tolword.Replace("±", "*"), dimtext.down_tolword.Replace("±", "*"));
 					}
 					else {
-						com[com_pt++] += string.Format("..DIMTOL /{0}/", dimtext.upper_tolword.Replace("±", "*"));
+						com[com_pt++] += string.Format(CultureInfo.InvariantCulture, "..DIMTOL /{0}/", dimtext.upper_tolword.Replace("±", "*"));
 					}
 				}
 				else {
@@ -473,20 +474,20 @@ namespace sxnet
 				}
 
 				// 寸法エディットオプション
-				com[com_pt++] = string.Format("..DIMROL /{0}/", v_opt.round);
-				com[com_pt++] = string.Format("..DIMWAY /{0}/", 3);					// 整形指定
-				com[com_pt++] = string.Format("..DIMMHB /{0}/", v_opt.multiple);
-				com[com_pt++] = string.Format("..DIMMMD /{0}/", v_opt.multiple_mode);
-				com[com_pt++] = string.Format("..DIMZER /{0}/", v_opt.suppress ? 1 : 0);
-				com[com_pt++] = string.Format("..DIMSCL /{0}/", v_opt.dimval_scale);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..DIMROL /{0}/", v_opt.round);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..DIMWAY /{0}/", 3);					// 整形指定
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..DIMMHB /{0}/", v_opt.multiple);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..DIMMMD /{0}/", v_opt.multiple_mode);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..DIMZER /{0}/", v_opt.suppress ? 1 : 0);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..DIMSCL /{0}/", v_opt.dimval_scale);
 				// Only angular dimensions (type 26) send their angle type, offset by 4. Every
 				// other type sends 4.
-				if (this.type == 26)	com[com_pt++] = string.Format("..DIMDEG /{0}/", v_opt.angtype+4);
+				if (this.type == 26)	com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..DIMDEG /{0}/", v_opt.angtype+4);
 				else					com[com_pt++] = "..DIMDEG /4/";
-				com[com_pt++] = string.Format("..DIMDOT /{0}/", v_opt.dot ? 1 : 0);
-				com[com_pt++] = string.Format("..DIMRCT /{0}/", dimtext.frame ? 1 : 0);
-				com[com_pt++] = string.Format("..DIMUNL /{0}/", dimtext.underline ? 1 : 0);
-				com[com_pt++] = string.Format("..DIMMFL /{0}/", dimtext.correctline ? 1 : 0);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..DIMDOT /{0}/", v_opt.dot ? 1 : 0);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..DIMRCT /{0}/", dimtext.frame ? 1 : 0);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..DIMUNL /{0}/", dimtext.underline ? 1 : 0);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..DIMMFL /{0}/", dimtext.correctline ? 1 : 0);
 				com[com_pt++] = ";@JVEND";
 
 				bool	visible_info = this.getInf().visi;
@@ -537,8 +538,8 @@ namespace sxnet
 
 				com[com_pt++] = ";JVFNOP";
 				com[com_pt++] = ".KIND 1";
-				com[com_pt++] = string.Format(".FRMNO {0}", frame_no);
-				com[com_pt++] = string.Format("@PICKID ID {0} VWCHG 0 IDEND", this.id);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, ".FRMNO {0}", frame_no);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} VWCHG 0 IDEND", this.id);
 				com[com_pt++] = ";@JVEND";
 				sxcom.exec(com, true);
 				return sxcom.getPos();
@@ -596,33 +597,33 @@ namespace sxnet
 				com[com_pt++] = ";CHGDM2;CDIM;OCED";
 				// 単数
 				if ((geom as SxGeomTol).frame_num == 1) {
-					com[com_pt++] = string.Format("@PICKID ID {0} IDEND", this.id);
+					com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", this.id);
 				}
 				// 複数
 				else {
 					pos = getTolFramePos(tol.no);
-					com[com_pt++] = string.Format("@PICKID ID {0} P {1:F8} {2:F8} {3:F8} IDEND",
+					com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} P {1:F8} {2:F8} {3:F8} IDEND",
 						this.id, pos.x, pos.y, pos.z);
 				}
-				com[com_pt++] = string.Format("..GEOMAK /{0}/", tol.tol_mark);
-				com[com_pt++] = string.Format("..GEOTAB /{0}/", tol.is_one_step ? 1 : 2);
-				com[com_pt++] = string.Format("..GEOMRK /{0}/", tol.tol_area_mark);
-				com[com_pt++] = string.Format("..GEOMR1 /{0}/", tol.datum1_mark);
-				com[com_pt++] = string.Format("..GEOMR2 /{0}/", tol.datum2_mark);
-				com[com_pt++] = string.Format("..GEOMR3 /{0}/", tol.datum3_mark);
-				com[com_pt++] = string.Format("..GEOMR4 /{0}/", tol.tol_value_mark1);
-				com[com_pt++] = string.Format("..GEOMR5 /{0}/", tol.tol_value_mark2);
-				com[com_pt++] = string.Format("..GEOMR6 /{0}/", tol.tol_value_mark3);
-				com[com_pt++] = string.Format("..GEOMR7 /{0}/", tol.tol_value_mark4);
-				com[com_pt++] = string.Format("..GEOKST /{0}/", tol.str_tolvalue.Replace("/", "//"));
-				com[com_pt++] = string.Format("..GEOHIF /{0}/", tol.str_range.Replace("/", "//"));
-				com[com_pt++] = string.Format("..GEOBKS /{0}/", tol.str_part_tol.Replace("/", "//"));
-				com[com_pt++] = string.Format("..GEODT1 /{0}/", tol.str_datum1.Replace("/", "//"));
-				com[com_pt++] = string.Format("..GEODT2 /{0}/", tol.str_datum2.Replace("/", "//"));
-				com[com_pt++] = string.Format("..GEODT3 /{0}/", tol.str_datum3.Replace("/", "//"));
-				com[com_pt++] = string.Format("..GEOKTK /{0}/", tol.str_tol_note.Replace("/", "//"));
-				com[com_pt++] = string.Format("..GEOAAS /{0}/", tol.circle_mark ? 1 : 0);
-				com[com_pt++] = string.Format("..GEOUTX /{0}/", tol.str_tol_utext.Replace("/", "//"));
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..GEOMAK /{0}/", tol.tol_mark);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..GEOTAB /{0}/", tol.is_one_step ? 1 : 2);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..GEOMRK /{0}/", tol.tol_area_mark);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..GEOMR1 /{0}/", tol.datum1_mark);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..GEOMR2 /{0}/", tol.datum2_mark);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..GEOMR3 /{0}/", tol.datum3_mark);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..GEOMR4 /{0}/", tol.tol_value_mark1);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..GEOMR5 /{0}/", tol.tol_value_mark2);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..GEOMR6 /{0}/", tol.tol_value_mark3);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..GEOMR7 /{0}/", tol.tol_value_mark4);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..GEOKST /{0}/", tol.str_tolvalue.Replace("/", "//"));
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..GEOHIF /{0}/", tol.str_range.Replace("/", "//"));
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..GEOBKS /{0}/", tol.str_part_tol.Replace("/", "//"));
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..GEODT1 /{0}/", tol.str_datum1.Replace("/", "//"));
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..GEODT2 /{0}/", tol.str_datum2.Replace("/", "//"));
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..GEODT3 /{0}/", tol.str_datum3.Replace("/", "//"));
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..GEOKTK /{0}/", tol.str_tol_note.Replace("/", "//"));
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..GEOAAS /{0}/", tol.circle_mark ? 1 : 0);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..GEOUTX /{0}/", tol.str_tol_utext.Replace("/", "//"));
 				com[com_pt++] = ";@JVEND";
 				bool	visible_info = this.getInf().visi;
 				sxcom.exec(com, true);
@@ -672,8 +673,8 @@ namespace sxnet
 
 				com[com_pt++] = ";JVFNOP";
 				com[com_pt++] = ".KIND 2";
-				com[com_pt++] = string.Format(".FRMNO {0}", lead_line_no);
-				com[com_pt++] = string.Format("@PICKID ID {0} VWCHG 0 IDEND", this.id);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, ".FRMNO {0}", lead_line_no);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} VWCHG 0 IDEND", this.id);
 				com[com_pt++] = ";@JVEND";
 				sxcom.exec(com, true);
 				return sxcom.getPos();
@@ -723,15 +724,15 @@ namespace sxnet
 				// The pick always includes the point of the chosen lead line, so the edit goes
 				// through that line.
 				pos = getWeldLeadLinePos(opt.lead_line_no);
-				com[com_pt++] = string.Format("@PICKID ID {0} ", this.id);
-				com[com_pt++] = string.Format("P {0:F8} {1:F8} {2:F8} IDEND", pos.x, pos.y, pos.z);
-				com[com_pt++] = string.Format("..WELPLA /{0}/", weld.weld_place);
-				com[com_pt++] = string.Format("..WELNO1 /{0}/", weld.upper_mark_type);
-				com[com_pt++] = string.Format("..WELNO2 /{0}/", weld.lower_mark_type);
-				com[com_pt++] = string.Format("..WELWEL /{0}/", weld.circum_mark);
-				com[com_pt++] = string.Format("..WELSUR /{0}/", weld.upper_face_form);
-				com[com_pt++] = string.Format("..WELSU2 /{0}/", weld.lower_face_form);
-				com[com_pt++] = string.Format("..WELNJI /{0}/", weld.is_panel_fit ? 2 : 1);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} ", this.id);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "P {0:F8} {1:F8} {2:F8} IDEND", pos.x, pos.y, pos.z);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..WELPLA /{0}/", weld.weld_place);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..WELNO1 /{0}/", weld.upper_mark_type);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..WELNO2 /{0}/", weld.lower_mark_type);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..WELWEL /{0}/", weld.circum_mark);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..WELSUR /{0}/", weld.upper_face_form);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..WELSU2 /{0}/", weld.lower_face_form);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..WELNJI /{0}/", weld.is_panel_fit ? 2 : 1);
 
 				// weld_place decides which side takes the count. With place 1, the single count
 				// goes to WELNPT and WELNP2 is left empty. With place 2 it is the other way round.
@@ -739,52 +740,52 @@ namespace sxnet
 				// empty field.
 				if (weld.weld_place == 1) {
 					if (weld.weld_points == 0)	com[com_pt++] = "..WELNPT //";
-					else						com[com_pt++] = string.Format("..WELNPT /{0}/", weld.weld_points);
+					else						com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..WELNPT /{0}/", weld.weld_points);
 				}
 				else if (weld.weld_place == 2) {
 					com[com_pt++] = "..WELNPT //";
 				}
 				else {
 					if (weld.upper_weld_points == 0)	com[com_pt++] = "..WELNPT //";
-					else								com[com_pt++] = string.Format("..WELNPT /{0}/", weld.upper_weld_points);
+					else								com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..WELNPT /{0}/", weld.upper_weld_points);
 				}
 
-				com[com_pt++] = string.Format("..WELSMK /{0}/", weld.upper_finish_way.Replace("/", "//"));
-				com[com_pt++] = string.Format("..WELSM2 /{0}/", weld.lower_finish_way.Replace("/", "//"));
-				com[com_pt++] = string.Format("..WELRUT /{0}/", weld.upper_roude_space.Replace("/", "//"));
-				com[com_pt++] = string.Format("..WELRU2 /{0}/", weld.lower_roude_space.Replace("/", "//"));
-				com[com_pt++] = string.Format("..WELANG /{0}/", weld.upper_groove_angle.Replace("/", "//"));
-				com[com_pt++] = string.Format("..WELAN2 /{0}/", weld.lower_groove_angle.Replace("/", "//"));
-				com[com_pt++] = string.Format("..WELDEP /{0}/", weld.upper_groove_depth1.Replace("/", "//"));
-				com[com_pt++] = string.Format("..WELDE2 /{0}/", weld.lower_groove_depth1.Replace("/", "//"));
-				com[com_pt++] = string.Format("..WELLBP /{0}/", weld.upper_length_width_pitch1.Replace("/", "//"));
-				com[com_pt++] = string.Format("..WELLB2 /{0}/", weld.lower_length_width_pitch1.Replace("/", "//"));
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..WELSMK /{0}/", weld.upper_finish_way.Replace("/", "//"));
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..WELSM2 /{0}/", weld.lower_finish_way.Replace("/", "//"));
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..WELRUT /{0}/", weld.upper_roude_space.Replace("/", "//"));
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..WELRU2 /{0}/", weld.lower_roude_space.Replace("/", "//"));
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..WELANG /{0}/", weld.upper_groove_angle.Replace("/", "//"));
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..WELAN2 /{0}/", weld.lower_groove_angle.Replace("/", "//"));
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..WELDEP /{0}/", weld.upper_groove_depth1.Replace("/", "//"));
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..WELDE2 /{0}/", weld.lower_groove_depth1.Replace("/", "//"));
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..WELLBP /{0}/", weld.upper_length_width_pitch1.Replace("/", "//"));
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..WELLB2 /{0}/", weld.lower_length_width_pitch1.Replace("/", "//"));
 
 				// weld_note must hold at least four entries.
-				com[com_pt++] = string.Format("..WELAB1 /{0}/", weld.weld_note[0].Replace("/", "//"));
-				com[com_pt++] = string.Format("..WELAB2 /{0}/", weld.weld_note[1].Replace("/", "//"));
-				com[com_pt++] = string.Format("..WELAB3 /{0}/", weld.weld_note[2].Replace("/", "//"));
-				com[com_pt++] = string.Format("..WELAB4 /{0}/", weld.weld_note[3].Replace("/", "//"));
-				com[com_pt++] = string.Format("..WELDE3 /{0}/", weld.upper_groove_depth2.Replace("/", "//"));
-				com[com_pt++] = string.Format("..WELDE4 /{0}/", weld.lower_groove_depth2.Replace("/", "//"));
-				com[com_pt++] = string.Format("..WELLB3 /{0}/", weld.upper_length_width_pitch2.Replace("/", "//"));
-				com[com_pt++] = string.Format("..WELLB4 /{0}/", weld.lower_length_width_pitch2.Replace("/", "//"));
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..WELAB1 /{0}/", weld.weld_note[0].Replace("/", "//"));
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..WELAB2 /{0}/", weld.weld_note[1].Replace("/", "//"));
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..WELAB3 /{0}/", weld.weld_note[2].Replace("/", "//"));
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..WELAB4 /{0}/", weld.weld_note[3].Replace("/", "//"));
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..WELDE3 /{0}/", weld.upper_groove_depth2.Replace("/", "//"));
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..WELDE4 /{0}/", weld.lower_groove_depth2.Replace("/", "//"));
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..WELLB3 /{0}/", weld.upper_length_width_pitch2.Replace("/", "//"));
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..WELLB4 /{0}/", weld.lower_length_width_pitch2.Replace("/", "//"));
 
 				if (weld.weld_place == 1) {
 					com[com_pt++] = "..WELNP2 //";
 				}
 				else if (weld.weld_place == 2) {
 					if (weld.weld_points == 0)	com[com_pt++] = "..WELNP2 //";
-					else						com[com_pt++] = string.Format("..WELNP2 /{0}/", weld.weld_points);
+					else						com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..WELNP2 /{0}/", weld.weld_points);
 				}
 				else {
 					if (weld.lower_weld_points == 0)	com[com_pt++] = "..WELNP2 //";
-					else								com[com_pt++] = string.Format("..WELNP2 /{0}/", weld.lower_weld_points);
+					else								com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..WELNP2 /{0}/", weld.lower_weld_points);
 				}
 
-				com[com_pt++] = string.Format("..WELBAK /{0}/", weld.back_side);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..WELBAK /{0}/", weld.back_side);
 				// An arrow type of 0 is sent as 5.
-				com[com_pt++] = string.Format("..TAMAJI /{0}/", (opt.arrow_type==0) ? 5 : opt.arrow_type);
+				com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "..TAMAJI /{0}/", (opt.arrow_type==0) ? 5 : opt.arrow_type);
 				com[com_pt++] = ";@JVEND";
 				
 				bool	visible_info = this.getInf().visi;

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace sxnet
 {
@@ -37,19 +38,19 @@ namespace sxnet
                         throw SxException.createException(SxException.EXNO_NOT_DIM);
                     }
                     stmt[i++] = ";CHGDM2;CDIM;OCED";
-                    stmt[i++] = string.Format("@PICKID ID {0} IDEND", this.id);
+                    stmt[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", this.id);
                     // The script counts removal types from 1 while smark.remove_type counts from
                     // 0, so 0 is sent as /1/.
-                    stmt[i++] = string.Format("..JKTYPE /{0:D}/", smark.remove_type + 1);
-                    stmt[i++] = string.Format("..SHTYPE /{0:D}/", smark.streak_dir);
+                    stmt[i++] = string.Format(CultureInfo.InvariantCulture, "..JKTYPE /{0:D}/", smark.remove_type + 1);
+                    stmt[i++] = string.Format(CultureInfo.InvariantCulture, "..SHTYPE /{0:D}/", smark.streak_dir);
                     // Values sit between slashes, so each slash inside a value is doubled. For
                     // example, "A/B" is sent as /A//B/. A null value throws
                     // NullReferenceException, which is reported as EXNO_ILLEGAL_PARAM.
-                    stmt[i++] = string.Format("..STRI01 /{0}/", smark.val1.Replace("/", "//"));
-                    stmt[i++] = string.Format("..STRI02 /{0}/", smark.val2.Replace("/", "//"));
-                    stmt[i++] = string.Format("..STRI03 /{0}/", smark.val3.Replace("/", "//"));
-                    stmt[i++] = string.Format("..STRI04 /{0}/", smark.val4.Replace("/", "//"));
-                    stmt[i++] = string.Format("..STRI05 /{0}/", smark.proway.Replace("/", "//"));
+                    stmt[i++] = string.Format(CultureInfo.InvariantCulture, "..STRI01 /{0}/", smark.val1.Replace("/", "//"));
+                    stmt[i++] = string.Format(CultureInfo.InvariantCulture, "..STRI02 /{0}/", smark.val2.Replace("/", "//"));
+                    stmt[i++] = string.Format(CultureInfo.InvariantCulture, "..STRI03 /{0}/", smark.val3.Replace("/", "//"));
+                    stmt[i++] = string.Format(CultureInfo.InvariantCulture, "..STRI04 /{0}/", smark.val4.Replace("/", "//"));
+                    stmt[i++] = string.Format(CultureInfo.InvariantCulture, "..STRI05 /{0}/", smark.proway.Replace("/", "//"));
                 }
                 else
                 {
@@ -69,19 +70,19 @@ namespace sxnet
                     }
 
                     stmt[i++] = ";DRFEDT;TXT;OCED";
-                    stmt[i++] = string.Format("@PICKID ID {0} IDEND", this.id);
-                    stmt[i++] = string.Format("..REMTYP /{0:D}/", smark.remove_type + 1);
-                    stmt[i++] = string.Format("..STREAK /{0:D}/", smark.streak_dir);
-                    stmt[i++] = string.Format("..CIRCUM /{0:D}/", smark.circle_mark ? SxSys.TRUE : SxSys.FALSE);
-                    stmt[i++] = string.Format("..ARWTYP /{0:D}/", arrow_type);
+                    stmt[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", this.id);
+                    stmt[i++] = string.Format(CultureInfo.InvariantCulture, "..REMTYP /{0:D}/", smark.remove_type + 1);
+                    stmt[i++] = string.Format(CultureInfo.InvariantCulture, "..STREAK /{0:D}/", smark.streak_dir);
+                    stmt[i++] = string.Format(CultureInfo.InvariantCulture, "..CIRCUM /{0:D}/", smark.circle_mark ? SxSys.TRUE : SxSys.FALSE);
+                    stmt[i++] = string.Format(CultureInfo.InvariantCulture, "..ARWTYP /{0:D}/", arrow_type);
                     // Leader and auxiliary line settings are fixed and are not taken from smark.
                     stmt[i++] = "..LEDLIN /2/";
                     stmt[i++] = "..AIDLIN /0/";
-                    stmt[i++] = string.Format("..CUTING /{0}/", smark.cut_word.Replace("/", "//"));
-                    stmt[i++] = string.Format("..PROWAY /{0}/", smark.proway.Replace("/", "//"));
-                    stmt[i++] = string.Format("..PARAM1 /{0}/", smark.parm1.Replace("/", "//"));
-                    stmt[i++] = string.Format("..PARAM2 /{0}/", smark.parm2.Replace("/", "//"));
-                    stmt[i++] = string.Format("..PARAM3 /{0}/", smark.parm3.Replace("/", "//"));
+                    stmt[i++] = string.Format(CultureInfo.InvariantCulture, "..CUTING /{0}/", smark.cut_word.Replace("/", "//"));
+                    stmt[i++] = string.Format(CultureInfo.InvariantCulture, "..PROWAY /{0}/", smark.proway.Replace("/", "//"));
+                    stmt[i++] = string.Format(CultureInfo.InvariantCulture, "..PARAM1 /{0}/", smark.parm1.Replace("/", "//"));
+                    stmt[i++] = string.Format(CultureInfo.InvariantCulture, "..PARAM2 /{0}/", smark.parm2.Replace("/", "//"));
+                    stmt[i++] = string.Format(CultureInfo.InvariantCulture, "..PARAM3 /{0}/", smark.parm3.Replace("/", "//"));
                     // The four value fields are always sent empty in this branch, whatever smark
                     // holds.
                     stmt[i++] = "..VALUE1 //";
@@ -201,10 +202,10 @@ namespace sxnet
                 {
                     stmt[i++] = ";BALOON;USE;ADD";
                 }
-                stmt[i++] = string.Format("@PICKID ID {0} VISI 2 P {1} {2} {3} IDEND", this.id, pnt.x, pnt.y, pnt.z);
+                stmt[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} VISI 2 P {1} {2} {3} IDEND", this.id, pnt.x, pnt.y, pnt.z);
                 // The number line is sent only when adding. A delete needs just the pick.
                 if (num != 0)
-                    stmt[i++] = string.Format(".BUNO     {0} :", num);
+                    stmt[i++] = string.Format(CultureInfo.InvariantCulture, ".BUNO     {0} :", num);
                 stmt[i++] = ";@JVEND";
 
                 sxcom.exec(stmt, true);
@@ -385,9 +386,9 @@ namespace sxnet
                 }
                 // The pick and the target position follow the command statement. A null pnt throws
                 // here and is reported as an illegal parameter.
-                stmt[i++] = string.Format("@PICKID ID {0} IDEND", this.id);
-                // Coordinates are written with eight decimals in the current culture's format.
-                stmt[i++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt.x, pnt.y, pnt.z);
+                stmt[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", this.id);
+                // Coordinates are written with eight decimals in the invariant culture's format.
+                stmt[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt.x, pnt.y, pnt.z);
                 stmt[i++] = ";@JVEND";
 
                 bool visable = this.getInf().visi;
@@ -475,8 +476,8 @@ namespace sxnet
                     default:
                         throw SxException.createException(SxException.EXNO_NOT_DIM);
                 }
-                stmt[i++] = string.Format("@PICKID ID {0} IDEND", this.id);
-                stmt[i++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt.x, pnt.y, pnt.z);
+                stmt[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", this.id);
+                stmt[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt.x, pnt.y, pnt.z);
                 stmt[i++] = ";@JVEND";
 
                 bool visable = this.getInf().visi;
@@ -538,7 +539,7 @@ namespace sxnet
                     default:
                         throw SxException.createException(SxException.EXNO_NOT_DIM);
                 }
-                stmt[i++] = string.Format("@PICKID ID {0} IDEND @GO", this.id);
+                stmt[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND @GO", this.id);
                 stmt[i++] = ";@JVEND";
 
                 bool visable = this.getInf().visi;
@@ -599,7 +600,7 @@ namespace sxnet
                     default:
                         throw SxException.createException(SxException.EXNO_NOT_DIM);
                 }
-                stmt[i++] = string.Format("@PICKID ID {0} IDEND", this.id);
+                stmt[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", this.id);
                 stmt[i++] = ";@JVEND";
 
                 bool visable = this.getInf().visi;
@@ -659,7 +660,7 @@ namespace sxnet
                     default:
                         throw SxException.createException(SxException.EXNO_NOT_DIM);
                 }
-                stmt[i++] = string.Format("@PICKID ID {0} IDEND @GO", this.id);
+                stmt[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND @GO", this.id);
                 stmt[i++] = ";@JVEND";
 
                 bool visable = this.getInf().visi;
@@ -734,7 +735,7 @@ namespace sxnet
                     default:
                         throw SxException.createException(SxException.EXNO_NOT_DIM);
                 }
-                stmt[i++] = string.Format("@PICKID ID {0} IDEND @GO", this.id);
+                stmt[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND @GO", this.id);
                 stmt[i++] = ";@JVEND";
 
                 bool visable = this.getInf().visi;
@@ -800,8 +801,8 @@ namespace sxnet
                     default:
                         throw SxException.createException(SxException.EXNO_NOT_DIM);
                 }
-                stmt[i++] = string.Format("@PICKID ID {0} IDEND", this.id);
-                stmt[i++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt.x, pnt.y, pnt.z);
+                stmt[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", this.id);
+                stmt[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt.x, pnt.y, pnt.z);
                 stmt[i++] = ";@JVEND";
 
                 bool visable = this.getInf().visi;
@@ -869,19 +870,19 @@ namespace sxnet
                 {
                     case SEGTYPE_LBL:  //注記
                         stmt[i++] = ";LABEL;LIN;ADD";
-                        stmt[i++] = string.Format(";{0}", code[opt.arrow_type]);
+                        stmt[i++] = string.Format(CultureInfo.InvariantCulture, ";{0}", code[opt.arrow_type]);
                         break;
                     case SEGTYPE_BALL:   //バルーン
                         stmt[i++] = ";BALOON;LIN;AARW";
-                        stmt[i++] = string.Format(";{0}", code[opt.arrow_type]);
+                        stmt[i++] = string.Format(CultureInfo.InvariantCulture, ";{0}", code[opt.arrow_type]);
                         break;
                     case SEGTYPE_WELD:  //溶接記号
                         stmt[i++] = ";WELD;LIN;ADD";
-                        stmt[i++] = string.Format(";{0}", code[opt.arrow_type]);
+                        stmt[i++] = string.Format(CultureInfo.InvariantCulture, ";{0}", code[opt.arrow_type]);
                         break;
                     case SEGTYPE_SMARK:  //特記事項
                         stmt[i++] = ";NSMARK;LIN;ADD";
-                        stmt[i++] = string.Format(";{0}", code[opt.arrow_type]);
+                        stmt[i++] = string.Format(CultureInfo.InvariantCulture, ";{0}", code[opt.arrow_type]);
                         break;
                     // Tolerances take no arrow code. Instead they choose frame or datum arrow, and
                     // standard or dimension mode.
@@ -927,11 +928,11 @@ namespace sxnet
                                     // Otherwise only the snapped point is sent as a hit.
                                     if (this.type == SEGTYPE_LBL || this.type == SEGTYPE_BALL || this.type == SEGTYPE_WELD || this.type == SEGTYPE_GTOL)
                                     {
-                                        stmt[i++] = string.Format(";@ENT @PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND", ((SxEdge)obj).id, ((SxEdge)obj).prmno, ((SxEdge)obj).edgeno, ((SxEdge)obj).csgsol, lead_pnt.x, lead_pnt.y, lead_pnt.z);
+                                        stmt[i++] = string.Format(CultureInfo.InvariantCulture, ";@ENT @PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND", ((SxEdge)obj).id, ((SxEdge)obj).prmno, ((SxEdge)obj).edgeno, ((SxEdge)obj).csgsol, lead_pnt.x, lead_pnt.y, lead_pnt.z);
                                     }
                                     else
                                     {
-                                        stmt[i++] = string.Format("@HIT X {0:F8} Y {1:F8} Z {2:F8} ,", lead_pnt.x, lead_pnt.y, lead_pnt.z);
+                                        stmt[i++] = string.Format(CultureInfo.InvariantCulture, "@HIT X {0:F8} Y {1:F8} Z {2:F8} ,", lead_pnt.x, lead_pnt.y, lead_pnt.z);
                                     }
                                 }
                                 else
@@ -954,11 +955,11 @@ namespace sxnet
                                         && (((SxEntSeg)obj).type == SxEntSeg.SEGTYPE_LIN || ((SxEntSeg)obj).type == SxEntSeg.SEGTYPE_CIR || ((SxEntSeg)obj).type == SEGTYPE_POLY)
                                         || this.type == SEGTYPE_WELD || this.type == SEGTYPE_GTOL)
                                     {
-                                        stmt[i++] = string.Format(";@ENT @PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", ((SxEntSeg)obj).id, lead_pnt.x, lead_pnt.y, lead_pnt.z);
+                                        stmt[i++] = string.Format(CultureInfo.InvariantCulture, ";@ENT @PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", ((SxEntSeg)obj).id, lead_pnt.x, lead_pnt.y, lead_pnt.z);
                                     }
                                     else
                                     {
-                                        stmt[i++] = string.Format("@HIT X {0:F8} Y {1:F8} Z {2:F8} ,", lead_pnt.x, lead_pnt.y, lead_pnt.z);
+                                        stmt[i++] = string.Format(CultureInfo.InvariantCulture, "@HIT X {0:F8} Y {1:F8} Z {2:F8} ,", lead_pnt.x, lead_pnt.y, lead_pnt.z);
                                     }
                                 }
                                 else
@@ -982,7 +983,7 @@ namespace sxnet
                             throw SxException.createException(SxException.EXNO_ILLEGAL_PARAM);
                         }
                     }
-                    stmt[i++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,", lead_pnt.x, lead_pnt.y, lead_pnt.z);
+                    stmt[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,", lead_pnt.x, lead_pnt.y, lead_pnt.z);
                 }
 
                 if (bend_pntlist != null)
@@ -998,7 +999,7 @@ namespace sxnet
                                 {
                                     if (bend_pntlist[j] != null)
                                     {
-                                        stmt[i++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,", bend_pntlist[j].x, bend_pntlist[j].y, bend_pntlist[j].z);
+                                        stmt[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,", bend_pntlist[j].x, bend_pntlist[j].y, bend_pntlist[j].z);
                                     }
                                 }
                             }
@@ -1009,7 +1010,7 @@ namespace sxnet
                             {
                                 // Labels, balloons and welds use only the first bend point. A null
                                 // first entry throws and is reported as an illegal parameter.
-                                stmt[i++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,", bend_pntlist[0].x, bend_pntlist[0].y, bend_pntlist[0].z);
+                                stmt[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8} ,", bend_pntlist[0].x, bend_pntlist[0].y, bend_pntlist[0].z);
                             }
                             break;
                         default:
@@ -1023,7 +1024,7 @@ namespace sxnet
                     case SxEntSeg.SEGTYPE_BALL:
                     case SxEntSeg.SEGTYPE_WELD:
                         {
-                            stmt[i++] = string.Format(";@ENT @PICKID ID {0:D} IDEND", this.id);
+                            stmt[i++] = string.Format(CultureInfo.InvariantCulture, ";@ENT @PICKID ID {0:D} IDEND", this.id);
                         }
                         break;
                     case SxEntSeg.SEGTYPE_SMARK:
@@ -1031,12 +1032,12 @@ namespace sxnet
                         // is picked at the second point of its first leader line.
                         if (bend_pntlist != null)
                         {
-                            stmt[i++] = string.Format(";@ENT @PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", this.id, bend_pntlist[0].x, bend_pntlist[0].y, bend_pntlist[0].z);
+                            stmt[i++] = string.Format(CultureInfo.InvariantCulture, ";@ENT @PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", this.id, bend_pntlist[0].x, bend_pntlist[0].y, bend_pntlist[0].z);
                         }
                         else
                         {
                             SxPos pnt = ((SxGeomSmark)this.getGeom()).lead_line[0].pntlist[1];
-                            stmt[i++] = string.Format(";@ENT @PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", this.id, pnt.x, pnt.y, pnt.z);
+                            stmt[i++] = string.Format(CultureInfo.InvariantCulture, ";@ENT @PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", this.id, pnt.x, pnt.y, pnt.z);
                         }
                         break;
                     case SxEntSeg.SEGTYPE_GTOL:
@@ -1049,7 +1050,7 @@ namespace sxnet
                                 throw SxException.createException(SxException.EXNO_ILLEGAL_PARAM);
                             }
                             SxGeomTol geom_tol = geom_temp as sxnet.SxGeomTol;
-                            stmt[i++] = string.Format("@ON X {0:F8} Y {1:F8} Z {2:F8} ,", geom_tol.pnt.x, geom_tol.pnt.y, geom_tol.pnt.z);
+                            stmt[i++] = string.Format(CultureInfo.InvariantCulture, "@ON X {0:F8} Y {1:F8} Z {2:F8} ,", geom_tol.pnt.x, geom_tol.pnt.y, geom_tol.pnt.z);
                         }
                         break;
                     default:
@@ -1112,7 +1113,7 @@ namespace sxnet
                     default:
                         throw SxException.createException(SxException.EXNO_NOT_DIM);
                 }
-                stmt[i++] = string.Format("@PICKID ID {0} IDEND @GO", this.id);
+                stmt[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND @GO", this.id);
                 stmt[i++] = ";@JVEND";
 
                 bool visable = this.getInf().visi;
@@ -1183,7 +1184,7 @@ namespace sxnet
                             // The line is picked at its first point, where it meets the leader's
                             // start.
                             pnt = geom.lead_line[lead_line_no].pntlist[0];
-                            stmt[i++] = string.Format("@ENT @PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", this.id, pnt.x, pnt.y, pnt.z);
+                            stmt[i++] = string.Format(CultureInfo.InvariantCulture, "@ENT @PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", this.id, pnt.x, pnt.y, pnt.z);
                         }
                         break;
                     case SxEntSeg.SEGTYPE_BALL:
@@ -1198,7 +1199,7 @@ namespace sxnet
                                 return;
                             }
                             pnt = geom.lead_line[lead_line_no].pntlist[0];
-                            stmt[i++] = string.Format("@ENT @PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", this.id, pnt.x, pnt.y, pnt.z);
+                            stmt[i++] = string.Format(CultureInfo.InvariantCulture, "@ENT @PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", this.id, pnt.x, pnt.y, pnt.z);
                         }
                         break;
                     case SxEntSeg.SEGTYPE_WELD:
@@ -1219,7 +1220,7 @@ namespace sxnet
                                 return;
                             }
                             pnt = geom.lead_line[lead_line_no].pntlist[0];
-                            stmt[i++] = string.Format("@ENT @PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", this.id, pnt.x, pnt.y, pnt.z);
+                            stmt[i++] = string.Format(CultureInfo.InvariantCulture, "@ENT @PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", this.id, pnt.x, pnt.y, pnt.z);
                         }
                         break;
                     case SxEntSeg.SEGTYPE_GTOL:
@@ -1239,7 +1240,7 @@ namespace sxnet
                                 return;
                             }
                             pnt = geom.lead_line[lead_line_no].pntlist[0];
-                            stmt[i++] = string.Format("@ENT @PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", this.id, pnt.x, pnt.y, pnt.z);
+                            stmt[i++] = string.Format(CultureInfo.InvariantCulture, "@ENT @PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", this.id, pnt.x, pnt.y, pnt.z);
                         }
                         break;
                     case SxEntSeg.SEGTYPE_SMARK:
@@ -1278,7 +1279,7 @@ namespace sxnet
                             pnt.z = (geom.lead_line[lead_line_no].pntlist[0].z + geom.lead_line[lead_line_no].pntlist[1].z) / 2.0;
 
                             // This pick uses six decimals, where the other picks use eight.
-                            stmt[i++] = string.Format("@ENT S {0} X {1:F6} Y {2:F6} Z {3:F6} ,", win.pdno, pnt.x, pnt.y, pnt.z); ;
+                            stmt[i++] = string.Format(CultureInfo.InvariantCulture, "@ENT S {0} X {1:F6} Y {2:F6} Z {3:F6} ,", win.pdno, pnt.x, pnt.y, pnt.z); ;
                         }
                         break;
                     default:

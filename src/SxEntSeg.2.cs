@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace sxnet {
 	/// <summary>
@@ -79,7 +80,7 @@ namespace sxnet {
 					if (poslist[i] != null) {
 						// Coordinates are written with 8 decimals and Z fixed at 0.0, so the
 						// spline is always built in the XY plane.
-						cmd[num++] = String.Format(";@POS @HIT X {0:F8} Y {1:F8} Z 0.0,"
+						cmd[num++] = String.Format(CultureInfo.InvariantCulture, ";@POS @HIT X {0:F8} Y {1:F8} Z 0.0,"
 						                           , poslist[i].x, poslist[i].y);
 					}
 				}
@@ -89,11 +90,11 @@ namespace sxnet {
 						// The script takes degrees, so the radian argument is converted here; for
 						// example, π/2 becomes ".ANGS 90.000000000000 :".
 						angle_s = SxMatrix3.radToDeg(angle_s);
-						cmd[num++] = String.Format(".ANGS {0:F12} :",angle_s);
+						cmd[num++] = String.Format(CultureInfo.InvariantCulture, ".ANGS {0:F12} :",angle_s);
 					}
 					if (set_angle_e ) {
 						angle_e = SxMatrix3.radToDeg(angle_e);
-						cmd[num++] = String.Format(".ANGE {0:F12} :",angle_e);
+						cmd[num++] = String.Format(CultureInfo.InvariantCulture, ".ANGE {0:F12} :",angle_e);
 					}
 					// A second "@GO" is needed only when at least one angle value was sent after
 					// the first "@GO".
@@ -179,10 +180,10 @@ namespace sxnet {
 				SxSys.clear_str(cmd);
 
 				cmd[num++] = ";APLLIN;CLN;OFS1;LEN";
-				cmd[num++] = String.Format(".WDH {0:F8}",offset);
+				cmd[num++] = String.Format(CultureInfo.InvariantCulture, ".WDH {0:F8}",offset);
 				// The first entity goes on the WINID line, so an empty entlist throws here and is
 				// reported as code 3.
-				cmd[num++] = String.Format(";@WINID ID {0}",entlist[0].id);
+				cmd[num++] = String.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}",entlist[0].id);
 				for (int i=1;i<entlist.Length;i++) {
 					// The other ids are batched on lines of their own. At i = 5, 10 and so on a
 					// new line starts, so ids 1 to 4 share a line and later lines hold five ids
@@ -193,7 +194,7 @@ namespace sxnet {
 					}
 					// Appending to a null string in C# yields just the appended text, so the first
 					// id on a fresh line needs no extra setup.
-					cmd[num] += String.Format("{0} ",entlist[i].id);
+					cmd[num] += String.Format(CultureInfo.InvariantCulture, "{0} ",entlist[i].id);
 				}
 				// This step moves past the last id line so that " IDEND" does not overwrite it.
 				++num;
@@ -251,8 +252,8 @@ namespace sxnet {
 					cmd[num++] = ";PER";
 				}
 
-				cmd[num++] = String.Format(".WDH {0:F8}",offset);
-				cmd[num++] = String.Format(".ROT {0:F8}", angle);
+				cmd[num++] = String.Format(CultureInfo.InvariantCulture, ".WDH {0:F8}",offset);
+				cmd[num++] = String.Format(CultureInfo.InvariantCulture, ".ROT {0:F8}", angle);
 				for (int i=0;i<obj_list.Length;i++) {
 					if (obj_list[i] != null) {
 						// The dispatch uses ToString(), so it relies on these types returning
@@ -263,7 +264,7 @@ namespace sxnet {
 								// Only edges of type SEGTYPE_ROT or SEGTYPE_CONE are picked, and
 								// they are picked with their primitive, edge and solid numbers.
 								if (((SxEdge)obj_list[i]).edge_type == SEGTYPE_ROT || ((SxEdge)obj_list[i]).edge_type == SEGTYPE_CONE) {
-									cmd[num++] = String.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} VISI 6 IDEND",
+									cmd[num++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} VISI 6 IDEND",
 									                           ((SxEdge)obj_list[i]).id, ((SxEdge)obj_list[i]).prmno,
 									                           ((SxEdge)obj_list[i]).edgeno, ((SxEdge)obj_list[i]).csgsol);
 									cnt++;
@@ -274,7 +275,7 @@ namespace sxnet {
 								// ignored here.
 								if (((SxEntSeg)obj_list[i]).is3d) {
 									if (((SxEntSeg)obj_list[i]).type == 6 || ((SxEntSeg)obj_list[i]).type == 5) {
-										cmd[num++] = String.Format(";@ENT @PICKID ID {0:D} VISI 6 IDEND", 
+										cmd[num++] = String.Format(CultureInfo.InvariantCulture, ";@ENT @PICKID ID {0:D} VISI 6 IDEND", 
 									                              ((SxEntSeg)obj_list[i]).id);
 									    cnt++;
 									}
@@ -338,7 +339,7 @@ namespace sxnet {
 								case (SxEntSeg.SEGTYPE_SPL):
 								// The same rpnt is used as the pick point for every segment, and
 								// it marks the side to trim.
-								cmd[num++] = String.Format("@PICKID ID {0:D} P {1:F8} {2:F8} 0.0 IDEND",
+								cmd[num++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} 0.0 IDEND",
 								                           seglist[i].id, rpnt.x, rpnt.y);
 							break;
 						}
@@ -347,7 +348,7 @@ namespace sxnet {
 				cmd[num++] = "@GO";
 				// After "@GO" the boundary segment is picked, again at rpnt.
 				cmd[num++] = "@ENT";
-				cmd[num++] = String.Format("@PICKID ID {0:D} P {1:F8} {2:F8} 0.0 IDEND",
+				cmd[num++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} 0.0 IDEND",
 				                           tseg.id, rpnt.x, rpnt.y);
 
 				cmd[num++] = ";@JVEND";
@@ -443,7 +444,7 @@ namespace sxnet {
 								case 5:
 								case SEGTYPE_ELPA:
 								case (SxEntSeg.SEGTYPE_SPL):
-								cmd[num++] = String.Format("@PICKID ID {0:D} P {1:F8} {2:F8} 0.0 IDEND",
+								cmd[num++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} 0.0 IDEND",
 								                           seglist[i].id, rpnt.x, rpnt.y);
 							break;
 						}
@@ -452,7 +453,7 @@ namespace sxnet {
 				cmd[num++] = "@GO";
 				// The trim position is given as a screen hit at Z 0.0 instead of as a picked
 				// entity.
-				cmd[num++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z 0.0,"
+				cmd[num++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z 0.0,"
 				                           , tpnt.x, tpnt.y);
 				cmd[num++] = ";@JVEND";
 				com.exec(cmd, true);
@@ -547,7 +548,7 @@ namespace sxnet {
 								case 5:
 								case SEGTYPE_ELPA:
 								case (SxEntSeg.SEGTYPE_SPL):
-								cmd[num++] = String.Format("@PICKID ID {0:D} P {1:F8} {2:F8} 0.0 IDEND",
+								cmd[num++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} 0.0 IDEND",
 								                           seglist[i].id, rpnt.x, rpnt.y);
 							break;
 						}
@@ -555,10 +556,10 @@ namespace sxnet {
 				}
 				cmd[num++] = "@GO";
 				cmd[num++] = "@ENT";
-				cmd[num++] = String.Format("@PICKID ID {0:D} P {1:F8} {2:F8} 0.0 IDEND",
+				cmd[num++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} 0.0 IDEND",
 				                           tseg1.id, rpnt.x, rpnt.y);
 				cmd[num++] = "@ENT";
-				cmd[num++] = String.Format("@PICKID ID {0:D} P {1:F8} {2:F8} 0.0 IDEND",
+				cmd[num++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} 0.0 IDEND",
 				                           tseg2.id, rpnt.x, rpnt.y);
 
 				cmd[num++] = ";@JVEND";
@@ -658,16 +659,16 @@ namespace sxnet {
 								case 5:
 								case SEGTYPE_ELPA:
 								case (SxEntSeg.SEGTYPE_SPL):
-								cmd[num++] = String.Format("@PICKID ID {0:D} P {1:F8} {2:F8} 0.0 IDEND",
+								cmd[num++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} 0.0 IDEND",
 								                           seglist[i].id, rpnt.x, rpnt.y);
 							break;
 						}
 					}
 				}
 				cmd[num++] = "@GO";
-				cmd[num++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z 0.0,"
+				cmd[num++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z 0.0,"
 				                           , tpnt1.x, tpnt1.y);
-				cmd[num++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z 0.0,"
+				cmd[num++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z 0.0,"
 				                           , tpnt2.x, tpnt2.y);
 
 				cmd[num++] = ";@JVEND";
@@ -769,7 +770,7 @@ namespace sxnet {
 								case 5:
 								case SEGTYPE_ELPA:
 								case (SxEntSeg.SEGTYPE_SPL):
-								cmd[num++] = String.Format("@PICKID ID {0:D} IDEND",
+								cmd[num++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND",
 								                           seglist[i].id);
 							break;
 						}
@@ -786,7 +787,7 @@ namespace sxnet {
 								case 5:
 								case SEGTYPE_ELPA:
 								case (SxEntSeg.SEGTYPE_SPL):
-								cmd[num++] = String.Format("@PICKID ID {0:D} IDEND",
+								cmd[num++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND",
 								                           tseglist[i].id);
 							break;
 						}
@@ -890,9 +891,9 @@ namespace sxnet {
 								case 5:
 								case SEGTYPE_ELPA:
 								case (SxEntSeg.SEGTYPE_SPL):
-								cmd[num++] = String.Format("@PICKID ID {0:D} IDEND",
+								cmd[num++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND",
 								                           seglist[i].id);
-								cmd[num++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z 0.0,"
+								cmd[num++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z 0.0,"
 								                           , tpnt.x, tpnt.y);
 							break;
 						}
@@ -1009,16 +1010,16 @@ namespace sxnet {
 				// Null entries are skipped, but unlike trim2D there is no type filter here.
 				for (int i=0;i<seglist.Length;i++) {
 					if (seglist[i] != null) {
-						cmd[num++] = String.Format("@PICKID ID {0:D} IDEND",
+						cmd[num++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND",
 						                           seglist[i].id);
 					}
 				}
 				cmd[num++] = "@GO";
 				// After "@GO" the reference segment is picked, and pnt chooses the side of the
 				// offset.
-				cmd[num++] = String.Format("@PICKID ID {0:D} IDEND",
+				cmd[num++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND",
 				                           seg.id);
-				cmd[num++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z 0.0,"
+				cmd[num++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z 0.0,"
 				                           , pnt.x, pnt.y);
 				cmd[num++] = ";@JVEND";
 				com.exec(cmd, true);
@@ -1103,38 +1104,38 @@ namespace sxnet {
 						if (!draftline) {
 							// The radius is written with the default format, not F8 like the
 							// coordinates.
-							cmd[0] = String.Format(";GXDMY;ROUND;DOUBLE;TRIM1;DEL .RAD {0} :",radius);
+							cmd[0] = String.Format(CultureInfo.InvariantCulture, ";GXDMY;ROUND;DOUBLE;TRIM1;DEL .RAD {0} :",radius);
 						} else {
-							cmd[0] = String.Format(";GXDMY;ROUND;DOUBLE;TRIM1;NONDEL .RAD {0} :",radius);
+							cmd[0] = String.Format(CultureInfo.InvariantCulture, ";GXDMY;ROUND;DOUBLE;TRIM1;NONDEL .RAD {0} :",radius);
 						}
 						break;
 					case 1:
 						if (!draftline) {
-							cmd[0] = String.Format(";GXDMY;ROUND;DOUBLE;TRIM2;DEL .RAD {0} :",radius);
+							cmd[0] = String.Format(CultureInfo.InvariantCulture, ";GXDMY;ROUND;DOUBLE;TRIM2;DEL .RAD {0} :",radius);
 						} else {
-							cmd[0] = String.Format(";GXDMY;ROUND;DOUBLE;TRIM2;NONDEL .RAD {0} :",radius);
+							cmd[0] = String.Format(CultureInfo.InvariantCulture, ";GXDMY;ROUND;DOUBLE;TRIM2;NONDEL .RAD {0} :",radius);
 						}
 						break;
 					case 2:
 						if (!draftline) {
-							cmd[0] = String.Format(";GXDMY;ROUND;DOUBLE;TRIM3;DEL .RAD {0} :",radius);
+							cmd[0] = String.Format(CultureInfo.InvariantCulture, ";GXDMY;ROUND;DOUBLE;TRIM3;DEL .RAD {0} :",radius);
 						} else {
-							cmd[0] = String.Format(";GXDMY;ROUND;DOUBLE;TRIM3;NONDEL .RAD {0} :",radius);
+							cmd[0] = String.Format(CultureInfo.InvariantCulture, ";GXDMY;ROUND;DOUBLE;TRIM3;NONDEL .RAD {0} :",radius);
 						}
 						break;
 					case 3:
-						cmd[0] = String.Format(";GXDMY;ROUND;DOUBLE;NONTRM .RAD {0} :",radius);
+						cmd[0] = String.Format(CultureInfo.InvariantCulture, ";GXDMY;ROUND;DOUBLE;NONTRM .RAD {0} :",radius);
 						break;
 					case 4:
-						cmd[0] = String.Format(";GXDMY;ROUND;DOUBLE;AUX .RAD {0} :",radius);
+						cmd[0] = String.Format(CultureInfo.InvariantCulture, ";GXDMY;ROUND;DOUBLE;AUX .RAD {0} :",radius);
 						break;
 					default:
 						throw SxException.createException(3);
 				}
 				// Unlike the 2D trims, the pick positions carry their own Z value.
-				cmd[1] = String.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
+				cmd[1] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
 				                       seg1.id, pos1.x, pos1.y, pos1.z);
-				cmd[2] = String.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
+				cmd[2] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
 				                       seg2.id, pos2.x, pos2.y, pos2.z);
 				cmd[3] = ";@JVEND";
 				com.exec(cmd, true);

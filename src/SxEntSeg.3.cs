@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace sxnet
 {
@@ -68,30 +69,30 @@ namespace sxnet
 					switch(trim_mode) {
 						case 0:	// Trim1
 							if (! draftline) {
-								com_str[0] = string.Format(";CHAMFR;TRIM1;DEL .LEN {0} .ANG {1}", length, angle);
+								com_str[0] = string.Format(CultureInfo.InvariantCulture, ";CHAMFR;TRIM1;DEL .LEN {0} .ANG {1}", length, angle);
 							} else {
-								com_str[0] = string.Format(";CHAMFR;TRIM1;NONDEL .LEN {0} .ANG {1}", length, angle);
+								com_str[0] = string.Format(CultureInfo.InvariantCulture, ";CHAMFR;TRIM1;NONDEL .LEN {0} .ANG {1}", length, angle);
 							}
 							break;
 						case 1:	// Trim2
 							if (! draftline) {
-								com_str[0] = string.Format(";CHAMFR;TRIM2;DEL .LEN {0} .ANG {1}", length, angle);
+								com_str[0] = string.Format(CultureInfo.InvariantCulture, ";CHAMFR;TRIM2;DEL .LEN {0} .ANG {1}", length, angle);
 							} else {
-								com_str[0] = string.Format(";CHAMFR;TRIM2;NONDEL .LEN {0} .ANG {1}", length, angle);
+								com_str[0] = string.Format(CultureInfo.InvariantCulture, ";CHAMFR;TRIM2;NONDEL .LEN {0} .ANG {1}", length, angle);
 							}
 							break;
 						case 2:	// Trim3
 							if (! draftline) {
-								com_str[0] = string.Format(";CHAMFR;TRIM3;DEL .LEN {0} .ANG {1}", length, angle);
+								com_str[0] = string.Format(CultureInfo.InvariantCulture, ";CHAMFR;TRIM3;DEL .LEN {0} .ANG {1}", length, angle);
 							} else {
-								com_str[0] = string.Format(";CHAMFR;TRIM3;NONDEL .LEN {0} .ANG {1}", length, angle);
+								com_str[0] = string.Format(CultureInfo.InvariantCulture, ";CHAMFR;TRIM3;NONDEL .LEN {0} .ANG {1}", length, angle);
 							}
 							break;
 						case 3:	// NonTrim
-							com_str[0] = string.Format(";CHAMFR;NONTRM .LEN {0} .ANG {1}", length, angle);
+							com_str[0] = string.Format(CultureInfo.InvariantCulture, ";CHAMFR;NONTRM .LEN {0} .ANG {1}", length, angle);
 							break;
 						case 4: // 選択面のみ
-							com_str[0] = string.Format(";CHAMFR;AUX .LEN {0} .ANG {1}", length, angle);
+							com_str[0] = string.Format(CultureInfo.InvariantCulture, ";CHAMFR;AUX .LEN {0} .ANG {1}", length, angle);
 							break;
 						default:
 							throw SxException.createException(3);
@@ -101,8 +102,8 @@ namespace sxnet
 					// Each pick sends the shape id together with the indicated position, formatted
 					// to eight decimals. The host uses the position to decide which side of each
 					// line is kept.
-					com_str[1] = string.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", seg1.id, pos1.x, pos1.y, pos1.z);
-					com_str[2] = string.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", seg2.id, pos2.x, pos2.y, pos2.z);
+					com_str[1] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", seg1.id, pos1.x, pos1.y, pos1.z);
+					com_str[2] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", seg2.id, pos2.x, pos2.y, pos2.z);
 					com_str[3] = ";@JVEND";
 					// 処理実行
 					sxcom.exec(com_str ,true);	// 常にCaptureViewをtrueにする
@@ -210,7 +211,7 @@ namespace sxnet
 
 					// 編集対象に図形を追加
 					if (error_cnt == 1) {
-						com_str[com_ptr++] = string.Format("@WINID ID {0}", seglist[cnt].id);
+						com_str[com_ptr++] = string.Format(CultureInfo.InvariantCulture, "@WINID ID {0}", seglist[cnt].id);
 					} else {
 						// Ids after the first are appended to the current string, and every fifth
 						// selected shape starts a new string, so no single command line grows
@@ -221,7 +222,7 @@ namespace sxnet
 							com_ptr++;
 							com_str[com_ptr] = "";
 						}
-						com_str[com_ptr] += string.Format("{0} ", seglist[cnt].id);
+						com_str[com_ptr] += string.Format(CultureInfo.InvariantCulture, "{0} ", seglist[cnt].id);
 					}
 				}
 				
@@ -395,13 +396,13 @@ namespace sxnet
 
 					// The hatch block must not start until the EBK block is closed with IDEND and
 					// @GO, because both blocks go into one command run.
-					com_str[com_ptr] = string.Format(";@WINID VISI 6 ID {0:D}", free_list[0].id);
+					com_str[com_ptr] = string.Format(CultureInfo.InvariantCulture, ";@WINID VISI 6 ID {0:D}", free_list[0].id);
 					for (int cnt=1;cnt<free_list.Length;cnt++) {
 						if (cnt % 5 == 0) {
 							com_ptr++;
 							com_str[com_ptr] = "";
 						}
-						com_str[com_ptr] += string.Format(" {0}", free_list[cnt].id);
+						com_str[com_ptr] += string.Format(CultureInfo.InvariantCulture, " {0}", free_list[cnt].id);
 					}
 					com_ptr++;
 					com_str[com_ptr++] = " IDEND";
@@ -418,7 +419,7 @@ namespace sxnet
 					com_str[com_ptr++] = ";@ENT";
 
 					for (int cnt=0;cnt<hatch_list.Length;cnt++) {
-						com_str[com_ptr++] = string.Format("@PICKID ID {0:D} VISI 6 IDEND", hatch_list[cnt].id);
+						com_str[com_ptr++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} VISI 6 IDEND", hatch_list[cnt].id);
 					}
 				}
 
@@ -566,9 +567,9 @@ namespace sxnet
 							arc = 1;
 						}
 						com_str[com_ptr++] =
-							string.Format(".PX {0:F8} .PY {1:F8}",pnt1_array[cnt].coord.x,pnt1_array[cnt].coord.y);
+							string.Format(CultureInfo.InvariantCulture, ".PX {0:F8} .PY {1:F8}",pnt1_array[cnt].coord.x,pnt1_array[cnt].coord.y);
 						com_str[com_ptr++] =
-							string.Format(".ANG {0:F14} .ARC {1} :",SxMatrix3.degToRad(pnt1_array[cnt].angle),arc);
+							string.Format(CultureInfo.InvariantCulture, ".ANG {0:F14} .ARC {1} :",SxMatrix3.degToRad(pnt1_array[cnt].angle),arc);
 					}
 					if (pnt2_array != null) {
 						for (int cnt=0;cnt < n_pnt;cnt++) {
@@ -577,9 +578,9 @@ namespace sxnet
 								arc = 1;
 							}
 							com_str[com_ptr++] =
-								string.Format(".PX {0:F8} .PY {1:F8}",pnt2_array[cnt].coord.x,pnt2_array[cnt].coord.y);
+								string.Format(CultureInfo.InvariantCulture, ".PX {0:F8} .PY {1:F8}",pnt2_array[cnt].coord.x,pnt2_array[cnt].coord.y);
 							com_str[com_ptr++] =
-								string.Format(".ANG {0:F14} .ARC {1} :",SxMatrix3.degToRad(pnt2_array[cnt].angle),arc);
+								string.Format(CultureInfo.InvariantCulture, ".ANG {0:F14} .ARC {1} :",SxMatrix3.degToRad(pnt2_array[cnt].angle),arc);
 						}
 					}
 					com_str[com_ptr++] = ";@GO";		// 強制終了
@@ -592,18 +593,18 @@ namespace sxnet
 						com_str[com_ptr++] = ".KIND 1";
 					}
 
-					com_str[com_ptr++] = string.Format(".ORGX {0:F8}",org.x);
-					com_str[com_ptr++] = string.Format(".ORGY {0:F8}",org.y);
-					com_str[com_ptr++] = string.Format(".ORGZ {0:F8}",org.z);
-					com_str[com_ptr++] = string.Format(".ZVECX {0:F15}",ezvec.x);
-					com_str[com_ptr++] = string.Format(".ZVECY {0:F15}",ezvec.y);
-					com_str[com_ptr++] = string.Format(".ZVECZ {0:F15}",ezvec.z);
-					com_str[com_ptr++] = string.Format(".XVECX {0:F15}",exvec.x);
-					com_str[com_ptr++] = string.Format(".XVECY {0:F15}",exvec.y);
-					com_str[com_ptr++] = string.Format(".XVECZ {0:F15}",exvec.z);
+					com_str[com_ptr++] = string.Format(CultureInfo.InvariantCulture, ".ORGX {0:F8}",org.x);
+					com_str[com_ptr++] = string.Format(CultureInfo.InvariantCulture, ".ORGY {0:F8}",org.y);
+					com_str[com_ptr++] = string.Format(CultureInfo.InvariantCulture, ".ORGZ {0:F8}",org.z);
+					com_str[com_ptr++] = string.Format(CultureInfo.InvariantCulture, ".ZVECX {0:F15}",ezvec.x);
+					com_str[com_ptr++] = string.Format(CultureInfo.InvariantCulture, ".ZVECY {0:F15}",ezvec.y);
+					com_str[com_ptr++] = string.Format(CultureInfo.InvariantCulture, ".ZVECZ {0:F15}",ezvec.z);
+					com_str[com_ptr++] = string.Format(CultureInfo.InvariantCulture, ".XVECX {0:F15}",exvec.x);
+					com_str[com_ptr++] = string.Format(CultureInfo.InvariantCulture, ".XVECY {0:F15}",exvec.y);
+					com_str[com_ptr++] = string.Format(CultureInfo.InvariantCulture, ".XVECZ {0:F15}",exvec.z);
 
 					com_str[com_ptr++] =
-						string.Format(".DVAL1 {0:F8}",height);
+						string.Format(CultureInfo.InvariantCulture, ".DVAL1 {0:F8}",height);
 					com_str[com_ptr++] = ":";
 
 					com_str[com_ptr++] = ";GXDMY;@JVEND";
@@ -806,28 +807,28 @@ namespace sxnet
 						arc = 1;
 					}
 					com_str[com_ptr++] =
-						string.Format(".PX {0:F8} .PY {1:F8}",pnt_array[cnt].coord.x,pnt_array[cnt].coord.y);
+						string.Format(CultureInfo.InvariantCulture, ".PX {0:F8} .PY {1:F8}",pnt_array[cnt].coord.x,pnt_array[cnt].coord.y);
 					com_str[com_ptr++] =
-						string.Format(".ANG {0:F14} .ARC {1} :",SxMatrix3.degToRad(pnt_array[cnt].angle),arc);
+						string.Format(CultureInfo.InvariantCulture, ".ANG {0:F14} .ARC {1} :",SxMatrix3.degToRad(pnt_array[cnt].angle),arc);
 				}
 				com_str[com_ptr++] = ";@GO";		// 強制終了
 
 				com_str[com_ptr++] = ".KIND 2";
 
-				com_str[com_ptr++] = string.Format(".ORGX {0:F8}",org.x);
-				com_str[com_ptr++] = string.Format(".ORGY {0:F8}",org.y);
-				com_str[com_ptr++] = string.Format(".ORGZ {0:F8}",org.z);
-				com_str[com_ptr++] = string.Format(".ZVECX {0:F15}",ezvec.x);
-				com_str[com_ptr++] = string.Format(".ZVECY {0:F15}",ezvec.y);
-				com_str[com_ptr++] = string.Format(".ZVECZ {0:F15}",ezvec.z);
-				com_str[com_ptr++] = string.Format(".XVECX {0:F15}",exvec.x);
-				com_str[com_ptr++] = string.Format(".XVECY {0:F15}",exvec.y);
-				com_str[com_ptr++] = string.Format(".XVECZ {0:F15}",exvec.z);
+				com_str[com_ptr++] = string.Format(CultureInfo.InvariantCulture, ".ORGX {0:F8}",org.x);
+				com_str[com_ptr++] = string.Format(CultureInfo.InvariantCulture, ".ORGY {0:F8}",org.y);
+				com_str[com_ptr++] = string.Format(CultureInfo.InvariantCulture, ".ORGZ {0:F8}",org.z);
+				com_str[com_ptr++] = string.Format(CultureInfo.InvariantCulture, ".ZVECX {0:F15}",ezvec.x);
+				com_str[com_ptr++] = string.Format(CultureInfo.InvariantCulture, ".ZVECY {0:F15}",ezvec.y);
+				com_str[com_ptr++] = string.Format(CultureInfo.InvariantCulture, ".ZVECZ {0:F15}",ezvec.z);
+				com_str[com_ptr++] = string.Format(CultureInfo.InvariantCulture, ".XVECX {0:F15}",exvec.x);
+				com_str[com_ptr++] = string.Format(CultureInfo.InvariantCulture, ".XVECY {0:F15}",exvec.y);
+				com_str[com_ptr++] = string.Format(CultureInfo.InvariantCulture, ".XVECZ {0:F15}",exvec.z);
 
 				com_str[com_ptr++] =
-					string.Format(".DVAL1 {0:F14}",SxMatrix3.degToRad(sAngle));
+					string.Format(CultureInfo.InvariantCulture, ".DVAL1 {0:F14}",SxMatrix3.degToRad(sAngle));
 				com_str[com_ptr++] =
-					string.Format(".DVAL2 {0:F14}",SxMatrix3.degToRad(eAngle));
+					string.Format(CultureInfo.InvariantCulture, ".DVAL2 {0:F14}",SxMatrix3.degToRad(eAngle));
 				com_str[com_ptr++] = ":";
 
 				com_str[com_ptr++] = ";GXDMY;@JVEND";
@@ -889,18 +890,18 @@ namespace sxnet
 				}
 
 				com_str[com_ptr++] =
-					string.Format(";SWEEP;PROJECT;@IOFF REP");
+					string.Format(CultureInfo.InvariantCulture, ";SWEEP;PROJECT;@IOFF REP");
 
 				if (rpart == false) {
 					com_str[com_ptr++] =
-						string.Format("@IOFF;JCON");
+						string.Format(CultureInfo.InvariantCulture, "@IOFF;JCON");
 				} else {
 					com_str[com_ptr++] =
-						string.Format("@ION;JCON");
+						string.Format(CultureInfo.InvariantCulture, "@ION;JCON");
 				}
 
 				com_str[com_ptr++] =
-					string.Format(";@WINID ID {0:D}", seglist[0].id);
+					string.Format(CultureInfo.InvariantCulture, ";@WINID ID {0:D}", seglist[0].id);
 				// Ids are packed five to a string, as in removeOverlap, and com_ptr is advanced
 				// past the open string before IDEND is written.
 				for (int cnt=1;cnt<seglist.Length;cnt++) {
@@ -908,18 +909,18 @@ namespace sxnet
 						com_ptr++;
 						com_str[com_ptr] = "";
 					}
-					com_str[com_ptr] += string.Format("{0} ", seglist[cnt].id);
+					com_str[com_ptr] += string.Format(CultureInfo.InvariantCulture, "{0} ", seglist[cnt].id);
 				}
 				com_ptr++;
 				com_str[com_ptr++] = " IDEND";
 
 				com_str[com_ptr++] = "@GO";
-				com_str[com_ptr++] = string.Format(".HEIGHT {0:F8} :", height);
+				com_str[com_ptr++] = string.Format(CultureInfo.InvariantCulture, ".HEIGHT {0:F8} :", height);
 
 				// If no base position is given, @GO answers that prompt with the host default.
 				if (org != null) {
 					com_str[com_ptr++] =
-						string.Format("@POS @HIT S {0} X {1:F8} Y {2:F8} Z {3:F8},",
+						string.Format(CultureInfo.InvariantCulture, "@POS @HIT S {0} X {1:F8} Y {2:F8} Z {3:F8},",
 							w_list[1].pdno, org.x, org.y, org.z);
 				}
 				else {
@@ -991,24 +992,24 @@ namespace sxnet
 					throw SxException.createException(19);
 				}
 				com_str[com_ptr++] =
-					string.Format(";SWEEP;PROJECT;@IOFF REP");
+					string.Format(CultureInfo.InvariantCulture, ";SWEEP;PROJECT;@IOFF REP");
 
 				if (rpart == false) {
 					com_str[com_ptr++] =
-						string.Format("@IOFF;JCON");
+						string.Format(CultureInfo.InvariantCulture, "@IOFF;JCON");
 				} else {
 					com_str[com_ptr++] =
-						string.Format("@ION;JCON");
+						string.Format(CultureInfo.InvariantCulture, "@ION;JCON");
 				}
 
 				com_str[com_ptr++] =
-					string.Format(";@WINID ID {0:D}", seglist[0].id);
+					string.Format(CultureInfo.InvariantCulture, ";@WINID ID {0:D}", seglist[0].id);
 				for (int cnt=1;cnt<seglist.Length;cnt++) {
 					if (cnt % 5 == 0) {
 						com_ptr++;
 						com_str[com_ptr] = "";
 					}
-					com_str[com_ptr] += string.Format("{0} ", seglist[cnt].id);
+					com_str[com_ptr] += string.Format(CultureInfo.InvariantCulture, "{0} ", seglist[cnt].id);
 				}
 				com_ptr++;
 				com_str[com_ptr++] = " IDEND";
@@ -1016,10 +1017,10 @@ namespace sxnet
 				com_str[com_ptr++] = "@GO";
 
 				com_str[com_ptr++] =
-					string.Format("@POS @HIT S {0} X {1:F8} Y {2:F8} Z {3:F8},",
+					string.Format(CultureInfo.InvariantCulture, "@POS @HIT S {0} X {1:F8} Y {2:F8} Z {3:F8},",
 						w_list[1].pdno, spnt.x, spnt.y, spnt.z);
 				com_str[com_ptr++] =
-					string.Format("@POS @HIT S {0} X {1:F8} Y {2:F8} Z {3:F8},",
+					string.Format(CultureInfo.InvariantCulture, "@POS @HIT S {0} X {1:F8} Y {2:F8} Z {3:F8},",
 						w_list[1].pdno, epnt.x, epnt.y, epnt.z);
 
 				com_str[com_ptr++] = "..ALERTF /2/";
@@ -1083,24 +1084,24 @@ namespace sxnet
 					throw SxException.createException(19);
 				}
 				com_str[com_ptr++] =
-					string.Format(";SWEEP;SWING;@IOFF REP");
+					string.Format(CultureInfo.InvariantCulture, ";SWEEP;SWING;@IOFF REP");
 
 				if (rpart == false) {
 					com_str[com_ptr++] =
-						string.Format("@IOFF;JCON");
+						string.Format(CultureInfo.InvariantCulture, "@IOFF;JCON");
 				} else {
 					com_str[com_ptr++] =
-						string.Format("@ION;JCON");
+						string.Format(CultureInfo.InvariantCulture, "@ION;JCON");
 				}
 
 				com_str[com_ptr++] =
-					string.Format(";@WINID ID {0:D}", seglist[0].id);
+					string.Format(CultureInfo.InvariantCulture, ";@WINID ID {0:D}", seglist[0].id);
 				for (int cnt=1;cnt<seglist.Length;cnt++) {
 					if (cnt % 5 == 0) {
 						com_ptr++;
 						com_str[com_ptr] = "";
 					}
-					com_str[com_ptr] += string.Format("{0} ", seglist[cnt].id);
+					com_str[com_ptr] += string.Format(CultureInfo.InvariantCulture, "{0} ", seglist[cnt].id);
 				}
 				com_ptr++;
 				com_str[com_ptr++] = " IDEND";
@@ -1110,14 +1111,14 @@ namespace sxnet
 				// The two axis points are sent without a sheet number, unlike the base position,
 				// which is tied to the projection-view sheet.
 				com_str[com_ptr++] =
-					string.Format("@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},",
+					string.Format(CultureInfo.InvariantCulture, "@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},",
 						pnt1.x, pnt1.y, pnt1.z);
 				com_str[com_ptr++] =
-					string.Format("@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},",
+					string.Format(CultureInfo.InvariantCulture, "@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},",
 						pnt2.x, pnt2.y, pnt2.z);
 				if (org != null) {
 					com_str[com_ptr++] =
-						string.Format("@POS @HIT S {0} X {1:F8} Y {2:F8} Z {3:F8},",
+						string.Format(CultureInfo.InvariantCulture, "@POS @HIT S {0} X {1:F8} Y {2:F8} Z {3:F8},",
 							w_list[1].pdno, org.x, org.y, org.z);
 				} else {
 					com_str[com_ptr++] = "@GO";
@@ -1183,24 +1184,24 @@ namespace sxnet
 					throw SxException.createException(19);
 				}
 				com_str[com_ptr++] =
-					string.Format(";SWEEP;SWING;@IOFF REP");
+					string.Format(CultureInfo.InvariantCulture, ";SWEEP;SWING;@IOFF REP");
 
 				if (rpart == false) {
 					com_str[com_ptr++] =
-						string.Format("@IOFF;JCON");
+						string.Format(CultureInfo.InvariantCulture, "@IOFF;JCON");
 				} else {
 					com_str[com_ptr++] =
-						string.Format("@ION;JCON");
+						string.Format(CultureInfo.InvariantCulture, "@ION;JCON");
 				}
 
 				com_str[com_ptr++] =
-					string.Format(";@WINID ID {0:D}", seglist[0].id);
+					string.Format(CultureInfo.InvariantCulture, ";@WINID ID {0:D}", seglist[0].id);
 				for (int cnt=1;cnt<seglist.Length;cnt++) {
 					if (cnt % 5 == 0) {
 						com_ptr++;
 						com_str[com_ptr] = "";
 					}
-					com_str[com_ptr] += string.Format("{0} ", seglist[cnt].id);
+					com_str[com_ptr] += string.Format(CultureInfo.InvariantCulture, "{0} ", seglist[cnt].id);
 				}
 				com_ptr++;
 				com_str[com_ptr++] = " IDEND";
@@ -1210,10 +1211,10 @@ namespace sxnet
 				// The axis is given by a single picked shape, seg1, instead of two points.
 				com_str[com_ptr++] = "@ENT";
 				com_str[com_ptr++] =
-						string.Format("@PICKID ID {0:D} IDEND", seg1.id);
+						string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND", seg1.id);
 				if (org != null) {
 					com_str[com_ptr++] =
-						string.Format("@POS @HIT S {0} X {1:F8} Y {2:F8} Z {3:F8},",
+						string.Format(CultureInfo.InvariantCulture, "@POS @HIT S {0} X {1:F8} Y {2:F8} Z {3:F8},",
 							w_list[1].pdno, org.x, org.y, org.z);
 				} else {
 					com_str[com_ptr++] = "@GO";
@@ -1309,13 +1310,13 @@ namespace sxnet
 					com_str[com_ptr++] = ";@ION JCON";
 				}
 
-				com_str[com_ptr] = string.Format(";@WINID VISI 6 ID {0:D}", seglist[0].id);
+				com_str[com_ptr] = string.Format(CultureInfo.InvariantCulture, ";@WINID VISI 6 ID {0:D}", seglist[0].id);
 				for (int cnt=1;cnt<seglist.Length;cnt++) {
 					if (cnt % 5 == 0) {
 						com_ptr++;
 						com_str[com_ptr] = "";
 					}
-					com_str[com_ptr] += string.Format(" {0}", seglist[cnt].id);
+					com_str[com_ptr] += string.Format(CultureInfo.InvariantCulture, " {0}", seglist[cnt].id);
 				}
 				com_ptr++;
 				com_str[com_ptr++] = " IDEND";
@@ -1331,7 +1332,7 @@ namespace sxnet
 					if (path_seglist[cnt] != null) {
 						if (path_seglist[cnt].type == 2 ||		// 直線
 							path_seglist[cnt].type == 5) {		// 円弧
-							com_str[com_ptr++] = string.Format("@PICKID ID {0:D} VISI 6 IDEND", path_seglist[cnt].id);
+							com_str[com_ptr++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} VISI 6 IDEND", path_seglist[cnt].id);
 						} else {
 							throw SxException.createException(3);
 						}

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 namespace sxnet
 {
 /// <summary>
@@ -118,7 +119,7 @@ public partial class SxEntSeg : SxEnt
 			{
 				// The first id opens the line; the rest are appended five to a line by starting a
 				// new entry whenever j is a multiple of 5.
-				comstr[iP]=string.Format(";@WINID VISI 6 ID {0:D}",seglist[k][0].id);
+				comstr[iP]=string.Format(CultureInfo.InvariantCulture, ";@WINID VISI 6 ID {0:D}",seglist[k][0].id);
 				for(int j=1;j<seglist[k].Length;j++)
 				{
 					if((j%5)==0)
@@ -126,13 +127,13 @@ public partial class SxEntSeg : SxEnt
 						iP++;
 						comstr[iP]="";
 					}
-					comstr[iP]+=string.Format(" {0}",seglist[k][j].id);					
+					comstr[iP]+=string.Format(CultureInfo.InvariantCulture, " {0}",seglist[k][j].id);					
 				}
 				iP++;
 				comstr[iP++]=" IDEND";
 				comstr[iP++]="@GO";
 				// Z is always sent as 0.0, so only the X and Y of each reference point are used.
-				comstr[iP++]=string.Format("@POS @HIT X {0:F8} Y {1:F8} Z 0.0,",rpos_list[k].x,rpos_list[k].y);
+				comstr[iP++]=string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z 0.0,",rpos_list[k].x,rpos_list[k].y);
 
 				// When org_list is null or its entry is null, @GO accepts the default origin for
 				// that profile.
@@ -140,7 +141,7 @@ public partial class SxEntSeg : SxEnt
 				{
 					if (org_list[k] != null)
 					{
-						comstr[iP++] = string.Format("@POS @HIT S {0} X {1:F8} Y {2:F8} Z {3:F8},", seglist_winarray[1].pdno, org_list[k].x, org_list[k].y, org_list[k].z);
+						comstr[iP++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT S {0} X {1:F8} Y {2:F8} Z {3:F8},", seglist_winarray[1].pdno, org_list[k].x, org_list[k].y, org_list[k].z);
 					}
 					else
 					{
@@ -165,7 +166,7 @@ public partial class SxEntSeg : SxEnt
                     // the script runs, and null entries are skipped.
                     if(path_seglist[k].type==2 || path_seglist[k].type==5)
 					{
-						comstr[iP++]=string.Format("@PICKID ID {0:D} VISI 6 IDEND",path_seglist[k].id);
+						comstr[iP++]=string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} VISI 6 IDEND",path_seglist[k].id);
 					}
 					else
 					{
@@ -334,7 +335,7 @@ public partial class SxEntSeg : SxEnt
 
 			for(int k=0;k<rcnt;k++)
 			{
-				comstr[iP]=string.Format(";@WINID VISI 6 ID {0:D}",seglist[k][0].id);
+				comstr[iP]=string.Format(CultureInfo.InvariantCulture, ";@WINID VISI 6 ID {0:D}",seglist[k][0].id);
 				for(int j=1;j<seglist[k].Length;j++)
 				{
 					if((j%5)==0)
@@ -342,18 +343,18 @@ public partial class SxEntSeg : SxEnt
 						iP++;
 						comstr[iP]="";
 					}
-					comstr[iP]+=string.Format(" {0}",seglist[k][j].id);					
+					comstr[iP]+=string.Format(CultureInfo.InvariantCulture, " {0}",seglist[k][j].id);					
 				}
 				iP++;
 				comstr[iP++]=" IDEND";
 				comstr[iP++]="@GO";
-				comstr[iP++]=string.Format("@POS @HIT X {0:F8} Y {1:F8} Z 0.0,",rpos_list[k].x,rpos_list[k].y);
+				comstr[iP++]=string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z 0.0,",rpos_list[k].x,rpos_list[k].y);
 
 				if (org_list != null)
 				{
 					if (org_list[k] != null)
 					{
-						comstr[iP++] = string.Format("@POS @HIT S {0} X {1:F8} Y {2:F8} Z {3:F8},", seglist_winarray[1].pdno, org_list[k].x, org_list[k].y, org_list[k].z);
+						comstr[iP++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT S {0} X {1:F8} Y {2:F8} Z {3:F8},", seglist_winarray[1].pdno, org_list[k].x, org_list[k].y, org_list[k].z);
 					}
 					else
 					{
@@ -449,7 +450,7 @@ public partial class SxEntSeg : SxEnt
 
 			SxSys.clear_str(comstr);
 
-			comstr[iP]=string.Format(";GXDMY;CUTTER");
+			comstr[iP]=string.Format(CultureInfo.InvariantCulture, ";GXDMY;CUTTER");
             if (trim)
             {
                 comstr[iP] += ";TRIM;SPCUT";
@@ -471,13 +472,13 @@ public partial class SxEntSeg : SxEnt
 
 			// The first element is picked at rpnt, which tells the cutter which side counts; the
 			// remaining elements are picked by id only.
-			comstr[iP++]=string.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",seglist[0].id,rpnt.x,rpnt.y,rpnt.z);
+			comstr[iP++]=string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",seglist[0].id,rpnt.x,rpnt.y,rpnt.z);
 
 			if(seglist.Length>1)
 			{
 				// Unlike the sweep, ids after the second are written with a trailing space and
 				// without VISI; the first new line starts at k=5.
-				comstr[iP++]=string.Format(";@WINID ID {0}",seglist[1].id);
+				comstr[iP++]=string.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}",seglist[1].id);
 				for(int k=2;k<seglist.Length;k++)
 				{
 					if((k%5)==0)
@@ -485,7 +486,7 @@ public partial class SxEntSeg : SxEnt
 						iP++;
 						comstr[iP]="";
 					}
-					comstr[iP]+=string.Format("{0} ",seglist[k].id);
+					comstr[iP]+=string.Format(CultureInfo.InvariantCulture, "{0} ",seglist[k].id);
 				}
                 iP++;
                 comstr[iP++] = " IDEND";
@@ -500,7 +501,7 @@ public partial class SxEntSeg : SxEnt
 				{
 					// The pick point is always sent as 0,0,0; the face is found by id, primitive,
 					// face and solid number.
-					comstr[iP++]=string.Format("@PICKID ID {0:D} PNO {1} FNO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",facelist[k].id,facelist[k].prmno,facelist[k].faceno,facelist[k].csgsol,0,0,0);
+					comstr[iP++]=string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} FNO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",facelist[k].id,facelist[k].prmno,facelist[k].faceno,facelist[k].csgsol,0,0,0);
 				}
 			}
 
@@ -617,7 +618,7 @@ public partial class SxEntSeg : SxEnt
 
 			SxSys.clear_str(comstr);
 
-			comstr[iP] = string.Format(";GXDMY;CUTTER");
+			comstr[iP] = string.Format(CultureInfo.InvariantCulture, ";GXDMY;CUTTER");
             if (trim)
             {
                 comstr[iP] += ";TRIM;PLCUT";
@@ -655,11 +656,11 @@ public partial class SxEntSeg : SxEnt
 			}
 
 			// Header, pick and element-id lines follow the same layout as the face cut.
-			comstr[iP++]=string.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",seglist[0].id,rpnt.x,rpnt.y,rpnt.z);
+			comstr[iP++]=string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",seglist[0].id,rpnt.x,rpnt.y,rpnt.z);
 
 			if(seglist.Length>1)
 			{
-				comstr[iP++]=string.Format(";@WINID ID {0}",seglist[1].id);
+				comstr[iP++]=string.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}",seglist[1].id);
 				for(int k=2;k<seglist.Length;k++)
 				{
 					if((k%5)==0)
@@ -667,7 +668,7 @@ public partial class SxEntSeg : SxEnt
 						iP++;
 						comstr[iP]="";
 					}
-					comstr[iP]+=string.Format("{0} ",seglist[k].id);
+					comstr[iP]+=string.Format(CultureInfo.InvariantCulture, "{0} ",seglist[k].id);
 				}
 				iP++;
 				comstr[iP++]=" IDEND";
@@ -677,13 +678,13 @@ public partial class SxEntSeg : SxEnt
 			
 			if(mode == 4)
 			{
-				comstr[iP++]=string.Format("@PICKID ID {0:D} PNO {1} FNO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",plane.id,plane.prmno,plane.faceno,plane.csgsol,0,0,0);
+				comstr[iP++]=string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} FNO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",plane.id,plane.prmno,plane.faceno,plane.csgsol,0,0,0);
 			}
 
 			//id-6690 カットオプション時にエラー
 			if(opos!=null)
 			{
-				comstr[iP++]=string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",opos.x,opos.y,opos.z);
+				comstr[iP++]=string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",opos.x,opos.y,opos.z);
 			}
 
 			comstr[iP++]=".SHORI / 1/";
@@ -780,7 +781,7 @@ public partial class SxEntSeg : SxEnt
 
 			SxSys.clear_str(comstr);
 
-			comstr[iP]=string.Format(";GXDMY;CUTTER");
+			comstr[iP]=string.Format(CultureInfo.InvariantCulture, ";GXDMY;CUTTER");
             if (trim)
             {
                 comstr[iP] += ";TRIM;SPCUT";
@@ -797,11 +798,11 @@ public partial class SxEntSeg : SxEnt
 				throw SxException.createException(3);
 			}
 
-			comstr[iP++]=string.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",seglist[0].id,rpnt.x,rpnt.y,rpnt.z);
+			comstr[iP++]=string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",seglist[0].id,rpnt.x,rpnt.y,rpnt.z);
 
 			if(seglist.Length>1)
 			{
-				comstr[iP++]=string.Format(";@WINID ID {0}",seglist[1].id);
+				comstr[iP++]=string.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}",seglist[1].id);
 				for(int k=2;k<seglist.Length;k++)
 				{
 					if((k%5)==0)
@@ -809,7 +810,7 @@ public partial class SxEntSeg : SxEnt
 						iP++;
 						comstr[iP]="";
 					}
-					comstr[iP]+=string.Format("{0} ",seglist[k].id);
+					comstr[iP]+=string.Format(CultureInfo.InvariantCulture, "{0} ",seglist[k].id);
 				}
                 iP++;
                 comstr[iP++] = " IDEND";
@@ -830,7 +831,7 @@ public partial class SxEntSeg : SxEnt
 					{
 						seg=wirelist[k] as SxEntSeg;
 
-						comstr[iP++]=string.Format("@ENT @PICKID ID {0:D} IDEND",seg.id);
+						comstr[iP++]=string.Format(CultureInfo.InvariantCulture, "@ENT @PICKID ID {0:D} IDEND",seg.id);
 					}
 					else if(wirelist[k] is SxEdge)
 					{
@@ -838,7 +839,7 @@ public partial class SxEntSeg : SxEnt
 
 						// An edge is picked by its part id together with primitive, solid and edge
 						// numbers, since an edge has no id of its own.
-						comstr[iP++]=string.Format("@ENT @PICKID ID {0} PNO {1} MID {2} ENO {3} IDEND",edge.id,edge.prmno,edge.csgsol,edge.edgeno);
+						comstr[iP++]=string.Format(CultureInfo.InvariantCulture, "@ENT @PICKID ID {0} PNO {1} MID {2} ENO {3} IDEND",edge.id,edge.prmno,edge.csgsol,edge.edgeno);
 					}
 				}
 			}
@@ -848,8 +849,8 @@ public partial class SxEntSeg : SxEnt
 			// null, @GO leaves the choice to the system.
 			if(spnt!=null && epnt!=null)
 			{
-				comstr[iP++]=string.Format("@HIT X {0:F8} Y {1:F8} Z {2:F8},",spnt.x,spnt.y,spnt.z);
-				comstr[iP++]=string.Format("@HIT X {0:F8} Y {1:F8} Z {2:F8},",epnt.x,epnt.y,epnt.z);
+				comstr[iP++]=string.Format(CultureInfo.InvariantCulture, "@HIT X {0:F8} Y {1:F8} Z {2:F8},",spnt.x,spnt.y,spnt.z);
+				comstr[iP++]=string.Format(CultureInfo.InvariantCulture, "@HIT X {0:F8} Y {1:F8} Z {2:F8},",epnt.x,epnt.y,epnt.z);
 			}
 			else
 			{
@@ -1088,15 +1089,15 @@ public partial class SxEntSeg : SxEnt
                 {
                     // Each array is sent in full, so longer arrays than the minimum also reach the
                     // command, up to the 100-line buffer.
-                    comstr[iP++] = String.Format(".LINF{0:D2} {1:D}", j, linf[j]);
+                    comstr[iP++] = String.Format(CultureInfo.InvariantCulture, ".LINF{0:D2} {1:D}", j, linf[j]);
                 }
                 for (Int32 j = 0; j < dinf.Length; j++)
                 {
-                    comstr[iP++] = String.Format(".DINF{0:D} {1:F8}", j, dinf[j]);
+                    comstr[iP++] = String.Format(CultureInfo.InvariantCulture, ".DINF{0:D} {1:F8}", j, dinf[j]);
                 }
                 for (Int32 j = 0; j < cinf.Length; j++)
                 {
-                    comstr[iP++] = String.Format(".CINF{0:D} / {1}/", j, cinf[j]);
+                    comstr[iP++] = String.Format(CultureInfo.InvariantCulture, ".CINF{0:D} / {1}/", j, cinf[j]);
                 }
                 // The colon ends the variable block before @JVEND.
                 comstr[iP++] = ":";
@@ -1228,20 +1229,20 @@ public partial class SxEntSeg : SxEnt
 			{
 				// For example, pnt2 is sent as .PNT2X, .PNT2Y and .PNT2Z; the index starts at 1,
 				// not 0.
-				comstr[iP++] = String.Format(".PNT{0}X {1:F8}", j + 1, pnts[j].x);
-				comstr[iP++] = String.Format(".PNT{0}Y {1:F8}", j + 1, pnts[j].y);
-				comstr[iP++] = String.Format(".PNT{0}Z {1:F8}", j + 1, pnts[j].z);
+				comstr[iP++] = String.Format(CultureInfo.InvariantCulture, ".PNT{0}X {1:F8}", j + 1, pnts[j].x);
+				comstr[iP++] = String.Format(CultureInfo.InvariantCulture, ".PNT{0}Y {1:F8}", j + 1, pnts[j].y);
+				comstr[iP++] = String.Format(CultureInfo.InvariantCulture, ".PNT{0}Z {1:F8}", j + 1, pnts[j].z);
 			}
 
 			// Direction components use 15 decimals and coordinates use 8, to keep the unit vector
 			// precise.
-			comstr[iP++] = String.Format(".VECX  {0:F15}", vec.x);
-			comstr[iP++] = String.Format(".VECY  {0:F15}", vec.y);
-			comstr[iP++] = String.Format(".VECZ  {0:F15}", vec.z);
+			comstr[iP++] = String.Format(CultureInfo.InvariantCulture, ".VECX  {0:F15}", vec.x);
+			comstr[iP++] = String.Format(CultureInfo.InvariantCulture, ".VECY  {0:F15}", vec.y);
+			comstr[iP++] = String.Format(CultureInfo.InvariantCulture, ".VECZ  {0:F15}", vec.z);
 
 			for (Int32 j = 0; j < linf.Length; j++)
 			{
-				comstr[iP++] = String.Format(".LINF{0:D} {1:D}", j, linf[j]);
+				comstr[iP++] = String.Format(CultureInfo.InvariantCulture, ".LINF{0:D} {1:D}", j, linf[j]);
 			}
 
 			// sinf is read only in 3D, so the 2D call may pass null; in 3D it needs at least 9
@@ -1254,11 +1255,11 @@ public partial class SxEntSeg : SxEnt
 					// are Z and X axis components sent with 15.
 					if (j < 3)
 					{
-						comstr[iP++] = String.Format(".SINF{0:D} {1:F8}", j, sinf[j]);
+						comstr[iP++] = String.Format(CultureInfo.InvariantCulture, ".SINF{0:D} {1:F8}", j, sinf[j]);
 					}
 					else
 					{
-						comstr[iP++] = String.Format(".SINF{0:D} {1:F15}", j, sinf[j]);
+						comstr[iP++] = String.Format(CultureInfo.InvariantCulture, ".SINF{0:D} {1:F15}", j, sinf[j]);
 					}
 				}
 			}

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace sxnet
 {
@@ -82,7 +83,7 @@ namespace sxnet
 				}
 				// The direction token and the mark token go into a single header line, so both
 				// must be in range before this line runs.
-				cre[cnt++] = string.Format(";GXDMY;DIMLIN;STA;OPT;{0};{1}",
+				cre[cnt++] = string.Format(CultureInfo.InvariantCulture, ";GXDMY;DIMLIN;STA;OPT;{0};{1}",
 					str_dir[opt.direction], str_mark[opt.mark]);
 				if (opt.autoword)
 				{
@@ -112,40 +113,40 @@ namespace sxnet
 					// A "/" inside the text is doubled because "/" delimits the field. For
 					// example, "A/B" is sent as "A//B".
 					cre[cnt++] = string.Format(
-						".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
+						CultureInfo.InvariantCulture, ".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
 				}
 				if (opt.upper_tolword.Length != 0
 					&& opt.down_tolword.Length != 0)
 				{
 					cre[cnt++] = string
-						.Format(".TOL  /{0}//{1} /",
+						.Format(CultureInfo.InvariantCulture, ".TOL  /{0}//{1} /",
 							opt.upper_tolword.Replace("/", "//").Replace("±",
 								"*"), opt.down_tolword
 								.Replace("/", "//").Replace("±", "*"));
 				}
 				else
 				{
-					cre[cnt++] = string.Format(".TOL  /{0}{1} /",
+					cre[cnt++] = string.Format(CultureInfo.InvariantCulture, ".TOL  /{0}{1} /",
 						opt.upper_tolword.Replace("/", "//").Replace("±", "*"),
 						opt.down_tolword.Replace("/", "//").Replace("±", "*"));
 				}
 				// Coordinates are written with eight decimals. For example, x = 1.5 is written as
 				// "X 1.50000000".
 				cre[cnt++] = string.Format(
-					"@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt1.x,
+					CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt1.x,
 					pnt1.y, pnt1.z);
 				cre[cnt++] = string.Format(
-					"@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt2.x,
+					CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt2.x,
 					pnt2.y, pnt2.z);
 				// @GO is inserted between the second point and the offset point only in automatic
 				// direction mode (direction 0). Horizontal and vertical modes go straight on to
 				// the offset point.
 				if (opt.direction == 0)
 				{
-					cre[cnt++] = string.Format("@GO");
+					cre[cnt++] = string.Format(CultureInfo.InvariantCulture, "@GO");
 				}
 				cre[cnt++] = string.Format(
-					"@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt3.x,
+					CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt3.x,
 					pnt3.y, pnt3.z);
 				cre[cnt++] = ";@JVEND";
 				// The command array is executed as a whole. The result is the single entity the
@@ -325,7 +326,7 @@ namespace sxnet
 				{
 					opt.direction = 0;
 				}
-				cre[cnt++] = string.Format(";GXDMY;DIMLIN;STA;OPT;{0};{1}",
+				cre[cnt++] = string.Format(CultureInfo.InvariantCulture, ";GXDMY;DIMLIN;STA;OPT;{0};{1}",
 					str_dir[opt.direction], str_mark[opt.mark]);
 				if (opt.autoword)
 				{
@@ -349,20 +350,20 @@ namespace sxnet
 						SxSys.byteLeng(opt.opt_word) > SEGTYPE_OLD_ELPA) { throw SxException
 						.createException(SEGTYPE_DANG); }
 					cre[cnt++] = string.Format(
-						".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
+						CultureInfo.InvariantCulture, ".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
 				}
 				if (opt.upper_tolword.Length != 0
 					&& opt.down_tolword.Length != 0)
 				{
 					cre[cnt++] = string
-						.Format(".TOL  /{0}//{1} /",
+						.Format(CultureInfo.InvariantCulture, ".TOL  /{0}//{1} /",
 							opt.upper_tolword.Replace("/", "//").Replace("±",
 								"*"), opt.down_tolword
 								.Replace("/", "//").Replace("±", "*"));
 				}
 				else
 				{
-					cre[cnt++] = string.Format(".TOL  /{0}{1} /",
+					cre[cnt++] = string.Format(CultureInfo.InvariantCulture, ".TOL  /{0}{1} /",
 						opt.upper_tolword.Replace("/", "//").Replace("±", "*"),
 						opt.down_tolword.Replace("/", "//").Replace("±", "*"));
 				}
@@ -383,7 +384,7 @@ namespace sxnet
 					cre[cnt = cnt - 1] = "@POS";
 					cnt++;
 					cre[cnt++] = string
-						.Format("@HIT X {0:F8} Y {1:F8} Z {2:F8},", p1.x, p1
+						.Format(CultureInfo.InvariantCulture, "@HIT X {0:F8} Y {1:F8} Z {2:F8},", p1.x, p1
 							.y, p1.z);
 				}
 				else if (name == "sxnet.SxEdge")
@@ -396,7 +397,7 @@ namespace sxnet
 						chk = ((SxEdge)obj1).getMiddlePoint();
 						cre[cnt++] = string
 							.Format(
-								"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
+								CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
 								((SxEdge)obj1).id, ((SxEdge)obj1).prmno,
 								((SxEdge)obj1).edgeno, ((SxEdge)obj1).csgsol,
 								chk.x, chk.y, chk.z);
@@ -407,7 +408,7 @@ namespace sxnet
 						// identifiers alone, without coordinates.
 						cre[cnt++] = string
 							.Format(
-								"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
+								CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
 								((SxEdge)obj1).id, ((SxEdge)obj1).prmno,
 								((SxEdge)obj1).edgeno, ((SxEdge)obj1).csgsol);
 					}
@@ -420,14 +421,14 @@ namespace sxnet
 						// computed.
 						chk = ((SxEntSeg)obj1).getMiddlePoint();
 						cre[cnt++] = string
-							.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
+							.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
 								((SxEntSeg)obj1).id, chk.x, chk.y, chk.z);
 					}
 					catch (Exception)
 					{
 						// The same fallback applies to segments: the failure is swallowed and only
 						// the id is sent.
-						cre[cnt++] = string.Format("@PICKID ID {0:D} IDEND",
+						cre[cnt++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND",
 							((SxEntSeg)obj1).id);
 					}
 				}
@@ -445,7 +446,7 @@ namespace sxnet
 					cre[cnt = cnt - 1] = "@POS";
 					cnt++;
 					cre[cnt++] = string
-						.Format("@HIT X {0:F8} Y {1:F8} Z {2:F8},", p2.x, p2
+						.Format(CultureInfo.InvariantCulture, "@HIT X {0:F8} Y {1:F8} Z {2:F8},", p2.x, p2
 							.y, p2.z);
 				}
 				else if (name == "sxnet.SxEdge")
@@ -455,7 +456,7 @@ namespace sxnet
 						chk = ((SxEdge)obj2).getMiddlePoint();
 						cre[cnt++] = string
 							.Format(
-								"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
+								CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
 								((SxEdge)obj2).id, ((SxEdge)obj2).prmno,
 								((SxEdge)obj2).edgeno, ((SxEdge)obj2).csgsol,
 								chk.x, chk.y, chk.z);
@@ -464,7 +465,7 @@ namespace sxnet
 					{
 						cre[cnt++] = string
 							.Format(
-								"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
+								CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
 								((SxEdge)obj2).id, ((SxEdge)obj2).prmno,
 								((SxEdge)obj2).edgeno, ((SxEdge)obj2).csgsol);
 					}
@@ -475,12 +476,12 @@ namespace sxnet
 					{
 						chk = ((SxEntSeg)obj2).getMiddlePoint();
 						cre[cnt++] = string
-							.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
+							.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
 								((SxEntSeg)obj2).id, chk.x, chk.y, chk.z);
 					}
 					catch (Exception)
 					{
-						cre[cnt++] = string.Format("@PICKID ID {0:D} IDEND",
+						cre[cnt++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND",
 							((SxEntSeg)obj2).id);
 					}
 				}
@@ -495,7 +496,7 @@ namespace sxnet
 					cre[cnt++] = "@GO";
 				}
 				cre[cnt++] = string.Format(
-					"@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pnt.x,
+					CultureInfo.InvariantCulture, "@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pnt.x,
 					pnt.y, pnt.z);
 				cre[cnt++] = ";@JVEND";
 				com.exec(cre, true);
@@ -599,7 +600,7 @@ namespace sxnet
 					opt.mark = 0;
 				}
 				// In this header the mode token is CLN, and no direction token is sent.
-				cre[cnt++] = string.Format(";GXDMY;DIMLIN;CLN;OPT;{0}",
+				cre[cnt++] = string.Format(CultureInfo.InvariantCulture, ";GXDMY;DIMLIN;CLN;OPT;{0}",
 					str_mark[opt.mark]);
 				if (opt.autoword)
 				{
@@ -623,20 +624,20 @@ namespace sxnet
 						SxSys.byteLeng(opt.opt_word) > SEGTYPE_OLD_ELPA) { throw SxException
 						.createException(SEGTYPE_DANG); }
 					cre[cnt++] = string.Format(
-						".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
+						CultureInfo.InvariantCulture, ".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
 				}
 				if (opt.upper_tolword.Length != 0
 					&& opt.down_tolword.Length != 0)
 				{
 					cre[cnt++] = string
-						.Format(".TOL  /{0}//{1} /",
+						.Format(CultureInfo.InvariantCulture, ".TOL  /{0}//{1} /",
 							opt.upper_tolword.Replace("/", "//").Replace("±",
 								"*"), opt.down_tolword
 								.Replace("/", "//").Replace("±", "*"));
 				}
 				else
 				{
-					cre[cnt++] = string.Format(".TOL  /{0}{1} /",
+					cre[cnt++] = string.Format(CultureInfo.InvariantCulture, ".TOL  /{0}{1} /",
 						opt.upper_tolword.Replace("/", "//").Replace("±", "*"),
 						opt.down_tolword.Replace("/", "//").Replace("±", "*"));
 				}
@@ -651,7 +652,7 @@ namespace sxnet
 						chk = ((SxEdge)obj).getMiddlePoint();
 						cre[cnt++] = string
 							.Format(
-								"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
+								CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
 								((SxEdge)obj).id, ((SxEdge)obj).prmno,
 								((SxEdge)obj).edgeno, ((SxEdge)obj).csgsol,
 								chk.x, chk.y, chk.z);
@@ -660,7 +661,7 @@ namespace sxnet
 					{
 						cre[cnt++] = string
 							.Format(
-								"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
+								CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
 								((SxEdge)obj).id, ((SxEdge)obj).prmno,
 								((SxEdge)obj).edgeno, ((SxEdge)obj).csgsol);
 					}
@@ -671,12 +672,12 @@ namespace sxnet
 					{
 						chk = ((SxEntSeg)obj).getMiddlePoint();
 						cre[cnt++] = string
-							.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
+							.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
 								((SxEntSeg)obj).id, chk.x, chk.y, chk.z);
 					}
 					catch (Exception)
 					{
-						cre[cnt++] = string.Format("@PICKID ID {0:D} IDEND",
+						cre[cnt++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND",
 							((SxEntSeg)obj).id);
 					}
 				}
@@ -688,10 +689,10 @@ namespace sxnet
 				// Both ends of the dimension line are sent after the element pick, start point
 				// first.
 				cre[cnt++] = string.Format(
-					"@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pnt1.x,
+					CultureInfo.InvariantCulture, "@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pnt1.x,
 					pnt1.y, pnt1.z);
 				cre[cnt++] = string.Format(
-					"@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pnt2.x,
+					CultureInfo.InvariantCulture, "@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pnt2.x,
 					pnt2.y, pnt2.z);
 				cre[cnt++] = ";@JVEND";
 				com.exec(cre, true);
@@ -804,7 +805,7 @@ namespace sxnet
 				{
 					opt.direction = 0;
 				}
-				cre[cnt++] = string.Format(";GXDMY;DIMLIN;CHA;CRT;OPT;{0};{1}",
+				cre[cnt++] = string.Format(CultureInfo.InvariantCulture, ";GXDMY;DIMLIN;CHA;CRT;OPT;{0};{1}",
 					str_dir[opt.direction], str_mark[opt.mark]);
 				// steptype selects DBL when true and SNG when false. autocorrect switches ACO on
 				// or off.
@@ -830,20 +831,20 @@ namespace sxnet
 						SxSys.byteLeng(opt.opt_word) > SEGTYPE_OLD_ELPA) { throw SxException
 						.createException(SEGTYPE_DANG); }
 					cre[cnt++] = string.Format(
-						".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
+						CultureInfo.InvariantCulture, ".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
 				}
 				if (opt.upper_tolword.Length != 0
 					&& opt.down_tolword.Length != 0)
 				{
 					cre[cnt++] = string
-						.Format(".TOL  /{0}//{1} /",
+						.Format(CultureInfo.InvariantCulture, ".TOL  /{0}//{1} /",
 							opt.upper_tolword.Replace("/", "//").Replace("±",
 								"*"), opt.down_tolword
 								.Replace("/", "//").Replace("±", "*"));
 				}
 				else
 				{
-					cre[cnt++] = string.Format(".TOL  /{0}{1} /",
+					cre[cnt++] = string.Format(CultureInfo.InvariantCulture, ".TOL  /{0}{1} /",
 						opt.upper_tolword.Replace("/", "//").Replace("±", "*"),
 						opt.down_tolword.Replace("/", "//").Replace("±", "*"));
 				}
@@ -857,7 +858,7 @@ namespace sxnet
 						break;
 					}
 					cre[cnt++] = string.Format(
-						"@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pntlist[i].x,
+						CultureInfo.InvariantCulture, "@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pntlist[i].x,
 						pntlist[i].y, pntlist[i].z);
 					ptcnt++;
 				}
@@ -881,7 +882,7 @@ namespace sxnet
 						chk = ((SxEdge)obj).getMiddlePoint();
 						cre[cnt++] = string
 							.Format(
-								"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
+								CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
 								((SxEdge)obj).id, ((SxEdge)obj).prmno,
 								((SxEdge)obj).edgeno, ((SxEdge)obj).csgsol,
 								chk.x, chk.y, chk.z);
@@ -890,7 +891,7 @@ namespace sxnet
 					{
 						cre[cnt++] = string
 							.Format(
-								"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
+								CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
 								((SxEdge)obj).id, ((SxEdge)obj).prmno,
 								((SxEdge)obj).edgeno, ((SxEdge)obj).csgsol);
 					}
@@ -901,12 +902,12 @@ namespace sxnet
 					{
 						chk = ((SxEntSeg)obj).getMiddlePoint();
 						cre[cnt++] = string
-							.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
+							.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
 								((SxEntSeg)obj).id, chk.x, chk.y, chk.z);
 					}
 					catch (Exception)
 					{
-						cre[cnt++] = string.Format("@PICKID ID {0:D} IDEND",
+						cre[cnt++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND",
 							((SxEntSeg)obj).id);
 					}
 				}
@@ -916,7 +917,7 @@ namespace sxnet
 						.createException(3);
 				}
 				cre[cnt++] = string.Format(
-					"@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pnt.x,
+					CultureInfo.InvariantCulture, "@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pnt.x,
 					pnt.y, pnt.z);
 				cre[cnt++] = ";@JVEND";
 				com.exec(cre, true);
@@ -1031,7 +1032,7 @@ namespace sxnet
 				}
 				// The parallel mode sends only direction and mark in its header. steptype,
 				// autocorrect, autoword and follow_terminalmark are not sent.
-				cre[cnt++] = string.Format(";GXDMY;DIMLIN;PAR;OPT;{0};{1}",
+				cre[cnt++] = string.Format(CultureInfo.InvariantCulture, ";GXDMY;DIMLIN;PAR;OPT;{0};{1}",
 					str_dir[opt.direction], str_mark[opt.mark]);
 				if (opt.mark == 9)
 				{
@@ -1039,20 +1040,20 @@ namespace sxnet
 						SxSys.byteLeng(opt.opt_word) > SEGTYPE_OLD_ELPA) { throw SxException
 						.createException(SEGTYPE_DANG); }
 					cre[cnt++] = string.Format(
-						".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
+						CultureInfo.InvariantCulture, ".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
 				}
 				if (opt.upper_tolword.Length != 0
 					&& opt.down_tolword.Length != 0)
 				{
 					cre[cnt++] = string
-						.Format(".TOL  /{0}//{1} /",
+						.Format(CultureInfo.InvariantCulture, ".TOL  /{0}//{1} /",
 							opt.upper_tolword.Replace("/", "//").Replace("±",
 								"*"), opt.down_tolword
 								.Replace("/", "//").Replace("±", "*"));
 				}
 				else
 				{
-					cre[cnt++] = string.Format(".TOL  /{0}{1} /",
+					cre[cnt++] = string.Format(CultureInfo.InvariantCulture, ".TOL  /{0}{1} /",
 						opt.upper_tolword.Replace("/", "//").Replace("±", "*"),
 						opt.down_tolword.Replace("/", "//").Replace("±", "*"));
 				}
@@ -1063,7 +1064,7 @@ namespace sxnet
 						break;
 					}
 					cre[cnt++] = string.Format(
-						"@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pntlist[i].x,
+						CultureInfo.InvariantCulture, "@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pntlist[i].x,
 						pntlist[i].y, pntlist[i].z);
 					ptcnt++;
 				}
@@ -1082,7 +1083,7 @@ namespace sxnet
 						chk = ((SxEdge)obj).getMiddlePoint();
 						cre[cnt++] = string
 							.Format(
-								"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
+								CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
 								((SxEdge)obj).id, ((SxEdge)obj).prmno,
 								((SxEdge)obj).edgeno, ((SxEdge)obj).csgsol,
 								chk.x, chk.y, chk.z);
@@ -1091,7 +1092,7 @@ namespace sxnet
 					{
 						cre[cnt++] = string
 							.Format(
-								"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
+								CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
 								((SxEdge)obj).id, ((SxEdge)obj).prmno,
 								((SxEdge)obj).edgeno, ((SxEdge)obj).csgsol);
 					}
@@ -1102,12 +1103,12 @@ namespace sxnet
 					{
 						chk = ((SxEntSeg)obj).getMiddlePoint();
 						cre[cnt++] = string
-							.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
+							.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
 								((SxEntSeg)obj).id, chk.x, chk.y, chk.z);
 					}
 					catch (Exception)
 					{
-						cre[cnt++] = string.Format("@PICKID ID {0:D} IDEND",
+						cre[cnt++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND",
 							((SxEntSeg)obj).id);
 					}
 				}
@@ -1117,7 +1118,7 @@ namespace sxnet
 						.createException(3);
 				}
 				cre[cnt++] = string.Format(
-					"@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pnt.x,
+					CultureInfo.InvariantCulture, "@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pnt.x,
 					pnt.y, pnt.z);
 				cre[cnt++] = ";@JVEND";
 				com.exec(cre, true);
@@ -1232,7 +1233,7 @@ namespace sxnet
 					// Unlike the other builders, these headers do not start with ";GXDMY".
 					// Progressive dimensions take no direction option.
 					cre[cnt++] = string.Format(
-						";DIMLIN;SUP;CRT;OPT;SRDV;{0}", str_mark[opt.mark]);
+						CultureInfo.InvariantCulture, ";DIMLIN;SUP;CRT;OPT;SRDV;{0}", str_mark[opt.mark]);
 					if (opt.disp_zero)
 					{
 						cre[cnt++] = ";DZE";
@@ -1253,7 +1254,7 @@ namespace sxnet
 				else
 				{
 					cre[cnt++] = string.Format(
-						";DIMLIN;SUP;CRT;OPT;SSDV;{0}", str_mark[opt.mark]);
+						CultureInfo.InvariantCulture, ";DIMLIN;SUP;CRT;OPT;SSDV;{0}", str_mark[opt.mark]);
 				}
 				if (opt.mark == 9)
 				{
@@ -1261,20 +1262,20 @@ namespace sxnet
 						SxSys.byteLeng(opt.opt_word) > SEGTYPE_OLD_ELPA) { throw SxException
 						.createException(SEGTYPE_DANG); }
 					cre[cnt++] = string.Format(
-						".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
+						CultureInfo.InvariantCulture, ".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
 				}
 				if (opt.upper_tolword.Length != 0
 					&& opt.down_tolword.Length != 0)
 				{
 					cre[cnt++] = string
-						.Format(".TOL  /{0}//{1} /",
+						.Format(CultureInfo.InvariantCulture, ".TOL  /{0}//{1} /",
 							opt.upper_tolword.Replace("/", "//").Replace("±",
 								"*"), opt.down_tolword
 								.Replace("/", "//").Replace("±", "*"));
 				}
 				else
 				{
-					cre[cnt++] = string.Format(".TOL  /{0}{1} /",
+					cre[cnt++] = string.Format(CultureInfo.InvariantCulture, ".TOL  /{0}{1} /",
 						opt.upper_tolword.Replace("/", "//").Replace("±", "*"),
 						opt.down_tolword.Replace("/", "//").Replace("±", "*"));
 				}
@@ -1285,7 +1286,7 @@ namespace sxnet
 						break;
 					}
 					cre[cnt++] = string.Format(
-						"@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pntlist[i].x,
+						CultureInfo.InvariantCulture, "@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pntlist[i].x,
 						pntlist[i].y, pntlist[i].z);
 					ptcnt++;
 				}
@@ -1304,7 +1305,7 @@ namespace sxnet
 						chk = ((SxEdge)obj).getMiddlePoint();
 						cre[cnt++] = string
 							.Format(
-								"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
+								CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
 								((SxEdge)obj).id, ((SxEdge)obj).prmno,
 								((SxEdge)obj).edgeno, ((SxEdge)obj).csgsol,
 								chk.x, chk.y, chk.z);
@@ -1313,7 +1314,7 @@ namespace sxnet
 					{
 						cre[cnt++] = string
 							.Format(
-								"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
+								CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
 								((SxEdge)obj).id, ((SxEdge)obj).prmno,
 								((SxEdge)obj).edgeno, ((SxEdge)obj).csgsol);
 					}
@@ -1324,12 +1325,12 @@ namespace sxnet
 					{
 						chk = ((SxEntSeg)obj).getMiddlePoint();
 						cre[cnt++] = string
-							.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
+							.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
 								((SxEntSeg)obj).id, chk.x, chk.y, chk.z);
 					}
 					catch (Exception)
 					{
-						cre[cnt++] = string.Format("@PICKID ID {0:D} IDEND",
+						cre[cnt++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND",
 							((SxEntSeg)obj).id);
 					}
 				}
@@ -1339,7 +1340,7 @@ namespace sxnet
 						.createException(3);
 				}
 				cre[cnt++] = string.Format(
-					"@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pnt.x,
+					CultureInfo.InvariantCulture, "@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pnt.x,
 					pnt.y, pnt.z);
 				cre[cnt++] = ";@JVEND";
 				com.exec(cre, true);

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace sxnet
 {
@@ -104,7 +105,7 @@ namespace sxnet
 					}
 					// Slashes delimit values in the script, so each "/" in the text is doubled;
 					// for example "A/B" is sent as /A//B/.
-					arg[i] = string.Format(".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
+					arg[i] = string.Format(CultureInfo.InvariantCulture, ".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
 					i += 1;
 				}
 				// Tolerance words take three shapes. With both set, the result is /upper//lower/.
@@ -114,7 +115,7 @@ namespace sxnet
 				if ((opt.upper_tolword.Length > 0) && (opt.down_tolword.Length > 0))
 				{
 					// "±" is sent as "*", after slashes have been doubled.
-					arg[i] = string.Format(".TOL  /{0}//{1}/", opt.upper_tolword.Replace("/", "//").Replace("±", "*"), opt.down_tolword.Replace("/", "//").Replace("±", "*"));
+					arg[i] = string.Format(CultureInfo.InvariantCulture, ".TOL  /{0}//{1}/", opt.upper_tolword.Replace("/", "//").Replace("±", "*"), opt.down_tolword.Replace("/", "//").Replace("±", "*"));
 				}
 				else if ((opt.upper_tolword == "") && (opt.down_tolword == ""))
 				{
@@ -122,7 +123,7 @@ namespace sxnet
 				}
 				else
 				{
-					arg[i] = string.Format(".TOL  /{0}{1}/", opt.upper_tolword.Replace("/", "//").Replace("±", "*"), opt.down_tolword.Replace("/", "//").Replace("±", "*"));
+					arg[i] = string.Format(CultureInfo.InvariantCulture, ".TOL  /{0}{1}/", opt.upper_tolword.Replace("/", "//").Replace("±", "*"), opt.down_tolword.Replace("/", "//").Replace("±", "*"));
 				}
 				i += 1;
 				// The count word is limited to 8 bytes as measured by byteLeng; longer input
@@ -135,14 +136,14 @@ namespace sxnet
 				{
 					// Unlike the other builders, this one writes the count word even when it is
 					// empty, which gives "/ /" with a trailing space inside the slashes.
-					arg[i] = string.Format(".KOSU /{0} /", opt.str_num.Replace("/", "//"));
+					arg[i] = string.Format(CultureInfo.InvariantCulture, ".KOSU /{0} /", opt.str_num.Replace("/", "//"));
 					i += 1;
 				}
 				// The angle value is sent only when setangle is on, which matches the OPKA flag
 				// emitted above.
 				if (opt.setangle)
 				{
-					arg[i] = string.Format(".ANG /{0}/ ", opt.angle);
+					arg[i] = string.Format(CultureInfo.InvariantCulture, ".ANG /{0}/ ", opt.angle);
 					i += 1;
 				}
 				// ":" ends the option block; the entity pick and positions follow.
@@ -161,22 +162,22 @@ namespace sxnet
 							// The pick includes the middle point when it can be computed; if that
 							// fails, the pick is retried by ids alone, without a point.
 							pT_plus = ((SxEdge) obj).getMiddlePoint();
-							arg[i] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND", ((SxEdge) obj).id, ((SxEdge) obj).prmno, ((SxEdge) obj).edgeno, ((SxEdge) obj).csgsol, pT_plus.x, pT_plus.y, pT_plus.z);
+							arg[i] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND", ((SxEdge) obj).id, ((SxEdge) obj).prmno, ((SxEdge) obj).edgeno, ((SxEdge) obj).csgsol, pT_plus.x, pT_plus.y, pT_plus.z);
 						}
 						catch (Exception)
 						{
-							arg[i] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND", ((SxEdge) obj).id, ((SxEdge) obj).prmno, ((SxEdge) obj).edgeno, ((SxEdge) obj).csgsol);
+							arg[i] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND", ((SxEdge) obj).id, ((SxEdge) obj).prmno, ((SxEdge) obj).edgeno, ((SxEdge) obj).csgsol);
 						}
 						break;
 					case "sxnet.SxEntSeg":
 						try
 						{
 							pT_plus = ((SxEntSeg) obj).getMiddlePoint();
-							arg[i] = string.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", ((SxEntSeg) obj).id, pT_plus.x, pT_plus.y, pT_plus.z);
+							arg[i] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", ((SxEntSeg) obj).id, pT_plus.x, pT_plus.y, pT_plus.z);
 						}
 						catch (Exception)
 						{
-							arg[i] = string.Format("@PICKID ID {0:D} IDEND", ((SxEntSeg) obj).id);
+							arg[i] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND", ((SxEntSeg) obj).id);
 						}
 						break;
 					default:
@@ -186,7 +187,7 @@ namespace sxnet
 				i += 1;
 				// The trailing comma after the coordinates is part of the position syntax, and F8
 				// gives eight decimal places per coordinate.
-				arg[i] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
+				arg[i] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
 				i += 1;
 				arg[i] = ";@JVEND";
 				// The entity the host created last is returned; if the host yields some other kind
@@ -348,7 +349,7 @@ namespace sxnet
 					{
 						throw SxException.createException(SEGTYPE_DANG);
 					}
-					arg[i] = string.Format(".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
+					arg[i] = string.Format(CultureInfo.InvariantCulture, ".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
 					i += 1;
 				}
 
@@ -367,7 +368,7 @@ namespace sxnet
 				}
 				if ((opt.upper_tolword.Length > 0) && (opt.down_tolword.Length > 0))
 				{
-					arg[i] = string.Format(".TOL  /{0}//{1}/", opt.upper_tolword.Replace("/", "//").Replace("±", "*"), opt.down_tolword.Replace("/", "//").Replace("±", "*"));
+					arg[i] = string.Format(CultureInfo.InvariantCulture, ".TOL  /{0}//{1}/", opt.upper_tolword.Replace("/", "//").Replace("±", "*"), opt.down_tolword.Replace("/", "//").Replace("±", "*"));
 				}
 				else if ((opt.upper_tolword == "") && (opt.down_tolword == ""))
 				{
@@ -375,7 +376,7 @@ namespace sxnet
 				}
 				else
 				{
-					arg[i] = string.Format(".TOL  /{0}{1}/", opt.upper_tolword.Replace("/", "//").Replace("±", "*"), opt.down_tolword.Replace("/", "//").Replace("±", "*"));
+					arg[i] = string.Format(CultureInfo.InvariantCulture, ".TOL  /{0}{1}/", opt.upper_tolword.Replace("/", "//").Replace("±", "*"), opt.down_tolword.Replace("/", "//").Replace("±", "*"));
 				}
 				i += 1;
 				if (SxSys.byteLeng(opt.str_num) > 8)
@@ -385,7 +386,7 @@ namespace sxnet
 				// An empty count word is sent as "/ /" so that the count slot is always present.
 				if (opt.str_num != "")
 				{
-					arg[i] = string.Format(".KOSU /{0}/", opt.str_num.Replace("/", "//"));
+					arg[i] = string.Format(CultureInfo.InvariantCulture, ".KOSU /{0}/", opt.str_num.Replace("/", "//"));
 					i += 1;
 				}
 				else
@@ -395,7 +396,7 @@ namespace sxnet
 				}
 				if (opt.setangle)
 				{
-					arg[i] = string.Format(".ANG /{0}/ ", opt.angle);
+					arg[i] = string.Format(CultureInfo.InvariantCulture, ".ANG /{0}/ ", opt.angle);
 					i += 1;
 				}
 				arg[i] = ":";
@@ -408,22 +409,22 @@ namespace sxnet
 						try
 						{
 							pT_plus = ((SxEdge) obj).getMiddlePoint();
-							arg[i] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND", ((SxEdge) obj).id, ((SxEdge) obj).prmno, ((SxEdge) obj).edgeno, ((SxEdge) obj).csgsol, pT_plus.x, pT_plus.y, pT_plus.z);
+							arg[i] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND", ((SxEdge) obj).id, ((SxEdge) obj).prmno, ((SxEdge) obj).edgeno, ((SxEdge) obj).csgsol, pT_plus.x, pT_plus.y, pT_plus.z);
 						}
 						catch (Exception)
 						{
-							arg[i] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND", ((SxEdge) obj).id, ((SxEdge) obj).prmno, ((SxEdge) obj).edgeno, ((SxEdge) obj).csgsol);
+							arg[i] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND", ((SxEdge) obj).id, ((SxEdge) obj).prmno, ((SxEdge) obj).edgeno, ((SxEdge) obj).csgsol);
 						}
 						break;
 					case "sxnet.SxEntSeg":
 						try
 						{
 							pT_plus = ((SxEntSeg) obj).getMiddlePoint();
-							arg[i] = string.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", ((SxEntSeg) obj).id, pT_plus.x, pT_plus.y, pT_plus.z);
+							arg[i] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", ((SxEntSeg) obj).id, pT_plus.x, pT_plus.y, pT_plus.z);
 						}
 						catch (Exception)
 						{
-							arg[i] = string.Format("@PICKID ID {0:D} IDEND", ((SxEntSeg) obj).id);
+							arg[i] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND", ((SxEntSeg) obj).id);
 						}
 						break;
 					default:
@@ -433,9 +434,9 @@ namespace sxnet
 				i += 1;
 				// The order matters: the value position comes first, then the direction reference
 				// point.
-				arg[i] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
+				arg[i] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
 				i += 1;
-				arg[i] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pt_ref.x, pt_ref.y, pt_ref.z);
+				arg[i] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pt_ref.x, pt_ref.y, pt_ref.z);
 				i += 1;
 				arg[i] = ";@JVEND";
 				sxcom.exec(arg, true);
@@ -510,7 +511,7 @@ namespace sxnet
 						{
 							throw SxException.createException(SEGTYPE_DANG);
 						}
-						arg[i] = string.Format(".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
+						arg[i] = string.Format(CultureInfo.InvariantCulture, ".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
 						break;
 					case 1: // '板厚記号
 						switch (opt.mark2)
@@ -533,7 +534,7 @@ namespace sxnet
 				i += 1;
 				if ((opt.upper_tolword.Length > 0) && (opt.down_tolword.Length > 0))
 				{
-					arg[i] = string.Format(".TOL  /{0}//{1}/", opt.upper_tolword.Replace("/", "//").Replace("±", "*"), opt.down_tolword.Replace("/", "//").Replace("±", "*"));
+					arg[i] = string.Format(CultureInfo.InvariantCulture, ".TOL  /{0}//{1}/", opt.upper_tolword.Replace("/", "//").Replace("±", "*"), opt.down_tolword.Replace("/", "//").Replace("±", "*"));
 				}
 				else if ((opt.upper_tolword == "") && (opt.down_tolword == ""))
 				{
@@ -541,7 +542,7 @@ namespace sxnet
 				}
 				else
 				{
-					arg[i] = string.Format(".TOL  /{0}{1}/", opt.upper_tolword.Replace("/", "//").Replace("±", "*"), opt.down_tolword.Replace("/", "//").Replace("±", "*"));
+					arg[i] = string.Format(CultureInfo.InvariantCulture, ".TOL  /{0}{1}/", opt.upper_tolword.Replace("/", "//").Replace("±", "*"), opt.down_tolword.Replace("/", "//").Replace("±", "*"));
 				}
 				i += 1;
 				if (SxSys.byteLeng(opt.str_num) > 8)
@@ -550,7 +551,7 @@ namespace sxnet
 				}
 				if (opt.str_num != "")
 				{
-					arg[i] = string.Format(".KOSU /{0}/", opt.str_num.Replace("/", "//"));
+					arg[i] = string.Format(CultureInfo.InvariantCulture, ".KOSU /{0}/", opt.str_num.Replace("/", "//"));
 					i += 1;
 				}
 				else
@@ -568,22 +569,22 @@ namespace sxnet
 						try
 						{
 							pT_plus = ((SxEdge) obj).getMiddlePoint();
-							arg[i] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND", ((SxEdge) obj).id, ((SxEdge) obj).prmno, ((SxEdge) obj).edgeno, ((SxEdge) obj).csgsol, pT_plus.x, pT_plus.y, pT_plus.z);
+							arg[i] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND", ((SxEdge) obj).id, ((SxEdge) obj).prmno, ((SxEdge) obj).edgeno, ((SxEdge) obj).csgsol, pT_plus.x, pT_plus.y, pT_plus.z);
 						}
 						catch (Exception)
 						{
-							arg[i] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND", ((SxEdge) obj).id, ((SxEdge) obj).prmno, ((SxEdge) obj).edgeno, ((SxEdge) obj).csgsol);
+							arg[i] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND", ((SxEdge) obj).id, ((SxEdge) obj).prmno, ((SxEdge) obj).edgeno, ((SxEdge) obj).csgsol);
 						}
 						break;
 					case "sxnet.SxEntSeg":
 						try
 						{
 							pT_plus = ((SxEntSeg) obj).getMiddlePoint();
-							arg[i] = string.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", ((SxEntSeg) obj).id, pT_plus.x, pT_plus.y, pT_plus.z);
+							arg[i] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", ((SxEntSeg) obj).id, pT_plus.x, pT_plus.y, pT_plus.z);
 						}
 						catch (Exception)
 						{
-							arg[i] = string.Format("@PICKID ID {0:D} IDEND", ((SxEntSeg) obj).id);
+							arg[i] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND", ((SxEntSeg) obj).id);
 						}
 						break;
 					default:
@@ -591,7 +592,7 @@ namespace sxnet
 
 				}
 				i += 1;
-				arg[i] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
+				arg[i] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
 				i += 1;
 				arg[i] = ";@JVEND";
 				sxcom.exec(arg, true);
@@ -687,7 +688,7 @@ namespace sxnet
 				{
 					opt.direction = 0;
 				}
-				arg[i] = string.Format(";DIMARC;DIA;DPP;OPT;{0}", strdir[opt.direction]);
+				arg[i] = string.Format(CultureInfo.InvariantCulture, ";DIMARC;DIA;DPP;OPT;{0}", strdir[opt.direction]);
 				switch (opt.mark1)
 				{
 					case 0: // '付加記号
@@ -744,12 +745,12 @@ namespace sxnet
 					{
 						throw SxException.createException(SEGTYPE_DANG);
 					}
-					arg[i] = string.Format(".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
+					arg[i] = string.Format(CultureInfo.InvariantCulture, ".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
 					i += 1;
 				}
 				if ((opt.upper_tolword.Length > 0) && (opt.down_tolword.Length > 0))
 				{
-					arg[i] = string.Format(".TOL  /{0}//{1}/", opt.upper_tolword.Replace("/", "//").Replace("±", "*"), opt.down_tolword.Replace("/", "//").Replace("±", "*"));
+					arg[i] = string.Format(CultureInfo.InvariantCulture, ".TOL  /{0}//{1}/", opt.upper_tolword.Replace("/", "//").Replace("±", "*"), opt.down_tolword.Replace("/", "//").Replace("±", "*"));
 				}
 				else if ((opt.upper_tolword == "") && (opt.down_tolword == ""))
 				{
@@ -757,18 +758,18 @@ namespace sxnet
 				}
 				else
 				{
-					arg[i] = string.Format(".TOL  /{0}{1}/", opt.upper_tolword.Replace("/", "//").Replace("±", "*"), opt.down_tolword.Replace("/", "//").Replace("±", "*"));
+					arg[i] = string.Format(CultureInfo.InvariantCulture, ".TOL  /{0}{1}/", opt.upper_tolword.Replace("/", "//").Replace("±", "*"), opt.down_tolword.Replace("/", "//").Replace("±", "*"));
 				}
 				i += 1;
 				// The two measured points come first. "@GO" ends that input before the value
 				// position is given.
-				arg[i] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt1.x, pnt1.y, pnt1.z);
+				arg[i] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt1.x, pnt1.y, pnt1.z);
 				i += 1;
-				arg[i] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt2.x, pnt2.y, pnt2.z);
+				arg[i] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt2.x, pnt2.y, pnt2.z);
 				i += 1;
-				arg[i] = string.Format("@GO", new object[]{});
+				arg[i] = string.Format(CultureInfo.InvariantCulture, "@GO", new object[]{});
 				i += 1;
-				arg[i] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt3.x, pnt3.y, pnt3.z);
+				arg[i] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt3.x, pnt3.y, pnt3.z);
 				i += 1;
 				arg[i] = ";@JVEND";
 				sxcom.exec(arg, true);
@@ -937,12 +938,12 @@ namespace sxnet
 					{
 						throw SxException.createException(SEGTYPE_DANG);
 					}
-					arg[i] = string.Format(".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
+					arg[i] = string.Format(CultureInfo.InvariantCulture, ".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
 					i += 1;
 				}
 				if ((opt.upper_tolword.Length > 0) && (opt.down_tolword.Length > 0))
 				{
-					arg[i] = string.Format(".TOL  /{0}//{1}/", opt.upper_tolword.Replace("/", "//").Replace("±", "*"), opt.down_tolword.Replace("/", "//").Replace("±", "*"));
+					arg[i] = string.Format(CultureInfo.InvariantCulture, ".TOL  /{0}//{1}/", opt.upper_tolword.Replace("/", "//").Replace("±", "*"), opt.down_tolword.Replace("/", "//").Replace("±", "*"));
 				}
 				else if ((opt.upper_tolword == "") && (opt.down_tolword == ""))
 				{
@@ -950,7 +951,7 @@ namespace sxnet
 				}
 				else
 				{
-					arg[i] = string.Format(".TOL  /{0}{1}/", opt.upper_tolword.Replace("/", "//").Replace("±", "*"), opt.down_tolword.Replace("/", "//").Replace("±", "*"));
+					arg[i] = string.Format(CultureInfo.InvariantCulture, ".TOL  /{0}{1}/", opt.upper_tolword.Replace("/", "//").Replace("±", "*"), opt.down_tolword.Replace("/", "//").Replace("±", "*"));
 				}
 				i += 1;
 				arg[i] = ":";
@@ -963,22 +964,22 @@ namespace sxnet
 						try
 						{
 							pT_plus = ((SxEdge) obj).getMiddlePoint();
-							arg[i] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND", ((SxEdge) obj).id, ((SxEdge) obj).prmno, ((SxEdge) obj).edgeno, ((SxEdge) obj).csgsol, pT_plus.x, pT_plus.y, pT_plus.z);
+							arg[i] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND", ((SxEdge) obj).id, ((SxEdge) obj).prmno, ((SxEdge) obj).edgeno, ((SxEdge) obj).csgsol, pT_plus.x, pT_plus.y, pT_plus.z);
 						}
 						catch (Exception)
 						{
-							arg[i] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND", ((SxEdge) obj).id, ((SxEdge) obj).prmno, ((SxEdge) obj).edgeno, ((SxEdge) obj).csgsol);
+							arg[i] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND", ((SxEdge) obj).id, ((SxEdge) obj).prmno, ((SxEdge) obj).edgeno, ((SxEdge) obj).csgsol);
 						}
 						break;
 					case "sxnet.SxEntSeg":
 						try
 						{
 							pT_plus = ((SxEntSeg) obj).getMiddlePoint();
-							arg[i] = string.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", ((SxEntSeg) obj).id, pT_plus.x, pT_plus.y, pT_plus.z);
+							arg[i] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", ((SxEntSeg) obj).id, pT_plus.x, pT_plus.y, pT_plus.z);
 						}
 						catch (Exception)
 						{
-							arg[i] = string.Format("@PICKID ID {0:D} IDEND", ((SxEntSeg) obj).id);
+							arg[i] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND", ((SxEntSeg) obj).id);
 						}
 						break;
 					default:
@@ -986,9 +987,9 @@ namespace sxnet
 
 				}
 				i += 1;
-				arg[i] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt1.x, pnt1.y, pnt1.z);
+				arg[i] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt1.x, pnt1.y, pnt1.z);
 				i += 1;
-				arg[i] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt2.x, pnt2.y, pnt2.z);
+				arg[i] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt2.x, pnt2.y, pnt2.z);
 				i += 1;
 				arg[i] = ";@JVEND";
 				sxcom.exec(arg, true);
@@ -1181,7 +1182,7 @@ namespace sxnet
 						{
 							throw SxException.createException(SEGTYPE_DANG);
 						}
-						arg[i] = string.Format(".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
+						arg[i] = string.Format(CultureInfo.InvariantCulture, ".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
 						i += 1;
 						break;
 					case 3: // 標準記号
@@ -1208,7 +1209,7 @@ namespace sxnet
 				}
 				if ((opt.upper_tolword.Length > 0) && (opt.down_tolword.Length > 0))
 				{
-					arg[i] = string.Format(".TOL  /{0}//{1}/", opt.upper_tolword.Replace("/", "//").Replace("±", "*"), opt.down_tolword.Replace("/", "//").Replace("±", "*"));
+					arg[i] = string.Format(CultureInfo.InvariantCulture, ".TOL  /{0}//{1}/", opt.upper_tolword.Replace("/", "//").Replace("±", "*"), opt.down_tolword.Replace("/", "//").Replace("±", "*"));
 				}
 				else if ((opt.upper_tolword == "") && (opt.down_tolword == ""))
 				{
@@ -1216,7 +1217,7 @@ namespace sxnet
 				}
 				else
 				{
-					arg[i] = string.Format(".TOL  /{0}{1}/", opt.upper_tolword.Replace("/", "//").Replace("±", "*"), opt.down_tolword.Replace("/", "//").Replace("±", "*"));
+					arg[i] = string.Format(CultureInfo.InvariantCulture, ".TOL  /{0}{1}/", opt.upper_tolword.Replace("/", "//").Replace("±", "*"), opt.down_tolword.Replace("/", "//").Replace("±", "*"));
 				}
 				i += 1;
 				if (SxSys.byteLeng(opt.str_num) > 8)
@@ -1225,7 +1226,7 @@ namespace sxnet
 				}
 				if (opt.str_num != "")
 				{
-					arg[i] = string.Format(".KOSU /{0}/", opt.str_num.Replace("/", "//"));
+					arg[i] = string.Format(CultureInfo.InvariantCulture, ".KOSU /{0}/", opt.str_num.Replace("/", "//"));
 					i += 1;
 				}
 				else
@@ -1246,27 +1247,27 @@ namespace sxnet
 							// advances between them, and the shared increment after the switch
 							// moves past the second.
 							pT_plus = ((SxEdge) obj).getMiddlePoint();
-							arg[i] = string.Format("@PICKID ID {0:D} MID {1:D} P {2:F8} {3:F8} {4:F8}", ((SxEdge) obj).id, ((SxEdge) obj).csgsol, pT_plus.x, pT_plus.y, pT_plus.z);
+							arg[i] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} MID {1:D} P {2:F8} {3:F8} {4:F8}", ((SxEdge) obj).id, ((SxEdge) obj).csgsol, pT_plus.x, pT_plus.y, pT_plus.z);
 							i += 1;
-							arg[i] = string.Format(" PNO {0:D} ENO {1:D} IDEND", ((SxEdge) obj).prmno, ((SxEdge) obj).edgeno);
+							arg[i] = string.Format(CultureInfo.InvariantCulture, " PNO {0:D} ENO {1:D} IDEND", ((SxEdge) obj).prmno, ((SxEdge) obj).edgeno);
 						}
 						catch (Exception)
 						{
 							// If getMiddlePoint or the format throws after i has advanced, the
 							// one-line fallback lands in the second slot, and the first keeps the
 							// partial pick line.
-							arg[i] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND", ((SxEdge) obj).id, ((SxEdge) obj).prmno, ((SxEdge) obj).edgeno, ((SxEdge) obj).csgsol);
+							arg[i] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND", ((SxEdge) obj).id, ((SxEdge) obj).prmno, ((SxEdge) obj).edgeno, ((SxEdge) obj).csgsol);
 						}
 						break;
 					case "sxnet.SxEntSeg":
 						try
 						{
 							pT_plus = ((SxEntSeg) obj).getMiddlePoint();
-							arg[i] = string.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", ((SxEntSeg) obj).id, pT_plus.x, pT_plus.y, pT_plus.z);
+							arg[i] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", ((SxEntSeg) obj).id, pT_plus.x, pT_plus.y, pT_plus.z);
 						}
 						catch (Exception)
 						{
-							arg[i] = string.Format("@PICKID ID {0:D} IDEND", ((SxEntSeg) obj).id);
+							arg[i] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND", ((SxEntSeg) obj).id);
 						}
 						break;
 					default:
@@ -1274,7 +1275,7 @@ namespace sxnet
 
 				}
 				i += 1;
-				arg[i] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
+				arg[i] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
 				i += 1;
 				arg[i] = ";@JVEND";
 				sxcom.exec(arg, true);

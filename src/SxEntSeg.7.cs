@@ -15,6 +15,7 @@
 */
 
 using System;
+using System.Globalization;
 
 namespace sxnet
 {
@@ -139,12 +140,12 @@ namespace sxnet
                     }
                     // Slashes delimit the value in this command, so each "/" in the text is
                     // doubled to keep it literal.
-                    str[i++] = String.Format(".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
+                    str[i++] = String.Format(CultureInfo.InvariantCulture, ".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
                 }
 
                 if (opt.upper_tolword.Length != 0 && opt.down_tolword.Length != 0)
                 {
-                    str[i++] = String.Format(".TOL  /{0}//{1}/",
+                    str[i++] = String.Format(CultureInfo.InvariantCulture, ".TOL  /{0}//{1}/",
                     opt.upper_tolword.Replace("/", "//").Replace("±", "*"),
                     opt.down_tolword.Replace("/", "//").Replace("±", "*"));
                 }
@@ -154,7 +155,7 @@ namespace sxnet
                 }
                 else
                 {
-                    str[i++] = String.Format(".TOL  /{0}{1}/",
+                    str[i++] = String.Format(CultureInfo.InvariantCulture, ".TOL  /{0}{1}/",
                         opt.upper_tolword.Replace("/", "//").Replace("±", "*"),
                         opt.down_tolword.Replace("/", "//").Replace("±", "*"));
                 }
@@ -167,7 +168,7 @@ namespace sxnet
                 }
                 if (opt.str_num != "")
                 {
-                    str[i++] = String.Format(".KOSU /{0}/", opt.str_num.Replace("/", "//"));
+                    str[i++] = String.Format(CultureInfo.InvariantCulture, ".KOSU /{0}/", opt.str_num.Replace("/", "//"));
                 }
                 else
                 {
@@ -177,7 +178,7 @@ namespace sxnet
 
                 if (opt.setangle)
                 {
-                    str[i++] = String.Format(".ANG /{0}/ ", opt.angle);
+                    str[i++] = String.Format(CultureInfo.InvariantCulture, ".ANG /{0}/ ", opt.angle);
                 }
 
 
@@ -200,7 +201,7 @@ namespace sxnet
                         try
                         {
                             pos_mid = ((SxEdge)obj).getMiddlePoint();
-                            str[i++] = String.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
+                            str[i++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
                                     ((SxEdge)obj).id,
                                     ((SxEdge)obj).prmno,
                                     ((SxEdge)obj).edgeno,
@@ -211,7 +212,7 @@ namespace sxnet
                         }
                         catch (Exception)
                         {
-                            str[i++] = String.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
+                            str[i++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
                                     ((SxEdge)obj).id,
                                     ((SxEdge)obj).prmno,
                                     ((SxEdge)obj).edgeno,
@@ -225,7 +226,7 @@ namespace sxnet
                         try
                         {
                             pos_mid = ((SxEntSeg)obj).getMiddlePoint();
-                            str[i++] = String.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
+                            str[i++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
                                     ((SxEntSeg)obj).id,
                                     pos_mid.x,
                                     pos_mid.y,
@@ -233,7 +234,7 @@ namespace sxnet
                         }
                         catch (Exception)
                         {
-                            str[i++] = String.Format("@PICKID ID {0:D} IDEND",
+                            str[i++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND",
                                     ((SxEntSeg)obj).id);
                         }
                         break;
@@ -244,8 +245,8 @@ namespace sxnet
 
                 // The first hit is the dimension position and the second is the offset point
                 // computed above; swapping them changes which way the leader is drawn.
-                str[i++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
-                str[i++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", d01.x, d01.y, d01.z);
+                str[i++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
+                str[i++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", d01.x, d01.y, d01.z);
                 
                 // ";@JVEND" closes the sequence. At most 12 entries are filled here, which stays
                 // inside the 20-entry array; the rest were blanked by clear_str.
@@ -386,7 +387,7 @@ namespace sxnet
                         {
                             throw SxException.createException(26);
                         }
-                        str[i++] = String.Format(".KIGO     /{0}/",
+                        str[i++] = String.Format(CultureInfo.InvariantCulture, ".KIGO     /{0}/",
                                 opt.opt_word.Replace("/", "//"));
 
                         break;
@@ -411,7 +412,7 @@ namespace sxnet
 
                 if (opt.upper_tolword.Length != 0 && opt.down_tolword.Length != 0)
                 {
-                    str[i++] = String.Format(".TOL  /{0}//{1}/",
+                    str[i++] = String.Format(CultureInfo.InvariantCulture, ".TOL  /{0}//{1}/",
                     opt.upper_tolword.Replace("/", "//").Replace("±", "*"),
                     opt.down_tolword.Replace("/", "//").Replace("±", "*"));
                 }
@@ -421,7 +422,7 @@ namespace sxnet
                 }
                 else
                 {
-                    str[i++] = String.Format(".TOL  /{0}{1}/",
+                    str[i++] = String.Format(CultureInfo.InvariantCulture, ".TOL  /{0}{1}/",
                         opt.upper_tolword.Replace("/", "//").Replace("±", "*"),
                         opt.down_tolword.Replace("/", "//").Replace("±", "*"));
                 }
@@ -432,7 +433,7 @@ namespace sxnet
                 }
                 if (opt.str_num != "")
                 {
-                    str[i++] = String.Format(".KOSU /{0}/", opt.str_num.Replace("/", "//"));
+                    str[i++] = String.Format(CultureInfo.InvariantCulture, ".KOSU /{0}/", opt.str_num.Replace("/", "//"));
                 }
                 else
                 {
@@ -449,7 +450,7 @@ namespace sxnet
                         try
                         {
                             d01 = ((SxEdge)obj).getMiddlePoint();
-                            str[i++] = String.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
+                            str[i++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
                                     ((SxEdge)obj).id,
                                     ((SxEdge)obj).prmno,
                                     ((SxEdge)obj).edgeno,
@@ -463,7 +464,7 @@ namespace sxnet
                             // The edge pick falls back to the form without coordinates when the
                             // middle point fails. The break leaves the switch just as the one
                             // below does.
-                            str[i++] = String.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
+                            str[i++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
                                     ((SxEdge)obj).id,
                                     ((SxEdge)obj).prmno,
                                     ((SxEdge)obj).edgeno,
@@ -477,7 +478,7 @@ namespace sxnet
                         try
                         {
                             d01 = ((SxEntSeg)obj).getMiddlePoint();
-                            str[i++] = String.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
+                            str[i++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
                                     ((SxEntSeg)obj).id,
                                     d01.x,
                                     d01.y,
@@ -485,7 +486,7 @@ namespace sxnet
                         }
                         catch (Exception)
                         {
-                            str[i++] = String.Format("@PICKID ID {0:D} IDEND",
+                            str[i++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND",
                                     ((SxEntSeg)obj).id);
                         }
                         break;
@@ -495,7 +496,7 @@ namespace sxnet
                 }
 
                 // Only one hit point, the placement position, is sent in this mode.
-                str[i++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
+                str[i++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
                 
                 str[i++] = ";@JVEND";
 
@@ -680,12 +681,12 @@ namespace sxnet
                     {
                         throw SxException.createException(26);
                     }
-                    str[i++] = String.Format(".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
+                    str[i++] = String.Format(CultureInfo.InvariantCulture, ".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
                 }
 
                 if (opt.upper_tolword.Length != 0 && opt.down_tolword.Length != 0)
                 {
-                    str[i++] = String.Format(".TOL  /{0}//{1}/",
+                    str[i++] = String.Format(CultureInfo.InvariantCulture, ".TOL  /{0}//{1}/",
                     opt.upper_tolword.Replace("/", "//").Replace("±", "*"),
                     opt.down_tolword.Replace("/", "//").Replace("±", "*"));
                 }
@@ -695,7 +696,7 @@ namespace sxnet
                 }
                 else
                 {
-                    str[i++] = String.Format(".TOL  /{0}{1}/",
+                    str[i++] = String.Format(CultureInfo.InvariantCulture, ".TOL  /{0}{1}/",
                         opt.upper_tolword.Replace("/", "//").Replace("±", "*"),
                         opt.down_tolword.Replace("/", "//").Replace("±", "*"));
                 }
@@ -706,7 +707,7 @@ namespace sxnet
                 }
                 if (opt.str_num != "")
                 {
-                    str[i++] = String.Format(".KOSU /{0}/", opt.str_num.Replace("/", "//"));
+                    str[i++] = String.Format(CultureInfo.InvariantCulture, ".KOSU /{0}/", opt.str_num.Replace("/", "//"));
                 }
                 else
                 {
@@ -716,7 +717,7 @@ namespace sxnet
 
                 if (opt.setangle)
                 {
-                    str[i++] = String.Format(".ANG /{0}/ ", opt.angle);
+                    str[i++] = String.Format(CultureInfo.InvariantCulture, ".ANG /{0}/ ", opt.angle);
                 }
 
 
@@ -729,7 +730,7 @@ namespace sxnet
                         try
                         {
                             pos_mid = ((SxEdge)obj).getMiddlePoint();
-                            str[i++] = String.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
+                            str[i++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
                                     ((SxEdge)obj).id,
                                     ((SxEdge)obj).prmno,
                                     ((SxEdge)obj).edgeno,
@@ -740,7 +741,7 @@ namespace sxnet
                         }
                         catch (Exception)
                         {
-                            str[i++] = String.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
+                            str[i++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
                                     ((SxEdge)obj).id,
                                     ((SxEdge)obj).prmno,
                                     ((SxEdge)obj).edgeno,
@@ -752,7 +753,7 @@ namespace sxnet
                         try
                         {
                             pos_mid = ((SxEntSeg)obj).getMiddlePoint();
-                            str[i++] = String.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
+                            str[i++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
                                     ((SxEntSeg)obj).id,
                                     pos_mid.x,
                                     pos_mid.y,
@@ -760,7 +761,7 @@ namespace sxnet
                         }
                         catch (Exception)
                         {
-                            str[i++] = String.Format("@PICKID ID {0:D} IDEND",
+                            str[i++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND",
                                     ((SxEntSeg)obj).id);
                         }
                         break;
@@ -769,10 +770,10 @@ namespace sxnet
                         throw SxException.createException(3);
                 }
 
-                str[i++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
+                str[i++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
                 // The second hit is the offset point, which sets the arrow direction for this
                 // compact form.
-                str[i++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", d01.x, d01.y, d01.z);
+                str[i++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", d01.x, d01.y, d01.z);
 
                 str[i++] = ";@JVEND";
 
@@ -922,19 +923,19 @@ namespace sxnet
                         throw SxException.createException(26);
                     }
 
-                    str[i++] = String.Format(".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
+                    str[i++] = String.Format(CultureInfo.InvariantCulture, ".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
                 }
 
 
                 if (opt.upper_tolword.Length != 0 && opt.down_tolword.Length != 0) {
-                    str[i++] = String.Format(".TOL  /{0}//{1}/",
+                    str[i++] = String.Format(CultureInfo.InvariantCulture, ".TOL  /{0}//{1}/",
                     opt.upper_tolword.Replace("/", "//").Replace("±", "*"),
                     opt.down_tolword.Replace("/", "//").Replace("±", "*"));
                 } else if (opt.upper_tolword == "" && opt.down_tolword == "") {
                     str[i++] = ".TOL  / /";
 
                 } else {
-                    str[i++] = String.Format(".TOL"
+                    str[i++] = String.Format(CultureInfo.InvariantCulture, ".TOL"
                         + "  /{0}{1}/",
                         opt.upper_tolword.Replace("/", "//").Replace("±", "*"),
                         opt.down_tolword.Replace("/", "//").Replace("±", "*"));
@@ -946,14 +947,14 @@ namespace sxnet
 
 
                 if (opt.str_num != "") {
-                    str[i++] = String.Format(".KOSU /{0}/", opt.str_num.Replace("/", "//"));
+                    str[i++] = String.Format(CultureInfo.InvariantCulture, ".KOSU /{0}/", opt.str_num.Replace("/", "//"));
                 } else {
                     str[i++] = ".KOSU / /";
                 }
 
 
                 if (opt.setangle) {
-                    str[i++] = String.Format(".ANG /{0}/ ", opt.angle);
+                    str[i++] = String.Format(CultureInfo.InvariantCulture, ".ANG /{0}/ ", opt.angle);
                 }
 
                 str[i++] = ":";
@@ -963,7 +964,7 @@ namespace sxnet
                     case "sxnet.SxEdge":
                         try {
                             d01 = ((SxEdge)obj).getMiddlePoint();
-                            str[i++] = String.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
+                            str[i++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
                                     ((SxEdge)obj).id,
                                     ((SxEdge)obj).prmno,
                                     ((SxEdge)obj).edgeno,
@@ -973,7 +974,7 @@ namespace sxnet
                                     d01.z);
                         }
                         catch (Exception) {
-                            str[i++] = String.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
+                            str[i++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
                                     ((SxEdge)obj).id,
                                     ((SxEdge)obj).prmno,
                                     ((SxEdge)obj).edgeno,
@@ -983,14 +984,14 @@ namespace sxnet
                     case "sxnet.SxEntSeg":
                         try {
                             d01 = ((SxEntSeg)obj).getMiddlePoint();
-                            str[i++] = String.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
+                            str[i++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
                                     ((SxEntSeg)obj).id,
                                     d01.x,
                                     d01.y,
                                     d01.z);
                         }
                         catch (Exception) {
-                            str[i++] = String.Format("@PICKID ID {0:D} IDEND",
+                            str[i++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND",
                                     ((SxEntSeg)obj).id);
                         }
                         break;
@@ -1000,7 +1001,7 @@ namespace sxnet
                 }
 
                 // A single hit point; no offset point is computed in this mode.
-                str[i++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
+                str[i++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
 
                 str[i++] = ";@JVEND";
 
@@ -1146,18 +1147,18 @@ namespace sxnet
                     if (SxSys.byteLeng(opt.opt_word) < 1 || SxSys.byteLeng(opt.opt_word) > SEGTYPE_OLD_ELPA) {
                         throw SxException.createException(26);
                     }
-                    str[i++] = String.Format(".KIGO     /{0}/",
+                    str[i++] = String.Format(CultureInfo.InvariantCulture, ".KIGO     /{0}/",
                             opt.opt_word.Replace("/", "//"));
                 }
 
                 if (opt.upper_tolword.Length != 0 && opt.down_tolword.Length != 0) {
-                    str[i++] = String.Format(".TOL  /{0}//{1}/",
+                    str[i++] = String.Format(CultureInfo.InvariantCulture, ".TOL  /{0}//{1}/",
                     opt.upper_tolword.Replace("/", "//").Replace("±", "*"),
                     opt.down_tolword.Replace("/", "//").Replace("±", "*"));
                 } else if (opt.upper_tolword == "" && opt.down_tolword == "") {
                     str[i++] = ".TOL  / /";
                 } else {
-                    str[i++] = String.Format(".TOL  /{0}{1}/",
+                    str[i++] = String.Format(CultureInfo.InvariantCulture, ".TOL  /{0}{1}/",
                         opt.upper_tolword.Replace("/", "//").Replace("±", "*"),
                         opt.down_tolword.Replace("/", "//").Replace("±", "*"));
                 }
@@ -1170,7 +1171,7 @@ namespace sxnet
                     case "sxnet.SxEdge":
                         try {
                             d01 = ((SxEdge)obj).getMiddlePoint();
-                            str[i++] = String.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
+                            str[i++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
                                     ((SxEdge)obj).id,
                                     ((SxEdge)obj).prmno,
                                     ((SxEdge)obj).edgeno,
@@ -1180,7 +1181,7 @@ namespace sxnet
                                     d01.z);
                         }
                         catch (Exception) {
-                            str[i++] = String.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
+                            str[i++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
                                     ((SxEdge)obj).id,
                                     ((SxEdge)obj).prmno,
                                     ((SxEdge)obj).edgeno,
@@ -1190,14 +1191,14 @@ namespace sxnet
                     case "sxnet.SxEntSeg":
                         try {
                             d01 = ((SxEntSeg)obj).getMiddlePoint();
-                            str[i++] = String.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
+                            str[i++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
                                     ((SxEntSeg)obj).id,
                                     d01.x,
                                     d01.y,
                                     d01.z);
                         }
                         catch (Exception) {
-                            str[i++] = String.Format("@PICKID ID {0:D} IDEND",
+                            str[i++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND",
                                     ((SxEntSeg)obj).id);
                         }
                         break;
@@ -1208,8 +1209,8 @@ namespace sxnet
 
                 // pnt1 must come first and pnt2 second: the first is the origin of the leader and
                 // the second is where it is drawn out to.
-                str[i++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt1.x, pnt1.y, pnt1.z);
-                str[i++] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt2.x, pnt2.y, pnt2.z);
+                str[i++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt1.x, pnt1.y, pnt1.z);
+                str[i++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt2.x, pnt2.y, pnt2.z);
                 str[i++] = ";@JVEND";
 
                 cmdj3.exec(str, true);

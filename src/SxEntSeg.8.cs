@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace sxnet
 {
@@ -28,53 +29,53 @@ namespace sxnet
 
                 SxSys.clear_str(cmdBuf);
                 cmdBuf[index++] = ";JVCANS";
-                cmdBuf[index++] = string.Format(".DIM {0:D}", (is3d ? 1 : 0));
-                cmdBuf[index++] = string.Format(".PNT1X {0:F8}", pos.x);
-                cmdBuf[index++] = string.Format(".PNT1Y {0:F8}", pos.y);
-                cmdBuf[index++] = string.Format(".PNT1Z {0:F8}", pos.z);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".DIM {0:D}", (is3d ? 1 : 0));
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".PNT1X {0:F8}", pos.x);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".PNT1Y {0:F8}", pos.y);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".PNT1Z {0:F8}", pos.z);
 
-                cmdBuf[index++] = string.Format(".LNIF10 {0:F8}", line1.sp.x);
-                cmdBuf[index++] = string.Format(".LNIF11 {0:F8}", line1.sp.y);
-                cmdBuf[index++] = string.Format(".LNIF12 {0:F8}", line1.sp.z);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LNIF10 {0:F8}", line1.sp.x);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LNIF11 {0:F8}", line1.sp.y);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LNIF12 {0:F8}", line1.sp.z);
                 // Direction components are sent with 15 decimals and positions with 8, so unit
                 // vectors keep more precision than coordinates.
-                cmdBuf[index++] = string.Format(".LNIF13 {0:F15}", line1.vec.x);
-                cmdBuf[index++] = string.Format(".LNIF14 {0:F15}", line1.vec.y);
-                cmdBuf[index++] = string.Format(".LNIF15 {0:F15}", line1.vec.z);
-                cmdBuf[index++] = string.Format(".LNIF16 {0:F8}", line1.leng);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LNIF13 {0:F15}", line1.vec.x);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LNIF14 {0:F15}", line1.vec.y);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LNIF15 {0:F15}", line1.vec.z);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LNIF16 {0:F8}", line1.leng);
 
-                cmdBuf[index++] = string.Format(".LNIF20 {0:F8}", line2.sp.x);
-                cmdBuf[index++] = string.Format(".LNIF21 {0:F8}", line2.sp.y);
-                cmdBuf[index++] = string.Format(".LNIF22 {0:F8}", line2.sp.z);
-                cmdBuf[index++] = string.Format(".LNIF23 {0:F15}", line2.vec.x);
-                cmdBuf[index++] = string.Format(".LNIF24 {0:F15}", line2.vec.y);
-                cmdBuf[index++] = string.Format(".LNIF25 {0:F15}", line2.vec.z);
-                cmdBuf[index++] = string.Format(".LNIF26 {0:F8}", line2.leng);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LNIF20 {0:F8}", line2.sp.x);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LNIF21 {0:F8}", line2.sp.y);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LNIF22 {0:F8}", line2.sp.z);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LNIF23 {0:F15}", line2.vec.x);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LNIF24 {0:F15}", line2.vec.y);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LNIF25 {0:F15}", line2.vec.z);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LNIF26 {0:F8}", line2.leng);
 
-                cmdBuf[index++] = string.Format(".LINF0 {0:D}", option[0]);
-                cmdBuf[index++] = string.Format(".LINF1 {0:D}", option[1]);
-                cmdBuf[index++] = string.Format(".LINF2 {0:D}", option[2]);
-                cmdBuf[index++] = string.Format(".LINF3 {0:D}", option[3]);
-                cmdBuf[index++] = string.Format(".LINF4 {0:D}", option[4]);
-                cmdBuf[index++] = string.Format(".LINF5 {0:D}", option[5]);
-                cmdBuf[index++] = string.Format(".LINF6 {0:D}", option[6]);
-                cmdBuf[index++] = string.Format(".LINF7 {0:D}", option[7]);
-                cmdBuf[index++] = string.Format(".LINF8 {0:D}", option[8]);
-                cmdBuf[index++] = string.Format(".LINF9 {0:D}", option[9]);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LINF0 {0:D}", option[0]);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LINF1 {0:D}", option[1]);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LINF2 {0:D}", option[2]);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LINF3 {0:D}", option[3]);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LINF4 {0:D}", option[4]);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LINF5 {0:D}", option[5]);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LINF6 {0:D}", option[6]);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LINF7 {0:D}", option[7]);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LINF8 {0:D}", option[8]);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LINF9 {0:D}", option[9]);
 
                 // Plane data is sent only when a plane is given, independent of is3d.
                 // createAngleDim2D passes null, so its command has no .SINF entries.
                 if (plane != null)
                 {
-                    cmdBuf[index++] = string.Format(".SINF0 {0:F8}", plane.cs.org.x);
-                    cmdBuf[index++] = string.Format(".SINF1 {0:F8}", plane.cs.org.y);
-                    cmdBuf[index++] = string.Format(".SINF2 {0:F8}", plane.cs.org.z);
-                    cmdBuf[index++] = string.Format(".SINF3 {0:F15}", plane.cs.zvec.x);
-                    cmdBuf[index++] = string.Format(".SINF4 {0:F15}", plane.cs.zvec.y);
-                    cmdBuf[index++] = string.Format(".SINF5 {0:F15}", plane.cs.zvec.z);
-                    cmdBuf[index++] = string.Format(".SINF6 {0:F15}", plane.cs.xvec.x);
-                    cmdBuf[index++] = string.Format(".SINF7 {0:F15}", plane.cs.xvec.y);
-                    cmdBuf[index++] = string.Format(".SINF8 {0:F15}", plane.cs.xvec.z);
+                    cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".SINF0 {0:F8}", plane.cs.org.x);
+                    cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".SINF1 {0:F8}", plane.cs.org.y);
+                    cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".SINF2 {0:F8}", plane.cs.org.z);
+                    cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".SINF3 {0:F15}", plane.cs.zvec.x);
+                    cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".SINF4 {0:F15}", plane.cs.zvec.y);
+                    cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".SINF5 {0:F15}", plane.cs.zvec.z);
+                    cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".SINF6 {0:F15}", plane.cs.xvec.x);
+                    cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".SINF7 {0:F15}", plane.cs.xvec.y);
+                    cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".SINF8 {0:F15}", plane.cs.xvec.z);
                 }
 
                 // ":" closes the parameter block before the end marker. Both lines must stay last.
@@ -272,12 +273,12 @@ namespace sxnet
                 // it. Every other direction appends angletype.
                 if (opt.direction == (int)SxOptAngleDim.DIRECTION.CLN)
                 {
-                    cmdBuf[index++] = string.Format(";DIMANG;{0};OPT",
+                    cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ";DIMANG;{0};OPT",
                         direction[opt.direction]);
                 }
                 else
                 {
-                    cmdBuf[index++] = string.Format(";DIMANG;{0};OPT;{1}",
+                    cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ";DIMANG;{0};OPT;{1}",
                         direction[opt.direction], angletype[opt.angletype]);
                 }
 
@@ -287,11 +288,11 @@ namespace sxnet
                 // "+0.1" gives ".TOL  /+0.1 /". A null word raises a NullReferenceException, which
                 // is reported as code 3.
                 if (opt.upper_tolword.Length != 0 && opt.down_tolword.Length != 0)
-                    cmdBuf[index++] = string.Format(@".TOL  /{0}//{1} /",
+                    cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, @".TOL  /{0}//{1} /",
                         opt.upper_tolword.Replace("/", "//").Replace('±', '*'),
                         opt.down_tolword.Replace("/", "//").Replace('±', '*'));
                 else
-                    cmdBuf[index++] = string.Format(@".TOL  /{0}{1} /",
+                    cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, @".TOL  /{0}{1} /",
                         opt.upper_tolword.Replace("/", "//").Replace('±', '*'),
                         opt.down_tolword.Replace("/", "//").Replace('±', '*'));
 
@@ -310,13 +311,13 @@ namespace sxnet
                             // pick without the P coordinates, so the entity is identified by its
                             // IDs alone rather than failing the whole command.
                             func_pos = ((SxEdge)obj1).getMiddlePoint();
-                            cmdBuf[index++] = string.Format(@"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
+                            cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, @"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
                                                                                             ((SxEdge)obj1).id, ((SxEdge)obj1).prmno, ((SxEdge)obj1).edgeno, ((SxEdge)obj1).csgsol,
                                                                                             func_pos.x, func_pos.y, func_pos.z);
                         }
                         catch (Exception)
                         {
-                            cmdBuf[index++] = string.Format(@"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
+                            cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, @"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
                                                                                             ((SxEdge)obj1).id, ((SxEdge)obj1).prmno, ((SxEdge)obj1).edgeno, ((SxEdge)obj1).csgsol);
                         }
                         break;
@@ -327,12 +328,12 @@ namespace sxnet
                             // A segment is picked by id alone. The midpoint is only an additional
                             // hint and is dropped if getMiddlePoint throws.
                             func_pos = ((SxEntSeg)obj1).getMiddlePoint();
-                            cmdBuf[index++] = string.Format(@"@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
+                            cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, @"@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
                                                                                             ((SxEntSeg)obj1).id, func_pos.x, func_pos.y, func_pos.z);
                         }
                         catch (Exception)
                         {
-                            cmdBuf[index++] = string.Format(@"@PICKID ID {0:D} IDEND",
+                            cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, @"@PICKID ID {0:D} IDEND",
                                                                                             ((SxEntSeg)obj1).id);
                         }
                         break;
@@ -351,13 +352,13 @@ namespace sxnet
                         try
                         {
                             func_pos = ((SxEdge)obj2).getMiddlePoint();
-                            cmdBuf[index++] = string.Format(@"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
+                            cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, @"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
                                                                                             ((SxEdge)obj2).id, ((SxEdge)obj2).prmno, ((SxEdge)obj2).edgeno, ((SxEdge)obj2).csgsol,
                                                                                             func_pos.x, func_pos.y, func_pos.z);
                         }
                         catch (Exception)
                         {
-                            cmdBuf[index++] = string.Format(@"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
+                            cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, @"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
                                                                                             ((SxEdge)obj2).id, ((SxEdge)obj2).prmno, ((SxEdge)obj2).edgeno, ((SxEdge)obj2).csgsol);
                         }
                         break;
@@ -366,12 +367,12 @@ namespace sxnet
                         try
                         {
                             func_pos = ((SxEntSeg)obj2).getMiddlePoint();
-                            cmdBuf[index++] = string.Format(@"@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
+                            cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, @"@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
                                                                                             ((SxEntSeg)obj2).id, func_pos.x, func_pos.y, func_pos.z);
                         }
                         catch (Exception)
                         {
-                            cmdBuf[index++] = string.Format(@"@PICKID ID {0:D} IDEND",
+                            cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, @"@PICKID ID {0:D} IDEND",
                                                                                             ((SxEntSeg)obj2).id);
                         }
                         break;
@@ -384,7 +385,7 @@ namespace sxnet
 
                 // Coordinates are sent with 8 decimals, and the trailing comma is part of the
                 // position token.
-                cmdBuf[index++] = string.Format(@"@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pnt.x, pnt.y, pnt.z);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, @"@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pnt.x, pnt.y, pnt.z);
                 cmdBuf[index++] = ";@JVEND";
 
                 // The command is executed only after both picks and the position are in the
@@ -486,44 +487,44 @@ namespace sxnet
 
                 SxSys.clear_str(cmdBuf);
                 cmdBuf[index++] = ";JVCSUR";
-                cmdBuf[index++] = string.Format(".DIM {0:D}", (is3d ? 1 : 0));
-                cmdBuf[index++] = string.Format(".PNT1X {0:F8}", pos.x);
-                cmdBuf[index++] = string.Format(".PNT1Y {0:F8}", pos.y);
-                cmdBuf[index++] = string.Format(".PNT1Z {0:F8}", pos.z);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".DIM {0:D}", (is3d ? 1 : 0));
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".PNT1X {0:F8}", pos.x);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".PNT1Y {0:F8}", pos.y);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".PNT1Z {0:F8}", pos.z);
 
-                cmdBuf[index++] = string.Format(".LNINF0 {0:F8}", line.sp.x);
-                cmdBuf[index++] = string.Format(".LNINF1 {0:F8}", line.sp.y);
-                cmdBuf[index++] = string.Format(".LNINF2 {0:F8}", line.sp.z);
-                cmdBuf[index++] = string.Format(".LNINF3 {0:F15}", line.vec.x);
-                cmdBuf[index++] = string.Format(".LNINF4 {0:F15}", line.vec.y);
-                cmdBuf[index++] = string.Format(".LNINF5 {0:F15}", line.vec.z);
-                cmdBuf[index++] = string.Format(".LNINF6 {0:F8}", line.leng);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LNINF0 {0:F8}", line.sp.x);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LNINF1 {0:F8}", line.sp.y);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LNINF2 {0:F8}", line.sp.z);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LNINF3 {0:F15}", line.vec.x);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LNINF4 {0:F15}", line.vec.y);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LNINF5 {0:F15}", line.vec.z);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LNINF6 {0:F8}", line.leng);
 
-                cmdBuf[index++] = string.Format(".LINF0 {0:D}", option[0]);
-                cmdBuf[index++] = string.Format(".LINF1 {0:D}", option[1]);
-                cmdBuf[index++] = string.Format(".LINF2 {0:D}", option[2]);
-                cmdBuf[index++] = string.Format(".LINF3 {0:D}", option[3]);
-                cmdBuf[index++] = string.Format(".LINF4 {0:D}", option[4]);
-                cmdBuf[index++] = string.Format(".LINF5 {0:D}", option[5]);
-                cmdBuf[index++] = string.Format(".LINF6 {0:D}", option[6]);
-                cmdBuf[index++] = string.Format(".LINF7 {0:D}", option[7]);
-                cmdBuf[index++] = string.Format(".LINF8 {0:D}", option[8]);
-                cmdBuf[index++] = string.Format(".LINF9 {0:D}", option[9]);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LINF0 {0:D}", option[0]);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LINF1 {0:D}", option[1]);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LINF2 {0:D}", option[2]);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LINF3 {0:D}", option[3]);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LINF4 {0:D}", option[4]);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LINF5 {0:D}", option[5]);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LINF6 {0:D}", option[6]);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LINF7 {0:D}", option[7]);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LINF8 {0:D}", option[8]);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".LINF9 {0:D}", option[9]);
 
                 // Unlike the angle dimension, plane data here is keyed on is3d. A 3D call with a
                 // null plane therefore fails with a NullReferenceException, which is reported as
                 // code 3.
                 if (is3d)
                 {
-                    cmdBuf[index++] = string.Format(".SINF0 {0:F8}", plane.cs.org.x);
-                    cmdBuf[index++] = string.Format(".SINF1 {0:F8}", plane.cs.org.y);
-                    cmdBuf[index++] = string.Format(".SINF2 {0:F8}", plane.cs.org.z);
-                    cmdBuf[index++] = string.Format(".SINF3 {0:F15}", plane.cs.zvec.x);
-                    cmdBuf[index++] = string.Format(".SINF4 {0:F15}", plane.cs.zvec.y);
-                    cmdBuf[index++] = string.Format(".SINF5 {0:F15}", plane.cs.zvec.z);
-                    cmdBuf[index++] = string.Format(".SINF6 {0:F15}", plane.cs.xvec.x);
-                    cmdBuf[index++] = string.Format(".SINF7 {0:F15}", plane.cs.xvec.y);
-                    cmdBuf[index++] = string.Format(".SINF8 {0:F15}", plane.cs.xvec.z);
+                    cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".SINF0 {0:F8}", plane.cs.org.x);
+                    cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".SINF1 {0:F8}", plane.cs.org.y);
+                    cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".SINF2 {0:F8}", plane.cs.org.z);
+                    cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".SINF3 {0:F15}", plane.cs.zvec.x);
+                    cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".SINF4 {0:F15}", plane.cs.zvec.y);
+                    cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".SINF5 {0:F15}", plane.cs.zvec.z);
+                    cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".SINF6 {0:F15}", plane.cs.xvec.x);
+                    cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".SINF7 {0:F15}", plane.cs.xvec.y);
+                    cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ".SINF8 {0:F15}", plane.cs.xvec.z);
                 }
 
                 cmdBuf[index++] = ":";
@@ -695,11 +696,11 @@ namespace sxnet
                 // The tolerance encoding is the same as in the angle dimension: '/' is doubled,
                 // '±' becomes '*', and "//" separates the two words only when both are non-empty.
                 if (opt.upper_tolword.Length != 0 && opt.down_tolword.Length != 0)
-                    cmdBuf[index++] = string.Format(@".TOL  /{0}//{1} /",
+                    cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, @".TOL  /{0}//{1} /",
                         opt.upper_tolword.Replace("/", "//").Replace('±', '*'),
                         opt.down_tolword.Replace("/", "//").Replace('±', '*'));
                 else
-                    cmdBuf[index++] = string.Format(@".TOL  /{0}{1} /",
+                    cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, @".TOL  /{0}{1} /",
                         opt.upper_tolword.Replace("/", "//").Replace('±', '*'),
                         opt.down_tolword.Replace("/", "//").Replace('±', '*'));
 
@@ -713,7 +714,7 @@ namespace sxnet
 
                 // '/' inside num is doubled because it delimits the field. '±' is left unchanged
                 // here, unlike in the tolerance field.
-                cmdBuf[index++] = string.Format(@".KOSU  /{0} /",
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, @".KOSU  /{0} /",
                     opt.num.Replace("/", "//"));
 
                 // ":" ends the option block before the entity pick.
@@ -734,13 +735,13 @@ namespace sxnet
                         try
                         {
                             func_pos = ((SxEdge)obj).getMiddlePoint();
-                            cmdBuf[index++] = string.Format(@"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
+                            cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, @"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
                                                                                             ((SxEdge)obj).id, ((SxEdge)obj).prmno, ((SxEdge)obj).edgeno, ((SxEdge)obj).csgsol,
                                                                                             func_pos.x, func_pos.y, func_pos.z);
                         }
                         catch (Exception)
                         {
-                            cmdBuf[index++] = string.Format(@"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
+                            cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, @"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
                                                                                             ((SxEdge)obj).id, ((SxEdge)obj).prmno, ((SxEdge)obj).edgeno, ((SxEdge)obj).csgsol);
                         }
                         break;
@@ -749,12 +750,12 @@ namespace sxnet
                         try
                         {
                             func_pos = ((SxEntSeg)obj).getMiddlePoint();
-                            cmdBuf[index++] = string.Format(@"@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
+                            cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, @"@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
                                                                                             ((SxEntSeg)obj).id, func_pos.x, func_pos.y, func_pos.z);
                         }
                         catch (Exception)
                         {
-                            cmdBuf[index++] = string.Format(@"@PICKID ID {0:D} IDEND",
+                            cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, @"@PICKID ID {0:D} IDEND",
                                                                                             ((SxEntSeg)obj).id);
                         }
                         break;
@@ -763,7 +764,7 @@ namespace sxnet
                         throw SxException.createException(3);
                 }
                 // Unlike the other commands, this one has a single space before X.
-                cmdBuf[index++] = string.Format(@"@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, @"@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
                 cmdBuf[index++] = ";@JVEND";
 
 
@@ -817,12 +818,12 @@ namespace sxnet
                     mark = 0;
                 }
 
-                cmdBuf[index++] = string.Format(";DIMAPL;OSA;OPT;{0}", marktype[mark]);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, ";DIMAPL;OSA;OPT;{0}", marktype[mark]);
                 // From here until the index++ near the end, .DTXT, the optional .KIGO, .TOL and
                 // .DLL are all appended to this single entry, so index must not move in between.
                 // dim_value and dimlength use the default ToString format, not the fixed F8 format
                 // used for coordinates.
-                cmdBuf[index] = string.Format(".DTXT {0}", dim_value);
+                cmdBuf[index] = string.Format(CultureInfo.InvariantCulture, ".DTXT {0}", dim_value);
 
                 // Only mark index 9 carries free text. Its byte length must be between 1 and
                 // SEGTYPE_OLD_ELPA inclusive; otherwise this throws with code SEGTYPE_DANG before
@@ -833,20 +834,20 @@ namespace sxnet
                     {
                         throw SxException.createException(SEGTYPE_DANG);
                     }
-                    cmdBuf[index] += string.Format(@" .KIGO     /{0}/", mark_str.Replace("/", "//"));
+                    cmdBuf[index] += string.Format(CultureInfo.InvariantCulture, @" .KIGO     /{0}/", mark_str.Replace("/", "//"));
                 }
 
                 // The tolerance encoding is the same as elsewhere, except that it is appended with
                 // a leading space to the shared entry instead of taking its own slot.
                 if (tol1.Length != 0 && tol2.Length != 0)
-                    cmdBuf[index] += string.Format(@" .TOL  /{0}//{1} /",
+                    cmdBuf[index] += string.Format(CultureInfo.InvariantCulture, @" .TOL  /{0}//{1} /",
                         tol1.Replace("/", "//").Replace('±', '*'), tol2.Replace("/", "//").Replace('±', '*'));
                 else
-                    cmdBuf[index] += string.Format(@" .TOL  /{0}{1} /",
+                    cmdBuf[index] += string.Format(CultureInfo.InvariantCulture, @" .TOL  /{0}{1} /",
                         tol1.Replace("/", "//").Replace('±', '*'), tol2.Replace("/", "//").Replace('±', '*'));
 
                 // This is where the shared entry is closed, so the next write goes to a new slot.
-                cmdBuf[index++] += string.Format(@" .DLL {0}", dimlength);
+                cmdBuf[index++] += string.Format(CultureInfo.InvariantCulture, @" .DLL {0}", dimlength);
 
                 cmdBuf[index++] = "@ENT";
 
@@ -858,13 +859,13 @@ namespace sxnet
                         try
                         {
                             func_pos = ((SxEdge)obj).getMiddlePoint();
-                            cmdBuf[index++] = string.Format(@"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
+                            cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, @"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
                                                                                             ((SxEdge)obj).id, ((SxEdge)obj).prmno, ((SxEdge)obj).edgeno, ((SxEdge)obj).csgsol,
                                                                                             func_pos.x, func_pos.y, func_pos.z);
                         }
                         catch (Exception)
                         {
-                            cmdBuf[index++] = string.Format(@"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
+                            cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, @"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
                                                                                             ((SxEdge)obj).id, ((SxEdge)obj).prmno, ((SxEdge)obj).edgeno, ((SxEdge)obj).csgsol);
                         }
                         break;
@@ -873,12 +874,12 @@ namespace sxnet
                         try
                         {
                             func_pos = ((SxEntSeg)obj).getMiddlePoint();
-                            cmdBuf[index++] = string.Format(@"@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
+                            cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, @"@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
                                                                                             ((SxEntSeg)obj).id, func_pos.x, func_pos.y, func_pos.z);
                         }
                         catch (Exception)
                         {
-                            cmdBuf[index++] = string.Format(@"@PICKID ID {0:D} IDEND",
+                            cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, @"@PICKID ID {0:D} IDEND",
                                                                                             ((SxEntSeg)obj).id);
                         }
                         break;
@@ -888,7 +889,7 @@ namespace sxnet
                 }
 
                 // The position and end marker close the command after the single pick.
-                cmdBuf[index++] = string.Format(@"@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pnt.x, pnt.y, pnt.z);
+                cmdBuf[index++] = string.Format(CultureInfo.InvariantCulture, @"@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pnt.x, pnt.y, pnt.z);
                 cmdBuf[index++] = ";@JVEND";
 
                 sxCom.exec(cmdBuf, true);
@@ -930,10 +931,10 @@ namespace sxnet
                 // Here the tolerance takes its own slot but keeps a leading space, unlike the
                 // angle and chamfer forms.
                 if (tol1.Length != 0 && tol2.Length != 0)
-                    cmdbuf[idx++] = string.Format(@" .TOL  /{0}//{1} /",
+                    cmdbuf[idx++] = string.Format(CultureInfo.InvariantCulture, @" .TOL  /{0}//{1} /",
                         tol1.Replace("/", "//").Replace('±', '*'), tol2.Replace("/", "//").Replace('±', '*'));
                 else
-                    cmdbuf[idx++] = string.Format(@" .TOL  /{0}{1} /",
+                    cmdbuf[idx++] = string.Format(CultureInfo.InvariantCulture, @" .TOL  /{0}{1} /",
                         tol1.Replace("/", "//").Replace('±', '*'), tol2.Replace("/", "//").Replace('±', '*'));
 
                 cmdbuf[idx++] = "@ENT";
@@ -945,13 +946,13 @@ namespace sxnet
                         try
                         {
                             func_pos = ((SxEdge)obj1).getMiddlePoint();
-                            cmdbuf[idx++] = string.Format(@"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
+                            cmdbuf[idx++] = string.Format(CultureInfo.InvariantCulture, @"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
                                                                         ((SxEdge)obj1).id, ((SxEdge)obj1).prmno, ((SxEdge)obj1).edgeno, ((SxEdge)obj1).csgsol,
                                                                         func_pos.x, func_pos.y, func_pos.z);
                         }
                         catch (Exception)
                         {
-                            cmdbuf[idx++] = string.Format(@"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
+                            cmdbuf[idx++] = string.Format(CultureInfo.InvariantCulture, @"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
                                                                         ((SxEdge)obj1).id, ((SxEdge)obj1).prmno, ((SxEdge)obj1).edgeno, ((SxEdge)obj1).csgsol);
                         }
                         break;
@@ -959,12 +960,12 @@ namespace sxnet
                         try
                         {
                             func_pos = ((SxEntSeg)obj1).getMiddlePoint();
-                            cmdbuf[idx++] = string.Format(@"@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
+                            cmdbuf[idx++] = string.Format(CultureInfo.InvariantCulture, @"@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
                                                             ((SxEntSeg)obj1).id, func_pos.x, func_pos.y, func_pos.z);
                         }
                         catch (Exception)
                         {
-                            cmdbuf[idx++] = string.Format(@"@PICKID ID {0:D} IDEND",
+                            cmdbuf[idx++] = string.Format(CultureInfo.InvariantCulture, @"@PICKID ID {0:D} IDEND",
                                                             ((SxEntSeg)obj1).id);
                         }
                         break;
@@ -980,13 +981,13 @@ namespace sxnet
                         try
                         {
                             func_pos = ((SxEdge)obj2).getMiddlePoint();
-                            cmdbuf[idx++] = string.Format(@"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
+                            cmdbuf[idx++] = string.Format(CultureInfo.InvariantCulture, @"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
                                                                         ((SxEdge)obj2).id, ((SxEdge)obj2).prmno, ((SxEdge)obj2).edgeno, ((SxEdge)obj2).csgsol,
                                                                         func_pos.x, func_pos.y, func_pos.z);
                         }
                         catch (Exception)
                         {
-                            cmdbuf[idx++] = string.Format(@"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
+                            cmdbuf[idx++] = string.Format(CultureInfo.InvariantCulture, @"@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
                                                                         ((SxEdge)obj2).id, ((SxEdge)obj2).prmno, ((SxEdge)obj2).edgeno, ((SxEdge)obj2).csgsol);
                         }
                         break;
@@ -994,12 +995,12 @@ namespace sxnet
                         try
                         {
                             func_pos = ((SxEntSeg)obj2).getMiddlePoint();
-                            cmdbuf[idx++] = string.Format(@"@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
+                            cmdbuf[idx++] = string.Format(CultureInfo.InvariantCulture, @"@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
                                                             ((SxEntSeg)obj2).id, func_pos.x, func_pos.y, func_pos.z);
                         }
                         catch (Exception)
                         {
-                            cmdbuf[idx++] = string.Format(@"@PICKID ID {0:D} IDEND",
+                            cmdbuf[idx++] = string.Format(CultureInfo.InvariantCulture, @"@PICKID ID {0:D} IDEND",
                                                             ((SxEntSeg)obj2).id);
                         }
                         break;
@@ -1008,7 +1009,7 @@ namespace sxnet
                 }
                 // The position follows both picks and uses the same format as in the angle
                 // dimension.
-                cmdbuf[idx++] = string.Format(@"@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pnt.x, pnt.y, pnt.z);
+                cmdbuf[idx++] = string.Format(CultureInfo.InvariantCulture, @"@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pnt.x, pnt.y, pnt.z);
                 cmdbuf[idx++] = ";@JVEND";
                 sxcom.exec(cmdbuf, true);
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace sxnet
 {
@@ -49,13 +50,13 @@ namespace sxnet
                 str[i++] = ";DIMAPL;OSB;FIX";
 
                 if (tol1.Length != 0 && tol2.Length != 0)
-                    str[i++] = string.Format(" .TOL  /{0}//{1} /", tol1.Replace(@"/", @"//").Replace("±", "*"), tol2.Replace(@"/", @"//").Replace("±", "*"));
+                    str[i++] = string.Format(CultureInfo.InvariantCulture, " .TOL  /{0}//{1} /", tol1.Replace(@"/", @"//").Replace("±", "*"), tol2.Replace(@"/", @"//").Replace("±", "*"));
                 else
-                    str[i++] = string.Format(" .TOL  /{0}{1} /", tol1.Replace(@"/", @"//").Replace("±", "*"), tol2.Replace(@"/", @"//").Replace("±", "*"));
+                    str[i++] = string.Format(CultureInfo.InvariantCulture, " .TOL  /{0}{1} /", tol1.Replace(@"/", @"//").Replace("±", "*"), tol2.Replace(@"/", @"//").Replace("±", "*"));
 
                 // The FIX header takes this .ANG line, written with 8 decimals, so 50 becomes
                 // ".ANG 50.00000000". It comes after the .TOL line.
-                str[i++] = string.Format(".ANG {0:F8}", angle);
+                str[i++] = string.Format(CultureInfo.InvariantCulture, ".ANG {0:F8}", angle);
 
 
                 // Each picked entity is preceded by its own @ENT marker, so obj1 and obj2 are sent
@@ -72,11 +73,11 @@ namespace sxnet
                         try
                         {
                             pos1 = ((SxEdge)obj1).getMiddlePoint();
-                            str[i++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND", ((SxEdge)obj1).id, ((SxEdge)obj1).prmno, ((SxEdge)obj1).edgeno, ((SxEdge)obj1).csgsol, pos1.x, pos1.y, pos1.z);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND", ((SxEdge)obj1).id, ((SxEdge)obj1).prmno, ((SxEdge)obj1).edgeno, ((SxEdge)obj1).csgsol, pos1.x, pos1.y, pos1.z);
                         }
                         catch (Exception)
                         {
-                            str[i++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND", ((SxEdge)obj1).id, ((SxEdge)obj1).prmno, ((SxEdge)obj1).edgeno, ((SxEdge)obj1).csgsol);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND", ((SxEdge)obj1).id, ((SxEdge)obj1).prmno, ((SxEdge)obj1).edgeno, ((SxEdge)obj1).csgsol);
                         }
                         break;
 
@@ -84,11 +85,11 @@ namespace sxnet
                         try
                         {
                             pos1 = ((SxEntSeg)obj1).getMiddlePoint();
-                            str[i++] = string.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", ((SxEntSeg)obj1).id, pos1.x, pos1.y, pos1.z);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", ((SxEntSeg)obj1).id, pos1.x, pos1.y, pos1.z);
                         }
                         catch (Exception)
                         {
-                            str[i++] = string.Format("@PICKID ID {0:D} IDEND", ((SxEntSeg)obj1).id);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND", ((SxEntSeg)obj1).id);
                         }
                         break;
 
@@ -106,11 +107,11 @@ namespace sxnet
                         try
                         {
                             pos1 = ((SxEdge)obj2).getMiddlePoint();
-                            str[i++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND", ((SxEdge)obj2).id, ((SxEdge)obj2).prmno, ((SxEdge)obj2).edgeno, ((SxEdge)obj2).csgsol, pos1.x, pos1.y, pos1.z);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND", ((SxEdge)obj2).id, ((SxEdge)obj2).prmno, ((SxEdge)obj2).edgeno, ((SxEdge)obj2).csgsol, pos1.x, pos1.y, pos1.z);
                         }
                         catch (Exception)
                         {
-                            str[i++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND", ((SxEdge)obj2).id, ((SxEdge)obj2).prmno, ((SxEdge)obj2).edgeno, ((SxEdge)obj2).csgsol);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND", ((SxEdge)obj2).id, ((SxEdge)obj2).prmno, ((SxEdge)obj2).edgeno, ((SxEdge)obj2).csgsol);
                         }
                         break;
 
@@ -118,11 +119,11 @@ namespace sxnet
                         try
                         {
                             pos1 = ((SxEntSeg)obj2).getMiddlePoint();
-                            str[i++] = string.Format("@PICKID  ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", ((SxEntSeg)obj2).id, pos1.x, pos1.y, pos1.z);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID  ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", ((SxEntSeg)obj2).id, pos1.x, pos1.y, pos1.z);
                         }
                         catch (Exception)
                         {
-                            str[i++] = string.Format("@PICKID ID {0:D} IDEND", ((SxEntSeg)obj2).id);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND", ((SxEntSeg)obj2).id);
                         }
                         break;
 
@@ -132,7 +133,7 @@ namespace sxnet
 
                 // The placement point is written with 8 decimals and a trailing comma. It follows
                 // both picks, and ;@JVEND closes the script.
-                str[i++] = string.Format("@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
+                str[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
                 str[i++] = ";@JVEND";
 
 
@@ -196,9 +197,9 @@ namespace sxnet
                 str[i++] = ";DIMAPL;OSC;OPT";
 
                 if (tol1.Length != 0 && tol2.Length != 0)
-                    str[i++] = string.Format(" .TOL  /{0}//{1} /", tol1.Replace(@"/", @"//").Replace("±", "*"), tol2.Replace(@"/", @"//").Replace("±", "*"));
+                    str[i++] = string.Format(CultureInfo.InvariantCulture, " .TOL  /{0}//{1} /", tol1.Replace(@"/", @"//").Replace("±", "*"), tol2.Replace(@"/", @"//").Replace("±", "*"));
                 else
-                    str[i++] = string.Format(" .TOL  /{0}{1} /", tol1.Replace(@"/", @"//").Replace("±", "*"), tol2.Replace(@"/", @"//").Replace("±", "*"));
+                    str[i++] = string.Format(CultureInfo.InvariantCulture, " .TOL  /{0}{1} /", tol1.Replace(@"/", @"//").Replace("±", "*"), tol2.Replace(@"/", @"//").Replace("±", "*"));
 
                 str[i++] = "@ENT";
 
@@ -208,11 +209,11 @@ namespace sxnet
                         try
                         {
                             pos1 = ((SxEdge)obj1).getMiddlePoint();
-                            str[i++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND", ((SxEdge)obj1).id, ((SxEdge)obj1).prmno, ((SxEdge)obj1).edgeno, ((SxEdge)obj1).csgsol, pos1.x, pos1.y, pos1.z);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND", ((SxEdge)obj1).id, ((SxEdge)obj1).prmno, ((SxEdge)obj1).edgeno, ((SxEdge)obj1).csgsol, pos1.x, pos1.y, pos1.z);
                         }
                         catch (Exception)
                         {
-                            str[i++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND", ((SxEdge)obj1).id, ((SxEdge)obj1).prmno, ((SxEdge)obj1).edgeno, ((SxEdge)obj1).csgsol);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND", ((SxEdge)obj1).id, ((SxEdge)obj1).prmno, ((SxEdge)obj1).edgeno, ((SxEdge)obj1).csgsol);
                         }
                         break;
 
@@ -220,11 +221,11 @@ namespace sxnet
                         try
                         {
                             pos1 = ((SxEntSeg)obj1).getMiddlePoint();
-                            str[i++] = string.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", ((SxEntSeg)obj1).id, pos1.x, pos1.y, pos1.z);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", ((SxEntSeg)obj1).id, pos1.x, pos1.y, pos1.z);
                         }
                         catch (Exception)
                         {
-                            str[i++] = string.Format("@PICKID ID {0:D} IDEND", ((SxEntSeg)obj1).id);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND", ((SxEntSeg)obj1).id);
                         }
                         break;
 
@@ -241,11 +242,11 @@ namespace sxnet
                         try 
                         {
                             pos1 = ((SxEdge)obj2).getMiddlePoint();
-                            str[i++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND", ((SxEdge)obj2).id, ((SxEdge)obj2).prmno, ((SxEdge)obj2).edgeno, ((SxEdge)obj2).csgsol, pos1.x, pos1.y, pos1.z);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND", ((SxEdge)obj2).id, ((SxEdge)obj2).prmno, ((SxEdge)obj2).edgeno, ((SxEdge)obj2).csgsol, pos1.x, pos1.y, pos1.z);
                         }
                         catch (Exception)
                         {
-                            str[i++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND", ((SxEdge)obj2).id, ((SxEdge)obj2).prmno, ((SxEdge)obj2).edgeno, ((SxEdge)obj2).csgsol);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND", ((SxEdge)obj2).id, ((SxEdge)obj2).prmno, ((SxEdge)obj2).edgeno, ((SxEdge)obj2).csgsol);
                         }
                         break;
 
@@ -253,11 +254,11 @@ namespace sxnet
                         try 
                         {
                             pos1 = ((SxEntSeg)obj2).getMiddlePoint();
-                            str[i++] = string.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", ((SxEntSeg)obj2).id, pos1.x, pos1.y, pos1.z);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", ((SxEntSeg)obj2).id, pos1.x, pos1.y, pos1.z);
                         }
                         catch (Exception)
                         {
-                            str[i++] = string.Format("@PICKID ID {0:D} IDEND", ((SxEntSeg)obj2).id);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND", ((SxEntSeg)obj2).id);
                         }
                         break;
 
@@ -265,7 +266,7 @@ namespace sxnet
                         throw SxException.createException(3);
                 }
 
-                str[i++] = string.Format("@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
+                str[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
                 str[i++] = ";@JVEND";
 
 
@@ -328,11 +329,11 @@ namespace sxnet
                 str[i++] = ";DIMAPL;OSC;FIX";
 
                 if (tol1.Length != 0 && tol2.Length != 0)
-                    str[i++] = string.Format(" .TOL  /{0}//{1} /", tol1.Replace(@"/", @"//").Replace("±", "*"), tol2.Replace(@"/", @"//").Replace("±", "*"));
+                    str[i++] = string.Format(CultureInfo.InvariantCulture, " .TOL  /{0}//{1} /", tol1.Replace(@"/", @"//").Replace("±", "*"), tol2.Replace(@"/", @"//").Replace("±", "*"));
                 else
-                    str[i++] = string.Format(" .TOL  /{0}{1} /", tol1.Replace(@"/", @"//").Replace("±", "*"), tol2.Replace(@"/", @"//").Replace("±", "*"));
+                    str[i++] = string.Format(CultureInfo.InvariantCulture, " .TOL  /{0}{1} /", tol1.Replace(@"/", @"//").Replace("±", "*"), tol2.Replace(@"/", @"//").Replace("±", "*"));
 
-                str[i++] = string.Format(".ANG {0:F8}", angle);
+                str[i++] = string.Format(CultureInfo.InvariantCulture, ".ANG {0:F8}", angle);
 
 
                 str[i++] = "@ENT";
@@ -343,11 +344,11 @@ namespace sxnet
                         try
                         {
                             pos1 = ((SxEdge)obj1).getMiddlePoint();
-                            str[i++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND", ((SxEdge)obj1).id, ((SxEdge)obj1).prmno, ((SxEdge)obj1).edgeno, ((SxEdge)obj1).csgsol, pos1.x, pos1.y, pos1.z);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND", ((SxEdge)obj1).id, ((SxEdge)obj1).prmno, ((SxEdge)obj1).edgeno, ((SxEdge)obj1).csgsol, pos1.x, pos1.y, pos1.z);
                         }
                         catch (Exception)
                         {
-                            str[i++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND", ((SxEdge)obj1).id, ((SxEdge)obj1).prmno, ((SxEdge)obj1).edgeno, ((SxEdge)obj1).csgsol);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND", ((SxEdge)obj1).id, ((SxEdge)obj1).prmno, ((SxEdge)obj1).edgeno, ((SxEdge)obj1).csgsol);
                         }
                         break;
 
@@ -355,11 +356,11 @@ namespace sxnet
                         try
                         {
                             pos1 = ((SxEntSeg)obj1).getMiddlePoint();
-                            str[i++] = string.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", ((SxEntSeg)obj1).id, pos1.x, pos1.y, pos1.z);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", ((SxEntSeg)obj1).id, pos1.x, pos1.y, pos1.z);
                         }
                         catch (Exception)
                         {
-                            str[i++] = string.Format("@PICKID ID {0:D} IDEND", ((SxEntSeg)obj1).id);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND", ((SxEntSeg)obj1).id);
                         }
                         break;
 
@@ -376,11 +377,11 @@ namespace sxnet
                         try
                         {
                             pos1 = ((SxEdge)obj2).getMiddlePoint();
-                            str[i++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND", ((SxEdge)obj2).id, ((SxEdge)obj2).prmno, ((SxEdge)obj2).edgeno, ((SxEdge)obj2).csgsol, pos1.x, pos1.y, pos1.z);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND", ((SxEdge)obj2).id, ((SxEdge)obj2).prmno, ((SxEdge)obj2).edgeno, ((SxEdge)obj2).csgsol, pos1.x, pos1.y, pos1.z);
                         }
                         catch (Exception)
                         {
-                            str[i++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND", ((SxEdge)obj2).id, ((SxEdge)obj2).prmno, ((SxEdge)obj2).edgeno, ((SxEdge)obj2).csgsol);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND", ((SxEdge)obj2).id, ((SxEdge)obj2).prmno, ((SxEdge)obj2).edgeno, ((SxEdge)obj2).csgsol);
                         }
                         break;
 
@@ -388,11 +389,11 @@ namespace sxnet
                         try
                         {
                             pos1 = ((SxEntSeg)obj2).getMiddlePoint();
-                            str[i++] = string.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", ((SxEntSeg)obj2).id, pos1.x, pos1.y, pos1.z);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", ((SxEntSeg)obj2).id, pos1.x, pos1.y, pos1.z);
                         }
                         catch (Exception)
                         {
-                            str[i++] = string.Format("@PICKID ID {0:D} IDEND", ((SxEntSeg)obj2).id);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND", ((SxEntSeg)obj2).id);
                         }
                         break;
 
@@ -400,7 +401,7 @@ namespace sxnet
                         throw SxException.createException(3);
                 }
 
-                str[i++] = string.Format("@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
+                str[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
                 str[i++] = ";@JVEND";
 
                 exec.exec(str, true);
@@ -457,9 +458,9 @@ namespace sxnet
                 str[i++] = ";DIMAPL;OSD;OPT";
 
                 if (tol1.Length != 0 && tol2.Length != 0)
-                    str[i++] = string.Format(" .TOL  /{0}//{1} /", tol1.Replace(@"/", @"//").Replace("±", "*"), tol2.Replace(@"/", @"//").Replace("±", "*"));
+                    str[i++] = string.Format(CultureInfo.InvariantCulture, " .TOL  /{0}//{1} /", tol1.Replace(@"/", @"//").Replace("±", "*"), tol2.Replace(@"/", @"//").Replace("±", "*"));
                 else
-                    str[i++] = string.Format(" .TOL  /{0}{1} /", tol1.Replace(@"/", @"//").Replace("±", "*"), tol2.Replace(@"/", @"//").Replace("±", "*"));
+                    str[i++] = string.Format(CultureInfo.InvariantCulture, " .TOL  /{0}{1} /", tol1.Replace(@"/", @"//").Replace("±", "*"), tol2.Replace(@"/", @"//").Replace("±", "*"));
 
                 str[i++] = "@ENT";
 
@@ -469,11 +470,11 @@ namespace sxnet
                         try
                         {
                             pos1 = ((SxEdge)obj1).getMiddlePoint();
-                            str[i++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND", ((SxEdge)obj1).id, ((SxEdge)obj1).prmno, ((SxEdge)obj1).edgeno, ((SxEdge)obj1).csgsol, pos1.x, pos1.y, pos1.z);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND", ((SxEdge)obj1).id, ((SxEdge)obj1).prmno, ((SxEdge)obj1).edgeno, ((SxEdge)obj1).csgsol, pos1.x, pos1.y, pos1.z);
                         }
                         catch (Exception)
                         {
-                            str[i++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND", ((SxEdge)obj1).id, ((SxEdge)obj1).prmno, ((SxEdge)obj1).edgeno, ((SxEdge)obj1).csgsol);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND", ((SxEdge)obj1).id, ((SxEdge)obj1).prmno, ((SxEdge)obj1).edgeno, ((SxEdge)obj1).csgsol);
                         }
                         break;
 
@@ -481,11 +482,11 @@ namespace sxnet
                         try
                         {
                             pos1 = ((SxEntSeg)obj1).getMiddlePoint();
-                            str[i++] = string.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", ((SxEntSeg)obj1).id, pos1.x, pos1.y, pos1.z);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", ((SxEntSeg)obj1).id, pos1.x, pos1.y, pos1.z);
                         }
                         catch (Exception)
                         {
-                            str[i++] = string.Format("@PICKID ID {0:D} IDEND", ((SxEntSeg)obj1).id);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND", ((SxEntSeg)obj1).id);
                         }
                         break;
 
@@ -502,11 +503,11 @@ namespace sxnet
                         try
                         {
                             pos1 = ((SxEdge)obj2).getMiddlePoint();
-                            str[i++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND", ((SxEdge)obj2).id, ((SxEdge)obj2).prmno, ((SxEdge)obj2).edgeno, ((SxEdge)obj2).csgsol, pos1.x, pos1.y, pos1.z);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND", ((SxEdge)obj2).id, ((SxEdge)obj2).prmno, ((SxEdge)obj2).edgeno, ((SxEdge)obj2).csgsol, pos1.x, pos1.y, pos1.z);
                         }
                         catch (Exception)
                         {
-                            str[i++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND", ((SxEdge)obj2).id, ((SxEdge)obj2).prmno, ((SxEdge)obj2).edgeno, ((SxEdge)obj2).csgsol);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND", ((SxEdge)obj2).id, ((SxEdge)obj2).prmno, ((SxEdge)obj2).edgeno, ((SxEdge)obj2).csgsol);
                         }
                         break;
 
@@ -514,11 +515,11 @@ namespace sxnet
                         try
                         {
                             pos1 = ((SxEntSeg)obj2).getMiddlePoint();
-                            str[i++] = string.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", ((SxEntSeg)obj2).id, pos1.x, pos1.y, pos1.z);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", ((SxEntSeg)obj2).id, pos1.x, pos1.y, pos1.z);
                         }
                         catch (Exception)
                         {
-                            str[i++] = string.Format("@PICKID ID {0:D} IDEND", ((SxEntSeg)obj2).id);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND", ((SxEntSeg)obj2).id);
                         }
                         break;
 
@@ -526,7 +527,7 @@ namespace sxnet
                         throw SxException.createException(3);
                 }
 
-                str[i++] = string.Format("@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
+                str[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
                 str[i++] = ";@JVEND";
 
 
@@ -588,11 +589,11 @@ namespace sxnet
                 str[i++] = ";DIMAPL;OSD;FIX";
 
                 if (tol1.Length != 0 && tol2.Length != 0)
-                    str[i++] = string.Format(" .TOL  /{0}//{1} /", tol1.Replace(@"/", @"//").Replace("±", "*"), tol2.Replace(@"/", @"//").Replace("±", "*"));
+                    str[i++] = string.Format(CultureInfo.InvariantCulture, " .TOL  /{0}//{1} /", tol1.Replace(@"/", @"//").Replace("±", "*"), tol2.Replace(@"/", @"//").Replace("±", "*"));
                 else
-                    str[i++] = string.Format(" .TOL  /{0}{1} /", tol1.Replace(@"/", @"//").Replace("±", "*"), tol2.Replace(@"/", @"//").Replace("±", "*"));
+                    str[i++] = string.Format(CultureInfo.InvariantCulture, " .TOL  /{0}{1} /", tol1.Replace(@"/", @"//").Replace("±", "*"), tol2.Replace(@"/", @"//").Replace("±", "*"));
 
-                str[i++] = string.Format(".ANG {0:F8}", angle);
+                str[i++] = string.Format(CultureInfo.InvariantCulture, ".ANG {0:F8}", angle);
 
                 str[i++] = "@ENT";
 
@@ -602,11 +603,11 @@ namespace sxnet
                         try
                         {
                             pos1 = ((SxEdge)obj1).getMiddlePoint();
-                            str[i++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND", ((SxEdge)obj1).id, ((SxEdge)obj1).prmno, ((SxEdge)obj1).edgeno, ((SxEdge)obj1).csgsol, pos1.x, pos1.y, pos1.z);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND", ((SxEdge)obj1).id, ((SxEdge)obj1).prmno, ((SxEdge)obj1).edgeno, ((SxEdge)obj1).csgsol, pos1.x, pos1.y, pos1.z);
                         }
                         catch (Exception)
                         {
-                            str[i++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND", ((SxEdge)obj1).id, ((SxEdge)obj1).prmno, ((SxEdge)obj1).edgeno, ((SxEdge)obj1).csgsol);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND", ((SxEdge)obj1).id, ((SxEdge)obj1).prmno, ((SxEdge)obj1).edgeno, ((SxEdge)obj1).csgsol);
                         }
                         break;
 
@@ -614,11 +615,11 @@ namespace sxnet
                         try
                         {
                             pos1 = ((SxEntSeg)obj1).getMiddlePoint();
-                            str[i++] = string.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", ((SxEntSeg)obj1).id, pos1.x, pos1.y, pos1.z);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", ((SxEntSeg)obj1).id, pos1.x, pos1.y, pos1.z);
                         }
                         catch (Exception)
                         {
-                            str[i++] = string.Format("@PICKID ID {0:D} IDEND", ((SxEntSeg)obj1).id);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND", ((SxEntSeg)obj1).id);
                         }
                         break;
 
@@ -635,11 +636,11 @@ namespace sxnet
                         try
                         {
                             pos1 = ((SxEdge)obj2).getMiddlePoint();
-                            str[i++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND", ((SxEdge)obj2).id, ((SxEdge)obj2).prmno, ((SxEdge)obj2).edgeno, ((SxEdge)obj2).csgsol, pos1.x, pos1.y, pos1.z);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND", ((SxEdge)obj2).id, ((SxEdge)obj2).prmno, ((SxEdge)obj2).edgeno, ((SxEdge)obj2).csgsol, pos1.x, pos1.y, pos1.z);
                         }
                         catch (Exception)
                         {
-                            str[i++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND", ((SxEdge)obj2).id, ((SxEdge)obj2).prmno, ((SxEdge)obj2).edgeno, ((SxEdge)obj2).csgsol);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND", ((SxEdge)obj2).id, ((SxEdge)obj2).prmno, ((SxEdge)obj2).edgeno, ((SxEdge)obj2).csgsol);
                         }
                         break;
 
@@ -647,11 +648,11 @@ namespace sxnet
                         try
                         {
                             pos1 = ((SxEntSeg)obj2).getMiddlePoint();
-                            str[i++] = string.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", ((SxEntSeg)obj2).id, pos1.x, pos1.y, pos1.z);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", ((SxEntSeg)obj2).id, pos1.x, pos1.y, pos1.z);
                         }
                         catch (Exception)
                         {
-                            str[i++] = string.Format("@PICKID ID {0:D} IDEND", ((SxEntSeg)obj2).id);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND", ((SxEntSeg)obj2).id);
                         }
                         break;
 
@@ -659,7 +660,7 @@ namespace sxnet
                         throw SxException.createException(3);
                 }
 
-                str[i++] = string.Format("@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
+                str[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
                 str[i++] = ";@JVEND";
 
                 exec.exec(str, true);
@@ -741,9 +742,9 @@ namespace sxnet
                     str[i++] += ";ALL;OPT;NON";
 
                 if (p_tol1.Length != 0 && p_tol2.Length != 0)
-                    str[i++] = string.Format(" .TOL  /{0}//{1} /", p_tol1.Replace(@"/", @"//").Replace("±", "*"), p_tol2.Replace(@"/", @"//").Replace("±", "*"));
+                    str[i++] = string.Format(CultureInfo.InvariantCulture, " .TOL  /{0}//{1} /", p_tol1.Replace(@"/", @"//").Replace("±", "*"), p_tol2.Replace(@"/", @"//").Replace("±", "*"));
                 else
-                    str[i++] = string.Format(" .TOL  /{0}{1} /", p_tol1.Replace(@"/", @"//").Replace("±", "*"), p_tol2.Replace(@"/", @"//").Replace("±", "*"));
+                    str[i++] = string.Format(CultureInfo.InvariantCulture, " .TOL  /{0}{1} /", p_tol1.Replace(@"/", @"//").Replace("±", "*"), p_tol2.Replace(@"/", @"//").Replace("±", "*"));
 
 
                 str[i++] = "@ENT";
@@ -757,11 +758,11 @@ namespace sxnet
                         try
                         {
                             pos1 = ((SxEdge)obj).getMiddlePoint();
-                            str[i++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND", ((SxEdge)obj).id, ((SxEdge)obj).prmno, ((SxEdge)obj).edgeno, ((SxEdge)obj).csgsol, pos1.x, pos1.y, pos1.z);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND", ((SxEdge)obj).id, ((SxEdge)obj).prmno, ((SxEdge)obj).edgeno, ((SxEdge)obj).csgsol, pos1.x, pos1.y, pos1.z);
                         }
                         catch (Exception)
                         {
-                            str[i++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND", ((SxEdge)obj).id, ((SxEdge)obj).prmno, ((SxEdge)obj).edgeno, ((SxEdge)obj).csgsol);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND", ((SxEdge)obj).id, ((SxEdge)obj).prmno, ((SxEdge)obj).edgeno, ((SxEdge)obj).csgsol);
                         }
                         break;
 
@@ -772,11 +773,11 @@ namespace sxnet
                         try
                         {
                             pos1 = ((SxEntSeg)obj).getMiddlePoint();
-                            str[i++] = string.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", ((SxEntSeg)obj).id, pos1.x, pos1.y, pos1.z);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", ((SxEntSeg)obj).id, pos1.x, pos1.y, pos1.z);
                         }
                         catch (Exception)
                         {
-                            str[i++] = string.Format("@PICKID ID {0:D} IDEND", ((SxEntSeg)obj).id);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND", ((SxEntSeg)obj).id);
                         }
                         break;
 
@@ -786,7 +787,7 @@ namespace sxnet
                 }
                 // A single placement point follows the pick, and this line puts a space before the
                 // trailing comma.
-                str[i++] = string.Format("@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8} ,", pos.x, pos.y, pos.z);
+                str[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8} ,", pos.x, pos.y, pos.z);
                 str[i++] = ";@JVEND";
 
                 exec.exec(str, true);
@@ -866,9 +867,9 @@ namespace sxnet
                     str[i++] += ";BTW;OPT;NON";
 
                 if (p_tol1.Length != 0 && p_tol2.Length != 0)
-                    str[i++] = string.Format(" .TOL  /{0}//{1} /", p_tol1.Replace(@"/", @"//").Replace("±", "*"), p_tol2.Replace(@"/", @"//").Replace("±", "*"));
+                    str[i++] = string.Format(CultureInfo.InvariantCulture, " .TOL  /{0}//{1} /", p_tol1.Replace(@"/", @"//").Replace("±", "*"), p_tol2.Replace(@"/", @"//").Replace("±", "*"));
                 else
-                    str[i++] = string.Format(" .TOL  /{0}{1} /", p_tol1.Replace(@"/", @"//").Replace("±", "*"), p_tol2.Replace(@"/", @"//").Replace("±", "*"));
+                    str[i++] = string.Format(CultureInfo.InvariantCulture, " .TOL  /{0}{1} /", p_tol1.Replace(@"/", @"//").Replace("±", "*"), p_tol2.Replace(@"/", @"//").Replace("±", "*"));
 
                 str[i++] = "@ENT";
                 switch (obj.ToString())
@@ -884,11 +885,11 @@ namespace sxnet
                         try
                         {
                             pos = edge.getMiddlePoint();
-                            str[i++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND", edge.id, edge.prmno, edge.edgeno, edge.csgsol, pos.x, pos.y, pos.z);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND", edge.id, edge.prmno, edge.edgeno, edge.csgsol, pos.x, pos.y, pos.z);
                         }
                         catch (Exception)
                         {
-                            str[i++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND", edge.id, edge.prmno, edge.edgeno, edge.csgsol);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND", edge.id, edge.prmno, edge.edgeno, edge.csgsol);
                         }
                         break;
 
@@ -903,11 +904,11 @@ namespace sxnet
                         try
                         {
                             pos = surf.getMiddlePoint();
-                            str[i++] = string.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", surf.id, pos.x, pos.y, pos.z);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND", surf.id, pos.x, pos.y, pos.z);
                         }
                         catch (Exception)
                         {
-                            str[i++] = string.Format("@PICKID ID {0:D} IDEND", surf.id);
+                            str[i++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND", surf.id);
                         }
                         break;
 
@@ -918,9 +919,9 @@ namespace sxnet
 
                 // The three points are sent in the fixed order pnt1, pnt2, pnt3. A null point
                 // throws NullReferenceException, which is reported as exception 3.
-                str[i++] = string.Format("@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8} ,", pnt1.x, pnt1.y, pnt1.z);
-                str[i++] = string.Format("@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8} ,", pnt2.x, pnt2.y, pnt2.z);
-                str[i++] = string.Format("@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8} ,", pnt3.x, pnt3.y, pnt3.z);
+                str[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8} ,", pnt1.x, pnt1.y, pnt1.z);
+                str[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8} ,", pnt2.x, pnt2.y, pnt2.z);
+                str[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8} ,", pnt3.x, pnt3.y, pnt3.z);
                 str[i++] = ";@JVEND";
 
                 exec.exec(str, true);
@@ -1020,7 +1021,7 @@ namespace sxnet
                 if (setangle)
                 {
                     str[i++] = ";DIMAPL;PNT;FIX";
-                    str[i++] = string.Format(".ANG {0:F8}", angle);
+                    str[i++] = string.Format(CultureInfo.InvariantCulture, ".ANG {0:F8}", angle);
                 }
                 else
                     str[i++] = ";DIMAPL;PNT;OPT";
@@ -1029,14 +1030,14 @@ namespace sxnet
                 // and is reported as exception 3. The escaping is the same: "/" becomes "//" and
                 // "±" becomes "*".
                 if (tol1.Length != 0 && tol2.Length != 0)
-                    str[i++] = string.Format(" .TOL  /{0}//{1} /", tol1.Replace(@"/", @"//").Replace("±", "*"), tol2.Replace(@"/", @"//").Replace("±", "*"));
+                    str[i++] = string.Format(CultureInfo.InvariantCulture, " .TOL  /{0}//{1} /", tol1.Replace(@"/", @"//").Replace("±", "*"), tol2.Replace(@"/", @"//").Replace("±", "*"));
                 else
-                    str[i++] = string.Format(" .TOL  /{0}{1} /", tol1.Replace(@"/", @"//").Replace("±", "*"), tol2.Replace(@"/", @"//").Replace("±", "*"));
+                    str[i++] = string.Format(CultureInfo.InvariantCulture, " .TOL  /{0}{1} /", tol1.Replace(@"/", @"//").Replace("±", "*"), tol2.Replace(@"/", @"//").Replace("±", "*"));
 
                 // Two points are sent, the dimensioned point first and then the placement point;
                 // no entity is picked.
-                str[i++] = string.Format("@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pnt.x, pnt.y, pnt.z);
-                str[i++] = string.Format("@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
+                str[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pnt.x, pnt.y, pnt.z);
+                str[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
                 str[i++] = ";@JVEND";
 
                 exec.exec(str, true);

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace sxnet {
     public partial class SxEntSeg : SxEnt {
@@ -117,46 +118,46 @@ namespace sxnet {
                         csdt[i++] = ";PLAY;CYLNDR;ARG;ZVC;DIA;@ION ANG";
                         // d2 pads num to two digits, so 3 is sent as "03"; the 3 to 32 range keeps
                         // it at two digits.
-                        csdt[i++] = string.Format(".NUMBER {0:d2}", num);
-                        csdt[i++] = string.Format(".BOTOMR {0:F8}", bottom_length);
-                        csdt[i++] = string.Format(".ANGLE  {0:F12}", top_length);
+                        csdt[i++] = string.Format(CultureInfo.InvariantCulture, ".NUMBER {0:d2}", num);
+                        csdt[i++] = string.Format(CultureInfo.InvariantCulture, ".BOTOMR {0:F8}", bottom_length);
+                        csdt[i++] = string.Format(CultureInfo.InvariantCulture, ".ANGLE  {0:F12}", top_length);
                     }
                     else {
                         csdt[i++] = ";PLAY;CYLNDR;ARG;ZVC;DIA;@IOFF ANG";
-                        csdt[i++] = string.Format(".NUMBER {0:d2}", num);
-                        csdt[i++] = string.Format(".BOTOMR {0:F8}", bottom_length);
-                        csdt[i++] = string.Format(".TOPR   {0:F8}", top_length);
+                        csdt[i++] = string.Format(CultureInfo.InvariantCulture, ".NUMBER {0:d2}", num);
+                        csdt[i++] = string.Format(CultureInfo.InvariantCulture, ".BOTOMR {0:F8}", bottom_length);
+                        csdt[i++] = string.Format(CultureInfo.InvariantCulture, ".TOPR   {0:F8}", top_length);
                     }
                 }
                 else {
                     if (is_angle == true) {
                         csdt[i++] = ";PLAY;CYLNDR;ARG;ZVC;FLN;@ION ANG";
-                        csdt[i++] = string.Format(".NUMBER {0:d2}", num);
-                        csdt[i++] = string.Format(".BTMFAC {0:F8}", bottom_length);
-                        csdt[i++] = string.Format(".ANGLE  {0:F12}", top_length);
+                        csdt[i++] = string.Format(CultureInfo.InvariantCulture, ".NUMBER {0:d2}", num);
+                        csdt[i++] = string.Format(CultureInfo.InvariantCulture, ".BTMFAC {0:F8}", bottom_length);
+                        csdt[i++] = string.Format(CultureInfo.InvariantCulture, ".ANGLE  {0:F12}", top_length);
                     }
                     else {
                         csdt[i++] = ";PLAY;CYLNDR;ARG;ZVC;FLN;@IOFF ANG";
-                        csdt[i++] = string.Format(".NUMBER {0:d2}", num);
-                        csdt[i++] = string.Format(".BTMFAC {0:F8}", bottom_length);
-                        csdt[i++] = string.Format(".TOPFAC {0:F8}", top_length);
+                        csdt[i++] = string.Format(CultureInfo.InvariantCulture, ".NUMBER {0:d2}", num);
+                        csdt[i++] = string.Format(CultureInfo.InvariantCulture, ".BTMFAC {0:F8}", bottom_length);
+                        csdt[i++] = string.Format(CultureInfo.InvariantCulture, ".TOPFAC {0:F8}", top_length);
                     }
                 }
 
-                csdt[i++] = string.Format(".HEIGHT {0:F8}", height);
-                csdt[i++] = string.Format(":");
-                csdt[i++] = string.Format("@CHGTP1");
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, ".HEIGHT {0:F8}", height);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, ":");
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, "@CHGTP1");
                 // Only the first and third rows of the rotation matrix are sent; the host rebuilds
                 // the remaining axis from these two orthogonal vectors.
-                csdt[i++] = string.Format("={0:F14}", matBase.vec[0].x);
-                csdt[i++] = string.Format("={0:F14}", matBase.vec[0].y);
-                csdt[i++] = string.Format("={0:F14}", matBase.vec[0].z);
-                csdt[i++] = string.Format("={0:F14}", matBase.vec[2].x);
-                csdt[i++] = string.Format("={0:F14}", matBase.vec[2].y);
-                csdt[i++] = string.Format("={0:F14}", matBase.vec[2].z);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, "={0:F14}", matBase.vec[0].x);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, "={0:F14}", matBase.vec[0].y);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, "={0:F14}", matBase.vec[0].z);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, "={0:F14}", matBase.vec[2].x);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, "={0:F14}", matBase.vec[2].y);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, "={0:F14}", matBase.vec[2].z);
                 // The trailing comma after the position is part of the host's point syntax and is
                 // kept for every shape.
-                csdt[i++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt.x, pnt.y, pnt.z);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt.x, pnt.y, pnt.z);
                 csdt[i++] = ";@JVEND";
 
                 // Once exec has run, getEnt returns the entity just created by this script; the
@@ -370,18 +371,18 @@ namespace sxnet {
                 }
 
                 csdt[i++] = ";PLAY;TRS;ARG;ZVC;@IOFF CUR";
-                csdt[i++] = string.Format(".DIAMET {0:F8}", min_diameter);
-                csdt[i++] = string.Format(".RADIAN {0:F8}", max_radius);
-                csdt[i++] = string.Format(".ANGLE  {0:F12}", tmp_ang);
-                csdt[i++] = string.Format(":");
-                csdt[i++] = string.Format("@CHGTP1");
-                csdt[i++] = string.Format("={0:F14}", matBase.vec[0].x);
-                csdt[i++] = string.Format("={0:F14}", matBase.vec[0].y);
-                csdt[i++] = string.Format("={0:F14}", matBase.vec[0].z);
-                csdt[i++] = string.Format("={0:F14}", matBase.vec[2].x);
-                csdt[i++] = string.Format("={0:F14}", matBase.vec[2].y);
-                csdt[i++] = string.Format("={0:F14}", matBase.vec[2].z);
-                csdt[i++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt.x, pnt.y, pnt.z);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, ".DIAMET {0:F8}", min_diameter);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, ".RADIAN {0:F8}", max_radius);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, ".ANGLE  {0:F12}", tmp_ang);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, ":");
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, "@CHGTP1");
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, "={0:F14}", matBase.vec[0].x);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, "={0:F14}", matBase.vec[0].y);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, "={0:F14}", matBase.vec[0].z);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, "={0:F14}", matBase.vec[2].x);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, "={0:F14}", matBase.vec[2].y);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, "={0:F14}", matBase.vec[2].z);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt.x, pnt.y, pnt.z);
                 csdt[i++] = ";@JVEND";
 
                 sxCom.exec(csdt, true);
@@ -504,9 +505,9 @@ namespace sxnet {
                 }
 
                 csdt[i++] = ";PLAY;SPH;ARG;DIA;ZVC;@IOFF CUR";
-                csdt[i++] = string.Format(".DIAMET {0:F8}", diameter);
-                csdt[i++] = string.Format(":");
-                csdt[i++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt.x, pnt.y, pnt.z);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, ".DIAMET {0:F8}", diameter);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, ":");
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt.x, pnt.y, pnt.z);
                 csdt[i++] = ";@JVEND";
 
                 sxCom.exec(csdt, true);
@@ -574,18 +575,18 @@ namespace sxnet {
 
                 csdt[i++] = ";PLAY;CAP;ARG;ZVC;CPNT;@IOFF CUR";
                 /* 回転 */
-                csdt[i++] = string.Format("@CHGTP1");
-                csdt[i++] = string.Format("={0:F14}", matBase.vec[0].x);
-                csdt[i++] = string.Format("={0:F14}", matBase.vec[0].y);
-                csdt[i++] = string.Format("={0:F14}", matBase.vec[0].z);
-                csdt[i++] = string.Format("={0:F14}", matBase.vec[2].x);
-                csdt[i++] = string.Format("={0:F14}", matBase.vec[2].y);
-                csdt[i++] = string.Format("={0:F14}", matBase.vec[2].z);
-                csdt[i++] = string.Format(".HEIGHT {0:F8}", axis1);
-                csdt[i++] = string.Format(".WIDTH0 {0:F8}", axis2);
-                csdt[i++] = string.Format(".CUTPNT {0:F8}", position);
-                csdt[i++] = string.Format(":");
-                csdt[i++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt.x, pnt.y, pnt.z);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, "@CHGTP1");
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, "={0:F14}", matBase.vec[0].x);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, "={0:F14}", matBase.vec[0].y);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, "={0:F14}", matBase.vec[0].z);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, "={0:F14}", matBase.vec[2].x);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, "={0:F14}", matBase.vec[2].y);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, "={0:F14}", matBase.vec[2].z);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, ".HEIGHT {0:F8}", axis1);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, ".WIDTH0 {0:F8}", axis2);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, ".CUTPNT {0:F8}", position);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, ":");
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt.x, pnt.y, pnt.z);
                 csdt[i++] = ";@JVEND";
 
                 sxCom.exec(csdt, true);
@@ -691,25 +692,25 @@ namespace sxnet {
 
                 if (reverse == true) {
                     // The extra @GO step is sent only when the opening is reversed.
-                    csdt[i++] = string.Format(";PLAY;CAP;ARG;ZVC;CDIA;@ION CUR;@GO");
+                    csdt[i++] = string.Format(CultureInfo.InvariantCulture, ";PLAY;CAP;ARG;ZVC;CDIA;@ION CUR;@GO");
                 }
                 else {
-                    csdt[i++] = string.Format(";PLAY;CAP;ARG;ZVC;CDIA;@IOFF CUR");
+                    csdt[i++] = string.Format(CultureInfo.InvariantCulture, ";PLAY;CAP;ARG;ZVC;CDIA;@IOFF CUR");
                 }
 
                 /* 回転 */
-                csdt[i++] = string.Format("@CHGTP1");
-                csdt[i++] = string.Format("={0:F14}", matBase.vec[0].x);
-                csdt[i++] = string.Format("={0:F14}", matBase.vec[0].y);
-                csdt[i++] = string.Format("={0:F14}", matBase.vec[0].z);
-                csdt[i++] = string.Format("={0:F14}", matBase.vec[2].x);
-                csdt[i++] = string.Format("={0:F14}", matBase.vec[2].y);
-                csdt[i++] = string.Format("={0:F14}", matBase.vec[2].z);
-                csdt[i++] = string.Format(".HEIGHT {0:F8}", axis1);
-                csdt[i++] = string.Format(".WIDTH0 {0:F8}", axis2);
-                csdt[i++] = string.Format(".CUTDIA {0:F8}", diameter);
-                csdt[i++] = string.Format(":");
-                csdt[i++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt.x, pnt.y, pnt.z);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, "@CHGTP1");
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, "={0:F14}", matBase.vec[0].x);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, "={0:F14}", matBase.vec[0].y);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, "={0:F14}", matBase.vec[0].z);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, "={0:F14}", matBase.vec[2].x);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, "={0:F14}", matBase.vec[2].y);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, "={0:F14}", matBase.vec[2].z);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, ".HEIGHT {0:F8}", axis1);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, ".WIDTH0 {0:F8}", axis2);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, ".CUTDIA {0:F8}", diameter);
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, ":");
+                csdt[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt.x, pnt.y, pnt.z);
                 csdt[i++] = ";@JVEND";
 
                 sxCom.exec(csdt, true);
@@ -808,7 +809,7 @@ namespace sxnet {
                 pno[0] = ";POINT;SPEC .NCNT 1 ";
                 // 2D shapes are always placed at Z 0 in the current coordinate system; any z in
                 // pnt is ignored.
-                pno[1] = String.Format(";@POS;@HIT X {0:F8} Y {1:F8} Z 0.0 ,", pnt.x, pnt.y);
+                pno[1] = String.Format(CultureInfo.InvariantCulture, ";@POS;@HIT X {0:F8} Y {1:F8} Z 0.0 ,", pnt.x, pnt.y);
                 pno[2] = ";@JVEND";
 
                 sxCom.exec(pno, true);
@@ -848,8 +849,8 @@ namespace sxnet {
                 }
 
                 BSLINE[0] = ";BSLINE;PTP;LLIN;@IOFF TRN;@IOFF CAJ";
-                BSLINE[1] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z 0.0,", pnt1.x, pnt1.y);
-                BSLINE[2] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z 0.0,", pnt2.x, pnt2.y);
+                BSLINE[1] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z 0.0,", pnt1.x, pnt1.y);
+                BSLINE[2] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z 0.0,", pnt2.x, pnt2.y);
                 BSLINE[3] = ";@JVEND";
 
                 sxCom.exec(BSLINE, true);
@@ -969,8 +970,8 @@ namespace sxnet {
                 }
 
                 BSLINE[0] = ";BSLINE;PTP;ULIN;@IOFF CAJ";
-                BSLINE[1] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z 0.0,", pnt1.x, pnt1.y);
-                BSLINE[2] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z 0.0,", pnt2.x, pnt2.y);
+                BSLINE[1] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z 0.0,", pnt1.x, pnt1.y);
+                BSLINE[2] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z 0.0,", pnt2.x, pnt2.y);
                 BSLINE[3] = ";@JVEND";
 
                 sxCom.exec(BSLINE, true);
@@ -1081,10 +1082,10 @@ namespace sxnet {
                 SxSys.clear_str(cir);
 
                 /* 円を作成します */
-                cir[0] = string.Format(";GXDMY;CIR1;CRT;DIA .RAD {0} :", diameter);
+                cir[0] = string.Format(CultureInfo.InvariantCulture, ";GXDMY;CIR1;CRT;DIA .RAD {0} :", diameter);
 
                 /* 入力パラメータ */
-                cir[1] = String.Format("@POS @HIT X {0:F8} Y {1:F8} Z 0.0,",
+                cir[1] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z 0.0,",
                     center.x, center.y);
 
                 cir[2] = ";@JVEND";
@@ -1161,12 +1162,12 @@ namespace sxnet {
                 // C# % keeps the sign of the dividend, so −450 becomes −90 rather than 270.
                 double sdeg = start_angle % 360.0;
 
-                str[0] = string.Format(";APLLIN;ARC;CRT;DIA .DIA {0:F8} .IDIA 0.0000 :", diameter);
-                str[1] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z 0.0 ,", center.x, center.y);
+                str[0] = string.Format(CultureInfo.InvariantCulture, ";APLLIN;ARC;CRT;DIA .DIA {0:F8} .IDIA 0.0000 :", diameter);
+                str[1] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z 0.0 ,", center.x, center.y);
                 // The start angle is sent once on its own and again together with the end angle,
                 // matching the two prompts the arc command expects.
-                str[2] = string.Format(".SANG {0:F12} :", sdeg);
-                str[3] = string.Format(".SANG {0:F12} .EANG {1:F12} :", sdeg, end_angle);
+                str[2] = string.Format(CultureInfo.InvariantCulture, ".SANG {0:F12} :", sdeg);
+                str[3] = string.Format(CultureInfo.InvariantCulture, ".SANG {0:F12} .EANG {1:F12} :", sdeg, end_angle);
                 str[4] = ";@JVEND";
 
                 sxCom.exec(str, true);
@@ -1214,9 +1215,9 @@ namespace sxnet {
                 }
 
                 cs[0] = ";GXDMY;APLLIN;ARC;CRT;CEN";
-                cs[1] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z 0.0,", center.x, center.y);
+                cs[1] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z 0.0,", center.x, center.y);
 
-                cs[2] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z 0.0,", s_pos.x, s_pos.y);
+                cs[2] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z 0.0,", s_pos.x, s_pos.y);
 
                 // Atan gives only −90° to 90°, so points left of the center are moved by 180°
                 // below. Example: center (0,0) and start (−1,1) give −45°+180° = 135°.
@@ -1230,7 +1231,7 @@ namespace sxnet {
 
                 double tmp_cir_sang = tan * 180 / Math.PI;
 
-                cs[3] = string.Format(".SANG {0:F12} .EANG {1:F12} :", tmp_cir_sang, tmp_cir_eang);
+                cs[3] = string.Format(CultureInfo.InvariantCulture, ".SANG {0:F12} .EANG {1:F12} :", tmp_cir_sang, tmp_cir_eang);
 
                 cs[4] = ";@JVEND";
 
@@ -1288,10 +1289,10 @@ namespace sxnet {
 
                 // The axis lengths use default formatting rather than F8 and are not range-checked
                 // here.
-                csdt[0] = string.Format(";GXDMY;APLLIN;ELP;DIA .LEN1 {0} .LEN2 {1} :", d1, d2);
-                csdt[1] = string.Format(";@POS;@HIT X {0:F8} Y {1:F8} Z 0.0,", center.x, center.y);
-                csdt[2] = string.Format(".ANG {0:F8} :", tmp_angle);
-                csdt[3] = string.Format(";@JVEND");
+                csdt[0] = string.Format(CultureInfo.InvariantCulture, ";GXDMY;APLLIN;ELP;DIA .LEN1 {0} .LEN2 {1} :", d1, d2);
+                csdt[1] = string.Format(CultureInfo.InvariantCulture, ";@POS;@HIT X {0:F8} Y {1:F8} Z 0.0,", center.x, center.y);
+                csdt[2] = string.Format(CultureInfo.InvariantCulture, ".ANG {0:F8} :", tmp_angle);
+                csdt[3] = string.Format(CultureInfo.InvariantCulture, ";@JVEND");
 
                 sxCom.exec(csdt, true);
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace sxnet {
 	//--------SxEntSeg-------------------------------------------------------
@@ -165,7 +166,7 @@ namespace sxnet {
 
 			// KIND 9 asks the engine for a physical-line copy of the entity with this id. The
 			// result is read back through getEnt.
-			buf[0] = string.Format(";JVUENT .KIND 9 .ENTID {0} :", this.id);	// FCコピー
+			buf[0] = string.Format(CultureInfo.InvariantCulture, ";JVUENT .KIND 9 .ENTID {0} :", this.id);	// FCコピー
 			buf[1] = ";@JVEND";
 			com.exec (buf, false);
 
@@ -189,7 +190,7 @@ namespace sxnet {
 
 				// The buffer has five slots but only three are filled; the rest stay null.
 				buf[0] = ";POINT3;SPEC .NCNT 1 ";						// 3次元点描画
-				buf[1] = string.Format (";@POS;@HIT X {0:F8} Y {1:F8} Z {2:F8} ,", pnt.x, pnt.y, pnt.z);
+				buf[1] = string.Format (CultureInfo.InvariantCulture, ";@POS;@HIT X {0:F8} Y {1:F8} Z {2:F8} ,", pnt.x, pnt.y, pnt.z);
 				buf[2] = ";@JVEND";
 				com.exec (buf, true);
 
@@ -221,10 +222,10 @@ namespace sxnet {
 				// unbounded line through the same two points.
 				buf[0] = ";WIRE;BSLN3;PTP3;LLIN;@IOFF TRN";			// 3次元直線作成
 				buf[1] = string.Format (
-					"@POS @HIT x {0:F8} y {1:F8} z {2:F8},",
+					CultureInfo.InvariantCulture, "@POS @HIT x {0:F8} y {1:F8} z {2:F8},",
 					pnt1.x, pnt1.y, pnt1.z);
 				buf[2] = string.Format (
-					"@POS @HIT x {0:F8} y {1:F8} z {2:F8},",
+					CultureInfo.InvariantCulture, "@POS @HIT x {0:F8} y {1:F8} z {2:F8},",
 					pnt2.x, pnt2.y, pnt2.z);
 				buf[3] = ";@JVEND";
 				com.exec (buf, true);
@@ -281,10 +282,10 @@ namespace sxnet {
 
 				buf[0] = ";WIRE;BSLN3;PTP3;ULIN";			// 3次元直線作成
 				buf[1] = string.Format(
-				 	"@POS @HIT x {0:F8} y {1:F8} z {2:F8},",
+				 	CultureInfo.InvariantCulture, "@POS @HIT x {0:F8} y {1:F8} z {2:F8},",
 				 	pnt1.x, pnt1.y, pnt1.z);
 				buf[2] = string.Format(
-				 	"@POS @HIT x {0:F8} y {1:F8} z {2:F8},",
+				 	CultureInfo.InvariantCulture, "@POS @HIT x {0:F8} y {1:F8} z {2:F8},",
 				 	pnt2.x, pnt2.y, pnt2.z);
 				buf[3] = ";@JVEND";
 				com.exec (buf, true);
@@ -341,10 +342,10 @@ namespace sxnet {
 				buf[num++] = ";WIRE;CIR31;DIA";							// 直径入力
 				// The .RAD keyword is given the diameter value, which follows the DIA mode chosen
 				// on the line above.
-				buf[num++] = string.Format(".RAD {0:F8}", diameter);	// 直径
-				buf[num++] = string.Format(":", 0);
+				buf[num++] = string.Format(CultureInfo.InvariantCulture, ".RAD {0:F8}", diameter);	// 直径
+				buf[num++] = string.Format(CultureInfo.InvariantCulture, ":", 0);
 				buf[num++] = string.Format(
-					"@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+					CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
 					center.x, center.y, center.z);
 				buf[num++] = ";@JVEND";
 				com.exec (buf, true);
@@ -389,13 +390,13 @@ namespace sxnet {
 				* .VZ	平面の法線方向ベクトルZ
 				***************************/
 				buf[0] = string.Format(
-					";JVCIR3 .KIND 0"
+					CultureInfo.InvariantCulture, ";JVCIR3 .KIND 0"
 					+ " .CX {0:F8} .CY {1:F8} .CZ {2:F8} .DIA {3:F8}",
 					center.x, center.y, center.z, diameter);
 				// The vector components use 15 decimals while positions use 8, which keeps the
 				// direction more precise.
 				buf[1] = string.Format(
-							".VX {0:F15} .VY {1:F15} .VZ {2:F15} :",
+							CultureInfo.InvariantCulture, ".VX {0:F15} .VY {1:F15} .VZ {2:F15} :",
 					                       vec.x, vec.y, vec.z);
 				buf[2] = ";@JVEND";
 				com.exec (buf, true);
@@ -434,20 +435,20 @@ namespace sxnet {
 
 				// KIND 1 makes an arc, while KIND 0 in createCircle3D makes a full circle.
 				buf[0] = string.Format(
-						";JVCIR3 .KIND 1 .CX {0:F8} .CY {1:F8} .CZ {2:F8} ",	
+						CultureInfo.InvariantCulture, ";JVCIR3 .KIND 1 .CX {0:F8} .CY {1:F8} .CZ {2:F8} ",	
 						center.x, center.y, center.z); // 中心座標
 				buf[1] = string.Format(
-						".DIA {0:F8}", diameter);  // 円の直径
+						CultureInfo.InvariantCulture, ".DIA {0:F8}", diameter);  // 円の直径
 				buf[2] = string.Format(
-						".VX {0:F15} .VY {1:F15} .VZ {2:F15}",
+						CultureInfo.InvariantCulture, ".VX {0:F15} .VY {1:F15} .VZ {2:F15}",
 						v3.x, v3.y, v3.z);    // 直線平面の法線方向ベクトル
 				// svec and evec are sent as given and are not normalized; only the normal vector
 				// is normalized.
 				buf[3] = string.Format(
-						".SVX {0:F15} .SVY {1:F15} .SVZ {2:F15}",
+						CultureInfo.InvariantCulture, ".SVX {0:F15} .SVY {1:F15} .SVZ {2:F15}",
 						svec.x, svec.y, svec.z);  // 始点方向のベクトル
 				buf[4] = string.Format(
-						".EVX {0:F15} .EVY {1:F15} .EVZ {2:F15} :",
+						CultureInfo.InvariantCulture, ".EVX {0:F15} .EVY {1:F15} .EVZ {2:F15} :",
 						evec.x, evec.y, evec.z);  // 終点方向のベクトル
 				buf[5] = ";@JVEND" ;
 				com.exec (buf, true);
@@ -489,18 +490,18 @@ namespace sxnet {
 				// The orientation block sends only the X axis (vec[0]) and then the Z axis
 				// (vec[2]) of the rotation matrix, six values in that order. The Y axis is left to
 				// follow from these two.
-				buf[num++] = string.Format ("@CHGTP1", 0);
-				buf[num++] = string.Format ("={0:F14}", mat.vec[0].x);
-				buf[num++] = string.Format ("={0:F14}", mat.vec[0].y);
-				buf[num++] = string.Format ("={0:F14}", mat.vec[0].z);
-				buf[num++] = string.Format ("={0:F14}", mat.vec[2].x);
-				buf[num++] = string.Format ("={0:F14}", mat.vec[2].y);
-				buf[num++] = string.Format ("={0:F14}", mat.vec[2].z);
-				buf[num++] = string.Format (".DIAMET {0:F8}", diameter);	// 直径
-				buf[num++] = string.Format (".HEIGHT {0:F8}", height);		// 高さ
-				buf[num++] = string.Format (":", 0);
+				buf[num++] = string.Format (CultureInfo.InvariantCulture, "@CHGTP1", 0);
+				buf[num++] = string.Format (CultureInfo.InvariantCulture, "={0:F14}", mat.vec[0].x);
+				buf[num++] = string.Format (CultureInfo.InvariantCulture, "={0:F14}", mat.vec[0].y);
+				buf[num++] = string.Format (CultureInfo.InvariantCulture, "={0:F14}", mat.vec[0].z);
+				buf[num++] = string.Format (CultureInfo.InvariantCulture, "={0:F14}", mat.vec[2].x);
+				buf[num++] = string.Format (CultureInfo.InvariantCulture, "={0:F14}", mat.vec[2].y);
+				buf[num++] = string.Format (CultureInfo.InvariantCulture, "={0:F14}", mat.vec[2].z);
+				buf[num++] = string.Format (CultureInfo.InvariantCulture, ".DIAMET {0:F8}", diameter);	// 直径
+				buf[num++] = string.Format (CultureInfo.InvariantCulture, ".HEIGHT {0:F8}", height);		// 高さ
+				buf[num++] = string.Format (CultureInfo.InvariantCulture, ":", 0);
 				buf[num++] = string.Format (
-						 "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt.x, pnt.y, pnt.z);
+						 CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt.x, pnt.y, pnt.z);
 				buf[num++] = ";@JVEND";
 				com.exec (buf, true);
 
@@ -577,21 +578,21 @@ namespace sxnet {
 				// For the box, the size keywords and the closing ':' come before the @CHGTP1
 				// orientation block, which is the reverse of the cylinder, cone and prism order.
 				buf[num++] = ";PLAY;BOX;ARG;VER;ZVC;@IOFF CUR";			// 直方体ＰＥＧ
-				buf[num++] = string.Format (".DEPTH {0:F8}", depth);	// 奥行き
-				buf[num++] = string.Format (".WIDTH {0:F8}", width);	// 幅
-				buf[num++] = string.Format (".HEIGHT {0:F8}", height);	// 高さ
+				buf[num++] = string.Format (CultureInfo.InvariantCulture, ".DEPTH {0:F8}", depth);	// 奥行き
+				buf[num++] = string.Format (CultureInfo.InvariantCulture, ".WIDTH {0:F8}", width);	// 幅
+				buf[num++] = string.Format (CultureInfo.InvariantCulture, ".HEIGHT {0:F8}", height);	// 高さ
 				// The ':' ends the size entries. The extra argument 0 is ignored by Format because
 				// the string has no placeholders.
-				buf[num++] = string.Format (":", 0);
-				buf[num++] = string.Format ("@CHGTP1", 0);
-				buf[num++] = string.Format ("={0:F14}", mat.vec[0].x);
-				buf[num++] = string.Format ("={0:F14}", mat.vec[0].y);
-				buf[num++] = string.Format ("={0:F14}", mat.vec[0].z);
-				buf[num++] = string.Format ("={0:F14}", mat.vec[2].x);
-				buf[num++] = string.Format ("={0:F14}", mat.vec[2].y);
-				buf[num++] = string.Format ("={0:F14}", mat.vec[2].z);
+				buf[num++] = string.Format (CultureInfo.InvariantCulture, ":", 0);
+				buf[num++] = string.Format (CultureInfo.InvariantCulture, "@CHGTP1", 0);
+				buf[num++] = string.Format (CultureInfo.InvariantCulture, "={0:F14}", mat.vec[0].x);
+				buf[num++] = string.Format (CultureInfo.InvariantCulture, "={0:F14}", mat.vec[0].y);
+				buf[num++] = string.Format (CultureInfo.InvariantCulture, "={0:F14}", mat.vec[0].z);
+				buf[num++] = string.Format (CultureInfo.InvariantCulture, "={0:F14}", mat.vec[2].x);
+				buf[num++] = string.Format (CultureInfo.InvariantCulture, "={0:F14}", mat.vec[2].y);
+				buf[num++] = string.Format (CultureInfo.InvariantCulture, "={0:F14}", mat.vec[2].z);
 				buf[num++] = string.Format (
-						"@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt.x, pnt.y, pnt.z);
+						CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt.x, pnt.y, pnt.z);
 				buf[num++] = ";@JVEND";
 				com.exec (buf, true);
 				return (SxEntSeg)com.getEnt ();
@@ -686,27 +687,27 @@ namespace sxnet {
 
 				if (is_diameter) {
 					buf[num++] = ";PLAY;CON;ARG;ZVC;@IOFF ANG";				// 上面の直径を指定
-					buf[num++] = string.Format (".BOTOMR {0:F8}", bottom_diameter);	// 下面の直径
+					buf[num++] = string.Format (CultureInfo.InvariantCulture, ".BOTOMR {0:F8}", bottom_diameter);	// 下面の直径
 					// The raw val is sent, not top_diameter; in this branch the two are equal.
-					buf[num++] = string.Format (".TOPR   {0:F8}", val);					// 上面の直径
+					buf[num++] = string.Format (CultureInfo.InvariantCulture, ".TOPR   {0:F8}", val);					// 上面の直径
 				} else {
 					buf[num++] = ";PLAY;CON;ARG;ZVC;@ION ANG";				// 角度を指定
-					buf[num++] = string.Format (".BOTOMR {0:F8}", bottom_diameter);	// 下面の直径
+					buf[num++] = string.Format (CultureInfo.InvariantCulture, ".BOTOMR {0:F8}", bottom_diameter);	// 下面の直径
 					// The angle is sent in degrees as given. The engine receives the angle, not
 					// the top_diameter worked out above, which is used only for validation.
-					buf[num++] = string.Format (".ANGLE   {0:F12}", val);				// 角度
+					buf[num++] = string.Format (CultureInfo.InvariantCulture, ".ANGLE   {0:F12}", val);				// 角度
 				}
-				buf[num++] = string.Format (".HEIGHT {0:F8}", height);	// 高さ
-				buf[num++] = string.Format (":", 0);
-				buf[num++] = string.Format ("@CHGTP1", 0);
-				buf[num++] = string.Format ("={0:F14}", mat.vec[0].x);
-				buf[num++] = string.Format ("={0:F14}", mat.vec[0].y);
-				buf[num++] = string.Format ("={0:F14}", mat.vec[0].z);
-				buf[num++] = string.Format ("={0:F14}", mat.vec[2].x);
-				buf[num++] = string.Format ("={0:F14}", mat.vec[2].y);
-				buf[num++] = string.Format ("={0:F14}", mat.vec[2].z);
+				buf[num++] = string.Format (CultureInfo.InvariantCulture, ".HEIGHT {0:F8}", height);	// 高さ
+				buf[num++] = string.Format (CultureInfo.InvariantCulture, ":", 0);
+				buf[num++] = string.Format (CultureInfo.InvariantCulture, "@CHGTP1", 0);
+				buf[num++] = string.Format (CultureInfo.InvariantCulture, "={0:F14}", mat.vec[0].x);
+				buf[num++] = string.Format (CultureInfo.InvariantCulture, "={0:F14}", mat.vec[0].y);
+				buf[num++] = string.Format (CultureInfo.InvariantCulture, "={0:F14}", mat.vec[0].z);
+				buf[num++] = string.Format (CultureInfo.InvariantCulture, "={0:F14}", mat.vec[2].x);
+				buf[num++] = string.Format (CultureInfo.InvariantCulture, "={0:F14}", mat.vec[2].y);
+				buf[num++] = string.Format (CultureInfo.InvariantCulture, "={0:F14}", mat.vec[2].z);
 				buf[num++] = string.Format (
-					"@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt.x, pnt.y, pnt.z);
+					CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt.x, pnt.y, pnt.z);
 				buf[num++] = ";@JVEND";
 				com.exec (buf, true);
 
@@ -845,24 +846,24 @@ namespace sxnet {
 
 				if (is_diameter) {
 					buf[i++] = ";PLAY;HED;ARG;ZVC;DIA";						// 直径値入力
-					buf[i++] = string.Format (".NUMBER {0:d2}", num);		// 分割数
-					buf[i++] = string.Format (".DIAMET {0:F8}", length);	// 直径
+					buf[i++] = string.Format (CultureInfo.InvariantCulture, ".NUMBER {0:d2}", num);		// 分割数
+					buf[i++] = string.Format (CultureInfo.InvariantCulture, ".DIAMET {0:F8}", length);	// 直径
 				} else {
 					buf[i++] = ";PLAY;HED;ARG;ZVC;FLN";						// 面中心点距離入力
-					buf[i++] = string.Format (".NUMBER {0:d2}", num);		// 分割数
-					buf[i++] = string.Format (".FACDST {0:F8}", length);	// 面中心点距離
+					buf[i++] = string.Format (CultureInfo.InvariantCulture, ".NUMBER {0:d2}", num);		// 分割数
+					buf[i++] = string.Format (CultureInfo.InvariantCulture, ".FACDST {0:F8}", length);	// 面中心点距離
 				}
-				buf[i++] = string.Format (".HEIGHT {0:F8}", height);	// 高さ
-				buf[i++] = string.Format (":", 0);
-				buf[i++] = string.Format ("@CHGTP1", 0);
-				buf[i++] = string.Format ("={0:F14}", mat.vec[0].x);
-				buf[i++] = string.Format ("={0:F14}", mat.vec[0].y);
-				buf[i++] = string.Format ("={0:F14}", mat.vec[0].z);
-				buf[i++] = string.Format ("={0:F14}", mat.vec[2].x);
-				buf[i++] = string.Format ("={0:F14}", mat.vec[2].y);
-				buf[i++] = string.Format ("={0:F14}", mat.vec[2].z);
+				buf[i++] = string.Format (CultureInfo.InvariantCulture, ".HEIGHT {0:F8}", height);	// 高さ
+				buf[i++] = string.Format (CultureInfo.InvariantCulture, ":", 0);
+				buf[i++] = string.Format (CultureInfo.InvariantCulture, "@CHGTP1", 0);
+				buf[i++] = string.Format (CultureInfo.InvariantCulture, "={0:F14}", mat.vec[0].x);
+				buf[i++] = string.Format (CultureInfo.InvariantCulture, "={0:F14}", mat.vec[0].y);
+				buf[i++] = string.Format (CultureInfo.InvariantCulture, "={0:F14}", mat.vec[0].z);
+				buf[i++] = string.Format (CultureInfo.InvariantCulture, "={0:F14}", mat.vec[2].x);
+				buf[i++] = string.Format (CultureInfo.InvariantCulture, "={0:F14}", mat.vec[2].y);
+				buf[i++] = string.Format (CultureInfo.InvariantCulture, "={0:F14}", mat.vec[2].z);
 				buf[i++] = string.Format (
-							"@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt.x, pnt.y, pnt.z);
+							CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt.x, pnt.y, pnt.z);
 				buf[i++] = ";@JVEND";
 				com.exec (buf, true);
 

@@ -1,6 +1,7 @@
 using System;
 using sxnet;
 using System.Windows.Forms;
+using System.Globalization;
 
 namespace sxnet
 {
@@ -53,7 +54,7 @@ namespace sxnet
 
                 // The OPT code goes on the first line. The later dot-parameters refer to the
                 // options opened here.
-                buf[index++] = string.Format(";GXDMY;DIMLIN;BAS;OPT;{0};", opt_id[opt.mark]);
+                buf[index++] = string.Format(CultureInfo.InvariantCulture, ";GXDMY;DIMLIN;BAS;OPT;{0};", opt_id[opt.mark]);
 
                 //ﾕｰｻﾞｰ定義時
                 if (opt.mark == 9)
@@ -68,7 +69,7 @@ namespace sxnet
                     }
                     // "/" is the field delimiter in these parameters, so a literal slash in the
                     // text is doubled to survive.
-                    buf[index++] = string.Format(".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
+                    buf[index++] = string.Format(CultureInfo.InvariantCulture, ".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
                 }
 
                 // With both tolerance words present they are joined by "//". If either is empty,
@@ -78,12 +79,12 @@ namespace sxnet
                 {
                     // "±" is sent as "*" in the script. Slashes are doubled before that
                     // replacement.
-                    buf[index++] = string.Format(".TOL  /{0}//{1} /", opt.upper_tolword.Replace("/", "//").Replace("±", "*"),
+                    buf[index++] = string.Format(CultureInfo.InvariantCulture, ".TOL  /{0}//{1} /", opt.upper_tolword.Replace("/", "//").Replace("±", "*"),
                         opt.down_tolword.Replace("/", "//").Replace("±", "*"));
                 }
                 else
                 {
-                    buf[index++] = string.Format(".TOL  /{0}{1} /", opt.upper_tolword.Replace("/", "//").Replace("±", "*"),
+                    buf[index++] = string.Format(CultureInfo.InvariantCulture, ".TOL  /{0}{1} /", opt.upper_tolword.Replace("/", "//").Replace("±", "*"),
                         opt.down_tolword.Replace("/", "//").Replace("±", "*"));
                 }
 
@@ -94,7 +95,7 @@ namespace sxnet
                     // "/ /".
                     throw SxException.createException(26);
                 }
-                buf[index++] = string.Format(".BMN  /{0} /", opt.basenm.Replace("/", "//"));
+                buf[index++] = string.Format(CultureInfo.InvariantCulture, ".BMN  /{0} /", opt.basenm.Replace("/", "//"));
 
                 // The list may be longer than its content. The first null ends it, and any entries
                 // after a null are ignored.
@@ -106,7 +107,7 @@ namespace sxnet
                     }
                     // Coordinates are written with 8 decimals, so values closer together than 1e-8
                     // reach the engine as the same point.
-                    buf[index++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+                    buf[index++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
                     pntlist[i].x, pntlist[i].y, pntlist[i].z);
                     ++pos_count;
                 }
@@ -136,7 +137,7 @@ namespace sxnet
                         try
                         {
                             pos = ((SxEdge)obj).getMiddlePoint();
-                            buf[index++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
+                            buf[index++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
                                 ((SxEdge)obj).id,
                                 ((SxEdge)obj).prmno,
                                 ((SxEdge)obj).edgeno,
@@ -148,7 +149,7 @@ namespace sxnet
                         {
                             // Same pick as above without a position, so the engine chooses the
                             // point on the edge by itself.
-                            buf[index++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
+                            buf[index++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
                                 ((SxEdge)obj).id,
                                 ((SxEdge)obj).prmno,
                                 ((SxEdge)obj).edgeno,
@@ -160,14 +161,14 @@ namespace sxnet
                         try
                         {
                             pos = ((SxEntSeg)obj).getMiddlePoint();
-                            buf[index++] = string.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
+                            buf[index++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
                                 ((SxEntSeg)obj).id,
                                 pos.x, pos.y, pos.z);
                         }
                         //28.0.0.0修正
                         catch (Exception ex)
                         {
-                            buf[index++] = string.Format("@PICKID ID {0:D} IDEND", ((SxEntSeg)obj).id);
+                            buf[index++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND", ((SxEntSeg)obj).id);
                         }
                         break;
                     default:
@@ -176,7 +177,7 @@ namespace sxnet
                 }
 
                 //置き場所
-                buf[index++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+                buf[index++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
                 pnt.x, pnt.y, pnt.z);
                 // Closes the script. Anything placed after this entry in buf would not belong to
                 // this command.
@@ -282,7 +283,7 @@ namespace sxnet
                     opt.mark = 0;
                 }
 
-                buf[index++] = string.Format(";DIMLIN;SRA;CRT;OPT;{0}", opt_id[opt.mark]);
+                buf[index++] = string.Format(CultureInfo.InvariantCulture, ";DIMLIN;SRA;CRT;OPT;{0}", opt_id[opt.mark]);
 
                 // Exactly one of DZE/NZE is always emitted, so the script never depends on the
                 // engine's previous zero-display state.
@@ -313,17 +314,17 @@ namespace sxnet
                         //文字がオーバー
                         throw SxException.createException(26);
                     }
-                    buf[index++] = string.Format(".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
+                    buf[index++] = string.Format(CultureInfo.InvariantCulture, ".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
                 }
 
                 if (0 != opt.upper_tolword.Length && 0 != opt.down_tolword.Length)
                 {
-                    buf[index++] = string.Format(".TOL  /{0}//{1} /", opt.upper_tolword.Replace("/", "//").Replace("±", "*"),
+                    buf[index++] = string.Format(CultureInfo.InvariantCulture, ".TOL  /{0}//{1} /", opt.upper_tolword.Replace("/", "//").Replace("±", "*"),
                         opt.down_tolword.Replace("/", "//").Replace("±", "*"));
                 }
                 else
                 {
-                    buf[index++] = string.Format(".TOL  /{0}{1} /", opt.upper_tolword.Replace("/", "//").Replace("±", "*"),
+                    buf[index++] = string.Format(CultureInfo.InvariantCulture, ".TOL  /{0}{1} /", opt.upper_tolword.Replace("/", "//").Replace("±", "*"),
                         opt.down_tolword.Replace("/", "//").Replace("±", "*"));
                 }
 
@@ -333,7 +334,7 @@ namespace sxnet
                     {
                         break;
                     }
-                    buf[index++] = string.Format("@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},",
+                    buf[index++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},",
                         pntlist[i].x, pntlist[i].y, pntlist[i].z);
                     ++pos_count;
                 }
@@ -355,7 +356,7 @@ namespace sxnet
                         try
                         {
                             pos = ((SxEdge)obj).getMiddlePoint();
-                            buf[index++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
+                            buf[index++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
                                 ((SxEdge)obj).id,
                                 ((SxEdge)obj).prmno,
                                 ((SxEdge)obj).edgeno,
@@ -365,7 +366,7 @@ namespace sxnet
                         //28.0.0.0修正
                         catch (Exception ex)
                         {
-                            buf[index++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
+                            buf[index++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
                                 ((SxEdge)obj).id,
                                 ((SxEdge)obj).prmno,
                                 ((SxEdge)obj).edgeno,
@@ -376,14 +377,14 @@ namespace sxnet
                         try
                         {
                             pos = ((SxEntSeg)obj).getMiddlePoint();
-                            buf[index++] = string.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
+                            buf[index++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
                                 ((SxEntSeg)obj).id,
                                 pos.x, pos.y, pos.z);
                         }
                         //28.0.0.0修正
                         catch (Exception ex)
                         {
-                            buf[index++] = string.Format("@PICKID ID {0:D} IDEND", ((SxEntSeg)obj).id);
+                            buf[index++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND", ((SxEntSeg)obj).id);
                         }
                         break;
                     default:
@@ -392,7 +393,7 @@ namespace sxnet
                 }
 
                 //置き場所
-                buf[index++] = string.Format("@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},",
+                buf[index++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},",
                 pnt.x, pnt.y, pnt.z);
                 buf[index++] = ";@JVEND";
                 //コマンドラインの生成
@@ -503,41 +504,41 @@ namespace sxnet
 
                 buf[index++] = ";JVCADS";
                 // DIM is 1 for 3D and 0 for 2D. DIMTY is 1 for radius and 0 for diameter.
-                buf[index++] = string.Format(".DIM {0:D}", (is3d) ? (1) : (0));
-                buf[index++] = string.Format(".DIMTY {0:D}", (type) ? (1) : (0));
-                buf[index++] = string.Format(".PNT1X {0:F8}", pos.x);
-                buf[index++] = string.Format(".PNT1Y {0:F8}", pos.y);
-                buf[index++] = string.Format(".PNT1Z {0:F8}", pos.z);
-                buf[index++] = string.Format(".ARCIF0 {0:F8}", arcinf[0]);
-                buf[index++] = string.Format(".ARCIF1 {0:F8}", arcinf[1]);
-                buf[index++] = string.Format(".ARCIF2 {0:F8}", arcinf[2]);
-                buf[index++] = string.Format(".ARCIF3 {0:F8}", arcinf[3]);
-                buf[index++] = string.Format(".ARCIF4 {0:F14}", arcinf[4]);
-                buf[index++] = string.Format(".ARCIF5 {0:F14}", arcinf[5]);
-                buf[index++] = string.Format(".LINF0 {0:D}", linf[0]);
-                buf[index++] = string.Format(".LINF1 {0:D}", linf[1]);
-                buf[index++] = string.Format(".LINF2 {0:D}", linf[2]);
-                buf[index++] = string.Format(".LINF3 {0:D}", linf[3]);
-                buf[index++] = string.Format(".LINF4 {0:D}", linf[4]);
-                buf[index++] = string.Format(".LINF5 {0:D}", linf[5]);
-                buf[index++] = string.Format(".LINF6 {0:D}", linf[6]);
-                buf[index++] = string.Format(".LINF7 {0:D}", linf[7]);
-                buf[index++] = string.Format(".LINF8 {0:D}", linf[8]);
-                buf[index++] = string.Format(".LINF9 {0:D}", linf[9]);
+                buf[index++] = string.Format(CultureInfo.InvariantCulture, ".DIM {0:D}", (is3d) ? (1) : (0));
+                buf[index++] = string.Format(CultureInfo.InvariantCulture, ".DIMTY {0:D}", (type) ? (1) : (0));
+                buf[index++] = string.Format(CultureInfo.InvariantCulture, ".PNT1X {0:F8}", pos.x);
+                buf[index++] = string.Format(CultureInfo.InvariantCulture, ".PNT1Y {0:F8}", pos.y);
+                buf[index++] = string.Format(CultureInfo.InvariantCulture, ".PNT1Z {0:F8}", pos.z);
+                buf[index++] = string.Format(CultureInfo.InvariantCulture, ".ARCIF0 {0:F8}", arcinf[0]);
+                buf[index++] = string.Format(CultureInfo.InvariantCulture, ".ARCIF1 {0:F8}", arcinf[1]);
+                buf[index++] = string.Format(CultureInfo.InvariantCulture, ".ARCIF2 {0:F8}", arcinf[2]);
+                buf[index++] = string.Format(CultureInfo.InvariantCulture, ".ARCIF3 {0:F8}", arcinf[3]);
+                buf[index++] = string.Format(CultureInfo.InvariantCulture, ".ARCIF4 {0:F14}", arcinf[4]);
+                buf[index++] = string.Format(CultureInfo.InvariantCulture, ".ARCIF5 {0:F14}", arcinf[5]);
+                buf[index++] = string.Format(CultureInfo.InvariantCulture, ".LINF0 {0:D}", linf[0]);
+                buf[index++] = string.Format(CultureInfo.InvariantCulture, ".LINF1 {0:D}", linf[1]);
+                buf[index++] = string.Format(CultureInfo.InvariantCulture, ".LINF2 {0:D}", linf[2]);
+                buf[index++] = string.Format(CultureInfo.InvariantCulture, ".LINF3 {0:D}", linf[3]);
+                buf[index++] = string.Format(CultureInfo.InvariantCulture, ".LINF4 {0:D}", linf[4]);
+                buf[index++] = string.Format(CultureInfo.InvariantCulture, ".LINF5 {0:D}", linf[5]);
+                buf[index++] = string.Format(CultureInfo.InvariantCulture, ".LINF6 {0:D}", linf[6]);
+                buf[index++] = string.Format(CultureInfo.InvariantCulture, ".LINF7 {0:D}", linf[7]);
+                buf[index++] = string.Format(CultureInfo.InvariantCulture, ".LINF8 {0:D}", linf[8]);
+                buf[index++] = string.Format(CultureInfo.InvariantCulture, ".LINF9 {0:D}", linf[9]);
 
                 // The plane lines are left out when plane is null. Only the origin, the z axis and
                 // the x axis are sent. The axes use 15 decimals, while the origin uses 8.
                 if (plane != null)
                 {
-                    buf[index++] = string.Format(".SINF0 {0:F8}", plane.cs.org.x);
-                    buf[index++] = string.Format(".SINF1 {0:F8}", plane.cs.org.y);
-                    buf[index++] = string.Format(".SINF2 {0:F8}", plane.cs.org.z);
-                    buf[index++] = string.Format(".SINF3 {0:F15}", plane.cs.zvec.x);
-                    buf[index++] = string.Format(".SINF4 {0:F15}", plane.cs.zvec.y);
-                    buf[index++] = string.Format(".SINF5 {0:F15}", plane.cs.zvec.z);
-                    buf[index++] = string.Format(".SINF6 {0:F15}", plane.cs.xvec.x);
-                    buf[index++] = string.Format(".SINF7 {0:F15}", plane.cs.xvec.y);
-                    buf[index++] = string.Format(".SINF8 {0:F15}", plane.cs.xvec.z);
+                    buf[index++] = string.Format(CultureInfo.InvariantCulture, ".SINF0 {0:F8}", plane.cs.org.x);
+                    buf[index++] = string.Format(CultureInfo.InvariantCulture, ".SINF1 {0:F8}", plane.cs.org.y);
+                    buf[index++] = string.Format(CultureInfo.InvariantCulture, ".SINF2 {0:F8}", plane.cs.org.z);
+                    buf[index++] = string.Format(CultureInfo.InvariantCulture, ".SINF3 {0:F15}", plane.cs.zvec.x);
+                    buf[index++] = string.Format(CultureInfo.InvariantCulture, ".SINF4 {0:F15}", plane.cs.zvec.y);
+                    buf[index++] = string.Format(CultureInfo.InvariantCulture, ".SINF5 {0:F15}", plane.cs.zvec.z);
+                    buf[index++] = string.Format(CultureInfo.InvariantCulture, ".SINF6 {0:F15}", plane.cs.xvec.x);
+                    buf[index++] = string.Format(CultureInfo.InvariantCulture, ".SINF7 {0:F15}", plane.cs.xvec.y);
+                    buf[index++] = string.Format(CultureInfo.InvariantCulture, ".SINF8 {0:F15}", plane.cs.xvec.z);
                 }
 
                 // ":" ends the parameter block before the script is closed.
@@ -748,7 +749,7 @@ namespace sxnet
                         //文字がオーバー
                         throw SxException.createException(26);
                     }
-                    buf[index++] = string.Format(".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
+                    buf[index++] = string.Format(CultureInfo.InvariantCulture, ".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
                 }
 
 
@@ -756,7 +757,7 @@ namespace sxnet
                 // Both empty are sent explicitly as "/ /".
                 if (0 != opt.upper_tolword.Length && 0 != opt.down_tolword.Length)
                 {
-                    buf[index++] = string.Format(".TOL  /{0}//{1}/", opt.upper_tolword.Replace("/", "//").Replace("±", "*"),
+                    buf[index++] = string.Format(CultureInfo.InvariantCulture, ".TOL  /{0}//{1}/", opt.upper_tolword.Replace("/", "//").Replace("±", "*"),
                         opt.down_tolword.Replace("/", "//").Replace("±", "*"));
                 }
                 else
@@ -767,7 +768,7 @@ namespace sxnet
                     }
                     else
                     {
-                        buf[index++] = string.Format(".TOL  /{0}{1}/", opt.upper_tolword.Replace("/", "//").Replace("±", "*"),
+                        buf[index++] = string.Format(CultureInfo.InvariantCulture, ".TOL  /{0}{1}/", opt.upper_tolword.Replace("/", "//").Replace("±", "*"),
                         opt.down_tolword.Replace("/", "//").Replace("±", "*"));
                     }
                 }
@@ -781,7 +782,7 @@ namespace sxnet
                 }
                 if (opt.str_num != "")
                 {
-                    buf[index++] = string.Format(".KOSU /{0}/", opt.str_num.Replace("/", "//"));
+                    buf[index++] = string.Format(CultureInfo.InvariantCulture, ".KOSU /{0}/", opt.str_num.Replace("/", "//"));
                 }
                 else
                 {
@@ -789,9 +790,9 @@ namespace sxnet
                 }
                 if (opt.setangle)
                 {
-                    // The angle is formatted with the current culture's default double format.
+                    // The angle is formatted with the invariant culture's default double format.
                     // This line is only present when setangle is set.
-                    buf[index++] = string.Format(".ANG /{0}/ ", opt.angle);
+                    buf[index++] = string.Format(CultureInfo.InvariantCulture, ".ANG /{0}/ ", opt.angle);
                 }
                 buf[index++] = ":";
                 //置き場所
@@ -805,7 +806,7 @@ namespace sxnet
                             // If the midpoint lookup fails, the pick is still emitted without
                             // coordinates.
                             posm = ((SxEdge)obj).getMiddlePoint();
-                            buf[index++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
+                            buf[index++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
                                 ((SxEdge)obj).id,
                                 ((SxEdge)obj).prmno,
                                 ((SxEdge)obj).edgeno,
@@ -815,7 +816,7 @@ namespace sxnet
                         //28.0.0.0修正
                         catch (Exception e)
                         {
-                            buf[index++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
+                            buf[index++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
                                 ((SxEdge)obj).id,
                                 ((SxEdge)obj).prmno,
                                 ((SxEdge)obj).edgeno,
@@ -826,21 +827,21 @@ namespace sxnet
                         try
                         {
                             posm = ((SxEntSeg)obj).getMiddlePoint();
-                            buf[index++] = string.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
+                            buf[index++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
                                 ((SxEntSeg)obj).id,
                                 posm.x, posm.y, posm.z);
                         }
                         //28.0.0.0修正
                         catch (Exception e)
                         {
-                            buf[index++] = string.Format("@PICKID ID {0:D} IDEND", ((SxEntSeg)obj).id);
+                            buf[index++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND", ((SxEntSeg)obj).id);
                         }
                         break;
                     default:
                         //Type不正
                         throw SxException.createException(3);
                 }
-                buf[index++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+                buf[index++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
                 pos.x, pos.y, pos.z);
                 buf[index++] = ";@JVEND";
                 //コマンドラインの生成
@@ -1115,12 +1116,12 @@ namespace sxnet
                         //文字がオーバー
                         throw SxException.createException(26);
                     }
-                    buf[index++] = string.Format(".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
+                    buf[index++] = string.Format(CultureInfo.InvariantCulture, ".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
                 }
 
                 if (0 != opt.upper_tolword.Length && 0 != opt.down_tolword.Length)
                 {
-                    buf[index++] = string.Format(".TOL  /{0}//{1}/", opt.upper_tolword.Replace("/", "//").Replace("±", "*"),
+                    buf[index++] = string.Format(CultureInfo.InvariantCulture, ".TOL  /{0}//{1}/", opt.upper_tolword.Replace("/", "//").Replace("±", "*"),
                         opt.down_tolword.Replace("/", "//").Replace("±", "*"));
                 }
                 else
@@ -1132,7 +1133,7 @@ namespace sxnet
                     }
                     else
                     {
-                        buf[index++] = string.Format(".TOL  /{0}{1}/", opt.upper_tolword.Replace("/", "//").Replace("±", "*"),
+                        buf[index++] = string.Format(CultureInfo.InvariantCulture, ".TOL  /{0}{1}/", opt.upper_tolword.Replace("/", "//").Replace("±", "*"),
                         opt.down_tolword.Replace("/", "//").Replace("±", "*"));
                     }
                 }
@@ -1151,12 +1152,12 @@ namespace sxnet
                 }
                 else
                 {
-                    buf[index++] = string.Format(".KOSU /{0}/", opt.str_num.Replace("/", "//"));
+                    buf[index++] = string.Format(CultureInfo.InvariantCulture, ".KOSU /{0}/", opt.str_num.Replace("/", "//"));
                 }
 
                 if (opt.setangle)
                 {
-                    buf[index++] = string.Format(".ANG /{0}/ ", opt.angle);
+                    buf[index++] = string.Format(CultureInfo.InvariantCulture, ".ANG /{0}/ ", opt.angle);
                 }
 
                 buf[index++] = ":";
@@ -1173,7 +1174,7 @@ namespace sxnet
                         try
                         {
                             posm = ((SxEdge)obj).getMiddlePoint();
-                            buf[index++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
+                            buf[index++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",
                                 ((SxEdge)obj).id,
                                 ((SxEdge)obj).prmno,
                                 ((SxEdge)obj).edgeno,
@@ -1183,7 +1184,7 @@ namespace sxnet
                         //28.0.0.0修正
                         catch (Exception e)
                         {
-                            buf[index++] = string.Format("@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
+                            buf[index++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} IDEND",
                                 ((SxEdge)obj).id,
                                 ((SxEdge)obj).prmno,
                                 ((SxEdge)obj).edgeno,
@@ -1215,14 +1216,14 @@ namespace sxnet
                         try
                         {
                             posm = ((SxEntSeg)obj).getMiddlePoint();
-                            buf[index++] = string.Format("@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
+                            buf[index++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} P {1:F8} {2:F8} {3:F8} IDEND",
                                 ((SxEntSeg)obj).id,
                                 posm.x, posm.y, posm.z);
                         }
                         //28.0.0.0修正
                         catch (Exception e)
                         {
-                            buf[index++] = string.Format("@PICKID ID {0:D} IDEND", ((SxEntSeg)obj).id);
+                            buf[index++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} IDEND", ((SxEntSeg)obj).id);
                         }
                         break;
                     default:
@@ -1230,7 +1231,7 @@ namespace sxnet
                         throw SxException.createException(3);
                 }
                 // The placement point must follow the pick.
-                buf[index++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
+                buf[index++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",
                 pos.x, pos.y, pos.z);
                 buf[index++] = ";@JVEND";
                 //コマンドラインの生成

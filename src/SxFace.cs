@@ -69,7 +69,7 @@ namespace sxnet
                 int cnt = 0;
                 SxSys.clear_str( command );
                 command[cnt++] = ";JVGEOM";
-                command[cnt++] = string.Format( ".ENTID {0} .PRMNO {1} .FACENO {2} .CSGSOL {3} :", id, prmno, faceno, csgsol );
+                command[cnt++] = string.Format( CultureInfo.InvariantCulture, ".ENTID {0} .PRMNO {1} .FACENO {2} .CSGSOL {3} :", id, prmno, faceno, csgsol );
                 command[cnt++] = ";@JVEND";
                 sxcom.exec( command, false );
                 return sxcom.getGeomFace();
@@ -109,7 +109,7 @@ namespace sxnet
                     if (facelist[i] != null)
                     {
                         command[cnt++] =
-                            string.Format( ".ENTID {0} .PRMNO {1} .FACENO {2} .CSGSOL {3} :",
+                            string.Format( CultureInfo.InvariantCulture, ".ENTID {0} .PRMNO {1} .FACENO {2} .CSGSOL {3} :",
                                            facelist[i].id, facelist[i].prmno, facelist[i].faceno, facelist[i].csgsol );
                     }
                 }
@@ -163,7 +163,7 @@ namespace sxnet
                 string[] command = new string[2];
                 command[0]
                     = string.Format(
-                    ";GXDMY;JVUENT .KIND 4 .ENTID {0} .PRMNO {1} .DSPID {2} .FACENO {3} :",
+                    CultureInfo.InvariantCulture, ";GXDMY;JVUENT .KIND 4 .ENTID {0} .PRMNO {1} .DSPID {2} .FACENO {3} :",
                     id, prmno, csgsol, faceno );
                 command[1] = ";@JVEND";
                 sxcom.exec( command, false );
@@ -203,7 +203,7 @@ namespace sxnet
                 {
                     if (facelist[i] != null)
                     {
-                        command[cnt++] = string.Format( ".KIND 4 .ENTID {0} .PRMNO {1} .DSPID {2} .FACENO {3} :",
+                        command[cnt++] = string.Format( CultureInfo.InvariantCulture, ".KIND 4 .ENTID {0} .PRMNO {1} .DSPID {2} .FACENO {3} :",
                                                         facelist[i].id, facelist[i].prmno, facelist[i].csgsol,
                                                         facelist[i].faceno );
                     }
@@ -286,7 +286,7 @@ namespace sxnet
                 string[] command = new string[2];
                 command[0]
                     = string.Format(
-                    ";JVUENT .KIND 8 .ENTID {0} .PRMNO {1} .DSPID {2} .FACENO {3}",
+                    CultureInfo.InvariantCulture, ";JVUENT .KIND 8 .ENTID {0} .PRMNO {1} .DSPID {2} .FACENO {3}",
                     id, prmno, csgsol, faceno );
                 command[1] = ";@JVEND";
                 sxcom.exec( command, false );
@@ -330,7 +330,7 @@ namespace sxnet
                     command[0] = ";JVVEC .KIND 1 ";
                 }
 
-                command[0] += string.Format( ".ENTID {0} .PRMNO {1} .FACENO {2} .CSGSOL {3}", id, prmno, faceno, csgsol );
+                command[0] += string.Format( CultureInfo.InvariantCulture, ".ENTID {0} .PRMNO {1} .FACENO {2} .CSGSOL {3}", id, prmno, faceno, csgsol );
                 // F8 writes each coordinate with eight decimals in the invariant culture's number
                 // format.
                 command[1] = string.Format( CultureInfo.InvariantCulture, ".PX {0:F8} .PY {1:F8} .PZ {2:F8} :", pnt.x, pnt.y, pnt.z );
@@ -361,7 +361,7 @@ namespace sxnet
                 string[] command = new string[2];
                 command[0]
                     = string.Format(
-                    ";JVUENT .KIND 16 .ENTID {0} .PRMNO {1} .DSPID {2} .FACENO {3}",
+                    CultureInfo.InvariantCulture, ";JVUENT .KIND 16 .ENTID {0} .PRMNO {1} .DSPID {2} .FACENO {3}",
                     id, prmno, csgsol, faceno );
                 command[1] = ";@JVEND";
                 sxcom.exec( command, false );
@@ -391,7 +391,7 @@ namespace sxnet
                 string[] command = new string[2];
                 command[0]
                     = string.Format(
-                    ";JVUENT .KIND 7 .ENTID {0} .PRMNO {1} .DSPID {2} .FACENO {3} :",
+                    CultureInfo.InvariantCulture, ";JVUENT .KIND 7 .ENTID {0} .PRMNO {1} .DSPID {2} .FACENO {3} :",
                     id, prmno, csgsol, faceno );
                 command[1] = ";@JVEND";
                 sxcom.exec( command, false );
@@ -430,7 +430,7 @@ namespace sxnet
                 {
                     if (facelist[i] != null)
                     {
-                        command[cnt++] = string.Format( ".KIND 7 .ENTID {0} .PRMNO {1} .DSPID {2} .FACENO {3} :",
+                        command[cnt++] = string.Format( CultureInfo.InvariantCulture, ".KIND 7 .ENTID {0} .PRMNO {1} .DSPID {2} .FACENO {3} :",
                                                         facelist[i].id, facelist[i].prmno, facelist[i].csgsol,
                                                         facelist[i].faceno );
                     }
@@ -490,7 +490,7 @@ namespace sxnet
                 string[] command = new string[3];
                 command[0] = ";JVVEC .KIND 1 ";
                 // This line puts a comma after the ENTID value, unlike the same key in getOnPoint.
-                command[0] += string.Format( ".ENTID {0}, .PRMNO {1} .FACENO {2} .CSGSOL {3}", id, prmno, faceno, csgsol );
+                command[0] += string.Format( CultureInfo.InvariantCulture, ".ENTID {0}, .PRMNO {1} .FACENO {2} .CSGSOL {3}", id, prmno, faceno, csgsol );
                 command[1] = string.Format( CultureInfo.InvariantCulture, ".PX {0:F8} .PY {1:F8} .PZ {2:F8} :", pnt.x, pnt.y, pnt.z );
                 command[2] = ";@JVEND";
                 sxcom.exec( command, false );
@@ -520,7 +520,7 @@ namespace sxnet
                 SxCom sxcom = SxSys.getSxCom();
                 mpg_query[0]
                     = string.Format(
-                    ";JVUENT .KIND 13 .ENTID {0} .PRMNO {1} .DSPID {2} .FACENO {3} :", id, prmno,
+                    CultureInfo.InvariantCulture, ";JVUENT .KIND 13 .ENTID {0} .PRMNO {1} .DSPID {2} .FACENO {3} :", id, prmno,
                     csgsol, faceno );
                 mpg_query[1] = ";@JVEND";
                 sxcom.exec( mpg_query, false );
@@ -567,7 +567,7 @@ namespace sxnet
                     }
                     mpg_query[cnt++]
                         = string.Format(
-                        ";JVUENT .KIND 13 .ENTID {0} .PRMNO {1} .DSPID {2} .FACENO {3} :",
+                        CultureInfo.InvariantCulture, ";JVUENT .KIND 13 .ENTID {0} .PRMNO {1} .DSPID {2} .FACENO {3} :",
                         face_list[i].id, face_list[i].prmno,
                         face_list[i].csgsol, face_list[i].faceno );
                 }
@@ -632,12 +632,12 @@ namespace sxnet
                 }
                 else
                 {
-                    command[cnt++] = string.Format( ";FCLCHG {0}", color );
+                    command[cnt++] = string.Format( CultureInfo.InvariantCulture, ";FCLCHG {0}", color );
                 }
                 // The pick line orders the fields id, csgsol, prmno, faceno, which differs from
                 // the order used by the query commands.
                 command[cnt++] = string.Format(
-                    "@ENT @PICKID ID {0:D} MID {1} PNO {2} FNO {3} IDEND",
+                    CultureInfo.InvariantCulture, "@ENT @PICKID ID {0:D} MID {1} PNO {2} FNO {3} IDEND",
                     id, csgsol, prmno, faceno );
                 command[cnt++] = "@GO";
                 command[cnt++] = ".SHORI / 0/";
@@ -697,14 +697,14 @@ namespace sxnet
                 }
                 else
                 {
-                    command[cnt++] = string.Format( ";FCLCHG {0}", color );
+                    command[cnt++] = string.Format( CultureInfo.InvariantCulture, ";FCLCHG {0}", color );
                 }
                 for (int i = 0; i < face.Length; i++)
                 {
                     if (face[i] != null)
                     {
                         command[cnt++] = string.Format(
-                            "@ENT @PICKID ID {0:D} MID {1} PNO {2} FNO {3} IDEND",
+                            CultureInfo.InvariantCulture, "@ENT @PICKID ID {0:D} MID {1} PNO {2} FNO {3} IDEND",
                             face[i].id, face[i].csgsol, face[i].prmno, face[i].faceno );
                     }
                 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Globalization;
 
 namespace sxnet
 {
@@ -63,7 +64,7 @@ namespace sxnet
                 {
                     // Each piece is wrapped in slashes, and any slash inside the path is doubled
                     // so it is not read as the end of the piece.
-                    command[j + 1] = string.Format( "/{0} /", op[j].Replace( "/", "//" ) );
+                    command[j + 1] = string.Format( CultureInfo.InvariantCulture, "/{0} /", op[j].Replace( "/", "//" ) );
                 }
                 command[9] = ";@JVEND";
                 sxcom.exec( command, true );
@@ -127,7 +128,7 @@ namespace sxnet
                 command[0] = ";JVFILE";
                 for (int j = 0; j < 8; j++)
                 {
-                    command[j + 1] = string.Format( "/{0} /", op[j].Replace( "/", "//" ) );
+                    command[j + 1] = string.Format( CultureInfo.InvariantCulture, "/{0} /", op[j].Replace( "/", "//" ) );
                 }
                 command[9] = ";@JVEND";
                 sxcom.exec( command, true );
@@ -233,7 +234,7 @@ namespace sxnet
                 command[0] = ";JVFILE";
                 for (int j = 0; j < 8; j++)
                 {
-                    command[j + 1] = string.Format( "/{0} /", op[j].Replace( "/", "//" ) );
+                    command[j + 1] = string.Format( CultureInfo.InvariantCulture, "/{0} /", op[j].Replace( "/", "//" ) );
                 }
                 command[9] = ";@JVEND";
                 sxcom.exec( command, true );

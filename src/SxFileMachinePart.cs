@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace sxnet
 {
@@ -74,14 +75,14 @@ namespace sxnet
 
 				SxCom com = SxSys.getSxCom();
 				cmd[0] = ";JVGMPI";
-				cmd[1] = string.Format(@"/{0}/", getDir());
-				cmd[2] = string.Format(@".FNAME /{0}/", getFileName());
+				cmd[1] = string.Format(CultureInfo.InvariantCulture, @"/{0}/", getDir());
+				cmd[2] = string.Format(CultureInfo.InvariantCulture, @".FNAME /{0}/", getFileName());
 				// Slashes delimit values in the command script, so a slash inside a value is
 				// doubled.
 				if( yobi == null || yobi == "" )
 					cmd[3] = @".YOBI / / :";
 				else
-					cmd[3] = string.Format(@".YOBI /{0}/ :", yobi.Replace(@"/",@"//"));
+					cmd[3] = string.Format(CultureInfo.InvariantCulture, @".YOBI /{0}/ :", yobi.Replace(@"/",@"//"));
 				cmd[4] = ";@GO;@JVEND";
 
 				// The engine fills the part information from the script, which is read back right
@@ -287,7 +288,7 @@ namespace sxnet
 				try {
 					// A value that does not parse as a number is returned as 0.0, so callers
 					// cannot tell it apart from a real zero.
-					dvals[i] = double.Parse( vvals[i] );
+					dvals[i] = double.Parse( vvals[i] , CultureInfo.InvariantCulture);
 				}catch{
 					dvals[i] = 0.0;
 				}
@@ -315,7 +316,7 @@ namespace sxnet
 						// 変数定義された置換変数は変更しない
 						if( _part_inf.var_equs[j]==null || _part_inf.var_equs[j] == "" ) {
 							try {
-								double.Parse( _part_inf.var_values[i, j+1] );
+								double.Parse( _part_inf.var_values[i, j+1] , CultureInfo.InvariantCulture);
 							} catch {
 								continue;
 							}
@@ -345,7 +346,7 @@ namespace sxnet
 
 				string[] vvals = new string[values.Length];
 				for(int i=0;i<values.Length;i++)
-					vvals[i] = string.Format("{0:F4}",values[i]);
+					vvals[i] = string.Format(CultureInfo.InvariantCulture, "{0:F4}",values[i]);
 				setVarValues(pattern, vvals);
 			}catch(SxException sx)
 			{
@@ -376,7 +377,7 @@ namespace sxnet
 					// The parse only decides the branch: numeric values print from the double
 					// form, e.g. "5.0000" prints as "5"; anything that does not parse is inserted
 					// as the raw text.
-					double d = double.Parse( vvalstr[i] );
+					double d = double.Parse( vvalstr[i] , CultureInfo.InvariantCulture);
 					vValue = vVal[i].ToString();
 				} catch {
 					vValue = vvalstr[i];
@@ -407,7 +408,7 @@ namespace sxnet
 						// the scan moves on.
 						varname = str.Substring( pos, 3 ) + var_names[i] + "$";
 						try {
-							double d = double.Parse( vvalstr[i] );
+							double d = double.Parse( vvalstr[i] , CultureInfo.InvariantCulture);
 							string tmpstr = vVal[i].ToString();
 							vValue = "";
 							for( int j=0; j< id-tmpstr.Length; j++ ) {
@@ -539,22 +540,22 @@ namespace sxnet
 				else
 					cmd[cmdcount++] = ";@IOFF LAY";
 				cmd[cmdcount++] = ";LOD";
-				cmd[cmdcount++] = string.Format(@".ZUMEN /{0}/", modelname);
-				cmd[cmdcount++] = string.Format(@".DIRx /{0}/", getDir());
-				cmd[cmdcount++] = string.Format(@".HAICHI /{0}/", hname);
+				cmd[cmdcount++] = string.Format(CultureInfo.InvariantCulture, @".ZUMEN /{0}/", modelname);
+				cmd[cmdcount++] = string.Format(CultureInfo.InvariantCulture, @".DIRx /{0}/", getDir());
+				cmd[cmdcount++] = string.Format(CultureInfo.InvariantCulture, @".HAICHI /{0}/", hname);
 				
 				if(_part_inf.centerline == "1")
-					cmd[cmdcount++] = string.Format(@".ATR1 /33554432/");
+					cmd[cmdcount++] = string.Format(CultureInfo.InvariantCulture, @".ATR1 /33554432/");
 				else
-					cmd[cmdcount++] = string.Format(@".ATR1 /16777216/");
+					cmd[cmdcount++] = string.Format(CultureInfo.InvariantCulture, @".ATR1 /16777216/");
 				
 				// ATR2 counts only the variables sent as .PARAM lines, i.e. those with no
 				// equation.
-				cmd[cmdcount++] = string.Format(@".ATR2 /{0}/",(vcount - expvar_count));
+				cmd[cmdcount++] = string.Format(CultureInfo.InvariantCulture, @".ATR2 /{0}/",(vcount - expvar_count));
 				
-				cmd[cmdcount++] = string.Format(@".GENTENX /2000000/");
-				cmd[cmdcount++] = string.Format(@".GENTENY /2000000/");
-				cmd[cmdcount++] = string.Format(@".COMMENT /{0}/", cmnt);
+				cmd[cmdcount++] = string.Format(CultureInfo.InvariantCulture, @".GENTENX /2000000/");
+				cmd[cmdcount++] = string.Format(CultureInfo.InvariantCulture, @".GENTENY /2000000/");
+				cmd[cmdcount++] = string.Format(CultureInfo.InvariantCulture, @".COMMENT /{0}/", cmnt);
 
 				int atr3val = 0;
 				
@@ -575,11 +576,11 @@ namespace sxnet
 
 				// The ATR3 value is the sum of independent bits, e.g. primattr "1" and the message
 				// flag give 0x02000000 + 0x08000000 = 0x0A000000.
-				cmd[cmdcount++] = string.Format(@".ATR3 /{0}   / :", atr3val);
+				cmd[cmdcount++] = string.Format(CultureInfo.InvariantCulture, @".ATR3 /{0}   / :", atr3val);
 				
-				cmd[cmdcount++] = string.Format(@"..HOLATR /{0}/", _part_inf.holeatr);
-				cmd[cmdcount++] = string.Format(@"..HOLTEG /{0}/", _part_inf.trough_hole);
-				cmd[cmdcount++] = string.Format(@"..HOLNUM /{0}/", _part_inf.hole_number);
+				cmd[cmdcount++] = string.Format(CultureInfo.InvariantCulture, @"..HOLATR /{0}/", _part_inf.holeatr);
+				cmd[cmdcount++] = string.Format(CultureInfo.InvariantCulture, @"..HOLTEG /{0}/", _part_inf.trough_hole);
+				cmd[cmdcount++] = string.Format(CultureInfo.InvariantCulture, @"..HOLNUM /{0}/", _part_inf.hole_number);
 				cmd[cmdcount++] = @"..NPARM1 /16777216/";
 				
 				// PRTVER 2 goes together with the BH block written below; both depend on the same
@@ -589,20 +590,20 @@ namespace sxnet
 				else
 					cmd[cmdcount++] = @"..PRTVER /1/";
 				
-				cmd[cmdcount++] = string.Format(@".YOBI /{0}/ :", pattern.Replace(@"/",@"//"));
+				cmd[cmdcount++] = string.Format(CultureInfo.InvariantCulture, @".YOBI /{0}/ :", pattern.Replace(@"/",@"//"));
 
 				for(int i=0;i<vnames.Length;++i)
 				{
 					// Variables defined by equations are not sent; the engine works them out from
 					// the others.
 					if(_part_inf.var_equs[i] == null || _part_inf.var_equs[i] == "")
-						cmd[cmdcount++] = string.Format(@".PARAM /{0}/ .ATAI /{1}/ :",vnames[i], var_values[i].Replace(@"/",@"//"));
+						cmd[cmdcount++] = string.Format(CultureInfo.InvariantCulture, @".PARAM /{0}/ .ATAI /{1}/ :",vnames[i], var_values[i].Replace(@"/",@"//"));
 				}
 
 				// 新原点指定を入れる
 				if( shingen_flag ) {
 					cmd[cmdcount++] = @"..BHMODE /1/";
-					cmd[cmdcount++] = string.Format( @"..BHNAME /{0}/", _part_inf.bheight );
+					cmd[cmdcount++] = string.Format( CultureInfo.InvariantCulture, @"..BHNAME /{0}/", _part_inf.bheight );
 					cmd[cmdcount++] = @"..FRMMOD /0/";
 					cmd[cmdcount++] = @"..FRMBAS / /";
 					cmd[cmdcount++] = @"..FRMPAR / /";
@@ -619,7 +620,7 @@ namespace sxnet
 				cmd[cmdcount++] = @"..PRTEND /1/";
 				cmd[cmdcount++] = @".OFS 0 :";
 
-				cmd[cmdcount++] = string.Format(@"@HIT X {0:F8} Y {1:F8} Z {2:F8} ,",pos.x, pos.y, pos.z);
+				cmd[cmdcount++] = string.Format(CultureInfo.InvariantCulture, @"@HIT X {0:F8} Y {1:F8} Z {2:F8} ,",pos.x, pos.y, pos.z);
 				
 				//移動穴タップだけ違うやり方
 				if (_part_inf.holeatr == "0")
@@ -628,7 +629,7 @@ namespace sxnet
 				}
 
 				cmd[cmdcount++] = "@GO";
-				cmd[cmdcount++] = string.Format(@".ANGX /{0:F12}/ .ANGY /{1:F12}/ .ANGZ /{2:F12}/", angx, angy, angz);
+				cmd[cmdcount++] = string.Format(CultureInfo.InvariantCulture, @".ANGX /{0:F12}/ .ANGY /{1:F12}/ .ANGZ /{2:F12}/", angx, angy, angz);
 				cmd[cmdcount++] = @";GXDMY";
 				cmd[cmdcount++] = @";@JVEND";
 
@@ -944,20 +945,20 @@ namespace sxnet
 				else
 					cmd[cmdcount++] = "@IOFF ;MRY"; //MRYを追加
 
-				cmd[cmdcount++] = string.Format(@".ZUMEN /{0}/", getModelName(pattern));
-				cmd[cmdcount++] = string.Format(@".DIRx /{0}/", getDir());
-				cmd[cmdcount++] = string.Format(@".HAICHI /{0}/", hname);
+				cmd[cmdcount++] = string.Format(CultureInfo.InvariantCulture, @".ZUMEN /{0}/", getModelName(pattern));
+				cmd[cmdcount++] = string.Format(CultureInfo.InvariantCulture, @".DIRx /{0}/", getDir());
+				cmd[cmdcount++] = string.Format(CultureInfo.InvariantCulture, @".HAICHI /{0}/", hname);
 				
 				if(_part_inf.centerline == "1")
-					cmd[cmdcount++] = string.Format(@".ATR1 /33554432/");
+					cmd[cmdcount++] = string.Format(CultureInfo.InvariantCulture, @".ATR1 /33554432/");
 				else
-					cmd[cmdcount++] = string.Format(@".ATR1 /16777216/");
+					cmd[cmdcount++] = string.Format(CultureInfo.InvariantCulture, @".ATR1 /16777216/");
 				
-				cmd[cmdcount++] = string.Format(@".ATR2 /{0}/",(vcount - expvar_count));
+				cmd[cmdcount++] = string.Format(CultureInfo.InvariantCulture, @".ATR2 /{0}/",(vcount - expvar_count));
 				
-				cmd[cmdcount++] = string.Format(@".GENTENX /2000000/"); //FDA固定
-				cmd[cmdcount++] = string.Format(@".GENTENY /2000000/"); //FDA固定
-				cmd[cmdcount++] = string.Format(@".COMMENT /{0}/", cmnt);
+				cmd[cmdcount++] = string.Format(CultureInfo.InvariantCulture, @".GENTENX /2000000/"); //FDA固定
+				cmd[cmdcount++] = string.Format(CultureInfo.InvariantCulture, @".GENTENY /2000000/"); //FDA固定
+				cmd[cmdcount++] = string.Format(CultureInfo.InvariantCulture, @".COMMENT /{0}/", cmnt);
 
 				int atr3val = 0;
 				if(_part_inf.primattr == "1")
@@ -966,18 +967,18 @@ namespace sxnet
 				if(_part_inf.change_thread_line == "1")
 					atr3val += 0x1000000;
 
-				cmd[cmdcount++] = string.Format(@".ATR3 /{0}   / :", atr3val);
-				cmd[cmdcount++] = string.Format(@".YOBI /{0}/ :", pattern.Replace(@"/",@"//"));
+				cmd[cmdcount++] = string.Format(CultureInfo.InvariantCulture, @".ATR3 /{0}   / :", atr3val);
+				cmd[cmdcount++] = string.Format(CultureInfo.InvariantCulture, @".YOBI /{0}/ :", pattern.Replace(@"/",@"//"));
 				
 				for(int i=0;i<vnames.Length;++i)
 				{
 					if(_part_inf.var_equs[i] == null || _part_inf.var_equs[i] == "")
-						cmd[cmdcount++] = string.Format(@".PARAM /{0}/ .ATAI /{1}/ :",vnames[i], var_values[i].Replace(@"/",@"//"));
+						cmd[cmdcount++] = string.Format(CultureInfo.InvariantCulture, @".PARAM /{0}/ .ATAI /{1}/ :",vnames[i], var_values[i].Replace(@"/",@"//"));
 				}
 
 				// The 2D placement always uses Z = 0 whatever pos.z holds.
-				cmd[cmdcount++] = string.Format(@"@HIT X {0:F8} Y {1:F8} Z {2:F8} ,",pos.x, pos.y, 0.0);
-				cmd[cmdcount++] = string.Format(@".ANG {0:F12} :", ang);
+				cmd[cmdcount++] = string.Format(CultureInfo.InvariantCulture, @"@HIT X {0:F8} Y {1:F8} Z {2:F8} ,",pos.x, pos.y, 0.0);
+				cmd[cmdcount++] = string.Format(CultureInfo.InvariantCulture, @".ANG {0:F12} :", ang);
 				cmd[cmdcount++] = "@GO";
 				cmd[cmdcount++] = @";GXDMY";	//ゴミ属性を消去
 				cmd[cmdcount++] = @";@JVEND";

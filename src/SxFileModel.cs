@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace sxnet
 {
@@ -120,7 +121,7 @@ namespace sxnet
 
 				int i = 0;
 				buff[i++] = ";GXDMY;OPEN;LOD";
-				buff[i++] = string.Format(".FILE /{0}/", this.getFileNameNoExt());
+				buff[i++] = string.Format(CultureInfo.InvariantCulture, ".FILE /{0}/", this.getFileNameNoExt());
 				if (passwd == null || passwd == "") {
 					// The password field is eight characters wide, so an empty password is sent as
 					// eight blanks.
@@ -128,9 +129,9 @@ namespace sxnet
 				} else {
 					// Shorter passwords are padded to eight characters; longer ones are sent as
 					// they are.
-					buff[i++] = string.Format(".PASSWD /{0}/", passwd.PadRight(8, ' '));
+					buff[i++] = string.Format(CultureInfo.InvariantCulture, ".PASSWD /{0}/", passwd.PadRight(8, ' '));
 				}
-				buff[i++] = string.Format(".DIRx /{0}/", this.getDir());
+				buff[i++] = string.Format(CultureInfo.InvariantCulture, ".DIRx /{0}/", this.getDir());
 
 				int opmode;
 				if (read_only) {
@@ -138,7 +139,7 @@ namespace sxnet
 				} else {
 					opmode = 0;
 				}
-				buff[i++] = string.Format(".OPMODE /{0}/", opmode);
+				buff[i++] = string.Format(CultureInfo.InvariantCulture, ".OPMODE /{0}/", opmode);
 				buff[i++] = ";GXDMY;@JVEND";
 				com.exec(buff, true, false);
 
@@ -212,13 +213,13 @@ namespace sxnet
 			SxCom com = SxSys.getSxCom();
 
 			buff[i++] = ";GXDMY;CNVDRW;IMPORT";
-			buff[i++] = string.Format(".FILE /{0}/", this.getFileNameNoExt());
-			buff[i++] = string.Format(".DIRx /{0}/", this.getDir());
+			buff[i++] = string.Format(CultureInfo.InvariantCulture, ".FILE /{0}/", this.getFileNameNoExt());
+			buff[i++] = string.Format(CultureInfo.InvariantCulture, ".DIRx /{0}/", this.getDir());
 			string igs_type = this.getExtension().ToUpper();
 			// The leading dot is dropped, so ".IGS" is sent as FILTYP IGS.
 			if (igs_type.Length > 1) igs_type = igs_type.Substring(1);
-			buff[i++] = string.Format(".FILTYP /{0}/", igs_type);
-			buff[i++] = string.Format(".IGSMOD /{0}/", igsmod);
+			buff[i++] = string.Format(CultureInfo.InvariantCulture, ".FILTYP /{0}/", igs_type);
+			buff[i++] = string.Format(CultureInfo.InvariantCulture, ".IGSMOD /{0}/", igsmod);
 			buff[i++] = ";GXDMY;@JVEND";
 			com.exec(buff, true, false);
 
@@ -324,8 +325,8 @@ namespace sxnet
 				buff[i++] = ".DATACHK /OFF/";
 			}
 			buff[i++] = ".FILENUM /  1/";					// 読込み選択数
-			buff[i++] = string.Format(".FNAME /{0}/", this.getFileName());			// 読込み先頭ファイル名(拡張子付き)
-			buff[i++] = string.Format(".DIRx /{0}/", this.getDir());					// 読込みカレントディレクトリ名
+			buff[i++] = string.Format(CultureInfo.InvariantCulture, ".FNAME /{0}/", this.getFileName());			// 読込み先頭ファイル名(拡張子付き)
+			buff[i++] = string.Format(CultureInfo.InvariantCulture, ".DIRx /{0}/", this.getDir());					// 読込みカレントディレクトリ名
 			buff[i++] = ":";
 			buff[i++] = ";ELM";
 			buff[i++] = "@GO";
@@ -369,27 +370,27 @@ namespace sxnet
 				// パラメタ設定分岐
 				buff[i++] = ".KANRI /0/";
 				// モデル絶対ファイルの指定
-				buff[i++] = string.Format(".DIRx /{0}/", this.getDir());
+				buff[i++] = string.Format(CultureInfo.InvariantCulture, ".DIRx /{0}/", this.getDir());
 				// プロットデバイス指定
-				buff[i++] = string.Format(".PLOTNO /{0}/", plot.no);
+				buff[i++] = string.Format(CultureInfo.InvariantCulture, ".PLOTNO /{0}/", plot.no);
 				// 回転角度指定
-				buff[i++] = string.Format(".ANGLE  /  {0}/", 0);
+				buff[i++] = string.Format(CultureInfo.InvariantCulture, ".ANGLE  /  {0}/", 0);
 				// 選択数設定
-				buff[i++] = string.Format(".SELCNT /  {0}/", 1);
+				buff[i++] = string.Format(CultureInfo.InvariantCulture, ".SELCNT /  {0}/", 1);
 				// 処理結果出力ファイル名-拡張子
-				buff[i++] = string.Format(".FILE /{0} 1111111111111111/", this.getFileNameNoExt().Replace("/", "//"));
+				buff[i++] = string.Format(CultureInfo.InvariantCulture, ".FILE /{0} 1111111111111111/", this.getFileNameNoExt().Replace("/", "//"));
 				// パスワードタイプの設定
 				if (passwd == null || passwd == "") {
 					buff[i++] = ".PASSWD / 0         /";
 				} else {
-					buff[i++] = string.Format(".PASSWD / 2 {0}/", passwd.PadRight(8, ' '));
+					buff[i++] = string.Format(CultureInfo.InvariantCulture, ".PASSWD / 2 {0}/", passwd.PadRight(8, ' '));
 				}
 				// 隠線処理の有無
-				buff[i++] = string.Format(".OPT1 /{0}/", 0);
+				buff[i++] = string.Format(CultureInfo.InvariantCulture, ".OPT1 /{0}/", 0);
 				// 隠線処理中のエラー制限解除
-				buff[i++] = string.Format(".OPT2 /{0}/", 0);
+				buff[i++] = string.Format(CultureInfo.InvariantCulture, ".OPT2 /{0}/", 0);
 				// 出力数
-				buff[i++] = string.Format(".OUTCNT /  {0}/", 1);
+				buff[i++] = string.Format(CultureInfo.InvariantCulture, ".OUTCNT /  {0}/", 1);
 				// 装飾印刷（ハードフレーム・上部注釈・タイトル）
 				buff[i++] = ".HFFLG /0/"; // プロットパラメタ1
 				// 未使用
@@ -495,7 +496,7 @@ namespace sxnet
 					buff[i++] = ";JVFIL2";
 					buff[i++] = ".KIND 2 :";
 					for (j = 0; j < 8; j++) { // ファイル名分繰り返す（最大 8*32 文字）
-						buff[i++] = string.Format("/{0} /", fname[j].Replace("/", "//"));
+						buff[i++] = string.Format(CultureInfo.InvariantCulture, "/{0} /", fname[j].Replace("/", "//"));
 					}
 					buff[i++] = ";@JVEND";
 

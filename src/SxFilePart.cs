@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace sxnet
 {
@@ -68,7 +69,7 @@ namespace sxnet
 					nno = no;
 				}
 				SxSys.clear_str(buff);
-				buff[0] = string.Format(";JVGDIR .NAME PART{0}", nno)+ " :";
+				buff[0] = string.Format(CultureInfo.InvariantCulture, ";JVGDIR .NAME PART{0}", nno)+ " :";
 				buff[1] = ";@JVEND";
 				com.exec(buff, true);
 				return com.getString();
@@ -136,20 +137,20 @@ namespace sxnet
 				buff[i++] = ";LOD";
 				// ICD files are named without their extension, while other formats keep it.
 				if (String.Compare(ext, ".icd", true) == 0) { // ICDファイルのときは拡張子いらない
-					buff[i++] = string.Format(".FILE /{0}/", this.getFileNameNoExt());
+					buff[i++] = string.Format(CultureInfo.InvariantCulture, ".FILE /{0}/", this.getFileNameNoExt());
 				} else {
-					buff[i++] = string.Format(".FILE /{0}/", this.getFileName());
+					buff[i++] = string.Format(CultureInfo.InvariantCulture, ".FILE /{0}/", this.getFileName());
 				}
 				buff[i++] = ".PASSWD /        /";
-				buff[i++] = string.Format(".DIRx /{0}/", this.getDir());
+				buff[i++] = string.Format(CultureInfo.InvariantCulture, ".DIRx /{0}/", this.getDir());
 				buff[i++] = ":";
 				// Coordinates are written with 8 decimals; the angles use 12 to keep the radian
 				// precision.
-				buff[i++] = string.Format("@HIT X {0:F8} Y {1:F8} Z {2:F8} ,", pos.x, pos.y, pos.z);
+				buff[i++] = string.Format(CultureInfo.InvariantCulture, "@HIT X {0:F8} Y {1:F8} Z {2:F8} ,", pos.x, pos.y, pos.z);
 				buff[i++] = ".OFS      0 .ANG      0 : ";
 				buff[i++] = "@GO";
 
-				buff[i++] = string.Format(".ANGX /{0:F12}/ .ANGY /{1:F12}/ .ANGZ /{2:F12}/",
+				buff[i++] = string.Format(CultureInfo.InvariantCulture, ".ANGX /{0:F12}/ .ANGY /{1:F12}/ .ANGZ /{2:F12}/",
 					angx,
 					angy,
 					angz);
@@ -325,14 +326,14 @@ namespace sxnet
 				}
 				buff[i++] = ";LOD";
 				// 図面の始めの１枚しか配置しなく(図面を開くでは全部配置する)が、IREFERは図面の始めの１枚なのでOK
-				buff[i++] = string.Format(".FILE /{0}/", this.getFileNameNoExt());
-				buff[i++] = string.Format(".DIRx /{0}/", this.getDir());
+				buff[i++] = string.Format(CultureInfo.InvariantCulture, ".FILE /{0}/", this.getFileNameNoExt());
+				buff[i++] = string.Format(CultureInfo.InvariantCulture, ".DIRx /{0}/", this.getDir());
 				buff[i++] = ".LKSMOD /0/";
 				buff[i++] = ":";
-				buff[i++] = string.Format("@HIT X {0:F8} Y {1:F8} Z {2:F8} ,", pos.x, pos.y, pos.z);
+				buff[i++] = string.Format(CultureInfo.InvariantCulture, "@HIT X {0:F8} Y {1:F8} Z {2:F8} ,", pos.x, pos.y, pos.z);
 				// Here the angle is sent in degrees, unlike the 3D placement path, which sends
 				// radians.
-				buff[i++] = string.Format(".SCL {0:F8} .ANG {1:F8} :", scale, ang);
+				buff[i++] = string.Format(CultureInfo.InvariantCulture, ".SCL {0:F8} .ANG {1:F8} :", scale, ang);
 				buff[i++] = ";@GO";
 				buff[i++] = ";GXDMY";
 				buff[i++] = ";@JVEND";

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace sxnet
 {
@@ -58,7 +59,7 @@ namespace sxnet
 					nno = no;
 				}
 				SxSys.clear_str(buff);
-				buff[0] = string.Format(";JVGDIR .NAME SYMBOL{0}", nno)+" :";
+				buff[0] = string.Format(CultureInfo.InvariantCulture, ";JVGDIR .NAME SYMBOL{0}", nno)+" :";
 				buff[1] = ";@JVEND";
 				com.exec(buff, true);
 				return com.getString();
@@ -104,16 +105,16 @@ namespace sxnet
 				}
 
 				buff[i++] = ";SLOAD;LOD";
-				buff[i++] = string.Format(".FILE /{0}/", this.getFileNameNoExt().Replace("/", "//"));
-				buff[i++] = string.Format(".DIRx /{0}/", this.getDir().Replace("/", "//"));
+				buff[i++] = string.Format(CultureInfo.InvariantCulture, ".FILE /{0}/", this.getFileNameNoExt().Replace("/", "//"));
+				buff[i++] = string.Format(CultureInfo.InvariantCulture, ".DIRx /{0}/", this.getDir().Replace("/", "//"));
 				buff[i++] = ":";
 				if (height > 0) {
-					buff[i++] = string.Format(".HIG {0}", height); // 0ならデフォルトの高さになる
+					buff[i++] = string.Format(CultureInfo.InvariantCulture, ".HIG {0}", height); // 0ならデフォルトの高さになる
 				}
-				buff[i++] = string.Format(".ANG {0:F8}", ang);
+				buff[i++] = string.Format(CultureInfo.InvariantCulture, ".ANG {0:F8}", ang);
 				buff[i++] = ":";
 				// Z is always 0, so pos.z is ignored.
-				buff[i++] = string.Format(";@POS;@HIT X {0:F8} Y {1:F8} Z 0.0 ,", pos.x, pos.y);
+				buff[i++] = string.Format(CultureInfo.InvariantCulture, ";@POS;@HIT X {0:F8} Y {1:F8} Z 0.0 ,", pos.x, pos.y);
 				buff[i++] = "@GO";
 				buff[i++] = ";@JVEND";
 				com.exec(buff, true);

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace sxnet
 {
@@ -140,9 +141,9 @@ namespace sxnet
 					string path = System.IO.Path.GetDirectoryName(template);
 					// A slash delimits values in the command language, so literal slashes are
 					// doubled. For example, "a/b" is sent as "a//b".
-					cmdbuf[2] = string.Format(".FILE /{0}/", fname.Replace("/", "//"));
+					cmdbuf[2] = string.Format(CultureInfo.InvariantCulture, ".FILE /{0}/", fname.Replace("/", "//"));
 					cmdbuf[3] = ".PASSWD /        /";
-					cmdbuf[4] = string.Format(".DIRx /{0}/", path.Replace("/", "//"));
+					cmdbuf[4] = string.Format(CultureInfo.InvariantCulture, ".DIRx /{0}/", path.Replace("/", "//"));
 	
 					cmdbuf[5] = ";@JVEND";
 				}
@@ -278,7 +279,7 @@ namespace sxnet
 					throw SxException.createException(26);
 				}
 
-				cmdbuf[0] = string.Format(";JVGNVW .SXDIM 3 .MODEL {0} .NAME {1} :",
+				cmdbuf[0] = string.Format(CultureInfo.InvariantCulture, ";JVGNVW .SXDIM 3 .MODEL {0} .NAME {1} :",
 									  model_id, name.Replace("/", "//"));
 				cmdbuf[1] = ";@JVEND";
 
@@ -305,7 +306,7 @@ namespace sxnet
 				SxCom com = SxSys.getSxCom();
 				string[] cmdbuf = new string[2];
 
-				cmdbuf[0] = string.Format(";JVGVWL .MODEL {0} .VWMODE 3 :", model_id);
+				cmdbuf[0] = string.Format(CultureInfo.InvariantCulture, ";JVGVWL .MODEL {0} .VWMODE 3 :", model_id);
 				cmdbuf[1] = ";@JVEND";
 
 				com.exec(cmdbuf, false);
@@ -332,7 +333,7 @@ namespace sxnet
 				string[] cmdbuf = new string[2];
 
 				// A name of eight blanks selects the model-wide wireframe instead of a named one.
-				cmdbuf[0] = string.Format(";JVGNVW .SXDIM 3 .MODEL {0} .NAME /        / :", model_id);
+				cmdbuf[0] = string.Format(CultureInfo.InvariantCulture, ";JVGNVW .SXDIM 3 .MODEL {0} .NAME /        / :", model_id);
 				cmdbuf[1] = ";@JVEND";
 
 				com.exec(cmdbuf, false);
@@ -364,7 +365,7 @@ namespace sxnet
 					throw SxException.createException(26);
 				}
 
-				cmdbuf[0] = string.Format(";JVGNVW .SXDIM 2 .MODEL {0} .NAME {1} :",
+				cmdbuf[0] = string.Format(CultureInfo.InvariantCulture, ";JVGNVW .SXDIM 2 .MODEL {0} .NAME {1} :",
 									  model_id, name.Replace("/", "//"));
 				cmdbuf[1] = ";@JVEND";
 
@@ -391,7 +392,7 @@ namespace sxnet
 				SxCom com = SxSys.getSxCom();
 				string[] cmdbuf = new string[2];
 
-				cmdbuf[0] = string.Format(";JVGVWL .MODEL {0} .VWMODE 2 :", model_id);
+				cmdbuf[0] = string.Format(CultureInfo.InvariantCulture, ";JVGVWL .MODEL {0} .VWMODE 2 :", model_id);
 				cmdbuf[1] = ";@JVEND";
 
 				com.exec(cmdbuf, false);
@@ -419,7 +420,7 @@ namespace sxnet
 
 				// Eight blanks select the model-wide surface view, the same convention as
 				// getGlobalWF.
-				cmdbuf[0] = string.Format(";JVGNVW .SXDIM 2 .MODEL {0} .NAME /        /:", model_id);
+				cmdbuf[0] = string.Format(CultureInfo.InvariantCulture, ";JVGNVW .SXDIM 2 .MODEL {0} .NAME /        /:", model_id);
 				cmdbuf[1] = ";@JVEND";
 
 				com.exec(cmdbuf, false);
@@ -446,7 +447,7 @@ namespace sxnet
 				SxSys.clear_str(cmdbuf);
 
 				// The model number goes in the .NAME field here, not in a .MODEL field.
-				cmdbuf[0] = string.Format(";JVGMIF .NAME {0} :", model_id);
+				cmdbuf[0] = string.Format(CultureInfo.InvariantCulture, ";JVGMIF .NAME {0} :", model_id);
 				cmdbuf[1] = ";@JVEND";
 
 				com.exec(cmdbuf, false);
@@ -675,7 +676,7 @@ namespace sxnet
 
 				// Two digits each for version and level. For example, version 7 level 3 gives
 				// "0703", and the forced minimum gives "0501".
-				option = string.Format("{0:d2}{1:d2}", ver, lvl);
+				option = string.Format(CultureInfo.InvariantCulture, "{0:d2}{1:d2}", ver, lvl);
 				int no = 0;
 
 				if (SxSys.getInf().mod_flg == 2) {
@@ -685,12 +686,12 @@ namespace sxnet
 					cmdbuf[no++] = ";GXDMY;SAVEAS;SAVE";
 				}
 
-				cmdbuf[no++] = string.Format(".FILEx /{0}/", name.Replace("/", "//"));
+				cmdbuf[no++] = string.Format(CultureInfo.InvariantCulture, ".FILEx /{0}/", name.Replace("/", "//"));
 				cmdbuf[no++] = ".PRTCT /0/";
 				cmdbuf[no++] = ".PASSWD /        /";
-				cmdbuf[no++] = string.Format(".DIRx /{0}/", dir.Replace("/", "//"));
-				cmdbuf[no++] = string.Format(".COMMENTx /{0}/", cmnt.Replace("/", "//"));
-				cmdbuf[no++] = string.Format(".SAVLVL /{0}/", option);
+				cmdbuf[no++] = string.Format(CultureInfo.InvariantCulture, ".DIRx /{0}/", dir.Replace("/", "//"));
+				cmdbuf[no++] = string.Format(CultureInfo.InvariantCulture, ".COMMENTx /{0}/", cmnt.Replace("/", "//"));
+				cmdbuf[no++] = string.Format(CultureInfo.InvariantCulture, ".SAVLVL /{0}/", option);
 				cmdbuf[no++] = ";@JVEND";
 
 				com.exec(cmdbuf, true);
@@ -826,8 +827,8 @@ namespace sxnet
 				else {
 					cmdbuf[no++] = ";GXDMY;CNVDRW;EXPORT";
 					// Unlike save, name and path are inserted here without doubling slashes.
-					cmdbuf[no++] = string.Format(".FILEx /{0}/", name);
-					cmdbuf[no++] = string.Format(".DIRx /{0}/", path);
+					cmdbuf[no++] = string.Format(CultureInfo.InvariantCulture, ".FILEx /{0}/", name);
+					cmdbuf[no++] = string.Format(CultureInfo.InvariantCulture, ".DIRx /{0}/", path);
 					// STL出力またはSTL(M)出力の場合は、角度分割と座標系を付加
 					if (opt.file_type == 7 || opt.file_type == 8) {
 						int sDiv = opt.stl_arc_div;
@@ -846,13 +847,13 @@ namespace sxnet
 							sCoord = 1;
 						}
 
-						cmdbuf[no++] = string.Format(".FILTYP /{0} {1} {2:D3}/", ftype[opt.file_type], sCoord, sDiv);
+						cmdbuf[no++] = string.Format(CultureInfo.InvariantCulture, ".FILTYP /{0} {1} {2:D3}/", ftype[opt.file_type], sCoord, sDiv);
 					}
 					else {
-						cmdbuf[no++] = string.Format(".FILTYP /{0}/", ftype[opt.file_type]);
+						cmdbuf[no++] = string.Format(CultureInfo.InvariantCulture, ".FILTYP /{0}/", ftype[opt.file_type]);
 					}
 
-					cmdbuf[no++] = string.Format(".IGSMOD /{0}/", 0);
+					cmdbuf[no++] = string.Format(CultureInfo.InvariantCulture, ".IGSMOD /{0}/", 0);
 					cmdbuf[no++] = ";GXDMY;@JVEND";
 
 					// The third argument to exec is false here and in _exportPS, unlike the other
@@ -948,16 +949,16 @@ namespace sxnet
 			//////// エクスポート実行 ////////
             cmdbuf[no++] = ";PSTRAN;EXP";
 			cmdbuf[no++] = "@GO";
-			cmdbuf[no++] = string.Format(".FNAME /{0}/",name);
-			cmdbuf[no++] = string.Format(".DIRx /{0}/",path);
-			cmdbuf[no++] = string.Format(".FORMAT /{0}/",des_fmt[format]);
+			cmdbuf[no++] = string.Format(CultureInfo.InvariantCulture, ".FNAME /{0}/",name);
+			cmdbuf[no++] = string.Format(CultureInfo.InvariantCulture, ".DIRx /{0}/",path);
+			cmdbuf[no++] = string.Format(CultureInfo.InvariantCulture, ".FORMAT /{0}/",des_fmt[format]);
 			// Padding keeps the value field eight characters wide: "V10.0   " and "V9.0    " are
 			// the same length.
 			if (version >= 10) {
-				cmdbuf[no++] = string.Format(".VERSION /V{0}.0   /",version);
+				cmdbuf[no++] = string.Format(CultureInfo.InvariantCulture, ".VERSION /V{0}.0   /",version);
 			}
 			else {
-				cmdbuf[no++] = string.Format(".VERSION /V{0}.0    /",version);
+				cmdbuf[no++] = string.Format(CultureInfo.InvariantCulture, ".VERSION /V{0}.0    /",version);
 			}
 			if (color) {
 				// YES and NO are padded with blanks to eight characters, the same width as the
@@ -1002,7 +1003,7 @@ namespace sxnet
 				string[] cmdbuf = new string[2];
 				SxCom com = SxSys.getSxCom();
 
-				cmdbuf[0] = string.Format(";JVGPD .MODEL {0} .VS 0 .WF 0", model_id);
+				cmdbuf[0] = string.Format(CultureInfo.InvariantCulture, ";JVGPD .MODEL {0} .VS 0 .WF 0", model_id);
 				cmdbuf[1] = ";@JVEND";
 
 				com.exec(cmdbuf, false);
@@ -1039,7 +1040,7 @@ namespace sxnet
 
 
 				// SX モデリング呼出し指示文生成
-				cmdbuf[0] = string.Format(";JVGDIL .MODEL {0} :",
+				cmdbuf[0] = string.Format(CultureInfo.InvariantCulture, ";JVGDIL .MODEL {0} :",
 									  model_id);
 				cmdbuf[1] = ";@JVEND";
 
@@ -1091,13 +1092,13 @@ namespace sxnet
 
 				cmdbuf[no2++] = ";PLOT3;OUT;AREA;LST";
 				// One frame is selected per call, so SELCNT is always 01.
-				cmdbuf[no2++] = string.Format(".SELCNT /{0:d2}/",slidx);
-				cmdbuf[no2++] = string.Format(".AREA /{0:d2}/",no);
-				cmdbuf[no2++] = string.Format(".ANGLE  /{0:d3}/",0);
-				cmdbuf[no2++] = string.Format(".OUTCNT /{0:d3}/",1);
-				cmdbuf[no2++] = string.Format(".OPT1 /{0:d1}/",0);
-				cmdbuf[no2++] = string.Format(".OPT2 /{0:d1}/",0);
-				cmdbuf[no2++] = string.Format(".PLOTNO /{0}/",plot.no);
+				cmdbuf[no2++] = string.Format(CultureInfo.InvariantCulture, ".SELCNT /{0:d2}/",slidx);
+				cmdbuf[no2++] = string.Format(CultureInfo.InvariantCulture, ".AREA /{0:d2}/",no);
+				cmdbuf[no2++] = string.Format(CultureInfo.InvariantCulture, ".ANGLE  /{0:d3}/",0);
+				cmdbuf[no2++] = string.Format(CultureInfo.InvariantCulture, ".OUTCNT /{0:d3}/",1);
+				cmdbuf[no2++] = string.Format(CultureInfo.InvariantCulture, ".OPT1 /{0:d1}/",0);
+				cmdbuf[no2++] = string.Format(CultureInfo.InvariantCulture, ".OPT2 /{0:d1}/",0);
+				cmdbuf[no2++] = string.Format(CultureInfo.InvariantCulture, ".PLOTNO /{0}/",plot.no);
 				cmdbuf[no2++] = ".HFFLG /0/";
 				cmdbuf[no2++] = ".HFTCNT /1/";
 				cmdbuf[no2++] = ".POSIT /1/";
@@ -1165,9 +1166,9 @@ namespace sxnet
     			setDim(false);
 
 				cmdbuf[no2++] = ";PLOT3;OUT;DSP;@GO";
-				cmdbuf[no2++] = string.Format(".SLIDX /{0:d4}/",1);
-				cmdbuf[no2++] = string.Format(".ANGLE  /{0:d3}/",0);
-				cmdbuf[no2++] = string.Format(".FMINF /{0}/", " ");
+				cmdbuf[no2++] = string.Format(CultureInfo.InvariantCulture, ".SLIDX /{0:d4}/",1);
+				cmdbuf[no2++] = string.Format(CultureInfo.InvariantCulture, ".ANGLE  /{0:d3}/",0);
+				cmdbuf[no2++] = string.Format(CultureInfo.InvariantCulture, ".FMINF /{0}/", " ");
 
 				// Every paper size except "XY" gets an orientation suffix in the host's language:
 				// Japanese when getLanguage returns 1, English otherwise.
@@ -1192,21 +1193,21 @@ namespace sxnet
 					}
 				}
 
-				cmdbuf[no2++] = string.Format(".PSIZE /{0}/",size);
-				cmdbuf[no2++] = string.Format(".PSIZX /{0:f6} /",inf.dinfo[0]);
-				cmdbuf[no2++] = string.Format(".PSIZY /{0:f6} /",inf.dinfo[1]);
+				cmdbuf[no2++] = string.Format(CultureInfo.InvariantCulture, ".PSIZE /{0}/",size);
+				cmdbuf[no2++] = string.Format(CultureInfo.InvariantCulture, ".PSIZX /{0:f6} /",inf.dinfo[0]);
+				cmdbuf[no2++] = string.Format(CultureInfo.InvariantCulture, ".PSIZY /{0:f6} /",inf.dinfo[1]);
 
 				// A negative scale in dinfo[2] asks the host for automatic scaling.
 				if (inf.dinfo[2] < 0) {
 					cmdbuf[no2++] = ".SCALE  /AUTO           /";
 				}
 				else {
-					cmdbuf[no2++] = string.Format(".SCALE /{0:f8}/",inf.dinfo[2]);
+					cmdbuf[no2++] = string.Format(CultureInfo.InvariantCulture, ".SCALE /{0:f8}/",inf.dinfo[2]);
 				}
 
-				cmdbuf[no2++] = string.Format(".OUTCNT /{0}/",1);
-				cmdbuf[no2++] = string.Format(".OPT2 /{0:d1}/",0);
-				cmdbuf[no2++] = string.Format(".PLOTNO /{0}/",plot.no);
+				cmdbuf[no2++] = string.Format(CultureInfo.InvariantCulture, ".OUTCNT /{0}/",1);
+				cmdbuf[no2++] = string.Format(CultureInfo.InvariantCulture, ".OPT2 /{0:d1}/",0);
+				cmdbuf[no2++] = string.Format(CultureInfo.InvariantCulture, ".PLOTNO /{0}/",plot.no);
 				cmdbuf[no2++] = ".HFFLG /0/";
 				cmdbuf[no2++] = ".HFTCNT /1/";
 				cmdbuf[no2++] = ".POSIT /1/";
@@ -1320,10 +1321,10 @@ namespace sxnet
 				}
 
 				cmdbuf[0] = ";GXDMY;JVUMDL";
-				cmdbuf[1] = string.Format("/{0}/", buf);
+				cmdbuf[1] = string.Format(CultureInfo.InvariantCulture, "/{0}/", buf);
 				// KIND 0 sets the name, KIND 1 the comment and KIND 2 the modified flag, all
 				// through the same JVUMDL command.
-				cmdbuf[2] = string.Format(".KIND 0 .MODEL {0} :", model_id);
+				cmdbuf[2] = string.Format(CultureInfo.InvariantCulture, ".KIND 0 .MODEL {0} :", model_id);
 				cmdbuf[3] = ";@JVEND";
 
 				com.exec(cmdbuf, false);
@@ -1360,8 +1361,8 @@ namespace sxnet
 				}
 
 				cmdbuf[0] = ";GXDMY;JVUMDL";
-				cmdbuf[1] = string.Format("/{0}/", buf);
-				cmdbuf[2] = string.Format(".KIND 1 .MODEL {0} :", model_id);
+				cmdbuf[1] = string.Format(CultureInfo.InvariantCulture, "/{0}/", buf);
+				cmdbuf[2] = string.Format(CultureInfo.InvariantCulture, ".KIND 1 .MODEL {0} :", model_id);
 				cmdbuf[3] = ";@JVEND";
 
 				com.exec(cmdbuf, false);
@@ -1488,7 +1489,7 @@ namespace sxnet
 					cmdbuf[1] = "/OFF/";
 				}
 
-				cmdbuf[2] = string.Format(".KIND 2 .MODEL {0} :", model_id);
+				cmdbuf[2] = string.Format(CultureInfo.InvariantCulture, ".KIND 2 .MODEL {0} :", model_id);
 				cmdbuf[3] = ";@JVEND";
 
 				com.exec(cmdbuf, false);
@@ -1545,7 +1546,7 @@ namespace sxnet
 					}
 
 					string temp = name.Replace("/", "//");
-					cmdbuf[0]+= string.Format(";SPEC .STRCT /{0}/ :",temp);
+					cmdbuf[0]+= string.Format(CultureInfo.InvariantCulture, ";SPEC .STRCT /{0}/ :",temp);
 				}
 				// 座標作成専用↑
 
@@ -1775,18 +1776,18 @@ namespace sxnet
 							}
 
 							// dist_no 1..5 maps to A00..A04. For example, 4 gives ";A03".
-							cmdbuf[0] += string.Format(";A0{0}",dist_no-1);
+							cmdbuf[0] += string.Format(CultureInfo.InvariantCulture, ";A0{0}",dist_no-1);
 						}
 						else {
 							// A05 takes the explicit distance in .VWFRXY.
-							cmdbuf[0] += string.Format(";A05 .VWFRXY {0}", dist);
+							cmdbuf[0] += string.Format(CultureInfo.InvariantCulture, ";A05 .VWFRXY {0}", dist);
 						}
 					}
 					cmdbuf[2] = ";@GO";
 				}
 				else {
 					cmdbuf[0] += ";SETFRE";
-					cmdbuf[2] = string.Format(";@POS;@HIT X {0:F8} Y {1:F8} Z 0.0,",
+					cmdbuf[2] = string.Format(CultureInfo.InvariantCulture, ";@POS;@HIT X {0:F8} Y {1:F8} Z 0.0,",
 						     				pos.x, pos.y);
 				}
 
@@ -1858,10 +1859,10 @@ namespace sxnet
 				string llname = name.Replace("/", "//");
 
 				cmdbuf[0] = ";VWLOCL;LCLSET";
-				cmdbuf[1] = string.Format(".LCLNAM /{0}/ .LCLANG {1} .LCLSCL /{2}/ :",
+				cmdbuf[1] = string.Format(CultureInfo.InvariantCulture, ".LCLNAM /{0}/ .LCLANG {1} .LCLSCL /{2}/ :",
 										llname, angle, scale);
 				// Only x and y of pos are sent; Z is always 0.0.
-				cmdbuf[2] = string.Format(";@POS @HIT X {0:F8} Y {1:F8} Z 0.0,",
+				cmdbuf[2] = string.Format(CultureInfo.InvariantCulture, ";@POS @HIT X {0:F8} Y {1:F8} Z 0.0,",
 										pos.x, pos.y);
 				
 				cmdbuf[3] = ";@JVEND";
@@ -2020,7 +2021,7 @@ namespace sxnet
 				if (partlist != null) {
 					// IDs are written five to a line. For example, with 12 parts, id 0..4 go on
 					// the first line, 5..9 on the second and 10..11 on the third.
-					cmdbuf[i++] = string.Format(";@WINID ID {0}",
+					cmdbuf[i++] = string.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}",
 								partlist[0].id);
 
 					for (j=1;j<partlist.Length;j++) {
@@ -2029,7 +2030,7 @@ namespace sxnet
 							cmdbuf[i] = "";
 						}
 
-						cmdbuf[i]+= string.Format("{0} ",
+						cmdbuf[i]+= string.Format(CultureInfo.InvariantCulture, "{0} ",
 								partlist[j].id);
 					}
 					i++;
@@ -2055,14 +2056,14 @@ namespace sxnet
 					glbl_wf_inf = glbl_wf.getInf();
 
 					cmdbuf[i++] = "..PTSCNT /1/";
-					cmdbuf[i++] = string.Format("..PTSNAM /{0}/", glbl_wf_inf.top_name);
+					cmdbuf[i++] = string.Format(CultureInfo.InvariantCulture, "..PTSNAM /{0}/", glbl_wf_inf.top_name);
 
 				}
 				else {
-					cmdbuf[i++] = string.Format("..PTSCNT /{0}/", partlist.Length);
+					cmdbuf[i++] = string.Format(CultureInfo.InvariantCulture, "..PTSCNT /{0}/", partlist.Length);
 					for (j=0;j<partlist.Length;j++) {
 						inf = partlist[j].getInfDetail();
-						cmdbuf[i++] = string.Format("..PTSNAM /{0}/", inf.name);
+						cmdbuf[i++] = string.Format(CultureInfo.InvariantCulture, "..PTSNAM /{0}/", inf.name);
 					}
 				}
 
@@ -2124,11 +2125,11 @@ namespace sxnet
 				// The buffer has four fixed lines plus one AREA line per frame.
 				string[] cmdbuf = new string[4 + list.Length] ;
 	
-				cmdbuf[i++] = string.Format(";PLOT3;INF;DEL;LST");
-				cmdbuf[i++] = string.Format(".SELCNT /{0:d2}/", list.Length);
+				cmdbuf[i++] = string.Format(CultureInfo.InvariantCulture, ";PLOT3;INF;DEL;LST");
+				cmdbuf[i++] = string.Format(CultureInfo.InvariantCulture, ".SELCNT /{0:d2}/", list.Length);
 
 				for (j=0;j<list.Length;j++) {
-					cmdbuf[i++] = string.Format(".AREA /{0:d2}/", list[j].no);
+					cmdbuf[i++] = string.Format(CultureInfo.InvariantCulture, ".AREA /{0:d2}/", list[j].no);
 				}
 				cmdbuf[i++] = ":";
 				cmdbuf[i++] = ";GXDMY;@JVEND";
@@ -2180,37 +2181,37 @@ namespace sxnet
 
 				setDim(false);						// 対象とするのが2D/3Dまちがえないように注意
 
-				cmdbuf[no++] = string.Format(";PLOT3;INF;SET;FIX");
+				cmdbuf[no++] = string.Format(CultureInfo.InvariantCulture, ";PLOT3;INF;SET;FIX");
 
 				// Paper sizes are ISO A sizes in millimetres, long side first. Any other dsize
 				// gives error 3.
 				switch (dsize) {
 				  case "A0":
-					cmdbuf[no++] = string.Format(";SZA0");
+					cmdbuf[no++] = string.Format(CultureInfo.InvariantCulture, ";SZA0");
 					dsize_x = 1189;
 					dsize_y = 841;
 					break;
 
 				  case "A1":
-					cmdbuf[no++] = string.Format(";SZA1");
+					cmdbuf[no++] = string.Format(CultureInfo.InvariantCulture, ";SZA1");
 					dsize_x = 841;
 					dsize_y = 594;
 					break;
 					
 				  case "A2":
-					cmdbuf[no++] = string.Format(";SZA2");
+					cmdbuf[no++] = string.Format(CultureInfo.InvariantCulture, ";SZA2");
 					dsize_x = 594;
 					dsize_y = 420;
 					break;
 					
 				  case "A3":
-					cmdbuf[no++] = string.Format(";SZA3");
+					cmdbuf[no++] = string.Format(CultureInfo.InvariantCulture, ";SZA3");
 					dsize_x = 420;
 					dsize_y = 297;
 					break;
 
 				  case "A4":
-					cmdbuf[no++] = string.Format(";SZA4");
+					cmdbuf[no++] = string.Format(CultureInfo.InvariantCulture, ";SZA4");
 					dsize_x = 297;
 					dsize_y = 210;
 					break;
@@ -2220,13 +2221,13 @@ namespace sxnet
 				}
 
 				if (vertical) {
-					cmdbuf[no++] = string.Format(";VER");
+					cmdbuf[no++] = string.Format(CultureInfo.InvariantCulture, ";VER");
 				}
 				else {
-					cmdbuf[no++] = string.Format(";HOR");
+					cmdbuf[no++] = string.Format(CultureInfo.InvariantCulture, ";HOR");
 				}
 
-				cmdbuf[no++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z 0.0,",
+				cmdbuf[no++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z 0.0,",
 								     pnt.x, pnt.y);
 
 				// A scale of 0 or below, or a roll size, asks for automatic scaling. The scale is
@@ -2395,15 +2396,15 @@ namespace sxnet
 						}
 					}
 
-	                cmdbuf[no++] = string.Format(".PSIZE /{0}/", psize_tmp);
+	                cmdbuf[no++] = string.Format(CultureInfo.InvariantCulture, ".PSIZE /{0}/", psize_tmp);
 
 	                // The numbers are left-aligned in fixed-width fields, 14 characters for the
 	                // sizes and 15 for the scale.
-	                cmdbuf[no++] = string.Format(".PSIZX /{0,-14:f6}/", pX);
+	                cmdbuf[no++] = string.Format(CultureInfo.InvariantCulture, ".PSIZX /{0,-14:f6}/", pX);
 
-	                cmdbuf[no++] = string.Format(".PSIZY /{0,-14:f6}/", pY);
+	                cmdbuf[no++] = string.Format(CultureInfo.InvariantCulture, ".PSIZY /{0,-14:f6}/", pY);
 
-	                cmdbuf[no++] = string.Format(".SCALE /{0,-15:f6}/", pscale);
+	                cmdbuf[no++] = string.Format(CultureInfo.InvariantCulture, ".SCALE /{0,-15:f6}/", pscale);
 					cmdbuf[no++] = ":";
 					cmdbuf[no++] = ";GXDMY;@JVEND";
 
@@ -2458,11 +2459,11 @@ namespace sxnet
 
 				setDim(false);						// 対象とするのが2D/3Dまちがえないように注意
 
-				cmdbuf[no++] = string.Format(";PLOT3;INF;SET;OPT");
+				cmdbuf[no++] = string.Format(CultureInfo.InvariantCulture, ";PLOT3;INF;SET;OPT");
 
-				cmdbuf[no++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z 0.0,",
+				cmdbuf[no++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z 0.0,",
 							 spnt.x, spnt.y);
-				cmdbuf[no++] = string.Format("@POS @HIT X {0:F8} Y {1:F8} Z 0.0,",
+				cmdbuf[no++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z 0.0,",
 							 epnt.x, epnt.y);
 
 				// As in the fixed-size overload, a scale of 0 or below, or a roll size, switches
@@ -2633,13 +2634,13 @@ namespace sxnet
 					}
 				}
 
-	            cmdbuf[no++] = string.Format(".PSIZE /{0}/", psize_tmp);
+	            cmdbuf[no++] = string.Format(CultureInfo.InvariantCulture, ".PSIZE /{0}/", psize_tmp);
 
-	            cmdbuf[no++] = string.Format(".PSIZX /{0,-14:f6}/", pX);
+	            cmdbuf[no++] = string.Format(CultureInfo.InvariantCulture, ".PSIZX /{0,-14:f6}/", pX);
 
-	            cmdbuf[no++] = string.Format(".PSIZY /{0,-14:f6}/", pY);
+	            cmdbuf[no++] = string.Format(CultureInfo.InvariantCulture, ".PSIZY /{0,-14:f6}/", pY);
 
-	            cmdbuf[no++] = string.Format(".SCALE /{0,-15:f6}/", pscale);
+	            cmdbuf[no++] = string.Format(CultureInfo.InvariantCulture, ".SCALE /{0,-15:f6}/", pscale);
 
 	            cmdbuf[no++] = ":";
 	            cmdbuf[no++] = ";GXDMY;@JVEND";

@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Globalization;
 using System.Collections.Generic;  //java.util.ArrayListの代わり
 
 
@@ -215,7 +216,7 @@ public static void setLayer(int layer)
 	string[] comstr = new string[5];
 	try {
 		clear_str(comstr);
-		comstr[0] = String.Format(";@INPCLS {0:d}", layer);
+		comstr[0] = String.Format(CultureInfo.InvariantCulture, ";@INPCLS {0:d}", layer);
 		comstr[1] = ";@JVEND";
 		sxcom.exec(comstr, false);
 	} catch(SxException s) {
@@ -255,7 +256,7 @@ public static void setLayerName(int layer, String name)
 		comstr[1] = "..LYRCNT /1/";
 		// The layer is formatted as three digits, e.g. 5 becomes 005, and any slash in the name is
 		// doubled to keep the /.../ field intact.
-		comstr[2] = String.Format("..LYR001 /{0:d3} {1}/", layer, name2.Replace("/", "//"));
+		comstr[2] = String.Format(CultureInfo.InvariantCulture, "..LYR001 /{0:d3} {1}/", layer, name2.Replace("/", "//"));
 		comstr[3] = ";@JVEND";
 		sxcom.exec(comstr, true);
 	} catch(SxException s) {
@@ -281,7 +282,7 @@ public static void setPenColor(int color)
 			throw SxException.createException(33);       // VSWF中はエラー
 		}
 		clear_str(comstr);
-		comstr[0] = String.Format(";@CL{0:d2}", color);
+		comstr[0] = String.Format(CultureInfo.InvariantCulture, ";@CL{0:d2}", color);
 		comstr[1] = ";@JVEND";
 		sxcom.exec(comstr);
 	} catch(SxException s) {
@@ -377,11 +378,11 @@ public static void setScale(double scale)
 		}
 		// The formatted scale is cut to its first 8 characters, so long decimals lose precision.
 		// For example, 0.333333333 is sent as 0.333333.
-		String buf = (String.Format("{0}", scale));  // C# 2.00対応
+		String buf = (String.Format(CultureInfo.InvariantCulture, "{0}", scale));  // C# 2.00対応
 		if(buf.Length > 8) {
 			buf = buf.Remove(8); //C#対応
 		}
-		comstr[0] = String.Format(";@VSCALE {0}", buf);
+		comstr[0] = String.Format(CultureInfo.InvariantCulture, ";@VSCALE {0}", buf);
 		comstr[1] = ";@JVEND";
 		sxcom.exec(comstr, false);
 	} catch(SxException s) {
@@ -516,7 +517,7 @@ public static SxEnt getEnt(int mode, int multi_init)
 	try {
 		clear_str(comstr);
 		if(mode != ENTMODE_MULTI) {
-			comstr[0] = String.Format(";JVENT .KIND {0} :", mode);
+			comstr[0] = String.Format(CultureInfo.InvariantCulture, ";JVENT .KIND {0} :", mode);
 		} else {
 			// The multi mode is mapped to a protocol KIND value by multi_init: MULTI_INIT_SEG
 			// sends 3, MULTI_INIT_NONE sends 4, and anything else (including MULTI_INIT_PART)
@@ -527,7 +528,7 @@ public static SxEnt getEnt(int mode, int multi_init)
 				case MULTI_INIT_NONE: _i = 4; break;
 				default: _i = SxSys.ENTMODE_MULTI; break;
 			}
-			comstr[0] = String.Format(";JVENT .KIND {0} :", _i);
+			comstr[0] = String.Format(CultureInfo.InvariantCulture, ";JVENT .KIND {0} :", _i);
 		}
 
 		sxcom.exec(comstr);
@@ -601,7 +602,7 @@ public static SxEnt[] getEntList(int mode, int multi_init)
 		comstr[0] = ";JVENTS";
 
 		if(mode != ENTMODE_MULTI) {
-			comstr[1] = String.Format(".KIND {0} :", mode);
+			comstr[1] = String.Format(CultureInfo.InvariantCulture, ".KIND {0} :", mode);
 		} else {
 			// This uses the same multi_init to KIND mapping as getEnt(int, int).
 			int _i = SxSys.ENTMODE_MULTI;
@@ -610,7 +611,7 @@ public static SxEnt[] getEntList(int mode, int multi_init)
 				case MULTI_INIT_NONE: _i = 4; break;
 				default: _i = SxSys.ENTMODE_MULTI; break;
 			}
-			comstr[1] = String.Format(".KIND {0} :", _i);
+			comstr[1] = String.Format(CultureInfo.InvariantCulture, ".KIND {0} :", _i);
 		}
 
 		sxcom.exec(comstr);
@@ -886,7 +887,7 @@ public static SxInfSelect select(SxOptSelect opt)
 			// the command.
 			msg_txt = opt.text.Replace("/", "//"); //⑦
 		}
-		comstr[0] = String.Format(";JVSEL .KIND {0} .MSG /{1}/ :", _kind, msg_txt);
+		comstr[0] = String.Format(CultureInfo.InvariantCulture, ";JVSEL .KIND {0} .MSG /{1}/ :", _kind, msg_txt);
 
 		sxcom.exec(comstr);
 		_ret = sxcom.getInfSelect();
@@ -1394,7 +1395,7 @@ public static void setDispLayer(int[] layers, bool mode)
 				// outside that range are dropped silently, and if none remain, nothing is sent.
 				if(layers[_i] > 0 && layers[_i] < 256) {
 					_l++;
-					str1 = String.Format(" {0}", layers[_i]);
+					str1 = String.Format(CultureInfo.InvariantCulture, " {0}", layers[_i]);
 					comstr[0] = comstr[0] + str1;
 					if(mode == false) {
 						comstr[1] = comstr[1] + str1;
@@ -1469,7 +1470,7 @@ public static void setSearchLayer(int[] layers, bool mode)
 			for(int _i=0; _i<layers.Length; _i++) {
 				if(layers[_i] > 0 && layers[_i] < 256) {
 					_l++;
-					str1 = String.Format(" {0}", layers[_i]);
+					str1 = String.Format(CultureInfo.InvariantCulture, " {0}", layers[_i]);
 					if(mode == true) {
 						comstr[0] = comstr[0] + str1;
 					}
@@ -1561,7 +1562,7 @@ public static void setGrid(double distance)
 		if(distance == 0) {
 			comstr[0] = ";@GOFF;@JVEND";
 		} else {
-			comstr[0] = String.Format(";@IW {0};@JON;@JVEND", distance);
+			comstr[0] = String.Format(CultureInfo.InvariantCulture, ";@IW {0};@JON;@JVEND", distance);
 		}
 		comObj.exec(comstr, false);
 	} catch(SxException se) {
@@ -1821,12 +1822,12 @@ public static double getAngle(Object obj1, Object obj2)
 			break;
 		}
 		comstr[0] = ";@MESANG";
-		comstr[1] = String.Format(";@ENT;@PICKID ID {0} PNO {1} MID {2} ENO {3} FNO {4} ", 
+		comstr[1] = String.Format(CultureInfo.InvariantCulture, ";@ENT;@PICKID ID {0} PNO {1} MID {2} ENO {3} FNO {4} ", 
 								_id1, _prmno1, _mid1, _endNo1, _faceNo1);
-		comstr[2] = String.Format(" P {0:F10} {1:F10} {2:F10} IDEND", _pos1.x, _pos1.y, _pos1.z);
-		comstr[3] = String.Format(";@ENT;@PICKID ID {0} PNO {1} MID {2} ENO {3} FNO {4} ", 
+		comstr[2] = String.Format(CultureInfo.InvariantCulture, " P {0:F10} {1:F10} {2:F10} IDEND", _pos1.x, _pos1.y, _pos1.z);
+		comstr[3] = String.Format(CultureInfo.InvariantCulture, ";@ENT;@PICKID ID {0} PNO {1} MID {2} ENO {3} FNO {4} ", 
 								_id2, _prmno2, _mid2, _endNo2, _faceNo2);
-		comstr[4] = String.Format(" P {0:F10} {1:F10} {2:F10} IDEND", _pos2.x, _pos2.y, _pos2.z);
+		comstr[4] = String.Format(CultureInfo.InvariantCulture, " P {0:F10} {1:F10} {2:F10} IDEND", _pos2.x, _pos2.y, _pos2.z);
 		comstr[5] = ";@JVEND";
 
 		comObj.exec(comstr, true);		
@@ -1906,7 +1907,7 @@ public static double getLength(Object[] obj_list)
 							vswfFlag = true;
 						}
 					}
-					comstr[i++] = String.Format("@ENT @PICKID ID {0} PNO {1} MID {2} ENO {3} IDEND", 
+					comstr[i++] = String.Format(CultureInfo.InvariantCulture, "@ENT @PICKID ID {0} PNO {1} MID {2} ENO {3} IDEND", 
 												_edge.id, _edge.prmno, _edge.csgsol, _edge.edgeno);
 				}
 			}
@@ -1917,7 +1918,7 @@ public static double getLength(Object[] obj_list)
 			int segnumrets = _objArray.Length;
 			if(segnumrets > 0) {
 				_seg = (SxEntSeg)_objArray[0];
-				comstr[i++] = String.Format(";@WINID ID {0}", _seg.id);
+				comstr[i++] = String.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}", _seg.id);
 				if(vswfFlag == false) {
 					_seg.setActiveVSWF();
 				}
@@ -1929,7 +1930,7 @@ public static double getLength(Object[] obj_list)
 					i++;
 					comstr[i] = "";
 				}
-				comstr[i] += String.Format("{0} ", _seg.id);
+				comstr[i] += String.Format(CultureInfo.InvariantCulture, "{0} ", _seg.id);
 			}
 			if(segnumrets > 0) {
 				i++;
@@ -1994,7 +1995,7 @@ public static SxInfDist getDistance(Object obj1, Object obj2)
 		switch(type1) {
 		case "sxnet.SxPos":
 			pos1 = (SxPos)obj1;
-			comstr[index++] = String.Format(";@POS;@HIT X {0:F8} Y {1:F8} Z {2:F8} ,", 
+			comstr[index++] = String.Format(CultureInfo.InvariantCulture, ";@POS;@HIT X {0:F8} Y {1:F8} Z {2:F8} ,", 
 							pos1.x, pos1.y, pos1.z);
 			break;
 		case "sxnet.SxEdge":
@@ -2026,18 +2027,18 @@ public static SxInfDist getDistance(Object obj1, Object obj2)
 			// distance would be 0.
 			pos2=new SxPos(pos_s1.x+offset, pos_s1.y+offset, pos_s1.z);
 			pos_s1 = edg_p1.getOnPoint(pos2, true);
-			comstr[index++] = String.Format(";@ENT;@PICKID ID {0} PNO {1} MID {2} ENO {3} ", 
+			comstr[index++] = String.Format(CultureInfo.InvariantCulture, ";@ENT;@PICKID ID {0} PNO {1} MID {2} ENO {3} ", 
 							edg_p1.id, edg_p1.prmno, edg_p1.csgsol, edg_p1.edgeno);
-			comstr[index++] = String.Format(" P {0:F8} {1:F8} {2:F8} IDEND", 
+			comstr[index++] = String.Format(CultureInfo.InvariantCulture, " P {0:F8} {1:F8} {2:F8} IDEND", 
 							pos_s1.x, pos_s1.y, pos_s1.z);
 		} else if(type1 == "sxnet.SxFace") {
 			tmpseg = face_p1.getEntSeg();
 			if(tmpseg != null) {
 				tmpseg.setActiveVSWF();
 			}
-			comstr[index++] = String.Format(";@ENT;@PICKID ID {0} PNO {1} MID {2} FNO {3} ", 
+			comstr[index++] = String.Format(CultureInfo.InvariantCulture, ";@ENT;@PICKID ID {0} PNO {1} MID {2} FNO {3} ", 
 							face_p1.id, face_p1.prmno, face_p1.csgsol, face_p1.faceno);
-			comstr[index++] = String.Format(" P {0:F8} {1:F8} {2:F8} IDEND", 
+			comstr[index++] = String.Format(CultureInfo.InvariantCulture, " P {0:F8} {1:F8} {2:F8} IDEND", 
 							pos_s1.x, pos_s1.y, pos_s1.z);
 		} else if(type1 == "sxnet.SxEntSeg") {
 			seg1 = (SxEntSeg)obj1;
@@ -2067,9 +2068,9 @@ public static SxInfDist getDistance(Object obj1, Object obj2)
 						}
 						pos2=new SxPos(pos_s1.x+offset, pos_s1.y+offset, pos_s1.z);
 						pos_s1 = edg_p1.getOnPoint(pos2, true);
-						comstr[index++] = String.Format(";@ENT;@PICKID ID {0} PNO {1} MID {2} ENO {3} ", 
+						comstr[index++] = String.Format(CultureInfo.InvariantCulture, ";@ENT;@PICKID ID {0} PNO {1} MID {2} ENO {3} ", 
 									edg_p1.id, edg_p1.prmno, edg_p1.csgsol, edg_p1.edgeno);
-						comstr[index++] = String.Format(" P {0:F8} {1:F8} {2:F8} IDEND", 
+						comstr[index++] = String.Format(CultureInfo.InvariantCulture, " P {0:F8} {1:F8} {2:F8} IDEND", 
 									pos_s1.x, pos_s1.y, pos_s1.z);
 					} else {
 						SxFace[] sxFaces = seg1.getFaceList();
@@ -2081,9 +2082,9 @@ public static SxInfDist getDistance(Object obj1, Object obj2)
 						if(pos_s1 == null) {
 							throw SxException.createException(COLOR_EXT2);
 						}
-						comstr[index++] = String.Format(";@ENT;@PICKID ID {0} PNO {1} MID {2} FNO {3} ", 
+						comstr[index++] = String.Format(CultureInfo.InvariantCulture, ";@ENT;@PICKID ID {0} PNO {1} MID {2} FNO {3} ", 
 										face_p1.id, face_p1.prmno, face_p1.csgsol, face_p1.faceno);
-						comstr[index++] = String.Format(" P {0:F8} {1:F8} {2:F8} IDEND", 
+						comstr[index++] = String.Format(CultureInfo.InvariantCulture, " P {0:F8} {1:F8} {2:F8} IDEND", 
 										pos_s1.x, pos_s1.y, pos_s1.z);
 					}
 				} else {
@@ -2093,9 +2094,9 @@ public static SxInfDist getDistance(Object obj1, Object obj2)
 					}
 					pos2=new SxPos(pos_s1.x+offset, pos_s1.y+offset, pos_s1.z);
 					pos_s1 = seg1.getOnPoint(pos2, true);
-					comstr[index++] = String.Format(";@ENT;@PICKID ID {0} PNO {1} ", 
+					comstr[index++] = String.Format(CultureInfo.InvariantCulture, ";@ENT;@PICKID ID {0} PNO {1} ", 
 								seg1.id, seg1.prmno);
-					comstr[index++] = String.Format(" P {0:F8} {1:F8} {2:F8} IDEND", 
+					comstr[index++] = String.Format(CultureInfo.InvariantCulture, " P {0:F8} {1:F8} {2:F8} IDEND", 
 								pos_s1.x, pos_s1.y, pos_s1.z);
 				}
 			} else {
@@ -2105,9 +2106,9 @@ public static SxInfDist getDistance(Object obj1, Object obj2)
 				}
 				pos2=new SxPos(pos_s1.x+offset, pos_s1.y+offset, pos_s1.z);
 				pos_s1 = seg1.getOnPoint(pos2, true);
-				comstr[index++] = String.Format(";@ENT;@PICKID ID {0} PNO {1} ", 
+				comstr[index++] = String.Format(CultureInfo.InvariantCulture, ";@ENT;@PICKID ID {0} PNO {1} ", 
 								seg1.id, seg1.prmno);
-				comstr[index++] = String.Format(" P {0:F8} {1:F8} {2:F8} IDEND", 
+				comstr[index++] = String.Format(CultureInfo.InvariantCulture, " P {0:F8} {1:F8} {2:F8} IDEND", 
 								pos_s1.x, pos_s1.y, pos_s1.z);
 				//↑↑(2008.02.21)IT29855★円柱と円柱の最短距離算出★
 			}
@@ -2118,7 +2119,7 @@ public static SxInfDist getDistance(Object obj1, Object obj2)
 		{
 		case "sxnet.SxPos":
 			pos2 = (SxPos)obj2;
-			comstr[index++] = String.Format(";@POS;@HIT X {0:F8} Y {1:F8} Z {2:F8} ,", 
+			comstr[index++] = String.Format(CultureInfo.InvariantCulture, ";@POS;@HIT X {0:F8} Y {1:F8} Z {2:F8} ,", 
 							pos2.x, pos2.y, pos2.z);
 			break;
 		case "sxnet.SxEdge":
@@ -2144,15 +2145,15 @@ public static SxInfDist getDistance(Object obj1, Object obj2)
 		if(type2 == "sxnet.SxEdge") {//コマンドを作って送信
 			pos2=new SxPos(pos_s2.x+offset, pos_s2.y+offset, pos_s2.z);
 			pos_s2 = edg_p2.getOnPoint(pos2, true);
-			comstr[index++] = String.Format(";@ENT;@PICKID ID {0} PNO {1} MID {2} ENO {3} ", 
+			comstr[index++] = String.Format(CultureInfo.InvariantCulture, ";@ENT;@PICKID ID {0} PNO {1} MID {2} ENO {3} ", 
 							edg_p2.id, edg_p2.prmno, edg_p2.csgsol, edg_p2.edgeno);
-			comstr[index++] = String.Format(" P {0:F8} {1:F8} {2:F8} IDEND", 
+			comstr[index++] = String.Format(CultureInfo.InvariantCulture, " P {0:F8} {1:F8} {2:F8} IDEND", 
 							pos_s2.x, pos_s2.y, pos_s2.z);
 
 		} else if(type2 == "sxnet.SxFace") {
-			comstr[index++] = String.Format(";@ENT;@PICKID ID {0} PNO {1} MID {2} FNO {3} ", 
+			comstr[index++] = String.Format(CultureInfo.InvariantCulture, ";@ENT;@PICKID ID {0} PNO {1} MID {2} FNO {3} ", 
 							face_p2.id, face_p2.prmno, face_p2.csgsol, face_p2.faceno);
-			comstr[index++] = String.Format(" P {0:F8} {1:F8} {2:F8} IDEND", 
+			comstr[index++] = String.Format(CultureInfo.InvariantCulture, " P {0:F8} {1:F8} {2:F8} IDEND", 
 							pos_s2.x, pos_s2.y, pos_s2.z);
 
 		} else if(type2 == "sxnet.SxEntSeg") {
@@ -2179,9 +2180,9 @@ public static SxInfDist getDistance(Object obj1, Object obj2)
 						}
 						pos2=new SxPos(pos_s2.x+offset, pos_s2.y+offset, pos_s2.z);
 						pos_s2 = edg_p2.getOnPoint(pos2, true);
-						comstr[index++] = String.Format(";@ENT;@PICKID ID {0} PNO {1} MID {2} ENO {3} ", 
+						comstr[index++] = String.Format(CultureInfo.InvariantCulture, ";@ENT;@PICKID ID {0} PNO {1} MID {2} ENO {3} ", 
 									edg_p2.id, edg_p2.prmno, edg_p2.csgsol, edg_p2.edgeno);
-						comstr[index++] = String.Format(" P {0:F8} {1:F8} {2:F8} IDEND", 
+						comstr[index++] = String.Format(CultureInfo.InvariantCulture, " P {0:F8} {1:F8} {2:F8} IDEND", 
 									pos_s2.x, pos_s2.y, pos_s2.z);
 					} else {
 						SxFace[] sxFaces = seg2.getFaceList();
@@ -2193,9 +2194,9 @@ public static SxInfDist getDistance(Object obj1, Object obj2)
 						if(pos_s2 == null) {
 							throw SxException.createException(COLOR_EXT2);
 						}
-						comstr[index++] = String.Format(";@ENT;@PICKID ID {0} PNO {1} MID {2} FNO {3} ", 
+						comstr[index++] = String.Format(CultureInfo.InvariantCulture, ";@ENT;@PICKID ID {0} PNO {1} MID {2} FNO {3} ", 
 										face_p2.id, face_p2.prmno, face_p2.csgsol, face_p2.faceno);
-						comstr[index++] = String.Format(" P {0:F8} {1:F8} {2:F8} IDEND", 
+						comstr[index++] = String.Format(CultureInfo.InvariantCulture, " P {0:F8} {1:F8} {2:F8} IDEND", 
 										pos_s2.x, pos_s2.y, pos_s2.z);
 					}
 				} else {
@@ -2205,9 +2206,9 @@ public static SxInfDist getDistance(Object obj1, Object obj2)
 					}
 					pos2=new SxPos(pos_s2.x+offset, pos_s2.y+offset, pos_s2.z);
 					pos_s2 = seg2.getOnPoint(pos2, true);
-					comstr[index++] = String.Format(";@ENT;@PICKID ID {0} PNO {1} ", 
+					comstr[index++] = String.Format(CultureInfo.InvariantCulture, ";@ENT;@PICKID ID {0} PNO {1} ", 
 								seg2.id, seg2.prmno);
-					comstr[index++] = String.Format(" P {0:F8} {1:F8} {2:F8} IDEND", 
+					comstr[index++] = String.Format(CultureInfo.InvariantCulture, " P {0:F8} {1:F8} {2:F8} IDEND", 
 								pos_s2.x, pos_s2.y, pos_s2.z);
 				}
 			} else {
@@ -2217,9 +2218,9 @@ public static SxInfDist getDistance(Object obj1, Object obj2)
 				}
 				pos2=new SxPos(pos_s2.x+offset, pos_s2.y+offset, pos_s2.z);
 				pos_s2 = seg2.getOnPoint(pos2, true);
-				comstr[index++] = String.Format(";@ENT;@PICKID ID {0} PNO {1} ", 
+				comstr[index++] = String.Format(CultureInfo.InvariantCulture, ";@ENT;@PICKID ID {0} PNO {1} ", 
 								seg2.id, seg2.prmno);
-				comstr[index++] = String.Format(" P {0:F8} {1:F8} {2:F8} IDEND", 
+				comstr[index++] = String.Format(CultureInfo.InvariantCulture, " P {0:F8} {1:F8} {2:F8} IDEND", 
 								pos_s2.x, pos_s2.y, pos_s2.z);
 			}
 			//↑↑(2008.02.21)IT29855★円柱と円柱の最短距離算出★
@@ -2319,173 +2320,173 @@ public static void setDraftAtr(SxDraftAtr atr)
 
 		int _i = 0;
 		comstr[_i++] = ";@ATRDIM";
-		comstr[_i++] = String.Format("..DIMCLR /{0}/", atr.general.color);
-		comstr[_i++] = String.Format("..DIMWID /{0}/", atr.general.width);
-		comstr[_i++] = String.Format("..VALCLR /{0}/", atr.word.dim_word.color);
-		comstr[_i++] = String.Format("..VALWID /{0}/", atr.word.dim_word.width);
-		comstr[_i++] = String.Format("..RNDMOD /{0}/", atr.notation.rouway);
-		comstr[_i++] = String.Format("..RNDCOL /{0}/", atr.notation.round);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..DIMCLR /{0}/", atr.general.color);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..DIMWID /{0}/", atr.general.width);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..VALCLR /{0}/", atr.word.dim_word.color);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..VALWID /{0}/", atr.word.dim_word.width);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..RNDMOD /{0}/", atr.notation.rouway);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..RNDCOL /{0}/", atr.notation.round);
 		if(atr.notation.suppress == true) {
 			i2 = 1;
 		} else {
 			i2 = 0;
 		}
-		comstr[_i++] = String.Format("..ZEROSP /{0}/", i2);
-		comstr[_i++] = String.Format("..ADMMOD /{0}/", atr.notation.angtype);
-		comstr[_i++] = String.Format("..VLANG1 /{0}/", atr.notation.dispang);
-		comstr[_i++] = String.Format("..VLANG2 /{0}/", atr.notation.dispang_angdim);
-		comstr[_i++] = String.Format("..SLTANG /{0}/", atr.word.dim_word.tilt);
-		comstr[_i++] = String.Format("..MRKMOD /{0}/", atr.general.arrow_type);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..ZEROSP /{0}/", i2);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..ADMMOD /{0}/", atr.notation.angtype);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..VLANG1 /{0}/", atr.notation.dispang);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..VLANG2 /{0}/", atr.notation.dispang_angdim);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..SLTANG /{0}/", atr.word.dim_word.tilt);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..MRKMOD /{0}/", atr.general.arrow_type);
 		if(atr.general.disp_baseline == true) {
 			i2 = 1;
 		} else {
 			i2 = 0;
 		}
-		comstr[_i++] = String.Format("..AUXDSP /{0}/", i2);
-		comstr[_i++] = String.Format("..KSAMOD /{0}/", atr.notation.dimtol_pos);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..AUXDSP /{0}/", i2);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..KSAMOD /{0}/", atr.notation.dimtol_pos);
 		if(atr.geotol.datum_fill == true) {
 			i2 = 1;
 		} else {
 			i2 = 0;
 		}
-		comstr[_i++] = String.Format("..DTMFIL /{0}/", i2);
-		comstr[_i++] = String.Format("..DIMROF /{0}/", atr.notation.multiple_mode);
-		comstr[_i++] = String.Format("..TXTHEI /{0:F6}/", atr.word.dim_word.height);
-		comstr[_i++] = String.Format("..TXTHWR /{0:F6}/", atr.word.dim_word.width_ratio);
-		comstr[_i++] = String.Format("..KOUSAR /{0:F6}/", atr.notation.dimtol2_ratio);
-		comstr[_i++] = String.Format("..AUXLEN /{0:F6}/", atr.general.aidline_extlen);
-		comstr[_i++] = String.Format("..AUXDST /{0:F6}/", atr.general.aidline_space);
-		comstr[_i++] = String.Format("..AUXANG /{0:F6}/", atr.general.aidline_tilt);
-		comstr[_i++] = String.Format("..MRKWID /{0:F6}/", atr.general.arrow_width);
-		comstr[_i++] = String.Format("..MRKANG /{0:F6}/", atr.general.arrow_ang);
-		comstr[_i++] = String.Format("..MRKSIZ /{0:F6}/", atr.general.dot_diam);
-		comstr[_i++] = String.Format("..BALSIZ /{0:F6}/", atr.balloon.diameter);
-		comstr[_i++] = String.Format("..LINSPC /{0:F6}/", atr.word.dim_word.row_space);
-		comstr[_i++] = String.Format("..BALSCL /{0:F6}/", atr.notation.dimval_scale);
-		comstr[_i++] = String.Format("..CLMSPC /{0:F6}/", atr.dimform.step_space);
-		comstr[_i++] = String.Format("..TXTIVR /{0:F6}/", atr.word.dim_word.space_ratio);
-		comstr[_i++] = String.Format("..OTULEN /{0:F6}/", atr.dimform.underline1_len);
-		comstr[_i++] = String.Format("..OTBULN /{0:F6}/", atr.dimform.underline2_len);
-		comstr[_i++] = String.Format("..DIMDST /{0:F6}/", atr.dimform.dimval_space);
-		comstr[_i++] = String.Format("..RDMDIA /{0:F6}/", atr.dimform.prog_diameter);
-		comstr[_i++] = String.Format("..RDMLEN /{0:F6}/", atr.dimform.prog_space);
-		comstr[_i++] = String.Format("..RDMOWD /{0:F6}/", atr.dimform.prog_bend_width);
-		comstr[_i++] = String.Format("..LZADIT /{0:F6}/", atr.dimform.note_space);
-		comstr[_i++] = String.Format("..KOUSPC /{0:F6}/", atr.notation.dimtol2_space);
-		comstr[_i++] = String.Format("..WELRUT /{0:F6}/", atr.weld.route_ratio);
-		comstr[_i++] = String.Format("..WELKKD /{0:F6}/", atr.weld.ang_ratio);
-		comstr[_i++] = String.Format("..WELZNS /{0:F6}/", atr.weld.form_cir_ratio);
-		comstr[_i++] = String.Format("..WELGNB /{0:F6}/", atr.weld.form_site_ratio);
-		comstr[_i++] = String.Format("..WELKKG /{0:F6}/", atr.weld.form_base_ratio);
-		comstr[_i++] = String.Format("..WELKS1 /{0:F6}/", atr.weld.form_baseline_head_ratio);
-		comstr[_i++] = String.Format("..WELKS2 /{0:F6}/", atr.weld.form_baseline_tail_ratio);
-		comstr[_i++] = String.Format("..WELTAI /{0:F6}/", atr.weld.form_tail_ratio);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..DTMFIL /{0}/", i2);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..DIMROF /{0}/", atr.notation.multiple_mode);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..TXTHEI /{0:F6}/", atr.word.dim_word.height);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..TXTHWR /{0:F6}/", atr.word.dim_word.width_ratio);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..KOUSAR /{0:F6}/", atr.notation.dimtol2_ratio);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..AUXLEN /{0:F6}/", atr.general.aidline_extlen);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..AUXDST /{0:F6}/", atr.general.aidline_space);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..AUXANG /{0:F6}/", atr.general.aidline_tilt);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..MRKWID /{0:F6}/", atr.general.arrow_width);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..MRKANG /{0:F6}/", atr.general.arrow_ang);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..MRKSIZ /{0:F6}/", atr.general.dot_diam);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..BALSIZ /{0:F6}/", atr.balloon.diameter);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..LINSPC /{0:F6}/", atr.word.dim_word.row_space);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..BALSCL /{0:F6}/", atr.notation.dimval_scale);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..CLMSPC /{0:F6}/", atr.dimform.step_space);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..TXTIVR /{0:F6}/", atr.word.dim_word.space_ratio);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..OTULEN /{0:F6}/", atr.dimform.underline1_len);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..OTBULN /{0:F6}/", atr.dimform.underline2_len);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..DIMDST /{0:F6}/", atr.dimform.dimval_space);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..RDMDIA /{0:F6}/", atr.dimform.prog_diameter);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..RDMLEN /{0:F6}/", atr.dimform.prog_space);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..RDMOWD /{0:F6}/", atr.dimform.prog_bend_width);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..LZADIT /{0:F6}/", atr.dimform.note_space);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..KOUSPC /{0:F6}/", atr.notation.dimtol2_space);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..WELRUT /{0:F6}/", atr.weld.route_ratio);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..WELKKD /{0:F6}/", atr.weld.ang_ratio);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..WELZNS /{0:F6}/", atr.weld.form_cir_ratio);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..WELGNB /{0:F6}/", atr.weld.form_site_ratio);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..WELKKG /{0:F6}/", atr.weld.form_base_ratio);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..WELKS1 /{0:F6}/", atr.weld.form_baseline_head_ratio);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..WELKS2 /{0:F6}/", atr.weld.form_baseline_tail_ratio);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..WELTAI /{0:F6}/", atr.weld.form_tail_ratio);
 		// When a font is disabled, OFF is sent instead of the font name.
 		if(atr.word.dim_word.font == false) {
 			str1 = "OFF";
 		} else {
 			str1 = atr.word.dim_word.font_name;
 		}
-		comstr[_i++] = String.Format("..DIMFNT /{0}/", str1);
-		comstr[_i++] = String.Format("..CHWID1 /{0}/", atr.word.dim_word1.width);
-		comstr[_i++] = String.Format("..CHSLT1 /{0}/", atr.word.dim_word1.tilt);
-		comstr[_i++] = String.Format("..CHCLR1 /{0}/", atr.word.dim_word1.color);
-		comstr[_i++] = String.Format("..BALSLT /{0}/", atr.balloon.dim_word.tilt);
-		comstr[_i++] = String.Format("..WELSLT /{0}/", atr.weld.dim_word.tilt);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..DIMFNT /{0}/", str1);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..CHWID1 /{0}/", atr.word.dim_word1.width);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..CHSLT1 /{0}/", atr.word.dim_word1.tilt);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..CHCLR1 /{0}/", atr.word.dim_word1.color);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..BALSLT /{0}/", atr.balloon.dim_word.tilt);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..WELSLT /{0}/", atr.weld.dim_word.tilt);
 		// Here auto size is encoded as 1 and fixed size as 2, not as 1 and 0 like the other flags.
 		if(atr.balloon.auto_size == true) {
 			i2 = 1;
 		} else {
 			i2 = 2;
 		}
-		comstr[_i++] = String.Format("..BALAUT /{0}/", i2);
-		comstr[_i++] = String.Format("..CHHEI1 /{0:F6}/", atr.word.dim_word1.height);
-		comstr[_i++] = String.Format("..CHHWR1 /{0:F6}/", atr.word.dim_word1.width_ratio);
-		comstr[_i++] = String.Format("..BALHEI /{0:F6}/", atr.balloon.dim_word.height);
-		comstr[_i++] = String.Format("..BALVRT /{0:F6}/", atr.balloon.dim_word.width_ratio);
-		comstr[_i++] = String.Format("..CHSPC1 /{0:F6}/", atr.word.dim_word1.row_space);
-		comstr[_i++] = String.Format("..CHIVR1 /{0:F6}/", atr.word.dim_word1.space_ratio);
-		comstr[_i++] = String.Format("..WELHEI /{0:F6}/", atr.weld.dim_word.height);
-		comstr[_i++] = String.Format("..WELVRT /{0:F6}/", atr.weld.dim_word.width_ratio);
-		comstr[_i++] = String.Format("..LBLULN /{0:F6}/", atr.dimform.note_underline_len);
-		comstr[_i++] = String.Format("..GEOFRM /{0:F6}/", atr.geotol.frame_ratio);
-		comstr[_i++] = String.Format("..DIMROW /{0:F6}/", atr.notation.multiple);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..BALAUT /{0}/", i2);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..CHHEI1 /{0:F6}/", atr.word.dim_word1.height);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..CHHWR1 /{0:F6}/", atr.word.dim_word1.width_ratio);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..BALHEI /{0:F6}/", atr.balloon.dim_word.height);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..BALVRT /{0:F6}/", atr.balloon.dim_word.width_ratio);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..CHSPC1 /{0:F6}/", atr.word.dim_word1.row_space);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..CHIVR1 /{0:F6}/", atr.word.dim_word1.space_ratio);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..WELHEI /{0:F6}/", atr.weld.dim_word.height);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..WELVRT /{0:F6}/", atr.weld.dim_word.width_ratio);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..LBLULN /{0:F6}/", atr.dimform.note_underline_len);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..GEOFRM /{0:F6}/", atr.geotol.frame_ratio);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..DIMROW /{0:F6}/", atr.notation.multiple);
 
 		str1 = "OFF";				// TRANS修正　2004/02/12
 		if(atr.word.dim_word1.font == true) {
 			str1 = atr.word.dim_word1.font_name;
 		}
-		comstr[_i++] = String.Format("..CHFNT1 /{0}/", str1);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..CHFNT1 /{0}/", str1);
 		str1 = "OFF";				// TRANS修正　2004/02/12
 		if(atr.word.dim_word2.font == true) {
 			str1 = atr.word.dim_word2.font_name;
 		}
-		comstr[_i++] = String.Format("..CHFNT2 /{0}/", str1);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..CHFNT2 /{0}/", str1);
 		str1 = "OFF";				// TRANS修正　2004/02/12
 		if(atr.word.dim_word3.font == true) {
 			str1 = atr.word.dim_word3.font_name;
 		}
-		comstr[_i++] = String.Format("..CHFNT3 /{0}/", str1);
-		comstr[_i++] = String.Format("..CHWID2 /{0}/", atr.word.dim_word2.width);
-		comstr[_i++] = String.Format("..CHSLT2 /{0}/", atr.word.dim_word2.tilt);
-		comstr[_i++] = String.Format("..CHCLR2 /{0}/", atr.word.dim_word2.color);
-		comstr[_i++] = String.Format("..GEOSLT /{0}/", atr.geotol.dim_word.tilt);
-		comstr[_i++] = String.Format("..ARRSLT /{0}/", atr.appdim.arrow_word.tilt);
-		comstr[_i++] = String.Format("..CHHEI2 /{0:F6}/", atr.word.dim_word2.height);
-		comstr[_i++] = String.Format("..CHHWR2 /{0:F6}/", atr.word.dim_word2.width_ratio);
-		comstr[_i++] = String.Format("..GEOHEI /{0:F6}/", atr.geotol.dim_word.height);
-		comstr[_i++] = String.Format("..GEOVRT /{0:F6}/", atr.geotol.dim_word.width_ratio);
-		comstr[_i++] = String.Format("..CHSPC2 /{0:F6}/", atr.word.dim_word2.row_space);
-		comstr[_i++] = String.Format("..CHIVR2 /{0:F6}/", atr.word.dim_word2.space_ratio);
-		comstr[_i++] = String.Format("..ARRHEI /{0:F6}/", atr.appdim.arrow_word.height);
-		comstr[_i++] = String.Format("..ARRVRT /{0:F6}/", atr.appdim.arrow_word.width_ratio);
-		comstr[_i++] = String.Format("..FMALEN /{0:F6}/", atr.appdim.finish_mark_len);
-		comstr[_i++] = String.Format("..KOUSR1 /{0:F6}/", atr.notation.dimtol1_ratio);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..CHFNT3 /{0}/", str1);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..CHWID2 /{0}/", atr.word.dim_word2.width);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..CHSLT2 /{0}/", atr.word.dim_word2.tilt);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..CHCLR2 /{0}/", atr.word.dim_word2.color);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..GEOSLT /{0}/", atr.geotol.dim_word.tilt);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..ARRSLT /{0}/", atr.appdim.arrow_word.tilt);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..CHHEI2 /{0:F6}/", atr.word.dim_word2.height);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..CHHWR2 /{0:F6}/", atr.word.dim_word2.width_ratio);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..GEOHEI /{0:F6}/", atr.geotol.dim_word.height);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..GEOVRT /{0:F6}/", atr.geotol.dim_word.width_ratio);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..CHSPC2 /{0:F6}/", atr.word.dim_word2.row_space);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..CHIVR2 /{0:F6}/", atr.word.dim_word2.space_ratio);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..ARRHEI /{0:F6}/", atr.appdim.arrow_word.height);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..ARRVRT /{0:F6}/", atr.appdim.arrow_word.width_ratio);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..FMALEN /{0:F6}/", atr.appdim.finish_mark_len);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..KOUSR1 /{0:F6}/", atr.notation.dimtol1_ratio);
 		str1 = "OFF";				// TRANS修正　2004/02/12
 		if(atr.smark.dim_word.font == true) {
 			str1 = atr.smark.dim_word.font_name;
 		}
-		comstr[_i++] = String.Format("..SMKFNT /{0}/", str1);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..SMKFNT /{0}/", str1);
 		str1 = "OFF";				// TRANS修正　2004/02/12
 		if(atr.balloon.dim_word.font == true) {
 			str1 = atr.balloon.dim_word.font_name;
 		}
-		comstr[_i++] = String.Format("..BALFNT /{0}/", str1);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..BALFNT /{0}/", str1);
 		str1 = "OFF";				// TRANS修正　2004/02/12
 		if(atr.weld.dim_word.font == true) {
 			str1 = atr.weld.dim_word.font_name;
 		}
-		comstr[_i++] = String.Format("..WELFNT /{0}/", str1);
-		comstr[_i++] = String.Format("..CHWID3 /{0}/", atr.word.dim_word3.width);
-		comstr[_i++] = String.Format("..CHSLT3 /{0}/", atr.word.dim_word3.tilt);
-		comstr[_i++] = String.Format("..CHCLR3 /{0}/", atr.word.dim_word3.color);
-		comstr[_i++] = String.Format("..SMKSLT /{0}/", atr.smark.dim_word.tilt);
-		comstr[_i++] = String.Format("..CUTSLT /{0}/", atr.appdim.cutline_word.tilt);
-		comstr[_i++] = String.Format("..CHHEI3 /{0:F6}/", atr.word.dim_word3.height);
-		comstr[_i++] = String.Format("..CHHWR3 /{0:F6}/", atr.word.dim_word3.width_ratio);
-		comstr[_i++] = String.Format("..SMKHEI /{0:F6}/", atr.smark.dim_word.height);
-		comstr[_i++] = String.Format("..SMKVRT /{0:F6}/", atr.smark.dim_word.width_ratio);
-		comstr[_i++] = String.Format("..CHSPC3 /{0:F6}/", atr.word.dim_word3.row_space);
-		comstr[_i++] = String.Format("..CHIVR3 /{0:F6}/", atr.word.dim_word3.space_ratio);
-		comstr[_i++] = String.Format("..CUTHEI /{0:F6}/", atr.appdim.cutline_word.height);
-		comstr[_i++] = String.Format("..CUTVRT /{0:F6}/", atr.appdim.cutline_word.width_ratio);
-		comstr[_i++] = String.Format("..DLTLEN /{0:F6}/", atr.appdim.delta_len);
-		comstr[_i++] = String.Format("..DTMSIZ /{0:F6}/", atr.geotol.datum_ratio);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..WELFNT /{0}/", str1);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..CHWID3 /{0}/", atr.word.dim_word3.width);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..CHSLT3 /{0}/", atr.word.dim_word3.tilt);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..CHCLR3 /{0}/", atr.word.dim_word3.color);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..SMKSLT /{0}/", atr.smark.dim_word.tilt);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..CUTSLT /{0}/", atr.appdim.cutline_word.tilt);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..CHHEI3 /{0:F6}/", atr.word.dim_word3.height);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..CHHWR3 /{0:F6}/", atr.word.dim_word3.width_ratio);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..SMKHEI /{0:F6}/", atr.smark.dim_word.height);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..SMKVRT /{0:F6}/", atr.smark.dim_word.width_ratio);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..CHSPC3 /{0:F6}/", atr.word.dim_word3.row_space);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..CHIVR3 /{0:F6}/", atr.word.dim_word3.space_ratio);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..CUTHEI /{0:F6}/", atr.appdim.cutline_word.height);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..CUTVRT /{0:F6}/", atr.appdim.cutline_word.width_ratio);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..DLTLEN /{0:F6}/", atr.appdim.delta_len);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..DTMSIZ /{0:F6}/", atr.geotol.datum_ratio);
 		str1 = "OFF";				// TRANS修正　2004/02/12
 		if(atr.geotol.dim_word.font == true) {
 			str1 = atr.geotol.dim_word.font_name;
 		}
-		comstr[_i++] = String.Format("..GEOFNT /{0}/", str1);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..GEOFNT /{0}/", str1);
 		str1 = "OFF";				// TRANS修正　2004/02/12
 		if(atr.appdim.arrow_word.font == true) {
 			str1 = atr.appdim.arrow_word.font_name;
 		}
-		comstr[_i++] = String.Format("..ARRFNT /{0}/", str1);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..ARRFNT /{0}/", str1);
 		str1 = "OFF";				// TRANS修正　2004/02/12
 		if(atr.appdim.cutline_word.font == true) {
 			str1 = atr.appdim.cutline_word.font_name;
 		}
-		comstr[_i++] = String.Format("..CUTFNT /{0}/", str1);
+		comstr[_i++] = String.Format(CultureInfo.InvariantCulture, "..CUTFNT /{0}/", str1);
 		comstr[_i++] = ";@JVEND";
 		sxcom.exec(comstr, true);
 	} catch(SxException se) {
@@ -2547,7 +2548,7 @@ public static SxDraftAtr getDraftAtr()
 		String[] comstr = new String[5];
 		comstr[0] = ";JVUMDL";
 		comstr[1] = "/ /";
-		comstr[2] = String.Format(".KIND 3 .MODEL {0} :", -1);
+		comstr[2] = String.Format(CultureInfo.InvariantCulture, ".KIND 3 .MODEL {0} :", -1);
 		comstr[3] = ";@JVEND";
 		sxcom.exec(comstr, false);
 		return(sxcom.getDraftAtr());
@@ -3047,7 +3048,7 @@ public static void setSearchColor(SxInfSearchColor inf)
 			} else {
 				i=1;
 			}
-			comstr[i] = comstr[i] + String.Format("C{0:D2} ", j);
+			comstr[i] = comstr[i] + String.Format(CultureInfo.InvariantCulture, "C{0:D2} ", j);
 		}
 		comstr[0] = comstr[0] + "@GO ";
 		comstr[1] = comstr[1] + "@GO ";
@@ -3368,7 +3369,7 @@ internal static string getlocalFont(String fontname) {
 		if((fontname != null) && ((fontname != "")) && (fontname.Length <= 32)) {
 			fontname = StringToBase64String(fontname);
 			comstr[0] = ";JVFONT";
-			comstr[1] = String.Format("/{0}/", fontname);
+			comstr[1] = String.Format(CultureInfo.InvariantCulture, "/{0}/", fontname);
 			comstr[2] = ";@JVEND";
 			comObj.exec(comstr, false);
 			ret = comObj.getString();
@@ -3600,7 +3601,7 @@ public static void setCoord(SxEntPart part)
 			// With a part, the coordinate system is moved to it. With null, it is reset and the
 			// prompt is answered with OK.
 			comstr[j] = "@AXSCRP";
-			comstr[j+1] = String.Format("@ENT;@PICKID ID {0} IDEND", part.Id);
+			comstr[j+1] = String.Format(CultureInfo.InvariantCulture, "@ENT;@PICKID ID {0} IDEND", part.Id);
 		} else {
 			comstr[j] = "@AXSDEL";
 			comstr[j+1] = ".MSG /OK/";

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace sxnet
 {
@@ -188,7 +189,7 @@ namespace sxnet
             {
                 sxcom = SxSys.getSxCom();
 
-                cmd[0] = string.Format(";JVGPD .MODEL {0} .VS {1} .WF 0 :",
+                cmd[0] = string.Format(CultureInfo.InvariantCulture, ";JVGPD .MODEL {0} .VS {1} .WF 0 :",
                     model_id, vsno);
 
                 cmd[1] = ";@JVEND";
@@ -225,7 +226,7 @@ namespace sxnet
             {
                 sxcom = SxSys.getSxCom();
 
-                cmd[0] = string.Format(";JVGWVI .MODEL {0} .VS {1} .WF 0 :", model_id, vsno);
+                cmd[0] = string.Format(CultureInfo.InvariantCulture, ";JVGWVI .MODEL {0} .VS {1} .WF 0 :", model_id, vsno);
                 cmd[1] = ";@JVEND";
 
                 sxcom.exec(cmd, false);
@@ -260,7 +261,7 @@ namespace sxnet
 
                 sxcom = SxSys.getSxCom();
 
-                cmd[0] = string.Format(";JVUVW .KIND 0 .SXDIM 2 .MODEL {0} .VWNO {1} :",
+                cmd[0] = string.Format(CultureInfo.InvariantCulture, ";JVUVW .KIND 0 .SXDIM 2 .MODEL {0} .VWNO {1} :",
                         model_id, vsno);
 
                 cmd[1] = ";@JVEND";
@@ -530,7 +531,7 @@ namespace sxnet
                 {
                     s_type = 1;
                 }
-                cmd[0] = string.Format(";JVUVW .KIND 1 .SXDIM 2 .MODEL {0} .VWNO {1}" +
+                cmd[0] = string.Format(CultureInfo.InvariantCulture, ";JVUVW .KIND 1 .SXDIM 2 .MODEL {0} .VWNO {1}" +
                     " .NUM0 {2} .NUM1 {3} .VISI {4} .RPART {5} .LAYER {6} .STYPE {7} :"
                     , model_id, vsno, offset, num, s_visi, s_part, s_layer, s_type);
                 cmd[1] = ";@JVEND";
@@ -587,7 +588,7 @@ namespace sxnet
             try
             {
                 sxcom = SxSys.getSxCom();
-                cmd[0] = string.Format(";JVUVW .KIND 3 .SXDIM 2 .MODEL {0}" +
+                cmd[0] = string.Format(CultureInfo.InvariantCulture, ";JVUVW .KIND 3 .SXDIM 2 .MODEL {0}" +
                      " .VWNO {1} :",
                     model_id, vsno);
                 cmd[1] = ";@JVEND";
@@ -637,7 +638,7 @@ namespace sxnet
                 // The name is sent between slashes in the command, so each literal slash is
                 // doubled to escape it. For example, "A/B" becomes /A//B/.
                 pname = name.Replace("/", "//");
-                cmd[0] = string.Format(";JVUVW .KIND 4 .SXDIM 2 .MODEL {0}" +
+                cmd[0] = string.Format(CultureInfo.InvariantCulture, ";JVUVW .KIND 4 .SXDIM 2 .MODEL {0}" +
                    " .VWNO {1} .PNAME /{2}/ :",
                    model_id, vsno, pname);
                 cmd[1] = ";@JVEND";
@@ -695,7 +696,7 @@ namespace sxnet
                 pname = " ";
                 kind = 6;
             }
-            cmd[0] = string.Format(";JVUVW .KIND {0} .SXDIM 2 .MODEL {1}" +
+            cmd[0] = string.Format(CultureInfo.InvariantCulture, ";JVUVW .KIND {0} .SXDIM 2 .MODEL {1}" +
                 " .VWNO {2} .PNAME /{3}/ :", kind, model_id, vsno, pname);
             cmd[1] = ";@JVEND";
             sxcom.exec(cmd, false);
@@ -777,7 +778,7 @@ namespace sxnet
                     i_visi = 1;
                 }
 
-                cmd[0] = string.Format(";JVUVW .KIND 7 .SXDIM 2 .MODEL {0}" +
+                cmd[0] = string.Format(CultureInfo.InvariantCulture, ";JVUVW .KIND 7 .SXDIM 2 .MODEL {0}" +
                     " .VWNO {1} .VISI {2} .RPART {3} :",
                     model_id, vsno, i_visi, rpart);
                 cmd[1] = ";@JVEND";
@@ -852,7 +853,7 @@ namespace sxnet
                 win = getModel().getWindow();
                 old_name = inf.name.Replace("/", "//");
                 new_name = name.Replace("/", "//");
-                cmd[0] = string.Format(";VWNCNG {0} 2 /{1}/ /{2}/",
+                cmd[0] = string.Format(CultureInfo.InvariantCulture, ";VWNCNG {0} 2 /{1}/ /{2}/",
                     win.pdno, old_name, new_name);
                 // Unlike the other commands, this terminator has no leading semicolon.
                 cmd[1] = "@JVEND";
@@ -914,7 +915,7 @@ namespace sxnet
                     input = comment.Replace("/", "//");
                 }
                 cmd[0] = ";KICNTL;CMT";
-                cmd[1] = string.Format(".COMMENT /{0}/", input);
+                cmd[1] = string.Format(CultureInfo.InvariantCulture, ".COMMENT /{0}/", input);
                 cmd[2] = ":";
                 cmd[3] = ";@JVEND";
                 sxcom.exec(cmd, true);
@@ -953,7 +954,7 @@ namespace sxnet
                 string name = inf.name.Replace("/", "//");
                 SxWindow win = getModel().getWindow();
 
-                cmd[0] = string.Format(";XSOPW2 {0} 2 /{1}/", win.pdno, name);
+                cmd[0] = string.Format(CultureInfo.InvariantCulture, ";XSOPW2 {0} 2 /{1}/", win.pdno, name);
                 // The view is opened by name in the model's window. The dummy command is appended
                 // to the same line.
                 cmd[0] += " ;GXDMY;@JVEND";
@@ -1118,7 +1119,7 @@ namespace sxnet
                 // created and seg stays null.
                 if (refid != 0)
                 {	// refid 가 있으면 우선 이동시킴
-                    cmd[0] = string.Format(";VWTRNS @ENT @PICKID ID {0} IDEND",
+                    cmd[0] = string.Format(CultureInfo.InvariantCulture, ";VWTRNS @ENT @PICKID ID {0} IDEND",
                         refid);
                 }
                 else
@@ -1129,14 +1130,14 @@ namespace sxnet
                     SxPos wpos = _getViewPos(ref seg);
                     if (wpos != null)
                     {
-                        cmd[0] = string.Format(";VWTRNS @POS @ON S {0:D} X {1:F8} Y {2:F8} Z 0.0 ,"
+                        cmd[0] = string.Format(CultureInfo.InvariantCulture, ";VWTRNS @POS @ON S {0:D} X {1:F8} Y {2:F8} Z 0.0 ,"
                             , win.pdno, wpos.x, wpos.y);
                     }
                     else
                     {
                         // Used when no helper point could be made. It hits just off the view
                         // origin, at (org.x+0.1, org.y+0.1).
-                        cmd[0] = string.Format(";VWTRNS @HIT S {0:D} X {1:F8} Y {2:F8} Z 0.0 ,"
+                        cmd[0] = string.Format(CultureInfo.InvariantCulture, ";VWTRNS @HIT S {0:D} X {1:F8} Y {2:F8} Z 0.0 ,"
                             , win.pdno, (inf.org.x + 0.1), (inf.org.y + 0.1));
                     }
                 }
@@ -1144,7 +1145,7 @@ namespace sxnet
                 // The engine expects a relative translation, so the target origin is turned into a
                 // delta from the current origin. For example, org (10,5) and pos (12,2) give
                 // TRANSX 2, TRANSY -3.
-                cmd[1] = string.Format(".TRANSX {0:F8} .TRANSY {1:F8} : ",
+                cmd[1] = string.Format(CultureInfo.InvariantCulture, ".TRANSX {0:F8} .TRANSY {1:F8} : ",
                     (pos.x - inf.org.x), (pos.y - inf.org.y));
                 cmd[2] = ";@JVEND";
                 sxcom.exec(cmd, false);
@@ -1217,7 +1218,7 @@ namespace sxnet
                 if (type == TYPE_WORK_VS)
                 {	// 단면 뷰의 스탠더드를 매칭
                     cmd[0] = ";KICNTL;STAND;SET";
-                    cmd[1] = string.Format("@HIT S {0} X {1:F8} Y {2:F8} Z 0.0,",
+                    cmd[1] = string.Format(CultureInfo.InvariantCulture, "@HIT S {0} X {1:F8} Y {2:F8} Z 0.0,",
                         win.pdno, pos.x, pos.y);
                     cmd[2] = ";@JVEND";
                 }
@@ -1232,7 +1233,7 @@ namespace sxnet
                     {
                         cmd[0] += ";AXIS";
                     }
-                    cmd[1] = string.Format("@HIT S {0} X {1:F8} Y {2:F8} Z 0.0,"
+                    cmd[1] = string.Format(CultureInfo.InvariantCulture, "@HIT S {0} X {1:F8} Y {2:F8} Z 0.0,"
                      , win.pdno, pos.x, pos.y);
                     cmd[2] = ";@JVEND";
                 }
@@ -1287,7 +1288,7 @@ namespace sxnet
                 }
                 if (refid != 0)
                 {	// refid 가 있으면 우선 사용
-                    cmd[1] = string.Format("@ENT @PICKID ID {0} IDEND", refid);
+                    cmd[1] = string.Format(CultureInfo.InvariantCulture, "@ENT @PICKID ID {0} IDEND", refid);
                 }
                 else
                 {
@@ -1296,16 +1297,16 @@ namespace sxnet
                     {
                         // The pick point is offset by 0.1 in y, unlike move, delete and setScale,
                         // which pick the helper point exactly.
-                        cmd[1] = string.Format("@POS @ON S {0:D} X {1:F8} Y {2:F8} Z 0.0,",
+                        cmd[1] = string.Format(CultureInfo.InvariantCulture, "@POS @ON S {0:D} X {1:F8} Y {2:F8} Z 0.0,",
                             win.pdno, wpos.x, (wpos.y + 0.1));
                     }
                     else
                     {
-                        cmd[1] = string.Format("@HIT S {0:D} X {1:F8} Y {2:F8} Z 0.0,",
+                        cmd[1] = string.Format(CultureInfo.InvariantCulture, "@HIT S {0:D} X {1:F8} Y {2:F8} Z 0.0,",
                             win.pdno, (inf.org.x + 0.1), (inf.org.y + 0.1));
                     }
                 }
-                cmd[2] = string.Format(".LANGLE {0:F6} :", angle);
+                cmd[2] = string.Format(CultureInfo.InvariantCulture, ".LANGLE {0:F6} :", angle);
                 cmd[3] = ";@JVEND";
                 sxcom.exec(cmd, false);
             }
@@ -1390,19 +1391,19 @@ namespace sxnet
                 {
                     if (refid != 0)
                     {	// refid 가 있으면 우선 사용
-                        cmd[0] = string.Format(";VWERSE;DEL @ENT @PICKID ID {0} IDEND", refid);
+                        cmd[0] = string.Format(CultureInfo.InvariantCulture, ";VWERSE;DEL @ENT @PICKID ID {0} IDEND", refid);
                     }
                     else
                     {
                         SxPos wpos = _getViewPos(ref seg);
                         if (wpos != null)
                         {
-                            cmd[0] = string.Format(";VWERSE;DEL;@POS @ON S {0:D} X {1:F8} Y {2:F8} Z 0.0 ,"
+                            cmd[0] = string.Format(CultureInfo.InvariantCulture, ";VWERSE;DEL;@POS @ON S {0:D} X {1:F8} Y {2:F8} Z 0.0 ,"
                                 , win.pdno, wpos.x, wpos.y);
                         }
                         else
                         {
-                            cmd[0] = string.Format(";VWERSE;DEL;@HIT S {0:D} X {1:F8} Y {2:F8} Z 0.0,",
+                            cmd[0] = string.Format(CultureInfo.InvariantCulture, ";VWERSE;DEL;@HIT S {0:D} X {1:F8} Y {2:F8} Z 0.0,",
                                 win.pdno, (inf.org.x + 0.1), (inf.org.y + 0.1));
                         }
                     }
@@ -1489,26 +1490,26 @@ namespace sxnet
                 if (type == TYPE_WORK_VS)
                 {
                     cmd[0] = ";KICNTL;DSCALE";
-                    cmd[1] = string.Format(".SCL {0:F8} :", scale);
+                    cmd[1] = string.Format(CultureInfo.InvariantCulture, ".SCL {0:F8} :", scale);
                     cmd[2] = ";@JVEND";
                 }
                 else
                 {
                     if (refid != 0)
                     {
-                        cmd[0] = string.Format(";VWSCAL @ENT @PICKID ID {0} IDEND", refid);
+                        cmd[0] = string.Format(CultureInfo.InvariantCulture, ";VWSCAL @ENT @PICKID ID {0} IDEND", refid);
                     }
                     else
                     {
                         SxPos wpos = _getViewPos(ref seg);
                         if (wpos != null)
                         {
-                            cmd[0] = string.Format(";VWSCAL;@POS @ON S {0:D} X {1:F8} Y {2:F8} Z 0.0 ,"
+                            cmd[0] = string.Format(CultureInfo.InvariantCulture, ";VWSCAL;@POS @ON S {0:D} X {1:F8} Y {2:F8} Z 0.0 ,"
                             , win.pdno, wpos.x, wpos.y);
                         }
                         else
                         {
-                            cmd[0] = string.Format(";VWSCAL;@HIT S {0:D} X {1:F8} Y {2:F8} Z 0.0 ,"
+                            cmd[0] = string.Format(CultureInfo.InvariantCulture, ";VWSCAL;@HIT S {0:D} X {1:F8} Y {2:F8} Z 0.0 ,"
                                 , win.pdno, (inf.org.x + 0.1), (inf.org.y + 0.1));
                         }
                     }
@@ -1525,7 +1526,7 @@ namespace sxnet
                             cmd[1] = ";SCALE2";
                         }
                     }
-                    cmd[2] = string.Format(".SCL {0:F8} :", scale);
+                    cmd[2] = string.Format(CultureInfo.InvariantCulture, ".SCL {0:F8} :", scale);
                     cmd[3] = ";@JVEND";
                 }
                 sxcom.exec(cmd, false);
@@ -1690,7 +1691,7 @@ namespace sxnet
 
 
                 SxSys.clear_str(cmd);
-                cmd[0] = string.Format(";GXDMY;DRAFT;DFDEL");
+                cmd[0] = string.Format(CultureInfo.InvariantCulture, ";GXDMY;DRAFT;DFDEL");
                 cmd[1] = "@GO";
                 cmd[2] = ";@JVEND";
                 sxcom.exec(cmd, false);
@@ -1753,9 +1754,9 @@ namespace sxnet
                 cmd[index++] = "@WIN";
                 // Both corners go to the window as points with z = 0. Any diagonal pair of corners
                 // works.
-                cmd[index++] = string.Format("S {0} X {1:F8} Y {2:F8} Z 0 ,",
+                cmd[index++] = string.Format(CultureInfo.InvariantCulture, "S {0} X {1:F8} Y {2:F8} Z 0 ,",
                     win.No, p1.x, p1.y);
-                cmd[index++] = string.Format("S {0} X {1:F8} Y {2:F8} Z 0 ,",
+                cmd[index++] = string.Format(CultureInfo.InvariantCulture, "S {0} X {1:F8} Y {2:F8} Z 0 ,",
                     win.No, p2.x, p2.y);
                 cmd[index++] = "@GO;GXDMY";
                 if (sys.cross != cross)
@@ -1839,16 +1840,16 @@ namespace sxnet
                     throw SxException.createException(SxError.INVALID_PARM);
                 }
                 cmd[index++] = string.Format(
-                    ";JVSMT .MID {0} .VWNO {1} .PLNO 0 .KIND 0 .MODE {2}", model_id, vsno, mode);
-                cmd[index++] = string.Format(".ZVECX {0:F16}", modz.x);
-                cmd[index++] = string.Format(".ZVECY {0:F16}", modz.y);
-                cmd[index++] = string.Format(".ZVECZ {0:F16}", modz.z);
-                cmd[index++] = string.Format(".XVECX {0:F16}", modx.x);
-                cmd[index++] = string.Format(".XVECY {0:F16}", modx.y);
-                cmd[index++] = string.Format(".XVECZ {0:F16}", modx.z);
-                cmd[index++] = string.Format(".ORGX {0:F8}", modp.x);
-                cmd[index++] = string.Format(".ORGY {0:F8}", modp.y);
-                cmd[index++] = string.Format(".ORGZ {0:F8}", modp.z);
+                    CultureInfo.InvariantCulture, ";JVSMT .MID {0} .VWNO {1} .PLNO 0 .KIND 0 .MODE {2}", model_id, vsno, mode);
+                cmd[index++] = string.Format(CultureInfo.InvariantCulture, ".ZVECX {0:F16}", modz.x);
+                cmd[index++] = string.Format(CultureInfo.InvariantCulture, ".ZVECY {0:F16}", modz.y);
+                cmd[index++] = string.Format(CultureInfo.InvariantCulture, ".ZVECZ {0:F16}", modz.z);
+                cmd[index++] = string.Format(CultureInfo.InvariantCulture, ".XVECX {0:F16}", modx.x);
+                cmd[index++] = string.Format(CultureInfo.InvariantCulture, ".XVECY {0:F16}", modx.y);
+                cmd[index++] = string.Format(CultureInfo.InvariantCulture, ".XVECZ {0:F16}", modx.z);
+                cmd[index++] = string.Format(CultureInfo.InvariantCulture, ".ORGX {0:F8}", modp.x);
+                cmd[index++] = string.Format(CultureInfo.InvariantCulture, ".ORGY {0:F8}", modp.y);
+                cmd[index++] = string.Format(CultureInfo.InvariantCulture, ".ORGZ {0:F8}", modp.z);
                 cmd[index++] = ":";
                 cmd[index++] = ";@JVEND";
                 sxcom.exec(cmd, true);
@@ -1939,17 +1940,17 @@ namespace sxnet
                     if (mode > 0)
                     {
                         cmd[index++] = string.Format(
-                            ".MID {0} .VWNO {1} .PLNO 0 .KIND 0 .MODE {2}",
+                            CultureInfo.InvariantCulture, ".MID {0} .VWNO {1} .PLNO 0 .KIND 0 .MODE {2}",
                             parm.vs.model_id, parm.vs.vsno, mode);
-                        cmd[index++] = string.Format(".ZVECX {0:F16}", modz.x);
-                        cmd[index++] = string.Format(".ZVECY {0:F16}", modz.y);
-                        cmd[index++] = string.Format(".ZVECZ {0:F16}", modz.z);
-                        cmd[index++] = string.Format(".XVECX {0:F16}", modx.x);
-                        cmd[index++] = string.Format(".XVECY {0:F16}", modx.y);
-                        cmd[index++] = string.Format(".XVECZ {0:F16}", modx.z);
-                        cmd[index++] = string.Format(".ORGX {0:F8}", modp.x);
-                        cmd[index++] = string.Format(".ORGY {0:F8}", modp.y);
-                        cmd[index++] = string.Format(".ORGZ {0:F8}", modp.z);
+                        cmd[index++] = string.Format(CultureInfo.InvariantCulture, ".ZVECX {0:F16}", modz.x);
+                        cmd[index++] = string.Format(CultureInfo.InvariantCulture, ".ZVECY {0:F16}", modz.y);
+                        cmd[index++] = string.Format(CultureInfo.InvariantCulture, ".ZVECZ {0:F16}", modz.z);
+                        cmd[index++] = string.Format(CultureInfo.InvariantCulture, ".XVECX {0:F16}", modx.x);
+                        cmd[index++] = string.Format(CultureInfo.InvariantCulture, ".XVECY {0:F16}", modx.y);
+                        cmd[index++] = string.Format(CultureInfo.InvariantCulture, ".XVECZ {0:F16}", modx.z);
+                        cmd[index++] = string.Format(CultureInfo.InvariantCulture, ".ORGX {0:F8}", modp.x);
+                        cmd[index++] = string.Format(CultureInfo.InvariantCulture, ".ORGY {0:F8}", modp.y);
+                        cmd[index++] = string.Format(CultureInfo.InvariantCulture, ".ORGZ {0:F8}", modp.z);
                         cmd[index++] = ":";
                     }
                 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace sxnet
 {
@@ -153,7 +154,7 @@ namespace sxnet
 				SxSys.clear_str( buf );
 				// Every query names the target window by its number, so it works whether or not
 				// this window is the active one.
-				buf[0] = string.Format( ";JVGPIF .PDNO {0} :", pdno );
+				buf[0] = string.Format( CultureInfo.InvariantCulture, ";JVGPIF .PDNO {0} :", pdno );
 				buf[1] = ";@JVEND";
 				sx.exec( buf, false );
 
@@ -185,7 +186,7 @@ namespace sxnet
 				SxSys.clear_str( buf );
 				// The end marker is appended to the same string instead of going into its own
 				// slot, so the activation and the end marker go out as one command line.
-				buf[0] = string.Format( ";WKSCR1 {0}", this.pdno );
+				buf[0] = string.Format( CultureInfo.InvariantCulture, ";WKSCR1 {0}", this.pdno );
 				buf[0] += ";@JVEND";
 				sx.exec( buf, false );
 			}
@@ -252,7 +253,7 @@ namespace sxnet
 				SxCom sx = SxSys.getSxCom();
 				// Whatever the summary says, this sends SXDIM 2 for a vs model and the method
 				// below sends SXDIM 3 for a wf model; keep each pairing exactly as written.
-				buf[0] = string.Format( ";JVUVW .KIND 8 .SXDIM 2 .MODEL {0} .VWNO {1} .NUM0 {2} :", vs.model_id, vs.vsno, this.pdno );
+				buf[0] = string.Format( CultureInfo.InvariantCulture, ";JVUVW .KIND 8 .SXDIM 2 .MODEL {0} .VWNO {1} .NUM0 {2} :", vs.model_id, vs.vsno, this.pdno );
 				buf[0] += " ;@JVEND";
 
 				sx.exec( buf, false );
@@ -279,7 +280,7 @@ namespace sxnet
 				string[] buf = new string[2];
 				SxCom sx = SxSys.getSxCom();
 
-				buf[0] = string.Format( ";JVUVW .KIND 8 .SXDIM 3 .MODEL {0} .VWNO {1} .NUM0 {2} :", wf.model_id, wf.wfno, this.pdno );
+				buf[0] = string.Format( CultureInfo.InvariantCulture, ";JVUVW .KIND 8 .SXDIM 3 .MODEL {0} .VWNO {1} .NUM0 {2} :", wf.model_id, wf.wfno, this.pdno );
 				buf[0] += " ;@JVEND";
 				sx.exec( buf, false );
 			}
@@ -312,7 +313,7 @@ namespace sxnet
 				SxCom sx = SxSys.getSxCom();
 
 				SxSys.clear_str( buf );
-				buf[0] = string.Format( ";@WZOMFUL {0}", this.pdno );
+				buf[0] = string.Format( CultureInfo.InvariantCulture, ";@WZOMFUL {0}", this.pdno );
 				buf[1] = ";@JVEND";
 				sx.exec( buf, false );
 			}
@@ -355,7 +356,7 @@ namespace sxnet
 					setActive();
 
 				string[] buf = new string[2];
-				buf[0] = string.Format( "@ZOOM {0}", ratio );
+				buf[0] = string.Format( CultureInfo.InvariantCulture, "@ZOOM {0}", ratio );
 				buf[1] = ";@JVEND";
 				sx.exec( buf, false );
 			}
@@ -391,9 +392,9 @@ namespace sxnet
 				// Two hit points give the opposite corners of the zoom box. Each point names this
 				// window and carries eight decimal places.
 				buf[0] =
-					string.Format( "@ZOOM S {0} X {1:F8} Y {2:F8}  Z {3:F8},",
+					string.Format( CultureInfo.InvariantCulture, "@ZOOM S {0} X {1:F8} Y {2:F8}  Z {3:F8},",
 						this.pdno, p1.x, p1.y, p1.z );
-				buf[1] = string.Format( "S {0} X {1:F8} Y {2:F8}  Z {3:F8},", this.pdno, p2.x, p2.y, p2.z );
+				buf[1] = string.Format( CultureInfo.InvariantCulture, "S {0} X {1:F8} Y {2:F8}  Z {3:F8},", this.pdno, p2.x, p2.y, p2.z );
 				buf[2] = ";@JVEND";
 				sx.exec( buf, false );
 			}
@@ -429,8 +430,8 @@ namespace sxnet
 				// The command takes the x vector first and the z vector second, which is the
 				// opposite order from the parameters. Fifteen decimal places keep the precision of
 				// a unit vector.
-				buf[0] = string.Format( "@RMSET /{0}/ /{1:F15}/ /{2:F15}/ /{3:F15}/", this.pdno, xvec.x, xvec.y, xvec.z );
-				buf[1] = string.Format( "/{0:F15}/ /{1:F15}/ /{2:F15}/", zvec.x, zvec.y, zvec.z );
+				buf[0] = string.Format( CultureInfo.InvariantCulture, "@RMSET /{0}/ /{1:F15}/ /{2:F15}/ /{3:F15}/", this.pdno, xvec.x, xvec.y, xvec.z );
+				buf[1] = string.Format( CultureInfo.InvariantCulture, "/{0:F15}/ /{1:F15}/ /{2:F15}/", zvec.x, zvec.y, zvec.z );
 				buf[2] = ";@JVEND";
 				sx.exec( buf, false );
 			}
@@ -467,7 +468,7 @@ namespace sxnet
 				string[] buf = new string[2];
 
 				buf[0] =
-					string.Format( "@PANHIT S {0} X {1:F8} Y {2:F8}  Z {3:F8},",
+					string.Format( CultureInfo.InvariantCulture, "@PANHIT S {0} X {1:F8} Y {2:F8}  Z {3:F8},",
 						this.pdno, center.x, center.y, center.z );
 				buf[1] = ";@JVEND";
 				sx.exec( buf, false );
@@ -501,7 +502,7 @@ namespace sxnet
 					throw SxException.createException( SxException.SO_SYS_PRM );
 
 				SxSys.clear_str( buf );
-				buf[0] = string.Format( ";@USRVW{0} {1}", view, this.pdno );
+				buf[0] = string.Format( CultureInfo.InvariantCulture, ";@USRVW{0} {1}", view, this.pdno );
 				buf[1] = ";@JVEND";
 
 				sx.exec( buf, false );
@@ -535,22 +536,22 @@ namespace sxnet
 				switch( view )
 				{
 					case VIEW_TOP:
-						buf[0] = string.Format( ";@SVIWT {0}", this.pdno );
+						buf[0] = string.Format( CultureInfo.InvariantCulture, ";@SVIWT {0}", this.pdno );
 						break;
 					case VIEW_FRONT:
-						buf[0] = string.Format( ";@SVIWF {0}", this.pdno );
+						buf[0] = string.Format( CultureInfo.InvariantCulture, ";@SVIWF {0}", this.pdno );
 						break;
 					case VIEW_RIGHT:
-						buf[0] = string.Format( ";@SVIWRI {0}", this.pdno );
+						buf[0] = string.Format( CultureInfo.InvariantCulture, ";@SVIWRI {0}", this.pdno );
 						break;
 					case VIEW_LEFT:
-						buf[0] = string.Format( ";@SVIWL {0}", this.pdno );
+						buf[0] = string.Format( CultureInfo.InvariantCulture, ";@SVIWL {0}", this.pdno );
 						break;
 					case VIEW_BACK:
-						buf[0] = string.Format( ";@SVIWRE {0}", this.pdno );
+						buf[0] = string.Format( CultureInfo.InvariantCulture, ";@SVIWRE {0}", this.pdno );
 						break;
 					case VIEW_BOTTOM:
-						buf[0] = string.Format( ";@SVIWB {0}", this.pdno );
+						buf[0] = string.Format( CultureInfo.InvariantCulture, ";@SVIWB {0}", this.pdno );
 						break;
 				}
 
@@ -602,15 +603,15 @@ namespace sxnet
 							// sending the same command that produced the current state: XSICON
 							// undoes the icon state and XSMAX undoes the maximized state.
 							if( info.status == SxWindow.STATUS_ICON )
-								buf[0] = string.Format( "@XSICON {0}", pdno );
+								buf[0] = string.Format( CultureInfo.InvariantCulture, "@XSICON {0}", pdno );
 							else
-								buf[0] = string.Format( "@XSMAX {0}", pdno );
+								buf[0] = string.Format( CultureInfo.InvariantCulture, "@XSMAX {0}", pdno );
 							break;
 						case SxWindow.STATUS_ICON:
-							buf[0] = string.Format( "@XSICON {0}", pdno );
+							buf[0] = string.Format( CultureInfo.InvariantCulture, "@XSICON {0}", pdno );
 							break;
 						case SxWindow.STATUS_MAX:
-							buf[0] = string.Format( "@XSMAX {0}", pdno );
+							buf[0] = string.Format( CultureInfo.InvariantCulture, "@XSMAX {0}", pdno );
 							break;
 					}
 
@@ -641,7 +642,7 @@ namespace sxnet
 
 				string[] buf = new string[2];
 
-				buf[0] = string.Format( "@XSMOVE {0} {1} {2}",
+				buf[0] = string.Format( CultureInfo.InvariantCulture, "@XSMOVE {0} {1} {2}",
 						this.pdno, mdi_pos.x, mdi_pos.y );
 				buf[1] = ";@JVEND";
 				sx.exec( buf, false );
@@ -673,7 +674,7 @@ namespace sxnet
 
 				// The command takes two corners, so the far corner is the origin plus the size.
 				// For example, x=10, y=20, width 300, height 200 gives "10 20 310 220".
-				buf[0] = string.Format( "@XSUPDT {0} {1} {2} {3} {4}",
+				buf[0] = string.Format( CultureInfo.InvariantCulture, "@XSUPDT {0} {1} {2} {3} {4}",
 						this.pdno,
 						mdi_pos1.x, mdi_pos1.y,
 						mdi_pos1.x+width, mdi_pos1.y+height );
@@ -736,7 +737,7 @@ namespace sxnet
 				// Other windows close with a single command.
 				if( info.is_base )
 				{
-					buf[0] = string.Format( ";WKSCR1 {0} ;CLOSE ;CLS", pdno );
+					buf[0] = string.Format( CultureInfo.InvariantCulture, ";WKSCR1 {0} ;CLOSE ;CLS", pdno );
 					if( ask == false )
 					{
 						// Passing /NO/ to the message answers the confirmation ahead of time. The
@@ -750,7 +751,7 @@ namespace sxnet
 				}
 				else
 				{
-					buf[0] = string.Format( ";@XSCLOS {0}", pdno );
+					buf[0] = string.Format( CultureInfo.InvariantCulture, ";@XSCLOS {0}", pdno );
 					buf[0] += ";@JVEND";
 				}
 				sx.exec( buf, notice );
@@ -792,7 +793,7 @@ namespace sxnet
 				}
 
 				buf[0] =
-					string.Format( ";JVGPSV .PDNO {0} .SCX {1} .SCY {2} :",
+					string.Format( CultureInfo.InvariantCulture, ";JVGPSV .PDNO {0} .SCX {1} .SCY {2} :",
 					this.pdno, winpos.x, winpos.y );
 				buf[1] = ";@JVEND";
 				sx.exec( buf, false );
@@ -829,7 +830,7 @@ namespace sxnet
 				string[] buf = new string[2];
 
 				buf[0] =
-					string.Format( ";JVGPVS .PDNO {0} .VIRX {1:F6} .VIRY {2:F6} .VIRZ {3:F6} :", pdno, pos.x, pos.y, pos.z );
+					string.Format( CultureInfo.InvariantCulture, ";JVGPVS .PDNO {0} .VIRX {1:F6} .VIRY {2:F6} .VIRZ {3:F6} :", pdno, pos.x, pos.y, pos.z );
 				buf[1] = ";@JVEND";
 				sx.exec( buf, false );
 
@@ -874,10 +875,10 @@ namespace sxnet
 
 				buf[0] = ";@XSOPN2"; // 同じサイズのウィンドウを新規作成する
 				buf[1] = string.Format(
-					";@HIT S {0} X {1:F8} Y {2:F8} Z {3:F8} ,", this.pdno, p1.x, p1.y, p1.z );
+					CultureInfo.InvariantCulture, ";@HIT S {0} X {1:F8} Y {2:F8} Z {3:F8} ,", this.pdno, p1.x, p1.y, p1.z );
 
 				buf[2] = string.Format(
-					";@HIT S {0} X {1:F8} Y {2:F8} Z {3:F8} ,", this.pdno, p2.x, p2.y, p2.z );
+					CultureInfo.InvariantCulture, ";@HIT S {0} X {1:F8} Y {2:F8} Z {3:F8} ,", this.pdno, p2.x, p2.y, p2.z );
 
 				buf[3] = ";@JVEND";
 
@@ -911,7 +912,7 @@ namespace sxnet
 				SxCom sx = SxSys.getSxCom();
 
 				buf[0] = ";JVGPRM";
-				buf[1] = string.Format( ".KIND 0 .PDNO {0} :", this.pdno );
+				buf[1] = string.Format( CultureInfo.InvariantCulture, ".KIND 0 .PDNO {0} :", this.pdno );
 				buf[2] = ";@JVEND";
 				sx.exec( buf, false );
 				SxVec[] rtn_vec = sx.getVecList();
@@ -974,16 +975,16 @@ namespace sxnet
 					sfc_nm = plane.plane_vs.getInf().name;
 
 					if( visi )
-						buf[0] = string.Format( ";PLNVIS {0} /{1}/", pdno, sfc_nm );
+						buf[0] = string.Format( CultureInfo.InvariantCulture, ";PLNVIS {0} /{1}/", pdno, sfc_nm );
 					else
-						buf[0] = string.Format( ";PLNINV {0} /{1}/", pdno, sfc_nm );
+						buf[0] = string.Format( CultureInfo.InvariantCulture, ";PLNINV {0} /{1}/", pdno, sfc_nm );
 				}
 				else
 				{
 					if( visi )
-						buf[0] = string.Format( ";PLNVIS {0} / /", pdno );
+						buf[0] = string.Format( CultureInfo.InvariantCulture, ";PLNVIS {0} / /", pdno );
 					else
-						buf[0] = string.Format( ";PLNINV {0} / /", pdno );
+						buf[0] = string.Format( CultureInfo.InvariantCulture, ";PLNINV {0} / /", pdno );
 				}
 
 				buf[1] = ";@JVEND";
@@ -1045,7 +1046,7 @@ namespace sxnet
 
 				// The plane is made visible first, so that activating it has something to show.
 				setVisibleAsmPlane( plane, true );
-				buf[0] = string.Format( ";PLNAVW {0} {1}", pdno, plane.plane_no );
+				buf[0] = string.Format( CultureInfo.InvariantCulture, ";PLNAVW {0} {1}", pdno, plane.plane_no );
 				buf[1] = ";@JVEND";
 				sx.exec( buf, false );
 			}
@@ -1085,11 +1086,11 @@ namespace sxnet
 				if( all )
 					buf[0] =
 						string.Format(
-							";JVGVAL .PDNO {0} .AMODE 1 :", pdno ); // pdno下層の全断面
+							CultureInfo.InvariantCulture, ";JVGVAL .PDNO {0} .AMODE 1 :", pdno ); // pdno下層の全断面
 				else
 					buf[0] =
 						string.Format(
-							";JVGVAL .PDNO {0} .AMODE 2 :", pdno ); // 設定したソリッド断面
+							CultureInfo.InvariantCulture, ";JVGVAL .PDNO {0} .AMODE 2 :", pdno ); // 設定したソリッド断面
 
 				buf[1] = ";@JVEND";
 				sx.exec( buf, false );
@@ -1148,7 +1149,7 @@ namespace sxnet
 
 				sfc_nm = plane.plane_vs.getInf().name;
 
-				buf[0] = string.Format( ";PLNEXC {0} /{1}/", pdno, sfc_nm );
+				buf[0] = string.Format( CultureInfo.InvariantCulture, ";PLNEXC {0} /{1}/", pdno, sfc_nm );
 				buf[1] = ";@JVEND";
 
 				try

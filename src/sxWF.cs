@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace sxnet {
     /// <summary>
@@ -85,7 +86,7 @@ namespace sxnet {
                 SxCom sxcom = SxSys.getSxCom ();
 
                 str[0] =
-                string.Format (";JVGPD .MODEL {0} .VS 0 .WF {1}", model_id, wfno);
+                string.Format (CultureInfo.InvariantCulture, ";JVGPD .MODEL {0} .VS 0 .WF {1}", model_id, wfno);
                 str[1] = ";@JVEND";
 
                 // The window that shows the WF is looked up through the system. The result may be
@@ -114,7 +115,7 @@ namespace sxnet {
                 SxCom sxcom = SxSys.getSxCom ();
 
                 str[0] =
-                string.Format (";JVGWVI .MODEL {0} .VS 0 .WF {1}", model_id, wfno);
+                string.Format (CultureInfo.InvariantCulture, ";JVGWVI .MODEL {0} .VS 0 .WF {1}", model_id, wfno);
                 str[1] = ";@JVEND";
 
 
@@ -144,7 +145,7 @@ namespace sxnet {
                 string[] str = new string[2];
 
                 // Kind 3 with ID 0 asks for the parts joined directly to the top part of this WF.
-                str[0] = string.Format (";JVGPID .KIND 3 .ID 0 .MODEL {0} .WFNO {1}", model_id, wfno);
+                str[0] = string.Format (CultureInfo.InvariantCulture, ";JVGPID .KIND 3 .ID 0 .MODEL {0} .WFNO {1}", model_id, wfno);
                 str[1] = ";@JVEND";
 
                 sxcom.exec (str, false);
@@ -202,7 +203,7 @@ namespace sxnet {
 
 
                 str[0] = string.Format (
-                    ";JVUVW .KIND 2 .SXDIM 3 .MODEL {0} .VWNO {1} .NUM0 {2} .NUM1 {3} .VISI {4} .LAYER {5} .STYPE {6}", model_id, wfno, offset, num, vi, la, ty);
+                    CultureInfo.InvariantCulture, ";JVUVW .KIND 2 .SXDIM 3 .MODEL {0} .VWNO {1} .NUM0 {2} .NUM1 {3} .VISI {4} .LAYER {5} .STYPE {6}", model_id, wfno, offset, num, vi, la, ty);
                 str[1] = ";@JVEND";
 
                 sxcom.exec (str, false);
@@ -229,7 +230,7 @@ namespace sxnet {
 
                 string[] str = new string[2];
 
-                str[0] = string.Format (";JVUVW .KIND 0 .SXDIM 3 .MODEL {0} .VWNO {1} :", model_id, wfno);
+                str[0] = string.Format (CultureInfo.InvariantCulture, ";JVUVW .KIND 0 .SXDIM 3 .MODEL {0} .VWNO {1} :", model_id, wfno);
                 str[1] = ";@JVEND";
 
                 sxcom.exec (str, false);
@@ -293,7 +294,7 @@ namespace sxnet {
                     ty = 1;
 
                 str[0] =
-                string.Format (";JVUVW .KIND 1 .SXDIM 3 .MODEL {0} .VWNO {1} .NUM0 {2} .NUM1 {3} .VISI {4} .RPART {5} .LAYER {6} .STYPE {7} :", model_id, wfno, offset, num, vi, p, la, ty);
+                string.Format (CultureInfo.InvariantCulture, ";JVUVW .KIND 1 .SXDIM 3 .MODEL {0} .VWNO {1} .NUM0 {2} .NUM1 {3} .VISI {4} .RPART {5} .LAYER {6} .STYPE {7} :", model_id, wfno, offset, num, vi, p, la, ty);
                 str[1] = ";@JVEND";
 
                 sxcom.exec (str, false);
@@ -321,7 +322,7 @@ namespace sxnet {
 
                 string[] str = new string[2];
 
-                str[0] = string.Format (";JVUVW .KIND 3 .SXDIM 3 .MODEL {0} .VWNO {1} :", model_id, wfno);
+                str[0] = string.Format (CultureInfo.InvariantCulture, ";JVUVW .KIND 3 .SXDIM 3 .MODEL {0} .VWNO {1} :", model_id, wfno);
                 str[1] = ";@JVEND";
 
                 sxcom.exec (str, false);
@@ -360,7 +361,7 @@ namespace sxnet {
 
                 string s = name.Replace ("/", "//");
 
-                str[0] = string.Format (";JVUVW .KIND 4 .SXDIM 3 .MODEL {0} .VWNO {1} .PNAME /{2}/ :", model_id, wfno, s);
+                str[0] = string.Format (CultureInfo.InvariantCulture, ";JVUVW .KIND 4 .SXDIM 3 .MODEL {0} .VWNO {1} .PNAME /{2}/ :", model_id, wfno, s);
                 str[1] = ";@JVEND";
 
                 sxcom.exec (str, false);
@@ -404,7 +405,7 @@ namespace sxnet {
                 kind = 6;
             }
 
-            str[0] = string.Format (";JVUVW .KIND {0} .SXDIM 3 .MODEL {1} .VWNO {2} .PNAME /{3}/ :", kind, model_id, wfno, s);
+            str[0] = string.Format (CultureInfo.InvariantCulture, ";JVUVW .KIND {0} .SXDIM 3 .MODEL {1} .VWNO {2} .PNAME /{3}/ :", kind, model_id, wfno, s);
             str[1] = ";@JVEND";
 
             sxcom.exec (str, false);
@@ -500,7 +501,7 @@ namespace sxnet {
                 string oldpn = inf.name.Replace ("/", "//");
                 string pn = name.Replace ("/", "//");
 
-                str[0] = string.Format (";VWNCNG {0} 3 /{1}/ /{2}/", win.pdno, oldpn, pn);
+                str[0] = string.Format (CultureInfo.InvariantCulture, ";VWNCNG {0} 3 /{1}/ /{2}/", win.pdno, oldpn, pn);
                 str[1] = "@JVEND";
 
                 sxcom.exec (str, false);
@@ -528,7 +529,7 @@ namespace sxnet {
 
                 SxWindow win = this.getModel ().getWindow ();
 
-                str[0] = string.Format (";XSOPW2 {0} 3 /{1}/", win.pdno, pn);
+                str[0] = string.Format (CultureInfo.InvariantCulture, ";XSOPW2 {0} 3 /{1}/", win.pdno, pn);
                 // The dummy command is appended to the same line before the end marker.
                 str[0] += " ;GXDMY;@JVEND";
 
@@ -666,7 +667,7 @@ namespace sxnet {
 
                 SxCom sxcom = SxSys.getSxCom ();
 
-                str[0] = string.Format (";JVUVW .KIND 9 .SXDIM 3 .MODEL {0} .VWNO {1} :", model_id, wfno);
+                str[0] = string.Format (CultureInfo.InvariantCulture, ";JVUVW .KIND 9 .SXDIM 3 .MODEL {0} .VWNO {1} :", model_id, wfno);
                 str[1] = ";@JVEND";
 
                 sxcom.exec (str, false);
@@ -793,10 +794,10 @@ namespace sxnet {
                         // A point-type parameter sends its value as an "( x, y, z )" triple. Every
                         // other type sends dvalue alone.
                         if (inf[i].type == SxInf3DParam.TYPE_POINT) {
-                            str[jline++] = string.Format ("..FVALUE /( {0}, {1}, {2} )/",
+                            str[jline++] = string.Format (CultureInfo.InvariantCulture, "..FVALUE /( {0}, {1}, {2} )/",
                                 inf[i].pos.x, inf[i].pos.y, inf[i].pos.z);
                         } else {
-                            str[jline++] = string.Format ("..FVALUE /{0}/", inf[i].dvalue);
+                            str[jline++] = string.Format (CultureInfo.InvariantCulture, "..FVALUE /{0}/", inf[i].dvalue);
                         }
                     }
                 }
@@ -959,7 +960,7 @@ namespace sxnet {
 
             if (opt.remove_tangent) {
                 str[jline++] = "@ION SMDEL";
-                str[jline++] = string.Format (".STOL01 {0}", opt.tangent_angle);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".STOL01 {0}", opt.tangent_angle);
             } else {
                 str[jline++] = "@IOFF SMDEL";
             }
@@ -989,15 +990,15 @@ namespace sxnet {
                     inf = SxOpt3D2D.OPT_HOLE_INF_ON;
                 }
 
-                str[jline++] = string.Format ("..PRJWAY /1/ ..CENTER /{0}/ ..HOLINF /{1}/", c_off, inf);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, "..PRJWAY /1/ ..CENTER /{0}/ ..HOLINF /{1}/", c_off, inf);
 
             }
 
 
             str[jline++] = "@WIN";
-            str[jline++] = string.Format ("S {0} X {1:f8} Y {2:f8} Z {3:f8} ,", win.pdno,
+            str[jline++] = string.Format (CultureInfo.InvariantCulture, "S {0} X {1:f8} Y {2:f8} Z {3:f8} ,", win.pdno,
                 pmin.x, pmin.y, pmin.z);
-            str[jline++] = string.Format ("S {0} X {1:f8} Y {2:f8} Z {3:f8} ,", win.pdno,
+            str[jline++] = string.Format (CultureInfo.InvariantCulture, "S {0} X {1:f8} Y {2:f8} Z {3:f8} ,", win.pdno,
                 pmax.x, pmax.y, pmax.z);
             str[jline++] = "@GO";
 
@@ -1008,7 +1009,7 @@ namespace sxnet {
                 if (base_pnt == null) {
                     str[jline++] = "@GO";
                 } else {
-                    str[jline++] = string.Format ("@HIT S {0} X {1:f8} Y {2:f8} Z {3:f8} ,", win.pdno,
+                    str[jline++] = string.Format (CultureInfo.InvariantCulture, "@HIT S {0} X {1:f8} Y {2:f8} Z {3:f8} ,", win.pdno,
                         base_pnt.x, base_pnt.y, base_pnt.z);
                 }
             }
@@ -1035,9 +1036,9 @@ namespace sxnet {
                 pmin = win.getCoordVirtual (minw);
                 pmax = win.getCoordVirtual (maxw);
 
-                str[jline++] = string.Format ("@HIT S {0} X {1:f8} Y {2:f8} Z {3:f8} ,", win.pdno,
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, "@HIT S {0} X {1:f8} Y {2:f8} Z {3:f8} ,", win.pdno,
                     pmin.x, pmin.y, pmin.z);
-                str[jline++] = string.Format ("@HIT S {0} X {1:f8} Y {2:f8} Z {3:f8} ,", win.pdno,
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, "@HIT S {0} X {1:f8} Y {2:f8} Z {3:f8} ,", win.pdno,
                     pmax.x, pmax.y, pmax.z);
 
                 SxInfSys info_sys = SxSys.getInf ();
@@ -1094,7 +1095,7 @@ namespace sxnet {
                             break;
                         case SxOpt3D2D.OPT_VIEW_DIST_NEW:
                             str[jline++] = ";A05";
-                            str[jline++] = string.Format (".VWFRXY {0}", opt.dist);
+                            str[jline++] = string.Format (CultureInfo.InvariantCulture, ".VWFRXY {0}", opt.dist);
                             break;
                         default:
                             // An unknown view_dist throws before anything is sent, but after the
@@ -1141,7 +1142,7 @@ namespace sxnet {
 
                 // pnt_2d must not be null for an isometric drawing, or this line throws
                 // NullReferenceException.
-                str[jline++] = string.Format ("@HIT X {0:f8} Y {1:f8} Z {2:f8} ,",
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, "@HIT X {0:f8} Y {1:f8} Z {2:f8} ,",
                     pnt_2d.x, pnt_2d.y, pnt_2d.z);
 
 
@@ -1324,9 +1325,9 @@ namespace sxnet {
                 str[jline++] = ".CHECKMODE /0/";
                 str[jline++] = ".COUNT /1/";
 
-                str[jline++] = string.Format (".OLDPNAME /{0}/", oldpnamen.Replace ("/", "//"));
-                str[jline++] = string.Format (".OLDMNAME /{0}/", oldmnamen.Replace ("/", "//"));
-                str[jline++] = string.Format (".NEWPNAME /{0}/", name.Replace ("/", "//"));
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".OLDPNAME /{0}/", oldpnamen.Replace ("/", "//"));
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".OLDMNAME /{0}/", oldmnamen.Replace ("/", "//"));
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".NEWPNAME /{0}/", name.Replace ("/", "//"));
 
                 // A null comment is sent as an empty string.
                 string comme = comment;
@@ -1337,7 +1338,7 @@ namespace sxnet {
                 // A comment of up to 40 bytes after escaping fits in one field. A longer one is
                 // split by SxEntPart.divideString.
                 if (SxSys.byteLeng (comme) <= 40) {
-                    str[jline++] = string.Format (".NEWCMNTx /{0}/", comme);
+                    str[jline++] = string.Format (CultureInfo.InvariantCulture, ".NEWCMNTx /{0}/", comme);
                 } else {
 
                     bool flg = false;
@@ -1356,16 +1357,16 @@ namespace sxnet {
                         }
                     }
                     if (flg) {
-                        str[jline++] = string.Format (".NEWCMNT1 /{0}/", cns[0].Substring (0, cns[0].Length - 1));
-                        str[jline++] = string.Format (".NEWCMNT2 /{0}/", "/" + cns[1]);
+                        str[jline++] = string.Format (CultureInfo.InvariantCulture, ".NEWCMNT1 /{0}/", cns[0].Substring (0, cns[0].Length - 1));
+                        str[jline++] = string.Format (CultureInfo.InvariantCulture, ".NEWCMNT2 /{0}/", "/" + cns[1]);
 
                     } else {
-                        str[jline++] = string.Format (".NEWCMNTx /{0}/", comme);
+                        str[jline++] = string.Format (CultureInfo.InvariantCulture, ".NEWCMNTx /{0}/", comme);
                     }
                 }
                 // The model name is sent unchanged as the new model name, so only the part name
                 // and comment change.
-                str[jline++] = string.Format (".NEWMNAME /{0}/", oldmnamen.Replace ("/", "//"));
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".NEWMNAME /{0}/", oldmnamen.Replace ("/", "//"));
                 str[jline++] = ";GXDMY;@JVEND";
 
                 com.exec (str, true);
@@ -1440,9 +1441,9 @@ namespace sxnet {
                         }
 
                         /*デリミタの挿入*/
-                        array.addElement (string.Format ("/{0}/", ptrDelim));
+                        array.addElement (string.Format (CultureInfo.InvariantCulture, "/{0}/", ptrDelim));
                         // '/' is doubled inside each piece because '/' delimits the value.
-                        array.addElement (string.Format ("/ {0} /", str2.Replace ("/", "//")));
+                        array.addElement (string.Format (CultureInfo.InvariantCulture, "/ {0} /", str2.Replace ("/", "//")));
                         ptrDelim = " ";
 
                     }
@@ -1452,7 +1453,7 @@ namespace sxnet {
                 string[] strs = new string[array.Length + 10];
 
                 strs[jline++] = ";JVPIX;PSET";
-                strs[jline++] = string.Format (".MODEL {0} .WF {1} :", model_id, wfno);
+                strs[jline++] = string.Format (CultureInfo.InvariantCulture, ".MODEL {0} .WF {1} :", model_id, wfno);
                 for (int i = 0; i < array.Length; i++) {
                     strs[jline++] = (string)array[i];
                 }
@@ -1480,7 +1481,7 @@ namespace sxnet {
                 string[] strs = new string[5];
 
                 strs[jline++] = ";JVPIX;PGET";
-                strs[jline++] = string.Format (".MODEL {0} .WF {1} :", model_id, wfno);
+                strs[jline++] = string.Format (CultureInfo.InvariantCulture, ".MODEL {0} .WF {1} :", model_id, wfno);
                 strs[jline++] = ";@JVEND";
                 com.exec (strs, false, false);
 
@@ -1518,7 +1519,7 @@ namespace sxnet {
                 string[] strs = new string[5];
 
                 strs[jline++] = ";JVPIX;PDEL";
-                strs[jline++] = string.Format (".MODEL {0} .WF {1} :", model_id, wfno);
+                strs[jline++] = string.Format (CultureInfo.InvariantCulture, ".MODEL {0} .WF {1} :", model_id, wfno);
                 strs[jline++] = ";@JVEND";
                 com.exec (strs, false, false);
 
@@ -1554,22 +1555,22 @@ namespace sxnet {
                 string flag = "";
 
                 str[jline++] = ";JV32D";
-                str[jline++] = string.Format (".MODE1 {0}", opt.mode_view);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".MODE1 {0}", opt.mode_view);
 
                 // The space flag goes out as 0 or 1.
                 int spc = 0;
                 if (opt.space) {
                     spc = 1;
                 }
-                str[jline++] = string.Format (".SPACE {0}", spc);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".SPACE {0}", spc);
 
-                str[jline++] = string.Format (".MID {0}", wf.model_id);
-                str[jline++] = string.Format (".WFNO {0}", wf.wfno);
-                str[jline++] = string.Format (".SCALE {0}", opt.scale);
-                str[jline++] = string.Format (".SPC_L {0}", opt.space_left);
-                str[jline++] = string.Format (".SPC_R {0}", opt.space_right);
-                str[jline++] = string.Format (".SPC_T {0}", opt.space_top);
-                str[jline++] = string.Format (".SPC_B {0}", opt.space_bottom);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".MID {0}", wf.model_id);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".WFNO {0}", wf.wfno);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".SCALE {0}", opt.scale);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".SPC_L {0}", opt.space_left);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".SPC_R {0}", opt.space_right);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".SPC_T {0}", opt.space_top);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".SPC_B {0}", opt.space_bottom);
 
                 if (opt.view_top) {
                     flag = flag + "1";
@@ -1604,7 +1605,7 @@ namespace sxnet {
 
                 // Six flag characters in the order top, left, front, right, back, bottom. For
                 // example front and top only gives "101000".
-                str[jline++] = string.Format (".VSFLAG /{0}  /", flag);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".VSFLAG /{0}  /", flag);
                 str[jline++] = ":";
 
                 str[jline++] = ";GXDMY;@JVEND";
@@ -1773,10 +1774,10 @@ namespace sxnet {
             }
 
             str[jline++] = "@WIN";
-            str[jline++] = string.Format ("S {0} X {1:f8} Y {2:f8} Z {3:f8} ,", win.pdno,
+            str[jline++] = string.Format (CultureInfo.InvariantCulture, "S {0} X {1:f8} Y {2:f8} Z {3:f8} ,", win.pdno,
                 pmin.x, pmin.y, pmin.z);
 
-            str[jline++] = string.Format ("S {0} X {1:f8} Y {2:f8} Z {3:f8} ,", win.pdno,
+            str[jline++] = string.Format (CultureInfo.InvariantCulture, "S {0} X {1:f8} Y {2:f8} Z {3:f8} ,", win.pdno,
                 pmax.x, pmax.y, pmax.z);
 
             str[jline++] = "@GO";
@@ -1786,7 +1787,7 @@ namespace sxnet {
                 if (base_pnt == null) {
                     str[jline++] = "@GO";
                 } else {
-                    str[jline++] = string.Format ("@HIT S {0} X {1:f8} Y {2:f8} Z {3:f8} ,", win.pdno,
+                    str[jline++] = string.Format (CultureInfo.InvariantCulture, "@HIT S {0} X {1:f8} Y {2:f8} Z {3:f8} ,", win.pdno,
                         base_pnt.x, base_pnt.y, base_pnt.z);
                 }
             }
@@ -1814,9 +1815,9 @@ namespace sxnet {
                 pmin = win.getCoordVirtual (minw);
                 pmax = win.getCoordVirtual (maxw);
 
-                str[jline++] = string.Format ("@HIT S {0} X {1:f8} Y {2:f8} Z {3:f8} ,", win.pdno,
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, "@HIT S {0} X {1:f8} Y {2:f8} Z {3:f8} ,", win.pdno,
                     pmin.x, pmin.y, pmin.z);
-                str[jline++] = string.Format ("@HIT S {0} X {1:f8} Y {2:f8} Z {3:f8} ,", win.pdno,
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, "@HIT S {0} X {1:f8} Y {2:f8} Z {3:f8} ,", win.pdno,
                     pmax.x, pmax.y, pmax.z);
 
                 SxInfSys info_sys = SxSys.getInf ();
@@ -1837,9 +1838,9 @@ namespace sxnet {
                     str[jline++] = ".MSG /NO/";
                 } else {
                     str[jline++] = ".MSG /YES/";
-                    str[jline++] = string.Format (".FILEx /{0}/", opt.frame_file.getFileNameNoExt ());
+                    str[jline++] = string.Format (CultureInfo.InvariantCulture, ".FILEx /{0}/", opt.frame_file.getFileNameNoExt ());
                     str[jline++] = ".PASSWD /        /";
-                    str[jline++] = string.Format (".DIRx /{0}/", opt.frame_file.getDir ());
+                    str[jline++] = string.Format (CultureInfo.InvariantCulture, ".DIRx /{0}/", opt.frame_file.getDir ());
                     if (kind == SxOpt3D2D.OPT_PROJECT3D2DISOME) {
                         str[jline++] = ".SHORI /-1/";
                     }
@@ -1876,37 +1877,37 @@ namespace sxnet {
                 } else {
                     val = 0;
                 }
-                str[jline++] = string.Format ("..VIEWFG /{0}/", val);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, "..VIEWFG /{0}/", val);
                 if (opt.view_left) {
                     val = 1;
                 } else {
                     val = 0;
                 }
-                str[jline++] = string.Format ("..VIEWFG /{0}/", val);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, "..VIEWFG /{0}/", val);
                 if (opt.view_front) {
                     val = 1;
                 } else {
                     val = 0;
                 }
-                str[jline++] = string.Format ("..VIEWFG /{0}/", val);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, "..VIEWFG /{0}/", val);
                 if (opt.view_right) {
                     val = 1;
                 } else {
                     val = 0;
                 }
-                str[jline++] = string.Format ("..VIEWFG /{0}/", val);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, "..VIEWFG /{0}/", val);
                 if (opt.view_back) {
                     val = 1;
                 } else {
                     val = 0;
                 }
-                str[jline++] = string.Format ("..VIEWFG /{0}/", val);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, "..VIEWFG /{0}/", val);
                 if (opt.view_bottom) {
                     val = 1;
                 } else {
                     val = 0;
                 }
-                str[jline++] = string.Format ("..VIEWFG /{0}/", val);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, "..VIEWFG /{0}/", val);
 
                 double dispsc = opt.scale;
                 // A scale of 0, which the validation allows, or anything up to 1e-8 falls back to
@@ -1914,7 +1915,7 @@ namespace sxnet {
                 if (dispsc <= 1.0E-8) {
                     dispsc = SxSys.getInf ().scale;
                 }
-                str[jline++] = string.Format ("..VIEWSC /{0}/", dispsc);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, "..VIEWSC /{0}/", dispsc);
 
                 SxPos[] poss;
 
@@ -1924,13 +1925,13 @@ namespace sxnet {
                 // bottom. With OPT_MODE_VIEW_SPECIFIED every pos_view_* must be set. Otherwise the
                 // list from the JV32D reply must hold at least six entries.
                 for (int i = 0; i < 6; i++) {
-                    str[jline++] = string.Format ("..VIEWPX /{0:f6}/", poss[i].x);
-                    str[jline++] = string.Format ("..VIEWPY /{0:f6}/", poss[i].y);
+                    str[jline++] = string.Format (CultureInfo.InvariantCulture, "..VIEWPX /{0:f6}/", poss[i].x);
+                    str[jline++] = string.Format (CultureInfo.InvariantCulture, "..VIEWPY /{0:f6}/", poss[i].y);
                 }
             }
 
             opt_flag = SxOpt3D2D_2.OPT_SHORI_OPT3D2DFONT;
-            str[jline++] = string.Format (".SHORI /{0}/", opt_flag);
+            str[jline++] = string.Format (CultureInfo.InvariantCulture, ".SHORI /{0}/", opt_flag);
 
             int inseen;
             // Only when both hidden-line kinds are X does the command use OPT_INSEENWRITE.
@@ -1941,7 +1942,7 @@ namespace sxnet {
             } else {
                 inseen = SxOpt3D2D_2.OPT_INSEENDISP;
             }
-            str[jline++] = string.Format (".INSEN /  {0:d}/", inseen);
+            str[jline++] = string.Format (CultureInfo.InvariantCulture, ".INSEN /  {0:d}/", inseen);
 
             int val2;
             if (opt.remove_overlap) {
@@ -1949,7 +1950,7 @@ namespace sxnet {
             } else {
                 val2 = SxOpt3D2D_2.OPT_OVERLAPOFF;
             }
-            str[jline++] = string.Format (".REDU /  {0:d}/", val2);
+            str[jline++] = string.Format (CultureInfo.InvariantCulture, ".REDU /  {0:d}/", val2);
 
             int val3;
             if (opt.remove_int) {
@@ -1957,12 +1958,12 @@ namespace sxnet {
             } else {
                 val3 = SxOpt3D2D_2.OPT_INTERFEOFF;
             }
-            str[jline++] = string.Format (".INTRF /  {0:d}/", val3);
+            str[jline++] = string.Format (CultureInfo.InvariantCulture, ".INTRF /  {0:d}/", val3);
 
-            str[jline++] = string.Format (".TANG /  {0}/", opt.tangent_mode);
-            str[jline++] = string.Format (".ANG / {0}/", opt.tangent_angle);
-            str[jline++] = string.Format (".PRT /  {0}/", opt.part_mode);
-            str[jline++] = string.Format (".PRJWAY /  {0}/", opt.hole);
+            str[jline++] = string.Format (CultureInfo.InvariantCulture, ".TANG /  {0}/", opt.tangent_mode);
+            str[jline++] = string.Format (CultureInfo.InvariantCulture, ".ANG / {0}/", opt.tangent_angle);
+            str[jline++] = string.Format (CultureInfo.InvariantCulture, ".PRT /  {0}/", opt.part_mode);
+            str[jline++] = string.Format (CultureInfo.InvariantCulture, ".PRJWAY /  {0}/", opt.hole);
 
 
             int val4;
@@ -1971,12 +1972,12 @@ namespace sxnet {
             } else {
                 val4 = SxOpt3D2D_2.OPT_HOLECENTEROFF;
             }
-            str[jline++] = string.Format (".CENTER /  {0}/", val4);
+            str[jline++] = string.Format (CultureInfo.InvariantCulture, ".CENTER /  {0}/", val4);
 
-            str[jline++] = string.Format (".OSTYPE /  {0}/", opt.center_offset);
+            str[jline++] = string.Format (CultureInfo.InvariantCulture, ".OSTYPE /  {0}/", opt.center_offset);
 
-            str[jline++] = string.Format (".OSTRTO /  {0}/", opt.offset_ratio);
-            str[jline++] = string.Format (".OSTWDH /  {0}/", opt.offset_length);
+            str[jline++] = string.Format (CultureInfo.InvariantCulture, ".OSTRTO /  {0}/", opt.offset_ratio);
+            str[jline++] = string.Format (CultureInfo.InvariantCulture, ".OSTWDH /  {0}/", opt.offset_length);
 
 
             int val5;
@@ -1985,15 +1986,15 @@ namespace sxnet {
             } else {
                 val5 = SxOpt3D2D_2.OPT_HOLE_INF_OFF;
             }
-            str[jline++] = string.Format (".HOLINF /  {0}/", val5);
+            str[jline++] = string.Format (CultureInfo.InvariantCulture, ".HOLINF /  {0}/", val5);
 
             // Packs mode, style and width into one field as mode, "00", style as two digits, width
             // as two digits. For example outline 1, style 3 and width 2 give "1000302". The range
             // checks above keep style within 0-6 and width within 0-3, so each fits in two digits.
-            str[jline++] = string.Format (".EXTERNAL / {0}00{1:D2}{2:D2}/", opt.outline, opt.outline_style, opt.outline_width);
-            str[jline++] = string.Format (".MUTUAL / {0}00{1:D2}{2:D2}/", opt.inter_hidden_line,
+            str[jline++] = string.Format (CultureInfo.InvariantCulture, ".EXTERNAL / {0}00{1:D2}{2:D2}/", opt.outline, opt.outline_style, opt.outline_width);
+            str[jline++] = string.Format (CultureInfo.InvariantCulture, ".MUTUAL / {0}00{1:D2}{2:D2}/", opt.inter_hidden_line,
                 opt.inter_hidden_line_style, opt.inter_hidden_line_width);
-            str[jline++] = string.Format (".SELF / {0}00{1:D2}{2:D2}/", opt.self_hidden_line,
+            str[jline++] = string.Format (CultureInfo.InvariantCulture, ".SELF / {0}00{1:D2}{2:D2}/", opt.self_hidden_line,
                 opt.self_hidden_line_style, opt.self_hidden_line_width);
 
 
@@ -2003,13 +2004,13 @@ namespace sxnet {
             } else {
                 val6 = SxOpt3D2D_2.OPT_COPY3D_OFF;
             }
-            str[jline++] = string.Format (".COPYMODE /  {0}/", val6);
+            str[jline++] = string.Format (CultureInfo.InvariantCulture, ".COPYMODE /  {0}/", val6);
 
-            str[jline++] = string.Format (".SIMPLE /  0/");
+            str[jline++] = string.Format (CultureInfo.InvariantCulture, ".SIMPLE /  0/");
 
             if (kind == SxOpt3D2D.OPT_PROJECT3D2DISOME) {
                 // The Z value of the 2D placement point is always sent as 0.
-                str[jline++] = string.Format ("@HIT X {0:f8} Y {1:f8} Z {2:f8} ,",
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, "@HIT X {0:f8} Y {1:f8} Z {2:f8} ,",
                     pnt_2d.x, pnt_2d.y, 0.0);
             }
 
@@ -2202,19 +2203,19 @@ namespace sxnet {
 
                 str[jline++] = ";JVSMT2";
                 if (pos != null) {
-                    str[jline++] = string.Format (".ORGX {0:f8}", pos.x);
-                    str[jline++] = string.Format (".ORGY {0:f8}", pos.y);
-                    str[jline++] = string.Format (".ORGZ {0:f8}", pos.z);
+                    str[jline++] = string.Format (CultureInfo.InvariantCulture, ".ORGX {0:f8}", pos.x);
+                    str[jline++] = string.Format (CultureInfo.InvariantCulture, ".ORGY {0:f8}", pos.y);
+                    str[jline++] = string.Format (CultureInfo.InvariantCulture, ".ORGZ {0:f8}", pos.z);
                 }
-                str[jline++] = string.Format (".KIND {0}", kind);
-                str[jline++] = string.Format (".MID {0}", model_id);
-                str[jline++] = string.Format (".WFNO {0}", wfno);
-                str[jline++] = string.Format (".ZVECX {0:f16}", z.x);
-                str[jline++] = string.Format (".ZVECY {0:f16}", z.y);
-                str[jline++] = string.Format (".ZVECZ {0:f16}", z.z);
-                str[jline++] = string.Format (".XVECX {0:f16}", x.x);
-                str[jline++] = string.Format (".XVECY {0:f16}", x.y);
-                str[jline++] = string.Format (".XVECZ {0:f16}", x.z);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".KIND {0}", kind);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".MID {0}", model_id);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".WFNO {0}", wfno);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".ZVECX {0:f16}", z.x);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".ZVECY {0:f16}", z.y);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".ZVECZ {0:f16}", z.z);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".XVECX {0:f16}", x.x);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".XVECY {0:f16}", x.y);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".XVECZ {0:f16}", x.z);
                 str[jline++] = ":";
                 str[jline++] = ";GXDMY;@JVEND";
                 SxCom sxcom = SxSys.getSxCom ();
@@ -2241,7 +2242,7 @@ namespace sxnet {
                 string[] str = new string[5];
 
                 str[jline++] = ";JVGPID";
-                str[jline++] = string.Format (".KIND 5 .MODEL {0} .WFNO {1} :",
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".KIND 5 .MODEL {0} .WFNO {1} :",
                                                 model_id, wfno);
                 str[jline++] = ";@JVEND";
                 com.exec (str, false, false);
@@ -2301,22 +2302,22 @@ namespace sxnet {
                 if (part) {
                     part_seg = 1;
                 }
-                str[jline++] = string.Format (";JVSBOX .KIND 1 .MID {0} .WFNO {1} .EMODE {2}", model_id, wfno, part_seg);
-                str[jline++] = string.Format (".MINX {0:f8}", box.min.x);
-                str[jline++] = string.Format (".MINY {0:f8}", box.min.y);
-                str[jline++] = string.Format (".MINZ {0:f8}", box.min.z);
-                str[jline++] = string.Format (".MAXX {0:f8}", box.max.x);
-                str[jline++] = string.Format (".MAXY {0:f8}", box.max.y);
-                str[jline++] = string.Format (".MAXZ {0:f8}", box.max.z);
-                str[jline++] = string.Format (".ORGX {0:f8}", org.x);
-                str[jline++] = string.Format (".ORGY {0:f8}", org.y);
-                str[jline++] = string.Format (".ORGZ {0:f8}", org.z);
-                str[jline++] = string.Format (".ZVECX {0:f15}", zvec.x);
-                str[jline++] = string.Format (".ZVECY {0:f15}", zvec.y);
-                str[jline++] = string.Format (".ZVECZ {0:f15}", zvec.z);
-                str[jline++] = string.Format (".XVECX {0:f15}", xvec.x);
-                str[jline++] = string.Format (".XVECY {0:f15}", xvec.y);
-                str[jline++] = string.Format (".XVECZ {0:f15}", xvec.z);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ";JVSBOX .KIND 1 .MID {0} .WFNO {1} .EMODE {2}", model_id, wfno, part_seg);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".MINX {0:f8}", box.min.x);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".MINY {0:f8}", box.min.y);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".MINZ {0:f8}", box.min.z);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".MAXX {0:f8}", box.max.x);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".MAXY {0:f8}", box.max.y);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".MAXZ {0:f8}", box.max.z);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".ORGX {0:f8}", org.x);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".ORGY {0:f8}", org.y);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".ORGZ {0:f8}", org.z);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".ZVECX {0:f15}", zvec.x);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".ZVECY {0:f15}", zvec.y);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".ZVECZ {0:f15}", zvec.z);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".XVECX {0:f15}", xvec.x);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".XVECY {0:f15}", xvec.y);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".XVECZ {0:f15}", xvec.z);
                 str[jline++] = ":";
                 str[jline++] = ";@JVEND";
                 com.exec (str, true, false);
@@ -2350,7 +2351,7 @@ namespace sxnet {
                 }
 
                 // The query asks by the window's pdno, not by model and WF number.
-                str[0] = string.Format (";JVGVAL .PDNO {0} .AMODE 1 :", win.pdno);
+                str[0] = string.Format (CultureInfo.InvariantCulture, ";JVGVAL .PDNO {0} .AMODE 1 :", win.pdno);
                 str[1] = ";@JVEND";
 
                 com.exec (str, false);
@@ -2393,9 +2394,9 @@ namespace sxnet {
 
                 SxSys.clear_str (str);
                 str[jline++] = ";JVPIX;ATTRGET;REF";
-                str[jline++] = string.Format ("/ {0} /",
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, "/ {0} /",
                     SxSys.StringToBase64String (attr_name));
-                str[jline++] = string.Format (".MODEL {0} .WF {1} :", model_id, wfno);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".MODEL {0} .WF {1} :", model_id, wfno);
                 str[jline++] = ";@JVEND";
                 com.exec (str, false, false);
 
@@ -2468,7 +2469,7 @@ namespace sxnet {
 
                     /*デリミタの挿入*/
                     array.addElement ("/ /");
-                    array.addElement (string.Format ("/ {0} /", str2));
+                    array.addElement (string.Format (CultureInfo.InvariantCulture, "/ {0} /", str2));
 
                 }
 
@@ -2480,11 +2481,11 @@ namespace sxnet {
                 SxSys.clear_str (str);
 
                 str[jline++] = ";JVPIX;ATTRSET;REF";
-                str[jline++] = string.Format ("/ {0} /",
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, "/ {0} /",
                             SxSys.StringToBase64String (attr_name));
 
 
-                str[jline++] = string.Format (".MODEL {0} .WF {1} :", model_id, wfno);
+                str[jline++] = string.Format (CultureInfo.InvariantCulture, ".MODEL {0} .WF {1} :", model_id, wfno);
                 for (i = 0; i < array.Length; i++) {
                     str[jline++] = (string)array[i];
                 }
@@ -2523,7 +2524,7 @@ namespace sxnet {
                 string[] str = new string[3];
 
                 str[0] = ";JVPCHS";
-                str[1] = string.Format (".PID {0} :", pid);
+                str[1] = string.Format (CultureInfo.InvariantCulture, ".PID {0} :", pid);
                 str[2] = ";@JVEND";
 
                 SxCom sxcom = SxSys.getSxCom ();
@@ -2631,7 +2632,7 @@ namespace sxnet {
                 string[] com = new string[11];
 
                 com[0] = ";TD4MOD;PTINF;PTPCHS";
-                com[1] = string.Format ("@GO");
+                com[1] = string.Format (CultureInfo.InvariantCulture, "@GO");
                 com[2] = "..PROCMD /" + SxInfPurchased.MJPCHS_SETTING + "/";
                 com[3] = "..MJRTYP /" + info.major_type + "/";
                 com[4] = "..MNRTYP /" + info.minor_type + "/";
@@ -2671,7 +2672,7 @@ namespace sxnet {
                 string[] com = new string[11];
 
                 com[0] = ";TD4MOD;PTINF;PTPCHS";
-                com[1] = string.Format ("@GO");
+                com[1] = string.Format (CultureInfo.InvariantCulture, "@GO");
                 com[2] = "..PROCMD /" + SxInfPurchased.MJPCHS_DELETE + "/";
                 // Deletion still has to fill every field, so fixed "other" types and empty strings
                 // are sent.

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 #pragma warning disable 1591
 namespace sxnet
@@ -72,8 +73,8 @@ public partial class SxEntSeg : SxEnt
       //----------------------------------
       cbuf[cbufno++]  = ";BALOON;BAL;ADD";
       
-      cbuf[cbufno++] = string.Format(".UTXT /{0}/ .DTXT /{1}/", ci1, ci2);
-      cbuf[cbufno++] = string.Format("@ON X {0:F8} Y {1:F8} Z {2:F8} ,", bpnt.x, bpnt.y, bpnt.z);
+      cbuf[cbufno++] = string.Format(CultureInfo.InvariantCulture, ".UTXT /{0}/ .DTXT /{1}/", ci1, ci2);
+      cbuf[cbufno++] = string.Format(CultureInfo.InvariantCulture, "@ON X {0:F8} Y {1:F8} Z {2:F8} ,", bpnt.x, bpnt.y, bpnt.z);
       cbuf[cbufno++]  = ";@JVEND";
 
       com.exec(cbuf, true);
@@ -128,7 +129,7 @@ public partial class SxEntSeg : SxEnt
       
       // The pick names both the element id and the chosen balloon's point so that the command
       // deletes that one sub-balloon.
-      cbuf[cbufno++] = string.Format(";@PICKID ID {0} VISI 2 P {1} {2} {3} IDEND", id, bpnt.x, bpnt.y, bpnt.z);
+      cbuf[cbufno++] = string.Format(CultureInfo.InvariantCulture, ";@PICKID ID {0} VISI 2 P {1} {2} {3} IDEND", id, bpnt.x, bpnt.y, bpnt.z);
       cbuf[cbufno++]  = ";@JVEND";
 
       com.exec(cbuf, true);
@@ -201,7 +202,7 @@ public partial class SxEntSeg : SxEnt
       {
         cbuf[cbufno++] = ";CHGDM2;CDIM;DSP";
 
-        cbuf[cbufno++] = string.Format("@PICKID ID {0} IDEND @GO", id);
+        cbuf[cbufno++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND @GO", id);
         cbuf[cbufno++] = ";@JVEND";
 
         // 可視属性設定
@@ -312,11 +313,11 @@ public partial class SxEntSeg : SxEnt
       cbuf[cbufno++]  = ";JVEDIM";
       
       cbuf[cbufno++] = ".KIND 1";
-      cbuf[cbufno++] = string.Format(".MODE {0}", which_arrow);
-      cbuf[cbufno++] = string.Format(".TYPE {0}", arrow_type);
+      cbuf[cbufno++] = string.Format(CultureInfo.InvariantCulture, ".MODE {0}", which_arrow);
+      cbuf[cbufno++] = string.Format(CultureInfo.InvariantCulture, ".TYPE {0}", arrow_type);
         // The leader number is always sent, even for dimension types that do not use it.
-        cbuf[cbufno++] = string.Format(".LEADNO {0}", lead_line_no);
-      cbuf[cbufno++] = string.Format("@PICKID ID {0} IDEND", id);
+        cbuf[cbufno++] = string.Format(CultureInfo.InvariantCulture, ".LEADNO {0}", lead_line_no);
+      cbuf[cbufno++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", id);
       cbuf[cbufno++]  = ";@JVEND";
 
       bool old_visi = getInf().visi;
@@ -377,7 +378,7 @@ public partial class SxEntSeg : SxEnt
       // would fail at the first element.
       if (seglist.Length > 1)
       {
-        cbuf[cbufno++] = string.Format(";@WINID ID {0}", seglist[0].id);
+        cbuf[cbufno++] = string.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}", seglist[0].id);
         for (int i = 1; i < seglist.Length; i++)
         {
           // Ids are written five per script line: index 0 goes on the pick line, and every fifth
@@ -388,7 +389,7 @@ public partial class SxEntSeg : SxEnt
             cbufno++;
             cbuf[cbufno] = "";
           }
-          cbuf[cbufno] += string.Format("{0} ", seglist[i].id);
+          cbuf[cbufno] += string.Format(CultureInfo.InvariantCulture, "{0} ", seglist[i].id);
         }
         // Moves past the last id line before the terminator is written.
         cbufno++;
@@ -485,9 +486,9 @@ public partial class SxEntSeg : SxEnt
       //----------------------------------
       cbuf[cbufno++]  = ";CHGATR;SUNPO;TSN;CALL";
       
-      // Values are formatted with the current culture, as elsewhere in these scripts.
-      cbuf[cbufno++] = string.Format(".FOR1 {0}  .FOR2 {1} .FOR3 {2}", arrow_width, arrow_ang, dot_diam);
-      cbuf[cbufno++] = string.Format("@PICKID ID {0} IDEND @GO", id);
+      // Values are formatted with the invariant culture, as elsewhere in these scripts.
+      cbuf[cbufno++] = string.Format(CultureInfo.InvariantCulture, ".FOR1 {0}  .FOR2 {1} .FOR3 {2}", arrow_width, arrow_ang, dot_diam);
+      cbuf[cbufno++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND @GO", id);
       cbuf[cbufno++]  = ";@JVEND";
 
       bool old_visi = getInf().visi;
@@ -542,8 +543,8 @@ public partial class SxEntSeg : SxEnt
       }
       //----------------------------------
       
-      cbuf[cbufno++] = string.Format(".ANG1 {0} ", tilt);
-      cbuf[cbufno++] = string.Format("@PICKID ID {0} IDEND", id);
+      cbuf[cbufno++] = string.Format(CultureInfo.InvariantCulture, ".ANG1 {0} ", tilt);
+      cbuf[cbufno++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", id);
       cbuf[cbufno++]  = ";@JVEND";
 
       bool old_visi = getInf().visi;
@@ -593,7 +594,7 @@ public partial class SxEntSeg : SxEnt
       if(seglist != null)
       {
         // The same five-per-line id layout as in the table terminal change is used here.
-        cbuf[cbufno++] = string.Format(";@WINID ID {0}", seglist[0].id);
+        cbuf[cbufno++] = string.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}", seglist[0].id);
         for(int i = 1;i<seglist.Length;i++)
         {
           if(i % 5 == 0)
@@ -601,7 +602,7 @@ public partial class SxEntSeg : SxEnt
             cbufno++;
             cbuf[cbufno] = "";
           }
-          cbuf[cbufno] += string.Format("{0} ", seglist[i].id);
+          cbuf[cbufno] += string.Format(CultureInfo.InvariantCulture, "{0} ", seglist[i].id);
         }
         cbufno++;
         cbuf[cbufno++] = " IDEND";
@@ -656,10 +657,10 @@ public partial class SxEntSeg : SxEnt
       cbuf[cbufno++] = ";JVEDIM";
       
       cbuf[cbufno++] = ".KIND 2";
-      cbuf[cbufno++] = string.Format(".MODE {0}", which_line);
+      cbuf[cbufno++] = string.Format(CultureInfo.InvariantCulture, ".MODE {0}", which_line);
       // The script encodes show as 1 and hide as 2.
-      cbuf[cbufno++] = string.Format(".TYPE {0}", disp ? 1 : 2);
-      cbuf[cbufno++] = string.Format("@PICKID ID {0} IDEND", id);
+      cbuf[cbufno++] = string.Format(CultureInfo.InvariantCulture, ".TYPE {0}", disp ? 1 : 2);
+      cbuf[cbufno++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", id);
       cbuf[cbufno++]  = ";@JVEND";
 
       bool old_visi = getInf().visi;
@@ -705,8 +706,8 @@ public partial class SxEntSeg : SxEnt
 
       cbuf[cbufno++]  = ";BALOON;BAL;ESIZ";
       
-      cbuf[cbufno++] = string.Format(".BDIA {0} ", diameter);
-      cbuf[cbufno++] = string.Format("@PICKID ID {0} IDEND @GO", id);
+      cbuf[cbufno++] = string.Format(CultureInfo.InvariantCulture, ".BDIA {0} ", diameter);
+      cbuf[cbufno++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND @GO", id);
       cbuf[cbufno++]  = ";@JVEND";
 
       bool old_visi = getInf().visi;
@@ -758,9 +759,9 @@ public partial class SxEntSeg : SxEnt
       cbuf[cbufno++]  = ";CHGATR;MOJI;CTST;TALL";
       
       cbuf[cbufno++] = string.Format(
-        ".DHT {0} .DWD {1} .DDS {2} .DKS {3} .DSC {4} .TST {5} .ANG1 {6}  ",
+        CultureInfo.InvariantCulture, ".DHT {0} .DWD {1} .DDS {2} .DKS {3} .DSC {4} .TST {5} .ANG1 {6}  ",
         height, width_ratio, space_ratio, dimtol_ratio1, dimtol_ratio2, tol_space, tilt);
-      cbuf[cbufno++] = string.Format("@PICKID ID {0} IDEND @GO", id);
+      cbuf[cbufno++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND @GO", id);
       cbuf[cbufno++]  = ";@JVEND";
 
       bool old_visi = getInf().visi;
@@ -819,9 +820,9 @@ public partial class SxEntSeg : SxEnt
       //----------------------------------
       cbuf[0]  = ";CHGATR;MOJI;CTST;TFNT";
       
-      cbuf[1] = string.Format("@PICKID ID {0} IDEND @GO", id);
+      cbuf[1] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND @GO", id);
       // The font name is given after the pick, with a colon closing the font input.
-      cbuf[2] = string.Format("..CHGFNT /{0}/", font_name);
+      cbuf[2] = string.Format(CultureInfo.InvariantCulture, "..CHGFNT /{0}/", font_name);
       cbuf[3]  = ":";
       cbuf[4]  = ";@JVEND";
 
@@ -891,7 +892,7 @@ public partial class SxEntSeg : SxEnt
 
       if(seglist != null)
       {
-        cbuf[cbufno++] = string.Format(";@WINID ID {0}", seglist[0].id);
+        cbuf[cbufno++] = string.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}", seglist[0].id);
         for(int i = 1;i<seglist.Length;i++)
         {
           if(i % 5 == 0)
@@ -899,7 +900,7 @@ public partial class SxEntSeg : SxEnt
             cbufno++;
             cbuf[cbufno] = "";
           }
-          cbuf[cbufno] += string.Format("{0} ", seglist[i].id);
+          cbuf[cbufno] += string.Format(CultureInfo.InvariantCulture, "{0} ", seglist[i].id);
         }
         cbufno++;
         cbuf[cbufno++] = " IDEND";
@@ -970,7 +971,7 @@ public partial class SxEntSeg : SxEnt
       
       if(seglist != null)
       {
-        cbuf[cbufno++] = string.Format(";@WINID ID {0}", seglist[0].id);
+        cbuf[cbufno++] = string.Format(CultureInfo.InvariantCulture, ";@WINID ID {0}", seglist[0].id);
         for(int i = 1;i<seglist.Length;i++)
         {
           if(i % 5 == 0)
@@ -978,7 +979,7 @@ public partial class SxEntSeg : SxEnt
             cbufno++;
             cbuf[cbufno] = "";
           }
-          cbuf[cbufno] += string.Format("{0} ", seglist[i].id);
+          cbuf[cbufno] += string.Format(CultureInfo.InvariantCulture, "{0} ", seglist[i].id);
         }
         cbufno++;
         cbuf[cbufno++] = " IDEND";
