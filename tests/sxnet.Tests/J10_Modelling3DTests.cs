@@ -83,6 +83,8 @@ namespace sxnet.Tests
             Assert.Contains(".DX 1.00000000 .DY 2.00000000 .DZ 3.00000000 .NUM 1 :", Sent("COPY5"));
             Assert.NotNull(b1.copyRad(O, new SxVec(1, 2, 3), 0, 0, Math.PI / 2, true, true, false, false));
             Assert.NotNull(b1.copyMirror(O, Z, true, true, false));
+            SxEnt.copyMirror(new SxEnt[] { b1 }, b1.getFaceList()[0], true, true, false, false);
+            Assert.Contains(";COPY5;MIR;@IOFF FEATURE;@IOFF DEL\n", Sent("COPY5"));
             Assert.NotNull(b1.copyRotateRad(O, new SxPos(0, 0, 1), Math.PI / 2, true, true, false));
             Assert.Contains(".ANG 90.00000000\n.NUM 1\n:", Sent("COPY5"));
             Assert.NotNull(b1.copyScale(O, 2, true, true, false, true, true));

@@ -46,6 +46,9 @@ namespace sxnet.Tests
             int block = b.Id;
             b.setTranslucent(true);
             Assert.Contains(";CHGATR;CHGCLR;CLEAR\n;@WINID VISI 6 ID " + block, Sent("CHGATR"));
+            SxEntGrp g = SxEntGrp.create(new SxEnt[] { c }, "G1", "c");
+            SxEnt.setTranslucent(new SxEnt[] { g }, false);
+            Assert.Contains(";CHGATR;CHGCLR;NORMAL\n;@GRPID ID " + g.Id + " IDEND\n@GO\n", Sent("CHGATR"));
             b.setDraftLine(true);
             Assert.Contains(";GXDMY;DRAFT;DFSET\n", Sent("DRAFT"));
             b.setDimLineColor(3);

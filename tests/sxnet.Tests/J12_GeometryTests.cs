@@ -1,3 +1,5 @@
+using System.Globalization;
+using System.Threading;
 using Xunit;
 
 namespace sxnet.Tests
@@ -59,6 +61,13 @@ namespace sxnet.Tests
             Assert.NotNull(edge.getOnPoint(new SxPos(1, 1, 0), true));
             Assert.NotNull(edge.eval(new SxPos(1, 0, 0)));
             Assert.Equal(2, edge.getFaceList().Length);
+            // a null entry is not sent, so the counts that come back belong to the entries after it
+            SxFace[][] facesByEdge = SxEdge.getFaceList(new[] { null, edge });
+            Assert.Null(facesByEdge[0]);
+            Assert.Equal(2, facesByEdge[1].Length);
+            SxEdge[][] edgesByFace = SxFace.getEdgeList(new[] { null, face });
+            Assert.Null(edgesByFace[0]);
+            Assert.Equal(2, edgesByFace[1].Length);
             Assert.Equal(block.Id, edge.getEntSeg().Id);
 
             SxInfMass mass = block.getMass(new SxOptMass());
@@ -78,6 +87,21 @@ namespace sxnet.Tests
             Assert.Equal(1, col.face1.faceno);
             Assert.Null(col.face2);
             Assert.Equal(5.0, col.pos1.x);
+        }
+
+        [Fact]
+        public void Numbers_keep_the_decimal_point_under_a_comma_culture()
+        {
+            SxEntSeg line = SxEntSeg.createLine3D(new SxPos(0, 0, 0), new SxPos(100, 0, 0));
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try {
+                Host.SetReply("JVVEC", "<sx_pos x=\"5.5\" y=\"0\" z=\"0\"/>");
+                Assert.Equal(5.5, line.getOnPoint(new SxPos(5.5, 5, 0), true).x);
+                Assert.Contains("\n.PX 5.50000000 .PY 5.00000000 .PZ 0.00000000 :", Sent("JVVEC"));
+            } finally {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]

@@ -100,6 +100,9 @@ namespace sxnet.Tests
                 Assert.NotNull(SxEntSeg.createMkupLengthDim(a, b, P2));
                 Assert.NotNull(SxEntSeg.createMkupAngleDim(a, b, P2, true));
                 Assert.Contains(";DIMANG;STA;OPT;ACU\n", Sent("DIMANG"));
+                // false is the acute option, ANG_ACUTE's word
+                Assert.NotNull(SxEntSeg.createMkupAngleDim(a, b, P2, false));
+                Assert.Contains(";DIMANG;STA;OPT;OBT\n", Sent("DIMANG"));
                 Assert.NotNull(SxEntSeg.createMkupDiameterDim(arc, P2));
                 Assert.NotNull(SxEntSeg.createMkupRadiusDim(arc, P2));
                 Assert.Equal(50033, Assert.Throws<SxException>(() => SxEntSeg.createLengthDimStd(a, b, P2, "", "", 0, "")).ircode[1]);

@@ -64,6 +64,11 @@ namespace sxnet.Tests
             Assert.Contains(Host.Requests, r => r.Contains(";JVPIX;PSET\n@WINID ID " + p.Id + " IDEND\n/ /\n/ " + SxSys.StringToBase64String("k=v") + " /"));
             Assert.Equal("maker=ACME", p.getInfEx());
             Assert.Equal(new[] { "maker=ACME" }, SxEntPart.getInfExList(new[] { p }));
+            // a part with no information comes back as a self-closing string
+            Host.SetReply("JVPIX3", "<sx_ent kind=\"6\" type=\"100\" id=\"" + made.Id + "\" prmno=\"0\" dim=\"1\" part_id=\"" + made.Id + "\"/><sx_int>1</sx_int><sx_str/>"
+                + "<sx_ent kind=\"6\" type=\"100\" id=\"" + p.Id + "\" prmno=\"0\" dim=\"1\" part_id=\"" + p.Id + "\"/><sx_int>1</sx_int><sx_str>bQBhAGsAZQByAD0AQQBDAE0ARQA=</sx_str>");
+            Assert.Equal(new[] { "", "maker=ACME" }, SxEntPart.getInfExList(new[] { made, p }));
+            Host.ClearReplies();
             SxParmPartInfEx px = new SxParmPartInfEx();
             px.part = p; px.info = "a";
             SxEntPart.setInfEx(new[] { px });
@@ -91,6 +96,8 @@ namespace sxnet.Tests
             Assert.Single(p.getInfMaterialList());
             Assert.NotNull(SxEntPart.checkCollisions(new[] { p }, 0.1, false));
             Assert.NotNull(SxEntPart.checkCollisions2(new[] { p }, 0.1, false));
+            SxEntPart.checkCollisions(new[] { null, new SxOptCollision(new[] { p }, new[] { p }) }, null, false);
+            Assert.Contains(";JVCLS2\n0\n" + p.Id + " \n@GO\n" + p.Id + " \n@GO\n@GO\n", Sent("JVCLS2"));
             p.free();
         }
 

@@ -25,6 +25,9 @@ namespace sxnet.Tests
             Assert.NotNull(m.setInfPrint(new SxPos(0, 0, 0), "A3", "A3", false, 1, 420, 297));
             Assert.Contains(".PSIZE /A3 Si/\n.PSIZX /420.000000    /\n.PSIZY /297.000000    /\n.SCALE /1.000000       /\n", Sent("PLOT3"));
             Assert.NotNull(m.setInfPrint(new SxPos(0, 0, 0), new SxPos(420, 297, 0), "A3", 1, 420, 297));
+            // the frame's extent is the same whichever corner comes first
+            m.setInfPrint(new SxPos(400, 200, 0), new SxPos(0, 0, 0), "A3", 0, 0, 0);
+            Assert.Contains(".PSIZX /420.000000    /\n.PSIZY /297.000000    /\n.SCALE /1.050000       /\n", Sent("PLOT3"));
             m.deleteInfPrint(areas);
             Assert.Contains(";PLOT3;INF;DEL;LST\n.SELCNT /02/\n.AREA /01/\n.AREA /02/\n", Sent("PLOT3"));
             m.export("/data/out", "base", SxOptExport.FILE_TYPE_DXF);
