@@ -70,7 +70,7 @@ namespace sxnet
                 // The array is larger than the three commands used; clear_str resets all its
                 // entries before they are filled.
                 string[] cmnd = new string[20];
-                SxCom swp = SxSys.getSxCom();
+                SxCom com = SxSys.getSxCom();
                 int cnt = 0;
                 SxSys.clear_str(cmnd);
                 cmnd[cnt++] = ";JVGEOM";
@@ -78,8 +78,8 @@ namespace sxnet
                 // ends the parameter list.
                 cmnd[cnt++] = string.Format(CultureInfo.InvariantCulture, ".ENTID {0} .PRMNO {1} .EDGENO {2} .CSGSOL {3} :", this.id, this.prmno, this.edgeno, this.csgsol);
                 cmnd[cnt++] = ";@JVEND";
-                swp.exec(cmnd, false);
-                return swp.getGeomEdge();
+                com.exec(cmnd, false);
+                return com.getGeomEdge();
             }
             catch (SxException ex)
             {
@@ -109,7 +109,7 @@ namespace sxnet
                     // One slot for each edge plus room for the opening and closing commands. Null
                     // edges are skipped, which leaves unused null slots at the end.
                     string[] cmnd = new string[edgelist.Length + 5];
-                    SxCom swp = SxSys.getSxCom();
+                    SxCom com = SxSys.getSxCom();
                     int cnt = 0;
                     cmnd[cnt++] = ";JVGEO2";
                     for (int i = 0; i < edgelist.Length; i++)
@@ -121,8 +121,8 @@ namespace sxnet
                     }
                     // The batch is ended with @GO before @JVEND.
                     cmnd[cnt++] = ";@GO;@JVEND";
-                    swp.exec(cmnd, false);
-                    SxGeom[] list = swp.getGeomList();
+                    com.exec(cmnd, false);
+                    SxGeom[] list = com.getGeomList();
                     SxGeom[] retu_list = new SxGeom[edgelist.Length];
                     cnt = 0;
                     // The reply is matched to the input in order. isOwner is checked on each reply

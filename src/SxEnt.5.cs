@@ -52,7 +52,7 @@ namespace sxnet
                     // five entities and groups take one line each, so the extra room covers the
                     // fixed header, option and point lines.
                     string[] str = new String[entlist.Length + 20];
-                    SxCom xs = SxSys.getSxCom();
+                    SxCom com = SxSys.getSxCom();
                     int n = 0;
 
                     // Unused slots are cleared before the script is filled; only the filled prefix
@@ -128,7 +128,7 @@ namespace sxnet
 
                     // The third argument is false here. The list overloads never read back the
                     // created entities, unlike the single-entity overloads.
-                    xs.exec(str,true,false);
+                    com.exec(str,true,false);
                 }
                 catch(SxException ex)
                 {
@@ -416,7 +416,7 @@ namespace sxnet
                     throw SxException.createException(SxException.RZERR_CMDVIEWER);
 
                 string[] str = new String[15];
-                SxCom xs = SxSys.getSxCom();
+                SxCom com = SxSys.getSxCom();
                 SxEnt rtnEnt = null;
                 if(!this.is3d)
                     throw SxException.createException(SxException.RZERR_CMDNOT3D);
@@ -456,7 +456,7 @@ namespace sxnet
                     str[5] = ".SELECT-NUM /0/";
                 str[6] = ";@JVEND";
 
-                xs.exec(str,true);
+                com.exec(str,true);
 
                 // The copy is read back from the list matching this entity's kind. Segments of
                 // type 87 come from the FC list. Groups, and kinds not listed here, return null.
@@ -464,16 +464,16 @@ namespace sxnet
                 if(this is SxEntSeg)
                 {
                     if(type == 87)
-                        getEnt = xs.getEntFCList();
+                        getEnt = com.getEntFCList();
                     else
-                        getEnt = xs.getEntSegList();
+                        getEnt = com.getEntSegList();
                 }
                 else if(this is SxEntPart)
-                    getEnt = xs.getEntPartList();
+                    getEnt = com.getEntPartList();
                 else if(this is SxEntRPart)
-                    getEnt = xs.getEntRPartList();
+                    getEnt = com.getEntRPartList();
                 else if(this is SxEntRefer)
-                    getEnt = xs.getEntReferList();
+                    getEnt = com.getEntReferList();
                 else if(this is SxEntGrp)
                     getEnt = null;
                 // Only the first created entity is returned; null if the command produced none.
@@ -534,7 +534,7 @@ namespace sxnet
                     throw SxException.createException(SxException.RZERR_CMDVIEWER);
 
                 string[] str = new String[entlist.Length + 20];
-                SxCom xs = SxSys.getSxCom();
+                SxCom com = SxSys.getSxCom();
                 int n = 0;
 
                 // As in the single-entity face overload, only face_type 305 is accepted.
@@ -590,7 +590,7 @@ namespace sxnet
                     str[n++] = ".SELECT-NUM /0/";
                 str[n++] = ";@JVEND";
 
-                xs.exec(str,true,false);
+                com.exec(str,true,false);
             }
             catch(SxException ex)
             {
@@ -649,7 +649,7 @@ namespace sxnet
                     throw SxException.createException(SxException.RZERR_CMDVIEWER);
 
                 string[] str = new String[10];
-                SxCom xs = SxSys.getSxCom();
+                SxCom com = SxSys.getSxCom();
                 SxEnt rtnEnt = null;
 
                 SxSys.clear_str(str);
@@ -691,7 +691,7 @@ namespace sxnet
                 // scripts use.
                 str[7] = "@JVEND";
 
-                xs.exec(str,true);
+                com.exec(str,true);
 
                 // Same readback as copyMirror(face): the result depends on the kind, and groups
                 // yield null.
@@ -699,16 +699,16 @@ namespace sxnet
                 if(this is SxEntSeg)
                 {
                     if(type == 87)
-                        getEnt = xs.getEntFCList();
+                        getEnt = com.getEntFCList();
                     else
-                        getEnt = xs.getEntSegList();
+                        getEnt = com.getEntSegList();
                 }
                 else if(this is SxEntPart)
-                    getEnt = xs.getEntPartList();
+                    getEnt = com.getEntPartList();
                 else if(this is SxEntRPart)
-                    getEnt = xs.getEntRPartList();
+                    getEnt = com.getEntRPartList();
                 else if(this is SxEntRefer)
-                    getEnt = xs.getEntReferList();
+                    getEnt = com.getEntReferList();
                 else if(this is SxEntGrp)
                     getEnt = null;
                 if(getEnt != null)
@@ -781,7 +781,7 @@ namespace sxnet
                     throw SxException.createException(SxException.RZERR_CMDVIEWER);
 
                 string[] str = new String[entlist.Length + 20];
-                SxCom xs = SxSys.getSxCom();
+                SxCom com = SxSys.getSxCom();
                 int n = 0;
 
                 SxSys.clear_str(str);
@@ -835,7 +835,7 @@ namespace sxnet
                     str[n++] = ".SELECT-NUM /0/";
                 str[n++] = "@JVEND";
 
-                xs.exec(str,true,false);
+                com.exec(str,true,false);
             }
             catch(SxException ex)
             {
@@ -890,7 +890,7 @@ namespace sxnet
                         throw SxException.createException(SxException.RZERR_CMDVIEWER);
 
                     string[] str = new String[5];
-                    SxCom xs = SxSys.getSxCom();
+                    SxCom com = SxSys.getSxCom();
                     SxEnt rtnEnt = null;
 
                     SxSys.clear_str(str);
@@ -914,13 +914,13 @@ namespace sxnet
                                             vec.x, vec.y);
                     str[4] = ";@JVEND";
 
-                    xs.exec(str,true);
+                    com.exec(str,true);
                     // Only for plain segment kinds, id is replaced with the ID reported after the
                     // move. This keeps the object pointing at the entity the command leaves
                     // behind. Other kinds keep their old id.
                     if(this is SxEntSeg && type != RZKIND_FREECURVE)
                     {
-                        SxEntSeg[] getEnt = xs.getEntSegList();
+                        SxEntSeg[] getEnt = com.getEntSegList();
                         if(getEnt != null)
                             rtnEnt = getEnt[0];
                         if(rtnEnt != null)
@@ -953,7 +953,7 @@ namespace sxnet
                         throw SxException.createException(SxException.RZERR_CMDVIEWER);
 
                     string[] str = new String[entlist.Length + 10];
-                    SxCom xs = SxSys.getSxCom();
+                    SxCom com = SxSys.getSxCom();
                     int n = 0;
 
                     SxSys.clear_str(str);
@@ -996,7 +996,7 @@ namespace sxnet
                                             vec.x, vec.y);
                     str[n++] = ";@JVEND";
 
-                    xs.exec(str,true,false);
+                    com.exec(str,true,false);
                 }
                 catch(SxException ex)
                 {
@@ -1024,7 +1024,7 @@ namespace sxnet
                         throw SxException.createException(SxException.RZERR_CMDVIEWER);
 
                     string[] str = new String[10];
-                    SxCom xs = SxSys.getSxCom();
+                    SxCom com = SxSys.getSxCom();
                     SxEnt rtnEnt = null ;
 
                     SxSys.clear_str(str);
@@ -1047,13 +1047,13 @@ namespace sxnet
                     str[4] = string.Format(CultureInfo.InvariantCulture, ".ANG {0:F12} :"  , ang);
                     str[5] = ";@JVEND";
 
-                    xs.exec(str,true);
+                    com.exec(str,true);
 
                     // The id refresh is skipped for free curves. It applies to other segment
                     // kinds, and groups and other kinds keep their id.
                     if(this is SxEntSeg && type != RZKIND_FREECURVE)
                     {
-                        SxEntSeg[] getEnt = xs.getEntSegList();
+                        SxEntSeg[] getEnt = com.getEntSegList();
                         if(getEnt != null)
                             rtnEnt = getEnt[0];
                         if(rtnEnt != null)
@@ -1087,7 +1087,7 @@ namespace sxnet
                         throw SxException.createException(SxException.RZERR_CMDVIEWER);
 
                     string[] str = new String[entlist.Length + 10];
-                    SxCom xs = SxSys.getSxCom();
+                    SxCom com = SxSys.getSxCom();
                     int n = 0;
 
                     SxSys.clear_str(str);
@@ -1127,7 +1127,7 @@ namespace sxnet
                     str[n++] = string.Format(CultureInfo.InvariantCulture, ".ANG {0:F12} :" ,angle);
                     str[n++] = ";@JVEND";
 
-                    xs.exec(str,true,false);
+                    com.exec(str,true,false);
                 }
                 catch(SxException ex)
                 {
@@ -1186,7 +1186,7 @@ namespace sxnet
                         throw SxException.createException(SxException.RZERR_CMDVIEWER);
 
                     string[] str = new String[10];
-                    SxCom xs = SxSys.getSxCom();
+                    SxCom com = SxSys.getSxCom();
                     SxEnt rtnEnt = null;
 
                     SxSys.clear_str(str);
@@ -1211,12 +1211,12 @@ namespace sxnet
                                         pnt2.x, pnt2.y, pnt2.z);
                     str[5] = ";@JVEND";
 
-                    xs.exec(str,true);
+                    com.exec(str,true);
 
                     // Same rule as rotate2D: the id is refreshed for non-free-curve segments only.
                     if(this is SxEntSeg && type != RZKIND_FREECURVE)
                     {
-                        SxEntSeg[] getEnt = xs.getEntSegList();
+                        SxEntSeg[] getEnt = com.getEntSegList();
                         if(getEnt != null)
                             rtnEnt = getEnt[0];
                         if(rtnEnt != null)
@@ -1250,7 +1250,7 @@ namespace sxnet
                         throw SxException.createException(SxException.RZERR_CMDVIEWER);
 
                     string[] str = new String[entlist.Length + 10];
-                    SxCom xs = SxSys.getSxCom();
+                    SxCom com = SxSys.getSxCom();
                     int n = 0;
 
                     SxSys.clear_str(str);
@@ -1292,7 +1292,7 @@ namespace sxnet
                                             pnt2.x, pnt2.y, pnt2.z);
                     str[n++] = ";@JVEND";
 
-                    xs.exec(str,true,false);
+                    com.exec(str,true,false);
                 }
                 catch(SxException ex)
                 {

@@ -110,7 +110,7 @@ namespace sxnet{
         // are ever written.
         string[] str=new string[100]; //(ユーザ計算用)
 
-        SxCom cmd=SxSys.getSxCom();
+        SxCom com=SxSys.getSxCom();
 
         int i=0;
 
@@ -257,9 +257,9 @@ namespace sxnet{
 
         // getEnt is expected to return the label segment produced by this exec; the cast throws if
         // it returns another type.
-        cmd.exec(str,true);
+        com.exec(str,true);
 
-        return (SxEntSeg)cmd.getEnt();
+        return (SxEntSeg)com.getEnt();
 
       }
 
@@ -355,7 +355,7 @@ namespace sxnet{
 
         string[] str=new string[100]; 
 
-        SxCom cmd=SxSys.getSxCom();
+        SxCom com=SxSys.getSxCom();
 
         int i=0;
 
@@ -500,9 +500,9 @@ namespace sxnet{
 
         str[i++]=";@JVEND";
 
-        cmd.exec(str,true);
+        com.exec(str,true);
 
-        return (SxEntSeg)cmd.getEnt();
+        return (SxEntSeg)com.getEnt();
 
       }
 
@@ -603,7 +603,7 @@ namespace sxnet{
 
         string[] str=new string[100]; //(ユーザ計算用)
 
-        SxCom cmd=SxSys.getSxCom();
+        SxCom com=SxSys.getSxCom();
 
         int i=0;
 
@@ -768,9 +768,9 @@ namespace sxnet{
 
         str[i++]=";@JVEND";
 
-        cmd.exec(str,true);
+        com.exec(str,true);
 
-        return (SxEntSeg)cmd.getEnt();
+        return (SxEntSeg)com.getEnt();
 
       }
 
@@ -875,7 +875,7 @@ namespace sxnet{
 
         string[] str=new string[100];
 
-        SxCom cmd=SxSys.getSxCom();
+        SxCom com=SxSys.getSxCom();
 
         int i=0;
 
@@ -1037,9 +1037,9 @@ namespace sxnet{
 
         str[i++]=";@JVEND";
 
-        cmd.exec(str,true);
+        com.exec(str,true);
 
-        return (SxEntSeg)cmd.getEnt();
+        return (SxEntSeg)com.getEnt();
 
       }
 
@@ -1274,7 +1274,7 @@ namespace sxnet{
         // Ten slots fit the at most eight lines written here.
         string[] str=new string[10];
 
-        SxCom cmd=SxSys.getSxCom();
+        SxCom com=SxSys.getSxCom();
 
         string[] cverline={"NMK","SBAR","BAR","DOT"};
 
@@ -1338,9 +1338,9 @@ namespace sxnet{
 
 
 
-        cmd.exec(str,true);
+        com.exec(str,true);
 
-        return (SxEntSeg)cmd.getEnt();
+        return (SxEntSeg)com.getEnt();
 
       }
 
@@ -1423,7 +1423,7 @@ namespace sxnet{
 
         string[] str=new string[100];
 
-        SxCom cmd=SxSys.getSxCom();
+        SxCom com=SxSys.getSxCom();
 
         string[] cverline={"NMK","SBAR","BAR","DOT"};
 
@@ -1487,9 +1487,9 @@ namespace sxnet{
 
 
 
-        cmd.exec(str,true);
+        com.exec(str,true);
 
-        return (SxEntSeg)cmd.getEnt();
+        return (SxEntSeg)com.getEnt();
 
       }
 
@@ -1559,7 +1559,7 @@ namespace sxnet{
 
         string[] str=new string[20];
 
-        SxCom cmd=SxSys.getSxCom();
+        SxCom com=SxSys.getSxCom();
 
         int i=0;
 
@@ -1602,9 +1602,9 @@ namespace sxnet{
 
         str[i++]=";@JVEND";
 
-        cmd.exec(str,true);
+        com.exec(str,true);
 
-        return (SxEntSeg)cmd.getEnt();
+        return (SxEntSeg)com.getEnt();
 
       }
 
@@ -1684,7 +1684,7 @@ namespace sxnet{
         // lines. obj.Length is read before the 30-element check, so a null array ends as error 3.
         string[] str=new string[obj.Length*2+20];
 
-        SxCom cmd=SxSys.getSxCom();
+        SxCom com=SxSys.getSxCom();
 
         int i=0;
 
@@ -1835,9 +1835,9 @@ namespace sxnet{
 
 
 
-        cmd.exec(str,true);
+        com.exec(str,true);
 
-        return (SxEntSeg)cmd.getEnt();
+        return (SxEntSeg)com.getEnt();
 
       }
 
@@ -1905,7 +1905,7 @@ namespace sxnet{
 
         string[] str=new string[100];
 
-        SxCom cmd=SxSys.getSxCom();
+        SxCom com=SxSys.getSxCom();
 
         int i=0;
 
@@ -2042,9 +2042,9 @@ namespace sxnet{
 
 
 
-        cmd.exec(str,true);
+        com.exec(str,true);
 
-        return (SxEntSeg)cmd.getEnt();
+        return (SxEntSeg)com.getEnt();
 
       }
 
@@ -2098,7 +2098,7 @@ namespace sxnet{
         }
 
         string[] str=new string[pntlist.Length+20];
-        SxCom cmd=SxSys.getSxCom();
+        SxCom com=SxSys.getSxCom();
         int i=0;
         int j=0;
         SxSys.clear_str(str);
@@ -2115,8 +2115,8 @@ namespace sxnet{
         }
         str[i++]=String.Format(CultureInfo.InvariantCulture, "@GO");
         str[i++]=";@JVEND";
-        cmd.exec(str,true);
-        return (SxEntSeg)cmd.getEnt();
+        com.exec(str,true);
+        return (SxEntSeg)com.getEnt();
       }
       catch(SxException ex){
         SxException.writeLog(ex);
@@ -2225,7 +2225,7 @@ namespace sxnet{
 
       try{
         string[] str=new string[100];
-        SxCom cmd=SxSys.getSxCom();
+        SxCom com=SxSys.getSxCom();
         int i=0;
 
 
@@ -2251,8 +2251,8 @@ namespace sxnet{
 
               pos.x,pos.y,pos.z);
             str[i++]=";@JVEND";
-            cmd.exec(str,true);
-            return (SxEntSeg)cmd.getEnt();
+            com.exec(str,true);
+            return (SxEntSeg)com.getEnt();
 
         }
       }

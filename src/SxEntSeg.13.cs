@@ -25,7 +25,7 @@ namespace sxnet
 					throw SxException.createException(33);
 
 				string[] buf = new string[100];
-				SxCom uc = SxSys.getSxCom();
+				SxCom com = SxSys.getSxCom();
 
 				int n;
 
@@ -105,9 +105,9 @@ namespace sxnet
  
 				buf[n++] = ";@JVEND";
 
-				uc.exec(buf, true);
+				com.exec(buf, true);
 
-				return (SxEntSeg)uc.getEnt();
+				return (SxEntSeg)com.getEnt();
 
 
 			}
@@ -184,7 +184,7 @@ namespace sxnet
 				// A pos array of up to 32 entries plus about six fixed lines fits within the extra
 				// 20 slots.
 				string[] buf = new string[pos.Length + 20];
-				SxCom uc = SxSys.getSxCom();
+				SxCom com = SxSys.getSxCom();
 
 				int n, n2;
 				SxPos p = new SxPos();
@@ -272,9 +272,9 @@ namespace sxnet
 
 				buf[n++] = ";@JVEND";
 
-				uc.exec(buf, true);
+				com.exec(buf, true);
 
-				return (SxEntSeg)uc.getEnt();
+				return (SxEntSeg)com.getEnt();
 
 
 			}
@@ -311,7 +311,7 @@ namespace sxnet
 					throw SxException.createException(33);
 
 				string[] buf = new string[pos.Length + 20];
-				SxCom uc = SxSys.getSxCom();
+				SxCom com = SxSys.getSxCom();
 
 				int n, n2;
 
@@ -347,9 +347,9 @@ namespace sxnet
 				buf[n++] = "@GO";
 				buf[n++] = ";@JVEND";
 
-				uc.exec(buf, true);
+				com.exec(buf, true);
 
-				return (SxEntSeg)uc.getEnt();
+				return (SxEntSeg)com.getEnt();
 
 
 			}
@@ -386,7 +386,7 @@ namespace sxnet
 					throw SxException.createException(33);
 
 				string[] buf = new string[pos.Length + 20];
-				SxCom uc = SxSys.getSxCom();
+				SxCom com = SxSys.getSxCom();
 
 				int n, n2;
 				SxPos p = new SxPos();
@@ -464,9 +464,9 @@ namespace sxnet
 
 				buf[n++] = ";@JVEND";
 
-				uc.exec(buf, true);
+				com.exec(buf, true);
 
-				return (SxEntSeg)uc.getEnt();
+				return (SxEntSeg)com.getEnt();
 
 
 			}
@@ -506,7 +506,7 @@ namespace sxnet
 					throw SxException.createException(33);
 
 				string[] buf = new string[100];
-				SxCom uc = SxSys.getSxCom();
+				SxCom com = SxSys.getSxCom();
 
 				int n;
 
@@ -530,9 +530,9 @@ namespace sxnet
 				buf[n++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
 				buf[n++] = ";@JVEND";
 
-				uc.exec(buf, true);
+				com.exec(buf, true);
 
-				return (SxEntSeg)uc.getEnt();
+				return (SxEntSeg)com.getEnt();
 			}
 			catch (SxException se)
 			{
@@ -568,7 +568,7 @@ namespace sxnet
 					throw SxException.createException(33);
 
 				string[] buf = new string[seglist.Length + 20];
-				SxCom uc = SxSys.getSxCom();
+				SxCom com = SxSys.getSxCom();
 
 				int n, n2;
 				
@@ -617,9 +617,9 @@ namespace sxnet
 
 				buf[n++] = ";@JVEND";
 
-				uc.exec(buf, true);
+				com.exec(buf, true);
 
-				return (SxEntSeg)uc.getEnt();
+				return (SxEntSeg)com.getEnt();
 			}
 			catch (SxException se)
 			{
@@ -656,7 +656,7 @@ namespace sxnet
 					throw SxException.createException(33);
 
 				string[] buf = new string[pntlist.Length + 20];
-				SxCom uc = SxSys.getSxCom();
+				SxCom com = SxSys.getSxCom();
 
 				int n, n2;
 				
@@ -696,9 +696,9 @@ namespace sxnet
 
 				buf[n++] = ";@JVEND";
 
-				uc.exec(buf, true);
+				com.exec(buf, true);
 
-				return (SxEntSeg)uc.getEnt();
+				return (SxEntSeg)com.getEnt();
 			}
 			catch (SxException se)
 			{
@@ -734,7 +734,7 @@ namespace sxnet
 					throw SxException.createException(33);
 
 				string[] buf = new string[20];
-				SxCom uc = SxSys.getSxCom();
+				SxCom com = SxSys.getSxCom();
 
 				int n;
 				
@@ -755,9 +755,9 @@ namespace sxnet
 				buf[n++] = ";PT1";										// ユーザーハッチング作成終了
 				buf[n++] = ";@JVEND";
 
-				uc.exec(buf, true);
+				com.exec(buf, true);
 
-				return (SxEntSeg)uc.getEnt();
+				return (SxEntSeg)com.getEnt();
 			}
 			catch (SxException se)
 			{
@@ -793,7 +793,7 @@ namespace sxnet
 					throw SxException.createException(33);
 
 				string[] buf = new string[seglist.Length + 20];
-				SxCom uc = SxSys.getSxCom();
+				SxCom com = SxSys.getSxCom();
 
 				int n, n2;
 				
@@ -835,9 +835,9 @@ namespace sxnet
 				buf[n++] = ";PT1";										// ユーザーハッチング作成終了
 				buf[n++] = ";@JVEND";
 
-				uc.exec(buf, true);
+				com.exec(buf, true);
 
-				return (SxEntSeg)uc.getEnt();
+				return (SxEntSeg)com.getEnt();
 			}
 			catch (SxException se)
 			{
@@ -874,7 +874,7 @@ namespace sxnet
 					throw SxException.createException(33);
 
 				string[] buf = new string[pntlist.Length + 20];
-				SxCom uc = SxSys.getSxCom();
+				SxCom com = SxSys.getSxCom();
 
 				int n, n2;
 				
@@ -907,9 +907,9 @@ namespace sxnet
 				buf[n++] = ";PT1";									// ユーザーハッチング作成終了
 				buf[n++] = ";@JVEND";
 
-				uc.exec(buf, true);
+				com.exec(buf, true);
 
-				return (SxEntSeg)uc.getEnt();
+				return (SxEntSeg)com.getEnt();
 			}
 			catch (SxException se)
 			{
@@ -932,7 +932,7 @@ namespace sxnet
 		{
 			try
 			{
-				SxCom uc = SxSys.getSxCom();
+				SxCom com = SxSys.getSxCom();
 
 				string[] buf = new string[2];
 
@@ -942,9 +942,9 @@ namespace sxnet
 				buf[1] = ";@JVEND";
 
 				// Unlike the builders, this call and the material query pass false to exec.
-				uc.exec(buf, false);
+				com.exec(buf, false);
 
-				return uc.getIntList();
+				return com.getIntList();
 			}
 			catch (SxException se)
 			{
@@ -983,7 +983,7 @@ namespace sxnet
 				if (seglist == null)
 					throw SxException.createException(3);
 
-				SxCom uc = SxSys.getSxCom();
+				SxCom com = SxSys.getSxCom();
 
 				// One line is needed for each segment, plus the header and the closing line.
 				// SEGTYPE_OLD_ELPA is used here only as the size of that extra room.
@@ -1005,9 +1005,9 @@ namespace sxnet
 				// Both the GO and the end marker are sent on one line here, unlike the other
 				// builders, which send them as separate lines.
 				buf[n++] = "@GO;@JVEND";
-				uc.exec(buf, true);
+				com.exec(buf, true);
 
-				ret = uc.getIntList();
+				ret = com.getIntList();
 
 				n = 0;
 
@@ -1059,16 +1059,16 @@ namespace sxnet
 			try
 			{
 
-				SxCom uc = SxSys.getSxCom();
+				SxCom com = SxSys.getSxCom();
 
 				string[] buf = new string[2];
 
 				buf[0] = string.Format(CultureInfo.InvariantCulture, ";GXDMY;JVUENT .KIND 0 .ENTID {0} :", this.id);
 				buf[1] = ";@JVEND";
 
-				uc.exec(buf, false);
+				com.exec(buf, false);
 
-				return uc.getInfMaterial();
+				return com.getInfMaterial();
 			}
 			catch (SxException se)
 			{
@@ -1096,7 +1096,7 @@ namespace sxnet
 				string[] buf = new string[20];
 				int n = 0;
 
-				SxCom uc = SxSys.getSxCom();
+				SxCom com = SxSys.getSxCom();
 
 				// A null mat sends the delete sequence (DEL1) instead of the set sequence, so
 				// passing null removes the material rather than failing.
@@ -1140,9 +1140,9 @@ namespace sxnet
 
 				buf[n++] = ";GXDMY;@JVEND";
 
-				uc.exec(buf, true);
+				com.exec(buf, true);
 
-				SxEntSeg[] el = uc.getEntFCList();
+				SxEntSeg[] el = com.getEntFCList();
 
 				if (el != null)
 				{
@@ -1188,7 +1188,7 @@ namespace sxnet
 			try
 			{
 
-				SxCom uc = SxSys.getSxCom();
+				SxCom com = SxSys.getSxCom();
 
 				string[] buf = new string[20];
 				int n;
@@ -1203,9 +1203,9 @@ namespace sxnet
 				buf[n++] = ":";
 				buf[n++] = ";@JVEND";
 
-				uc.exec(buf, true);
+				com.exec(buf, true);
 
-				return uc.getFaceList();
+				return com.getFaceList();
 			}
 			catch (SxException se)
 			{

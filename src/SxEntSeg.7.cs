@@ -44,7 +44,7 @@ namespace sxnet
                 }
 
                 String[] str = new String[20];
-                SxCom cmdj3 = SxSys.getSxCom();
+                SxCom com = SxSys.getSxCom();
                 int i = 0;
                 SxPos d01 = new SxPos(pos);
                 SxPos pos_mid = new SxPos();
@@ -252,11 +252,11 @@ namespace sxnet
                 // inside the 20-entry array; the rest were blanked by clear_str.
                 str[i++] = ";@JVEND";
 
-                cmdj3.exec(str, true);
+                com.exec(str, true);
 
                 // The created dimension is read back from the command object after exec. The cast
                 // assumes the last entity is a segment.
-                return (SxEntSeg)cmdj3.getEnt();
+                return (SxEntSeg)com.getEnt();
 
             }
             catch (SxException se)
@@ -351,7 +351,7 @@ namespace sxnet
                 }
 
                 String[] str = new String[20];
-                SxCom cmdj3 = SxSys.getSxCom();
+                SxCom com = SxSys.getSxCom();
                 int i = 0;
                 SxPos d01 = new SxPos();
 
@@ -500,9 +500,9 @@ namespace sxnet
                 
                 str[i++] = ";@JVEND";
 
-                cmdj3.exec(str, true);
+                com.exec(str, true);
 
-                return (SxEntSeg)cmdj3.getEnt();
+                return (SxEntSeg)com.getEnt();
 
             }
             catch (SxException se)
@@ -600,7 +600,7 @@ namespace sxnet
                 }
 
                 String[] str = new String[20];
-                SxCom cmdj3 = SxSys.getSxCom();
+                SxCom com = SxSys.getSxCom();
                 int i = 0;
                 SxPos d01 = new SxPos(pos);
                 SxPos pos_mid = new SxPos();
@@ -777,9 +777,9 @@ namespace sxnet
 
                 str[i++] = ";@JVEND";
 
-                cmdj3.exec(str, true);
+                com.exec(str, true);
 
-                return (SxEntSeg)cmdj3.getEnt();
+                return (SxEntSeg)com.getEnt();
 
             }
             catch (SxException se)
@@ -867,7 +867,7 @@ namespace sxnet
                     throw SxException.createException(33);
                 }
                 String[] str = new String[20];
-                SxCom cmdj3 = SxSys.getSxCom();
+                SxCom com = SxSys.getSxCom();
                 int i = 0;
                 SxPos d01 = new SxPos();
 
@@ -1005,9 +1005,9 @@ namespace sxnet
 
                 str[i++] = ";@JVEND";
 
-                cmdj3.exec(str, true);
+                com.exec(str, true);
 
-                return (SxEntSeg)cmdj3.getEnt();
+                return (SxEntSeg)com.getEnt();
 
             } catch (SxException se) {
                 /* ログを残す */
@@ -1086,7 +1086,7 @@ namespace sxnet
                     throw SxException.createException(33);
                 }
                 String[] str = new String[20];
-                SxCom cmdj3 = SxSys.getSxCom();
+                SxCom com = SxSys.getSxCom();
                 int i = 0;
                 SxPos d01 = new SxPos();
 
@@ -1213,9 +1213,9 @@ namespace sxnet
                 str[i++] = String.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},", pnt2.x, pnt2.y, pnt2.z);
                 str[i++] = ";@JVEND";
 
-                cmdj3.exec(str, true);
+                com.exec(str, true);
 
-                return (SxEntSeg)cmdj3.getEnt();
+                return (SxEntSeg)com.getEnt();
 
             } catch (SxException se) {
                 /* ログを残す */

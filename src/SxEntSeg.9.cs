@@ -41,7 +41,7 @@ namespace sxnet
             try
             {
                 string[] str = new string[20];
-                SxCom exec = SxSys.getSxCom();
+                SxCom com = SxSys.getSxCom();
                 int i = 0;
                 SxPos pos1 = new SxPos();
 
@@ -138,8 +138,8 @@ namespace sxnet
 
 
                 // The created dimension is read back from the executor and cast to SxEntSeg.
-                exec.exec(str, true);
-                return (SxEntSeg)exec.getEnt();
+                com.exec(str, true);
+                return (SxEntSeg)com.getEnt();
             }
             catch (SxException e)
             {
@@ -186,7 +186,7 @@ namespace sxnet
             try
             {
                 string[] str = new string[20];
-                SxCom exec = SxSys.getSxCom();
+                SxCom com = SxSys.getSxCom();
                 int i = 0;
                 SxPos pos1 = new SxPos();
 
@@ -270,8 +270,8 @@ namespace sxnet
                 str[i++] = ";@JVEND";
 
 
-                exec.exec(str, true);
-                return (SxEntSeg)exec.getEnt();
+                com.exec(str, true);
+                return (SxEntSeg)com.getEnt();
             }
             catch (SxException e)
             {
@@ -320,7 +320,7 @@ namespace sxnet
             try
             {
                 string[] str = new string[20];
-                SxCom exec = SxSys.getSxCom();
+                SxCom com = SxSys.getSxCom();
                 int i = 0;
                 SxPos pos1 = new SxPos();
 
@@ -404,8 +404,8 @@ namespace sxnet
                 str[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
                 str[i++] = ";@JVEND";
 
-                exec.exec(str, true);
-                return (SxEntSeg)exec.getEnt();
+                com.exec(str, true);
+                return (SxEntSeg)com.getEnt();
             }
             catch (SxException e)
             {
@@ -449,7 +449,7 @@ namespace sxnet
             try
             {
                 string[] str = new string[20];
-                SxCom exec = SxSys.getSxCom();
+                SxCom com = SxSys.getSxCom();
                 int i = 0;
                 SxPos pos1 = new SxPos();
 
@@ -531,8 +531,8 @@ namespace sxnet
                 str[i++] = ";@JVEND";
 
 
-                exec.exec(str, true);
-                return (SxEntSeg)exec.getEnt();
+                com.exec(str, true);
+                return (SxEntSeg)com.getEnt();
             }
             catch (SxException e)
             {
@@ -580,7 +580,7 @@ namespace sxnet
             try
             {
                 string[] str = new string[20];
-                SxCom exec = SxSys.getSxCom();
+                SxCom com = SxSys.getSxCom();
                 int i = 0;
                 SxPos pos1 = new SxPos();
 
@@ -663,8 +663,8 @@ namespace sxnet
                 str[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
                 str[i++] = ";@JVEND";
 
-                exec.exec(str, true);
-                return (SxEntSeg)exec.getEnt();
+                com.exec(str, true);
+                return (SxEntSeg)com.getEnt();
             }
             catch (SxException e)
             {
@@ -713,7 +713,7 @@ namespace sxnet
                 if (SxSys.isViewer() == 1 && SxSys.check_viewer) throw SxException.createException(33);
 
                 string[] str = new string[20];
-                SxCom exec = SxSys.getSxCom();
+                SxCom com = SxSys.getSxCom();
                 int i = 0;
                 SxPos pos1 = new SxPos();
 
@@ -790,8 +790,8 @@ namespace sxnet
                 str[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8} ,", pos.x, pos.y, pos.z);
                 str[i++] = ";@JVEND";
 
-                exec.exec(str, true);
-                return (SxEntSeg)exec.getEnt();
+                com.exec(str, true);
+                return (SxEntSeg)com.getEnt();
             }
             catch (SxException e)
             {
@@ -839,7 +839,7 @@ namespace sxnet
                 if (SxSys.isViewer() == 1 && SxSys.check_viewer) throw SxException.createException(33);
 
                 string[] str = new string[20];
-                SxCom exec = SxSys.getSxCom();
+                SxCom com = SxSys.getSxCom();
                 int i = 0;
                 // pos only holds the middle point of the picked object. The three caller points
                 // pnt1, pnt2 and pnt3 are sent separately after the pick.
@@ -924,8 +924,8 @@ namespace sxnet
                 str[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8} ,", pnt3.x, pnt3.y, pnt3.z);
                 str[i++] = ";@JVEND";
 
-                exec.exec(str, true);
-                return (SxEntSeg)exec.getEnt();
+                com.exec(str, true);
+                return (SxEntSeg)com.getEnt();
             }
             catch (SxException e)
             {
@@ -1013,7 +1013,7 @@ namespace sxnet
                 if (SxSys.isViewer() == 1 && SxSys.check_viewer) throw SxException.createException(33);
 
                 string[] str = new string[20];
-                SxCom exec = SxSys.getSxCom();
+                SxCom com = SxSys.getSxCom();
                 int i = 0;
 
                 // With a fixed angle, .ANG is written right after the header and therefore before
@@ -1040,8 +1040,8 @@ namespace sxnet
                 str[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT  X {0:F8} Y {1:F8} Z {2:F8},", pos.x, pos.y, pos.z);
                 str[i++] = ";@JVEND";
 
-                exec.exec(str, true);
-                return (SxEntSeg)exec.getEnt();
+                com.exec(str, true);
+                return (SxEntSeg)com.getEnt();
             }
             catch (SxException e)
             {
