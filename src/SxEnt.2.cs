@@ -1316,7 +1316,7 @@ namespace sxnet
 
 				// Only faces of type 305 are accepted as the mirror plane. Any other face raises
 				// error 3 before the script is built.
-				if(face.face_type != 305){
+				if(face.face_type != SxGeom.TYPE_PLANE){
 					throw SxException.createException(3);
 				}
 				
@@ -1393,7 +1393,7 @@ namespace sxnet
 				SxCom sx_com = SxSys.getSxCom();
 				int ind = 0;
 
-				if(face.face_type != 305){
+				if(face.face_type != SxGeom.TYPE_PLANE){
 					throw SxException.createException(3);
 				}
 				

@@ -422,7 +422,7 @@ namespace sxnet
                     throw SxException.createException(SxException.RZERR_CMDNOT3D);
                 // Only faces whose face_type is 305 are accepted here; any other type is rejected
                 // as a bad parameter.
-                if(face.face_type != 305)
+                if(face.face_type != SxGeom.TYPE_PLANE)
                     throw SxException.createException(SxException.RZERR_NOPAR);
                 // The face centre is passed as the pick point so the command can locate the face.
                 // The ID, primitive number, face number and csgsol identify it exactly.
@@ -538,7 +538,7 @@ namespace sxnet
                 int n = 0;
 
                 // As in the single-entity face overload, only face_type 305 is accepted.
-                if(face.face_type != 305)
+                if(face.face_type != SxGeom.TYPE_PLANE)
                     throw SxException.createException(SxException.RZERR_NOPAR);
                 SxPos pnt1 = face.getCenterPoint();
 

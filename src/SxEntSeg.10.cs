@@ -113,8 +113,8 @@ namespace sxnet {
 				} else if(objstr == "sxnet.SxEdge") {    //Edgeの場合
 					
 					//エッジが掃引建ての場合
-					if(((SxEdge)obj).edge_type == SEGTYPE_LPRJ || ((SxEdge)obj).edge_type == SEGTYPE_ROT 
-						|| ((SxEdge)obj).edge_type == SEGTYPE_CONE) {
+					if(((SxEdge)obj).edge_type == SxGeom.TYPE_LINE3D || ((SxEdge)obj).edge_type == SxGeom.TYPE_CIRCLE3D 
+						|| ((SxEdge)obj).edge_type == SxGeom.TYPE_ARC3D) {
 						// If no on-edge point can be found, pnt1 is sent as given, so the card is
 						// still produced.
 						try {
@@ -374,8 +374,8 @@ namespace sxnet {
 					cmds[i++] = string.Format(CultureInfo.InvariantCulture, "@POS @HIT X {0:F8} Y {1:F8} Z {2:F8},",((SxPos)obj).x,((SxPos)obj).y,((SxPos)obj).z);
 				} else if(objstr == "sxnet.SxEdge") {    //Edgeの場合
 					//エッジが掃引建ての場合
-					if(((SxEdge)obj).edge_type == SEGTYPE_LPRJ || ((SxEdge)obj).edge_type == SEGTYPE_ROT 
-						|| ((SxEdge)obj).edge_type == SEGTYPE_CONE) {
+					if(((SxEdge)obj).edge_type == SxGeom.TYPE_LINE3D || ((SxEdge)obj).edge_type == SxGeom.TYPE_CIRCLE3D 
+						|| ((SxEdge)obj).edge_type == SxGeom.TYPE_ARC3D) {
 						try {
 							pnt = ((SxEdge)obj).getOnPoint(pnt1,true);
 							cmds[i++] = string.Format(CultureInfo.InvariantCulture, ";@ENT @PICKID ID {0:D} PNO {1} ENO {2} MID {3} P {4:F8} {5:F8} {6:F8} IDEND",

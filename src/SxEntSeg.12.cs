@@ -72,9 +72,9 @@ public partial class SxEntSeg : SxEnt
                 case "sxnet.SxEdge":
                     // Only edges of the LPRJ, ROT and CONE types can carry a finish mark; any
                     // other edge gives error 18.
-                    if( ((SxEdge)obj).edge_type != SEGTYPE_LPRJ
-                        && ((SxEdge)obj).edge_type != SEGTYPE_ROT
-                        && ((SxEdge)obj).edge_type != SEGTYPE_CONE
+                    if( ((SxEdge)obj).edge_type != SxGeom.TYPE_LINE3D
+                        && ((SxEdge)obj).edge_type != SxGeom.TYPE_CIRCLE3D
+                        && ((SxEdge)obj).edge_type != SxGeom.TYPE_ARC3D
                         )
                     {
                         throw SxException.createException(18);

@@ -34,9 +34,9 @@ namespace sxnet
 				// 引数の検査
 				bool f = false;
 				// Every check only sets f. One code-3 exception is raised at the end, so the
-				// caller cannot tell which field failed. The upper bound for tol_mark reuses the
-				// SEGTYPE_SYM constant.
-				if (frame.tol_mark < 1 || frame.tol_mark > SEGTYPE_SYM) f = true;
+				// caller cannot tell which field failed. tol_mark runs up to the last tolerance
+				// mark.
+				if (frame.tol_mark < 1 || frame.tol_mark > SxGeomTol.TOL_MARK_TOTRUN) f = true;
 				if (frame.tol_area_mark < 1 || frame.tol_area_mark > 5) f = true;
 				if (frame.datum1_mark < 0 || frame.datum1_mark > 5) f = true;
 				if (frame.datum2_mark < 0 || frame.datum2_mark > 5) f = true;
@@ -985,9 +985,9 @@ namespace sxnet
 
 				SxCom com = SxSys.getSxCom();
 
-				// One line is needed for each segment, plus the header and the closing line.
-				// SEGTYPE_OLD_ELPA is used here only as the size of that extra room.
-				string[] buf = new string[seglist.Length + SEGTYPE_OLD_ELPA];
+				// One line is needed for each segment, plus room for the header and the closing
+				// line.
+				string[] buf = new string[seglist.Length + 10];
 
 				int[,] ap = null;
 				int[] ret = null;
@@ -1112,10 +1112,10 @@ namespace sxnet
 					buf[n++] = string.Format(CultureInfo.InvariantCulture, "@WINID ID {0} VISI 6 IDEND", this.id);
 					buf[n++] = "@GO";
 					buf[n++] = ".SHORI / 0/";
-					// A name whose byte length is at most SEGTYPE_PRSM goes whole into ZAI1 and
+					// A name whose byte length is at most 64 goes whole into ZAI1 and
 					// ZAI2 is sent as a single space. A longer name is split by
 					// SxEntPart.divideString and the first two parts fill ZAI1 and ZAI2.
-					if (SxSys.byteLeng(mat.name) <= SEGTYPE_PRSM)
+					if (SxSys.byteLeng(mat.name) <= 64)
 					{
 						buf[n++] = string.Format(CultureInfo.InvariantCulture, ".ZAI1 /{0}/", mat.name.Replace("/", "//"));
 						buf[n++] = ".ZAI2 / /";

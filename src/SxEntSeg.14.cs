@@ -1262,7 +1262,7 @@ namespace sxnet
 					throw SxException.createException(3);
 				}
 				// The base face has to be planar, which the code checks as face_type 305.
-				if ( base_face.face_type != 305 ) /// 平面かどうかのチェック
+				if ( base_face.face_type != SxGeom.TYPE_PLANE ) /// 平面かどうかのチェック
 				{
 					throw SxException.createException(3);
 				}

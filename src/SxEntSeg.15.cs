@@ -92,7 +92,7 @@ namespace sxnet
 						// entries are skipped, and any line over 80 characters is rejected.
 						for (int i=0; i<text.Length; i++) {
 							if (text[i] == null || text[i] == "")	continue;
-							if (text[i].Length > 80)		throw SxException.createException(SEGTYPE_DANG);
+							if (text[i].Length > 80)		throw SxException.createException(SxException.ERR_TEXT_LENG);
 							ent_text_lin_num++;
 						}
 						// If text holds only null or empty entries, there is nothing to write, so
@@ -137,7 +137,7 @@ namespace sxnet
 						break;
 						
 					// ラベル
-					case SEGTYPE_TEXT + 1:
+					case SEGTYPE_LBL:
 						SxGeomLabel label = getGeom() as SxGeomLabel;
 
 						com[com_pt++] = ";LABEL;LBL;ETXT";
@@ -186,7 +186,7 @@ namespace sxnet
 						break;
 
 					// 吹出し
-					case 34:
+					case SEGTYPE_BALL:
 						// Values are wrapped in slashes, so a literal "/" is doubled. text[0] is
 						// the upper text and must be present.
 						string	utext  = text[0].Replace("/", "//");
@@ -209,7 +209,7 @@ namespace sxnet
 						// All dimension types share one single-line edit with fixed font fields.
 						// The text must be non-empty and at most 32 characters.
 						if (text[0] == null || text[0] == "")	throw SxException.createException(3);
-						if (text[0].Length > 32)	throw SxException.createException(SEGTYPE_DANG);
+						if (text[0].Length > 32)	throw SxException.createException(SxException.ERR_TEXT_LENG);
 						com[com_pt++] = ";CHGDM2;CDIM;CED";
 						com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", id);
 						com[com_pt++] = "..CODFLG /1/";
@@ -224,11 +224,11 @@ namespace sxnet
 						break;
 
 					// シンボル注釈
-					case SEGTYPE_DANG+11:
+					case SEGTYPE_DELTA:
 						if (text[0] == null || text[0] == "")	throw SxException.createException(3);
 						// The limit here is counted in bytes through byteLeng, not in characters,
 						// so wide characters use up the 3 bytes faster.
-						if (SxSys.byteLeng(text[0]) > 3)		throw SxException.createException(SEGTYPE_DANG);
+						if (SxSys.byteLeng(text[0]) > 3)		throw SxException.createException(SxException.ERR_TEXT_LENG);
 
 						com[com_pt++] = ";SMBAPL;DLT;EDT";
 						com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", id);
@@ -245,7 +245,7 @@ namespace sxnet
 						// is made on the geometry's type name. Any other tolerance geometry is
 						// rejected with error 18.
 						if (gtype == "sxnet.SxGeomTolFormSpec" || gtype == "sxnet.SxGeomTolDatum") {
-							if (SxSys.byteLeng(text[0]) > 2)		throw SxException.createException(SEGTYPE_DANG);
+							if (SxSys.byteLeng(text[0]) > 2)		throw SxException.createException(SxException.ERR_TEXT_LENG);
 							com[com_pt++] = ";GEOTOL;GEW;KIGO";
 							com[com_pt++] = string.Format(CultureInfo.InvariantCulture, "@PICKID ID {0} IDEND", id);
 							com[com_pt++] = string.Format(CultureInfo.InvariantCulture, ".SGN /{0}/", text[0].Replace("/", "//"));
@@ -259,7 +259,7 @@ namespace sxnet
 					// 矢示線
 					case SEGTYPE_SYM:
 						if (text[0] == null || text[0] == "")	throw SxException.createException(3);
-						if (SxSys.byteLeng(text[0]) > 8)		throw SxException.createException(SEGTYPE_DANG);
+						if (SxSys.byteLeng(text[0]) > 8)		throw SxException.createException(SxException.ERR_TEXT_LENG);
 						// The arrow-view and cut-line symbols share one segment type, so the
 						// geometry class name chooses the command. Both allow up to 8 bytes.
 						gtype = getGeom().ToString();
@@ -667,8 +667,8 @@ namespace sxnet
 				
 				if (this.type != SEGTYPE_WELD)		throw SxException.createException(18);
 				// KIND 2 asks for the point of a weld lead line. lead_line_no must be at least 1
-				// and at most SEGTYPE_CURV.
-				if (lead_line_no < 1 || lead_line_no > SEGTYPE_CURV)
+				// and at most 11.
+				if (lead_line_no < 1 || lead_line_no > 11)
 													throw SxException.createException(3);
 
 				com[com_pt++] = ";JVFNOP";

@@ -920,7 +920,7 @@ namespace sxnet
                             {
                                 // Only edges of these three types can anchor a leader. lead_pnt is
                                 // replaced by the point on the edge that getOnPoint returns.
-                                if (((SxEdge)obj).edge_type == SEGTYPE_LPRJ || ((SxEdge)obj).edge_type == SEGTYPE_ROT || ((SxEdge)obj).edge_type == SEGTYPE_CONE)
+                                if (((SxEdge)obj).edge_type == SxGeom.TYPE_LINE3D || ((SxEdge)obj).edge_type == SxGeom.TYPE_CIRCLE3D || ((SxEdge)obj).edge_type == SxGeom.TYPE_ARC3D)
                                 {
                                     lead_pnt = ((SxEdge)obj).getOnPoint(lead_pnt, false);
                                     // Where the target is a label, balloon, weld or tolerance, the
@@ -992,10 +992,10 @@ namespace sxnet
                     {
                         case SxEntSeg.SEGTYPE_GTOL:
                             {
-                                // At most SEGTYPE_DCHA bend points are sent for a tolerance. Null
-                                // entries are skipped, so the loop takes the first SEGTYPE_DCHA
-                                // slots and not the first SEGTYPE_DCHA points.
-                                for (int j = 0; j < (bend_pntlist.Length > SxEntSeg.SEGTYPE_DCHA ? SxEntSeg.SEGTYPE_DCHA : bend_pntlist.Length); j++)
+                                // At most 29 bend points are sent for a tolerance. Null entries
+                                // are skipped, so the loop takes the first 29 slots and not the
+                                // first 29 points.
+                                for (int j = 0; j < (bend_pntlist.Length > 29 ? 29 : bend_pntlist.Length); j++)
                                 {
                                     if (bend_pntlist[j] != null)
                                     {

@@ -263,7 +263,7 @@ namespace sxnet {
 							case "sxnet.SxEdge":
 								// Only edges of type SEGTYPE_ROT or SEGTYPE_CONE are picked, and
 								// they are picked with their primitive, edge and solid numbers.
-								if (((SxEdge)obj_list[i]).edge_type == SEGTYPE_ROT || ((SxEdge)obj_list[i]).edge_type == SEGTYPE_CONE) {
+								if (((SxEdge)obj_list[i]).edge_type == SxGeom.TYPE_CIRCLE3D || ((SxEdge)obj_list[i]).edge_type == SxGeom.TYPE_ARC3D) {
 									cmd[num++] = String.Format(CultureInfo.InvariantCulture, "@PICKID ID {0:D} PNO {1} ENO {2} MID {3} VISI 6 IDEND",
 									                           ((SxEdge)obj_list[i]).id, ((SxEdge)obj_list[i]).prmno,
 									                           ((SxEdge)obj_list[i]).edgeno, ((SxEdge)obj_list[i]).csgsol);

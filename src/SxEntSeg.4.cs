@@ -603,7 +603,7 @@ public partial class SxEntSeg : SxEnt
 				{
 					throw SxException.createException(3);
 				}
-				if(plane.face_type != 305)
+				if(plane.face_type != SxGeom.TYPE_PLANE)
 				{
 					throw SxException.createException(32);
 				}
@@ -1079,7 +1079,7 @@ public partial class SxEntSeg : SxEnt
 
                 // Checked before the loops, so a short array fails with code 3 instead of sending
                 // a partial option set.
-                if (linf.Length < 20 || dinf.Length < SEGTYPE_OLD_ELPA || cinf.Length < SEGTYPE_OLD_ELPA)
+                if (linf.Length < 20 || dinf.Length < 10 || cinf.Length < 10)
                 {
                     throw SxException.createException(3);
                 }
@@ -1133,8 +1133,8 @@ public partial class SxEntSeg : SxEnt
 	{
 		// The lengths match exactly what the length check above requires.
 		Int32[] linf = new Int32[20];
-		Double[] dinf = new Double[SEGTYPE_OLD_ELPA];
-		String[] cinf = new String[SEGTYPE_OLD_ELPA];
+		Double[] dinf = new Double[10];
+		String[] cinf = new String[10];
 
 		// Booleans are sent as 1 or 0; mark2, mark3 and tolexist are passed through as integer
 		// values.

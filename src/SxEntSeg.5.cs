@@ -102,14 +102,13 @@ namespace sxnet
 					cre[cnt++] = ";@IOFF OPTK";
 				}
 				// Symbol text is sent only for mark 9. Its byte length, as measured by
-				// SxSys.byteLeng, must be between 1 and SEGTYPE_OLD_ELPA, otherwise SEGTYPE_DANG
-				// is thrown. A null opt_word here fails with a NullReferenceException and reaches
-				// the caller as code 3.
+				// SxSys.byteLeng, must be between 1 and 10, otherwise error 26 is thrown. A null
+				// opt_word here fails with a NullReferenceException and reaches the caller as code 3.
 				if (opt.mark == 9)
 				{
 					if (SxSys.byteLeng(opt.opt_word) < 1 ||
-						SxSys.byteLeng(opt.opt_word) > SEGTYPE_OLD_ELPA) { throw SxException
-						.createException(SEGTYPE_DANG); }
+						SxSys.byteLeng(opt.opt_word) > 10) { throw SxException
+						.createException(SxException.ERR_TEXT_LENG); }
 					// A "/" inside the text is doubled because "/" delimits the field. For
 					// example, "A/B" is sent as "A//B".
 					cre[cnt++] = string.Format(
@@ -347,8 +346,8 @@ namespace sxnet
 				if (opt.mark == 9)
 				{
 					if (SxSys.byteLeng(opt.opt_word) < 1 ||
-						SxSys.byteLeng(opt.opt_word) > SEGTYPE_OLD_ELPA) { throw SxException
-						.createException(SEGTYPE_DANG); }
+						SxSys.byteLeng(opt.opt_word) > 10) { throw SxException
+						.createException(SxException.ERR_TEXT_LENG); }
 					cre[cnt++] = string.Format(
 						CultureInfo.InvariantCulture, ".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
 				}
@@ -621,8 +620,8 @@ namespace sxnet
 				if (opt.mark == 9)
 				{
 					if (SxSys.byteLeng(opt.opt_word) < 1 ||
-						SxSys.byteLeng(opt.opt_word) > SEGTYPE_OLD_ELPA) { throw SxException
-						.createException(SEGTYPE_DANG); }
+						SxSys.byteLeng(opt.opt_word) > 10) { throw SxException
+						.createException(SxException.ERR_TEXT_LENG); }
 					cre[cnt++] = string.Format(
 						CultureInfo.InvariantCulture, ".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
 				}
@@ -828,8 +827,8 @@ namespace sxnet
 				if (opt.mark == 9)
 				{
 					if (SxSys.byteLeng(opt.opt_word) < 1 ||
-						SxSys.byteLeng(opt.opt_word) > SEGTYPE_OLD_ELPA) { throw SxException
-						.createException(SEGTYPE_DANG); }
+						SxSys.byteLeng(opt.opt_word) > 10) { throw SxException
+						.createException(SxException.ERR_TEXT_LENG); }
 					cre[cnt++] = string.Format(
 						CultureInfo.InvariantCulture, ".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
 				}
@@ -1037,8 +1036,8 @@ namespace sxnet
 				if (opt.mark == 9)
 				{
 					if (SxSys.byteLeng(opt.opt_word) < 1 ||
-						SxSys.byteLeng(opt.opt_word) > SEGTYPE_OLD_ELPA) { throw SxException
-						.createException(SEGTYPE_DANG); }
+						SxSys.byteLeng(opt.opt_word) > 10) { throw SxException
+						.createException(SxException.ERR_TEXT_LENG); }
 					cre[cnt++] = string.Format(
 						CultureInfo.InvariantCulture, ".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
 				}
@@ -1259,8 +1258,8 @@ namespace sxnet
 				if (opt.mark == 9)
 				{
 					if (SxSys.byteLeng(opt.opt_word) < 1 ||
-						SxSys.byteLeng(opt.opt_word) > SEGTYPE_OLD_ELPA) { throw SxException
-						.createException(SEGTYPE_DANG); }
+						SxSys.byteLeng(opt.opt_word) > 10) { throw SxException
+						.createException(SxException.ERR_TEXT_LENG); }
 					cre[cnt++] = string.Format(
 						CultureInfo.InvariantCulture, ".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
 				}

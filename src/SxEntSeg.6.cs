@@ -95,13 +95,12 @@ namespace sxnet
 					i += 1;
 				}
 				// Free text is sent only for mark1 9; its byte length must be at least 1 and no
-				// more than SEGTYPE_OLD_ELPA, so an empty or overlong word throws SEGTYPE_DANG
-				// before anything runs.
+				// more than 10, so an empty or overlong word throws error 26 before anything runs.
 				if (opt.mark1 == 9)
 				{
-					if ((SxSys.byteLeng(opt.opt_word) < 1) || (SxSys.byteLeng(opt.opt_word) > SEGTYPE_OLD_ELPA))
+					if ((SxSys.byteLeng(opt.opt_word) < 1) || (SxSys.byteLeng(opt.opt_word) > 10))
 					{
-						throw SxException.createException(SEGTYPE_DANG);
+						throw SxException.createException(SxException.ERR_TEXT_LENG);
 					}
 					// Slashes delimit values in the script, so each "/" in the text is doubled;
 					// for example "A/B" is sent as /A//B/.
@@ -127,10 +126,10 @@ namespace sxnet
 				}
 				i += 1;
 				// The count word is limited to 8 bytes as measured by byteLeng; longer input
-				// throws SEGTYPE_DANG.
+				// throws error 26.
 				if (SxSys.byteLeng(opt.str_num) > 8)
 				{
-					throw SxException.createException(SEGTYPE_DANG);
+					throw SxException.createException(SxException.ERR_TEXT_LENG);
 				}
 				else
 				{
@@ -345,9 +344,9 @@ namespace sxnet
 				}
 				if (opt.mark1 == 9)
 				{
-					if ((SxSys.byteLeng(opt.opt_word) < 1) || (SxSys.byteLeng(opt.opt_word) > SEGTYPE_OLD_ELPA))
+					if ((SxSys.byteLeng(opt.opt_word) < 1) || (SxSys.byteLeng(opt.opt_word) > 10))
 					{
-						throw SxException.createException(SEGTYPE_DANG);
+						throw SxException.createException(SxException.ERR_TEXT_LENG);
 					}
 					arg[i] = string.Format(CultureInfo.InvariantCulture, ".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
 					i += 1;
@@ -381,7 +380,7 @@ namespace sxnet
 				i += 1;
 				if (SxSys.byteLeng(opt.str_num) > 8)
 				{
-					throw SxException.createException(SEGTYPE_DANG);
+					throw SxException.createException(SxException.ERR_TEXT_LENG);
 				}
 				// An empty count word is sent as "/ /" so that the count slot is always present.
 				if (opt.str_num != "")
@@ -507,9 +506,9 @@ namespace sxnet
 						// advances once here and once after the switch, so the text takes the slot
 						// right after the command.
 						i += 1;
-						if ((SxSys.byteLeng(opt.opt_word) < 1) || (SxSys.byteLeng(opt.opt_word) > SEGTYPE_OLD_ELPA))
+						if ((SxSys.byteLeng(opt.opt_word) < 1) || (SxSys.byteLeng(opt.opt_word) > 10))
 						{
-							throw SxException.createException(SEGTYPE_DANG);
+							throw SxException.createException(SxException.ERR_TEXT_LENG);
 						}
 						arg[i] = string.Format(CultureInfo.InvariantCulture, ".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
 						break;
@@ -547,7 +546,7 @@ namespace sxnet
 				i += 1;
 				if (SxSys.byteLeng(opt.str_num) > 8)
 				{
-					throw SxException.createException(SEGTYPE_DANG);
+					throw SxException.createException(SxException.ERR_TEXT_LENG);
 				}
 				if (opt.str_num != "")
 				{
@@ -741,9 +740,9 @@ namespace sxnet
 				}
 				if (opt.mark1 == 9)
 				{
-					if ((SxSys.byteLeng(opt.opt_word) < 1) || (SxSys.byteLeng(opt.opt_word) > SEGTYPE_OLD_ELPA))
+					if ((SxSys.byteLeng(opt.opt_word) < 1) || (SxSys.byteLeng(opt.opt_word) > 10))
 					{
-						throw SxException.createException(SEGTYPE_DANG);
+						throw SxException.createException(SxException.ERR_TEXT_LENG);
 					}
 					arg[i] = string.Format(CultureInfo.InvariantCulture, ".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
 					i += 1;
@@ -934,9 +933,9 @@ namespace sxnet
 				}
 				if (opt.mark1 == 9)
 				{
-					if ((SxSys.byteLeng(opt.opt_word) < 1) || (SxSys.byteLeng(opt.opt_word) > SEGTYPE_OLD_ELPA))
+					if ((SxSys.byteLeng(opt.opt_word) < 1) || (SxSys.byteLeng(opt.opt_word) > 10))
 					{
-						throw SxException.createException(SEGTYPE_DANG);
+						throw SxException.createException(SxException.ERR_TEXT_LENG);
 					}
 					arg[i] = string.Format(CultureInfo.InvariantCulture, ".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
 					i += 1;
@@ -1032,7 +1031,7 @@ namespace sxnet
 			{
 				if (SxSys.isViewer() != 1)
 				{
-					throw SxException.createException(SEGTYPE_BALL);
+					throw SxException.createException(SxException.ERR_ONLY_FOR_VIEWER);
 				}
 				// Clearing check_viewer lets the viewer-mode guard in the inner builder pass. The
 				// finally block restores it even when the call fails.
@@ -1178,9 +1177,9 @@ namespace sxnet
 					case 9: // '任意文字
 						arg[i] += "NINK";
 						i += 1;
-						if ((SxSys.byteLeng(opt.opt_word) < 1) || (SxSys.byteLeng(opt.opt_word) > SEGTYPE_OLD_ELPA))
+						if ((SxSys.byteLeng(opt.opt_word) < 1) || (SxSys.byteLeng(opt.opt_word) > 10))
 						{
-							throw SxException.createException(SEGTYPE_DANG);
+							throw SxException.createException(SxException.ERR_TEXT_LENG);
 						}
 						arg[i] = string.Format(CultureInfo.InvariantCulture, ".KIGO     /{0}/", opt.opt_word.Replace("/", "//"));
 						i += 1;
@@ -1222,7 +1221,7 @@ namespace sxnet
 				i += 1;
 				if (SxSys.byteLeng(opt.str_num) > 8)
 				{
-					throw SxException.createException(SEGTYPE_DANG);
+					throw SxException.createException(SxException.ERR_TEXT_LENG);
 				}
 				if (opt.str_num != "")
 				{

@@ -132,9 +132,9 @@ namespace sxnet
                 {
                     // A symbol text is required whenever the mark is Nin_Kuti. Its length, as
                     // measured by SxSys.byteLeng, must be at least 1 and no more than
-                    // SEGTYPE_OLD_ELPA, otherwise error 26 is raised before anything is sent. A
+                    // 10, otherwise error 26 is raised before anything is sent. A
                     // null opt_word ends as error 3 through the NullReferenceException handler.
-                    if (SxSys.byteLeng(opt.opt_word) < 1 || SxSys.byteLeng(opt.opt_word) > SEGTYPE_OLD_ELPA)
+                    if (SxSys.byteLeng(opt.opt_word) < 1 || SxSys.byteLeng(opt.opt_word) > 10)
                     {
                         throw SxException.createException(26);
                     }
@@ -383,7 +383,7 @@ namespace sxnet
                         str[i++] += ";NINK";
 
                         /* 記号寸法の場合記号値の取得 */
-                        if (SxSys.byteLeng(opt.opt_word) < 1 || SxSys.byteLeng(opt.opt_word) > SEGTYPE_OLD_ELPA)
+                        if (SxSys.byteLeng(opt.opt_word) < 1 || SxSys.byteLeng(opt.opt_word) > 10)
                         {
                             throw SxException.createException(26);
                         }
@@ -677,7 +677,7 @@ namespace sxnet
                 /* 記号寸法の場合記号値の取得 */
                 if (opt.mark1 == SxEnumTerminalMark.Nin_Kuti)
                 {
-                    if (SxSys.byteLeng(opt.opt_word) < 1 || SxSys.byteLeng(opt.opt_word) > SEGTYPE_OLD_ELPA)
+                    if (SxSys.byteLeng(opt.opt_word) < 1 || SxSys.byteLeng(opt.opt_word) > 10)
                     {
                         throw SxException.createException(26);
                     }
@@ -919,7 +919,7 @@ namespace sxnet
 
                 /* 記号寸法の場合記号値の取得 */
                 if (opt.mark1 == SxEnumTerminalMark.Nin_Kuti) {
-                    if (SxSys.byteLeng(opt.opt_word) < 1 || SxSys.byteLeng(opt.opt_word) > SEGTYPE_OLD_ELPA) {
+                    if (SxSys.byteLeng(opt.opt_word) < 1 || SxSys.byteLeng(opt.opt_word) > 10) {
                         throw SxException.createException(26);
                     }
 
@@ -1144,7 +1144,7 @@ namespace sxnet
 
                 /* 記号寸法の場合記号値の取得 */
                 if (opt.mark1 == SxEnumTerminalMark.Nin_Kuti) {
-                    if (SxSys.byteLeng(opt.opt_word) < 1 || SxSys.byteLeng(opt.opt_word) > SEGTYPE_OLD_ELPA) {
+                    if (SxSys.byteLeng(opt.opt_word) < 1 || SxSys.byteLeng(opt.opt_word) > 10) {
                         throw SxException.createException(26);
                     }
                     str[i++] = String.Format(CultureInfo.InvariantCulture, ".KIGO     /{0}/",

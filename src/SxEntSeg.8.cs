@@ -21,10 +21,8 @@ namespace sxnet
                 // 10 option values, 9 plane values and 2 terminators. That fits in 100.
                 string[] cmdBuf = new string[100];
                 SxCom sxCom = SxSys.getSxCom();
-                // This array is never filled, so .LINF0 to .LINF9 are always sent as 0. Reading
-                // option[9] needs SEGTYPE_OLD_ELPA to be at least 10; if it is smaller, the
-                // resulting IndexOutOfRangeException is logged and rethrown by the last catch.
-                int[] option = new int[SEGTYPE_OLD_ELPA];
+                // This array is never filled, so .LINF0 to .LINF9 are always sent as 0.
+                int[] option = new int[10];
                 int index = 0;
 
                 SxSys.clear_str(cmdBuf);
@@ -426,7 +424,7 @@ namespace sxnet
                 // while check_viewer is set.
                 if (SxSys.isViewer() != 1)
                 {
-                    throw SxException.createException(SEGTYPE_BALL);
+                    throw SxException.createException(SxException.ERR_ONLY_FOR_VIEWER);
                 }
 
                 // Clearing check_viewer lets the call to createAngleDim(object, object, SxPos,
@@ -480,9 +478,8 @@ namespace sxnet
                 // 10 options, 9 plane values, 2 terminators), well within 100.
                 string[] cmdBuf = new string[100];
                 SxCom sxCom = SxSys.getSxCom();
-                // As in the angle dimension, the option values are always 0, and SEGTYPE_OLD_ELPA
-                // must be at least 10.
-                int[] option = new int[SEGTYPE_OLD_ELPA];
+                // As in the angle dimension, the option values are always 0.
+                int[] option = new int[10];
                 int index = 0;
 
                 SxSys.clear_str(cmdBuf);
@@ -705,11 +702,11 @@ namespace sxnet
                         opt.down_tolword.Replace("/", "//").Replace('±', '*'));
 
                 // The limit is counted by SxSys.byteLeng, not by string length, so a short string
-                // made of multi-byte characters can still exceed 8 and throw SEGTYPE_DANG. A null
+                // made of multi-byte characters can still exceed 8 and throw error 26. A null
                 // num fails here as a NullReferenceException, which is reported as code 3.
                 if (SxSys.byteLeng(opt.num) > 8)
                 {
-                    throw SxException.createException(SEGTYPE_DANG);
+                    throw SxException.createException(SxException.ERR_TEXT_LENG);
                 }
 
                 // '/' inside num is doubled because it delimits the field. '±' is left unchanged
@@ -728,7 +725,7 @@ namespace sxnet
                         // Only edges whose edge_type equals SEGTYPE_LPRJ are accepted here. Any
                         // other edge throws code 0x12 before a command is sent. SxEntSeg input
                         // gets no type check.
-                        if (((SxEdge)obj).edge_type != SEGTYPE_LPRJ)
+                        if (((SxEdge)obj).edge_type != SxGeom.TYPE_LINE3D)
                         {
                             throw SxException.createException(0x12);
                         }
@@ -826,13 +823,13 @@ namespace sxnet
                 cmdBuf[index] = string.Format(CultureInfo.InvariantCulture, ".DTXT {0}", dim_value);
 
                 // Only mark index 9 carries free text. Its byte length must be between 1 and
-                // SEGTYPE_OLD_ELPA inclusive; otherwise this throws with code SEGTYPE_DANG before
+                // 10 inclusive; otherwise this throws the text-length error before
                 // anything is sent.
                 if (mark == 9)
                 {
-                    if (SxSys.byteLeng(mark_str) < 1 || SxSys.byteLeng(mark_str) > SEGTYPE_OLD_ELPA)
+                    if (SxSys.byteLeng(mark_str) < 1 || SxSys.byteLeng(mark_str) > 10)
                     {
-                        throw SxException.createException(SEGTYPE_DANG);
+                        throw SxException.createException(SxException.ERR_TEXT_LENG);
                     }
                     cmdBuf[index] += string.Format(CultureInfo.InvariantCulture, @" .KIGO     /{0}/", mark_str.Replace("/", "//"));
                 }

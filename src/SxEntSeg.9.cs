@@ -754,7 +754,7 @@ namespace sxnet
                     case "sxnet.SxEdge":
                         // An edge is accepted only if its edge_type is SEGTYPE_CONE; any other
                         // edge throws exception 18 before anything is executed.
-                        if (((SxEdge)obj).edge_type != SxEntSeg.SEGTYPE_CONE) throw SxException.createException(18);
+                        if (((SxEdge)obj).edge_type != SxGeom.TYPE_ARC3D) throw SxException.createException(18);
                         try
                         {
                             pos1 = ((SxEdge)obj).getMiddlePoint();
@@ -878,7 +878,7 @@ namespace sxnet
                         SxEdge edge = obj as SxEdge;
                         // This overload also accepts SEGTYPE_ROT edges in addition to
                         // SEGTYPE_CONE; any other edge throws exception 18.
-                        if (edge.edge_type != SEGTYPE_ROT && edge.edge_type != SEGTYPE_CONE)
+                        if (edge.edge_type != SxGeom.TYPE_CIRCLE3D && edge.edge_type != SxGeom.TYPE_ARC3D)
                         {
                             throw SxException.createException(18);
                         }

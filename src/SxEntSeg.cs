@@ -803,7 +803,7 @@ namespace sxnet {
 
                 /* APLLIN用 */
                 if (SxSys.getInputVS() == null) {
-                    throw SxException.createException(SEGTYPE_OLD_ELPA);
+                    throw SxException.createException(SxException.ERR_ACTPD_2D);
                 }
 
                 pno[0] = ";POINT;SPEC .NCNT 1 ";
@@ -845,7 +845,7 @@ namespace sxnet {
 
                 /* APLLIN用 */
                 if (SxSys.getInputVS() == null) {
-                    throw SxException.createException(SEGTYPE_OLD_ELPA);
+                    throw SxException.createException(SxException.ERR_ACTPD_2D);
                 }
 
                 BSLINE[0] = ";BSLINE;PTP;LLIN;@IOFF TRN;@IOFF CAJ";
@@ -966,7 +966,7 @@ namespace sxnet {
 
                 /* APLLIN用 */
                 if (SxSys.getInputVS() == null) {
-                    throw SxException.createException(SEGTYPE_OLD_ELPA);
+                    throw SxException.createException(SxException.ERR_ACTPD_2D);
                 }
 
                 BSLINE[0] = ";BSLINE;PTP;ULIN;@IOFF CAJ";
@@ -1074,7 +1074,7 @@ namespace sxnet {
 
                 /* for APLLIN */
                 if (SxSys.getInputVS() == null) {
-                    throw SxException.createException(SEGTYPE_OLD_ELPA);
+                    throw SxException.createException(SxException.ERR_ACTPD_2D);
                 }
 
                 // The array is cleared before it is filled so that no slot is left unset if a line
@@ -1151,7 +1151,7 @@ namespace sxnet {
 
                 /* APLLIN用 */
                 if (SxSys.getInputVS() == null) {
-                    throw SxException.createException(SEGTYPE_OLD_ELPA);
+                    throw SxException.createException(SxException.ERR_ACTPD_2D);
                 }
 
                 // Only the sweep is range-checked; the start angle is reduced into range below.
@@ -1211,7 +1211,7 @@ namespace sxnet {
 
                 /* for APLLIN */
                 if (SxSys.getInputVS() == null) {
-                    throw SxException.createException(SEGTYPE_OLD_ELPA);
+                    throw SxException.createException(SxException.ERR_ACTPD_2D);
                 }
 
                 cs[0] = ";GXDMY;APLLIN;ARC;CRT;CEN";
@@ -1284,7 +1284,7 @@ namespace sxnet {
                 double tmp_angle = SxMatrix3.radToDeg(angle);
 
                 if (SxSys.getInputVS() == null) {
-                    throw SxException.createException(SEGTYPE_OLD_ELPA);
+                    throw SxException.createException(SxException.ERR_ACTPD_2D);
                 }
 
                 // The axis lengths use default formatting rather than F8 and are not range-checked

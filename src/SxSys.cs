@@ -246,9 +246,8 @@ public static void setLayerName(int layer, String name)
 		String name2 = "";
 		if(name != null) {
 			if(byteLeng(name) > 64) {
-				// COLOR_EXT10 is used here as an error code number, not as a colour. The limit is
-				// 64 bytes in the default encoding.
-				throw SxException.createException(COLOR_EXT10);
+				// The limit is 64 bytes in the default encoding.
+				throw SxException.createException(SxException.ERR_TEXT_LENG);
 			}
 			name2 = name;
 		}
@@ -881,7 +880,7 @@ public static SxInfSelect select(SxOptSelect opt)
 			// The limit is 72 bytes in the system default encoding, not 72 characters, so
 			// double-byte text reaches the limit sooner.
 			if(SxSys.byteLeng(opt.text) > 72) {
-				throw SxException.createException(SxSys.COLOR_EXT10);
+				throw SxException.createException(SxException.ERR_TEXT_LENG);
 			}
 			// A slash inside the message is doubled because the message is delimited by slashes in
 			// the command.
@@ -1613,21 +1612,21 @@ public static double getAngle(Object obj1, Object obj2)
 		case "sxnet.SxEntSeg":
 			_seg = (SxEntSeg)obj1;
 			// Only segment type 2, edge type 65 and face type 305 are accepted. Any other value
-			// raises error code COLOR_EXT2, which is used here as a number.
+			// raises error 18.
 			if(_seg.type != 2) {
-				throw SxException.createException(COLOR_EXT2);
+				throw SxException.createException(SxException.ERR_ENT);
 			}
 			break;
 		case "sxnet.SxEdge":
 			SxEdge _edg = (SxEdge)obj1;
-			if(_edg.edge_type != 65) {
-				throw SxException.createException(COLOR_EXT2);
+			if(_edg.edge_type != SxGeom.TYPE_LINE3D) {
+				throw SxException.createException(SxException.ERR_ENT);
 			}
 			break;
 		case "sxnet.SxFace":
 			SxFace _face = (SxFace)obj1;
-			if(_face.face_type != 305) {
-				throw SxException.createException(COLOR_EXT2);
+			if(_face.face_type != SxGeom.TYPE_PLANE) {
+				throw SxException.createException(SxException.ERR_ENT);
 			}
 			break;
 		default:
@@ -1641,7 +1640,7 @@ public static double getAngle(Object obj1, Object obj2)
 			_prmno1 = _seg.prmno;
 			_pos1 = _seg.getMiddlePoint();
 			if(_pos1 == null) {
-				throw SxException.createException(COLOR_EXT2);
+				throw SxException.createException(SxException.ERR_ENT);
 			}
 			SxGeom _geom = _seg.getGeom();
 			if(_geom is SxGeomLine2D) {
@@ -1683,7 +1682,7 @@ public static double getAngle(Object obj1, Object obj2)
 			_endNo1 = _edge.edgeno;
 			_pos1 = _edge.getMiddlePoint();
 			if(_pos1 == null) {
-				throw SxException.createException(COLOR_EXT2);
+				throw SxException.createException(SxException.ERR_ENT);
 			}
 			SxGeom _geom2 = _edge.getGeom();
 			if(_geom2 is SxGeomLine2D) {
@@ -1718,7 +1717,7 @@ public static double getAngle(Object obj1, Object obj2)
 			_faceNo1 = _face2.faceno;
 			_pos1 = _face2.getCenterPoint();
 			if(_pos1 == null) {
-				throw SxException.createException(COLOR_EXT2);
+				throw SxException.createException(SxException.ERR_ENT);
 			}
 			break;
 		}
@@ -1727,19 +1726,19 @@ public static double getAngle(Object obj1, Object obj2)
 		case "sxnet.SxEntSeg":
 			_seg = (SxEntSeg)obj2;
 			if(_seg.type != 2) {
-				throw SxException.createException(COLOR_EXT2);
+				throw SxException.createException(SxException.ERR_ENT);
 			}
 			break;
 		case "sxnet.SxEdge":
 			SxEdge _edg = (SxEdge)obj2;
-			if(_edg.edge_type != 65) {
-				throw SxException.createException(COLOR_EXT2);
+			if(_edg.edge_type != SxGeom.TYPE_LINE3D) {
+				throw SxException.createException(SxException.ERR_ENT);
 			}
 			break;
 		case "sxnet.SxFace":
 			SxFace _face = (SxFace)obj2;
-			if(_face.face_type != 305) {
-				throw SxException.createException(COLOR_EXT2);
+			if(_face.face_type != SxGeom.TYPE_PLANE) {
+				throw SxException.createException(SxException.ERR_ENT);
 			}
 			break;
 		default:
@@ -1754,7 +1753,7 @@ public static double getAngle(Object obj1, Object obj2)
 			_prmno2 = _seg.prmno;
 			_pos2 = _seg.getMiddlePoint();
 			if(_pos2 == null) {
-				throw SxException.createException(COLOR_EXT2);
+				throw SxException.createException(SxException.ERR_ENT);
 			}
 			SxGeom _geom = _seg.getGeom();
 			if(_geom is SxGeomLine2D) {
@@ -1788,7 +1787,7 @@ public static double getAngle(Object obj1, Object obj2)
 			_endNo2 = _edge.edgeno;
 			_pos2 = _edge.getMiddlePoint();
 			if(_pos2 == null) {
-				throw SxException.createException(COLOR_EXT2);
+				throw SxException.createException(SxException.ERR_ENT);
 			}
 			SxGeom _geom2 = _edge.getGeom();
 			if(_geom2 is SxGeomLine2D) {
@@ -1817,7 +1816,7 @@ public static double getAngle(Object obj1, Object obj2)
 			_faceNo2 = _face2.faceno;
 			_pos2 = _face2.getCenterPoint();
 			if(_pos2 == null) {
-				throw SxException.createException(COLOR_EXT2);
+				throw SxException.createException(SxException.ERR_ENT);
 			}
 			break;
 		}
@@ -2002,20 +2001,20 @@ public static SxInfDist getDistance(Object obj1, Object obj2)
 			edg_p1 = (SxEdge)obj1;
 			pos_s1 = edg_p1.getMiddlePoint();
 			if(pos_s1 == null) {
-				throw SxException.createException(COLOR_EXT2);
+				throw SxException.createException(SxException.ERR_ENT);
 			}
 			break;
 		case "sxnet.SxFace":
 			face_p1 = (SxFace)obj1;
 			pos_s1 = face_p1.getOnPoint();
 			if(pos_s1 == null) {
-				throw SxException.createException(COLOR_EXT2);
+				throw SxException.createException(SxException.ERR_ENT);
 			}
 			break;
 		case "sxnet.SxEntSeg":
 			break;
 		default:
-			throw SxException.createException(COLOR_EXT2);
+			throw SxException.createException(SxException.ERR_ENT);
 		}
 		if(type1 == "sxnet.SxEdge") {
 			tmpseg = edg_p1.getEntSeg();
@@ -2059,12 +2058,12 @@ public static SxInfDist getDistance(Object obj1, Object obj2)
 					if(_sxInfEnt.body_type == 3) {
 						SxEdge[] sxEdges= seg1.getEdgeList();
 						if(sxEdges == null) {
-							throw SxException.createException(COLOR_EXT2);
+							throw SxException.createException(SxException.ERR_ENT);
 						}
 						edg_p1 = (SxEdge)sxEdges[0];
 						pos_s1 = edg_p1.getMiddlePoint();
 						if(pos_s1 == null) {
-							throw SxException.createException(COLOR_EXT2);
+							throw SxException.createException(SxException.ERR_ENT);
 						}
 						pos2=new SxPos(pos_s1.x+offset, pos_s1.y+offset, pos_s1.z);
 						pos_s1 = edg_p1.getOnPoint(pos2, true);
@@ -2075,12 +2074,12 @@ public static SxInfDist getDistance(Object obj1, Object obj2)
 					} else {
 						SxFace[] sxFaces = seg1.getFaceList();
 						if(sxFaces == null) {
-							throw SxException.createException(COLOR_EXT2);
+							throw SxException.createException(SxException.ERR_ENT);
 						}
 						face_p1 = sxFaces[0];
 						pos_s1 = face_p1.getOnPoint();
 						if(pos_s1 == null) {
-							throw SxException.createException(COLOR_EXT2);
+							throw SxException.createException(SxException.ERR_ENT);
 						}
 						comstr[index++] = String.Format(CultureInfo.InvariantCulture, ";@ENT;@PICKID ID {0} PNO {1} MID {2} FNO {3} ", 
 										face_p1.id, face_p1.prmno, face_p1.csgsol, face_p1.faceno);
@@ -2090,7 +2089,7 @@ public static SxInfDist getDistance(Object obj1, Object obj2)
 				} else {
 					pos_s1 = seg1.getMiddlePoint();
 					if(pos_s1 == null) {
-						throw SxException.createException(COLOR_EXT2);
+						throw SxException.createException(SxException.ERR_ENT);
 					}
 					pos2=new SxPos(pos_s1.x+offset, pos_s1.y+offset, pos_s1.z);
 					pos_s1 = seg1.getOnPoint(pos2, true);
@@ -2102,7 +2101,7 @@ public static SxInfDist getDistance(Object obj1, Object obj2)
 			} else {
 				pos_s1 = seg1.getMiddlePoint();
 				if(pos_s1 == null) {
-					throw SxException.createException(COLOR_EXT2);
+					throw SxException.createException(SxException.ERR_ENT);
 				}
 				pos2=new SxPos(pos_s1.x+offset, pos_s1.y+offset, pos_s1.z);
 				pos_s1 = seg1.getOnPoint(pos2, true);
@@ -2126,20 +2125,20 @@ public static SxInfDist getDistance(Object obj1, Object obj2)
 			edg_p2 = (SxEdge)obj2;
 			pos_s2 = edg_p2.getMiddlePoint();
 			if(pos_s2 == null) {
-				throw SxException.createException(COLOR_EXT2);
+				throw SxException.createException(SxException.ERR_ENT);
 			}
 			break;
 		case "sxnet.SxFace":
 			face_p2 = (SxFace)obj2;
 			pos_s2 = face_p2.getOnPoint();
 			if(pos_s2 == null) {
-				throw SxException.createException(COLOR_EXT2);
+				throw SxException.createException(SxException.ERR_ENT);
 			}
 			break;
 		case "sxnet.SxEntSeg":
 			break;
 		default:
-			throw SxException.createException(COLOR_EXT2);
+			throw SxException.createException(SxException.ERR_ENT);
 		}
 
 		if(type2 == "sxnet.SxEdge") {//コマンドを作って送信
@@ -2171,12 +2170,12 @@ public static SxInfDist getDistance(Object obj1, Object obj2)
 					if(_sxInfEnt.body_type == 3) {
 						SxEdge[] sxEdges= seg2.getEdgeList();
 						if(sxEdges == null) {
-							throw SxException.createException(COLOR_EXT2);
+							throw SxException.createException(SxException.ERR_ENT);
 						}
 						edg_p2 = (SxEdge)sxEdges[0];
 						pos_s2 = edg_p2.getMiddlePoint();
 						if(pos_s2 == null) {
-							throw SxException.createException(COLOR_EXT2);
+							throw SxException.createException(SxException.ERR_ENT);
 						}
 						pos2=new SxPos(pos_s2.x+offset, pos_s2.y+offset, pos_s2.z);
 						pos_s2 = edg_p2.getOnPoint(pos2, true);
@@ -2187,12 +2186,12 @@ public static SxInfDist getDistance(Object obj1, Object obj2)
 					} else {
 						SxFace[] sxFaces = seg2.getFaceList();
 						if(sxFaces == null) {
-							throw SxException.createException(COLOR_EXT2);
+							throw SxException.createException(SxException.ERR_ENT);
 						}
 						face_p2 = sxFaces[0];
 						pos_s2 = face_p2.getOnPoint();
 						if(pos_s2 == null) {
-							throw SxException.createException(COLOR_EXT2);
+							throw SxException.createException(SxException.ERR_ENT);
 						}
 						comstr[index++] = String.Format(CultureInfo.InvariantCulture, ";@ENT;@PICKID ID {0} PNO {1} MID {2} FNO {3} ", 
 										face_p2.id, face_p2.prmno, face_p2.csgsol, face_p2.faceno);
@@ -2202,7 +2201,7 @@ public static SxInfDist getDistance(Object obj1, Object obj2)
 				} else {
 					pos_s2 = seg2.getMiddlePoint();
 					if(pos_s2 == null) {
-						throw SxException.createException(COLOR_EXT2);
+						throw SxException.createException(SxException.ERR_ENT);
 					}
 					pos2=new SxPos(pos_s2.x+offset, pos_s2.y+offset, pos_s2.z);
 					pos_s2 = seg2.getOnPoint(pos2, true);
@@ -2214,7 +2213,7 @@ public static SxInfDist getDistance(Object obj1, Object obj2)
 			} else {
 				pos_s2 = seg2.getMiddlePoint();
 				if(pos_s2 == null) {
-					throw SxException.createException(COLOR_EXT2);
+					throw SxException.createException(SxException.ERR_ENT);
 				}
 				pos2=new SxPos(pos_s2.x+offset, pos_s2.y+offset, pos_s2.z);
 				pos_s2 = seg2.getOnPoint(pos2, true);

@@ -31,7 +31,7 @@ public partial class SxEntSeg : SxEnt
       SxCom com = SxSys.getSxCom();
       SxGeomBalloon geom = null;
       SxPos bpnt = null;
-      string[] cbuf = new string[SEGTYPE_OLD_ELPA];
+      string[] cbuf = new string[10];
       string ci1 = null ,ci2 = null;
       int cbufno = 0;
 
@@ -110,7 +110,7 @@ public partial class SxEntSeg : SxEnt
     {
       if(SxSys.isViewer() == 1 && SxSys.check_viewer) throw SxException.createException(33);
       SxCom com = SxSys.getSxCom();
-      string[] cbuf = new string[SEGTYPE_OLD_ELPA];
+      string[] cbuf = new string[10];
       int cbufno = 0;
       SxPos bpnt = null;
 
