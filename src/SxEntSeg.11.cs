@@ -2198,8 +2198,8 @@ namespace sxnet{
         throw  SxException.createException(33);
         }
 
-        // The casts select the three-argument overload with a null second point.
-        return createFinishMark((object)pos, (SxPos)null, type);
+        // The three-argument overload is called with no second point.
+        return createFinishMark(pos, null, type);
       }
       catch(SxException ex){
         SxException.writeLog(ex);

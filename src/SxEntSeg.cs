@@ -58,7 +58,7 @@ namespace sxnet {
                     // Angles at or near ±90 degrees are rejected because tan grows without bound
                     // there and the top size would blow up.
                     if (Math.Abs(top_length) > 89.999) {
-                        throw SxException.createException((int)SxException.SX_PARERR_MSG);
+                        throw SxException.createException(SxException.SX_PARERR_MSG);
                     }
 
                     if (is_diameter == true) {
@@ -91,24 +91,24 @@ namespace sxnet {
                 // above; with num=0 that division yields infinity or NaN rather than an exception,
                 // so the order works only because the bad num still ends up rejected here.
                 if (num < 3 || num > 32) {
-                    throw SxException.createException((int)SxException.SX_PARERR_MSG);
+                    throw SxException.createException(SxException.SX_PARERR_MSG);
                 }
                 if (height < 0.001 || height > 9999999.0) {
-                    throw SxException.createException((int)SxException.SX_PARERR_MSG);
+                    throw SxException.createException(SxException.SX_PARERR_MSG);
                 }
                 // A negative top means the slant angle closes the solid before it reaches the
                 // given height, so the combination is rejected.
                 if (top < 0.0 || top > 9999999.0) {
-                    throw SxException.createException((int)SxException.SX_PARERR_MSG);
+                    throw SxException.createException(SxException.SX_PARERR_MSG);
                 }
                 if (btmr < 0.0 || btmr > 9999999.0) {
-                    throw SxException.createException((int)SxException.SX_PARERR_MSG);
+                    throw SxException.createException(SxException.SX_PARERR_MSG);
                 }
                 // At least one end must have a usable radius; a pyramid whose top and bottom both
                 // collapse to a point is rejected, while one end being zero (a true point apex) is
                 // allowed.
                 if (btmr * 0.5 < 0.001 && top * 0.5 < 0.001) {  // GX_DIAPARERR
-                    throw SxException.createException((int)SxException.SX_PARERR_MSG);
+                    throw SxException.createException(SxException.SX_PARERR_MSG);
                 }
 
                 if (is_diameter == true) {
@@ -211,7 +211,7 @@ namespace sxnet {
             double height, double angx, double angy, double angz) {
 
             if (SxSys.isViewer() == 1 && SxSys.check_viewer) {
-                throw SxException.createException((int)SxException.SX_VIEWERERR_MSG);
+                throw SxException.createException(SxException.SX_VIEWERERR_MSG);
             }
             // Degrees are turned into radians here because createPyramid3DRad builds its rotation
             // matrix directly from radians.
@@ -254,14 +254,14 @@ namespace sxnet {
             double height, SxVec zvec, SxVec xvec) {
 
             if (SxSys.isViewer() == 1 && SxSys.check_viewer) {
-                throw SxException.createException((int)SxException.SX_VIEWERERR_MSG);
+                throw SxException.createException(SxException.SX_VIEWERERR_MSG);
             }
             double[] ar = new double[3];
             SxMatrix3 mat = new SxMatrix3(zvec, xvec);
             // Vectors that are not orthogonal unit vectors cannot form a rotation, so they are
             // rejected before Euler angles are extracted from them.
             if (mat.isRotation() == false) {
-                throw SxException.createException((int)SxException.SX_INVMATERR_MSG);
+                throw SxException.createException(SxException.SX_INVMATERR_MSG);
             }
             ar = mat.getEulerAngle();
             return createPyramid3DRad(pnt, num, bottom_length, top_length, is_diameter, is_angle, height, ar[0], ar[1], ar[2]);
@@ -277,7 +277,7 @@ namespace sxnet {
            double angx, double angy, double angz) {
 
             if (SxSys.isViewer() == 1 && SxSys.check_viewer) {
-                throw SxException.createException((int)SxException.SX_VIEWERERR_MSG);
+                throw SxException.createException(SxException.SX_VIEWERERR_MSG);
             }
             // Fixes the mode to diameter with explicit top size, so top_diameter is a plain
             // diameter and never an angle.
@@ -294,7 +294,7 @@ namespace sxnet {
             double angx, double angy, double angz) {
 
             if (SxSys.isViewer() == 1 && SxSys.check_viewer) {
-                throw SxException.createException((int)SxException.SX_VIEWERERR_MSG);
+                throw SxException.createException(SxException.SX_VIEWERERR_MSG);
             }
             double x = SxMatrix3.degToRad(angx);
             double y = SxMatrix3.degToRad(angy);
@@ -313,7 +313,7 @@ namespace sxnet {
             SxVec zvec, SxVec xvec) {
 
             if (SxSys.isViewer() == 1 && SxSys.check_viewer) {
-                throw SxException.createException((int)SxException.SX_VIEWERERR_MSG);
+                throw SxException.createException(SxException.SX_VIEWERERR_MSG);
             }
             return createPyramid3D(pnt, num, bottom_diameter, top_diameter, true, false, height, zvec, xvec);
         }
@@ -349,7 +349,7 @@ namespace sxnet {
         public static SxEntSeg createTorus3DRad(SxPos pnt, double min_diameter, double max_radius, double angle, double angx, double angy, double angz) {
             try {
                 if (SxSys.isViewer() == 1 && SxSys.check_viewer) {
-                    throw SxException.createException((int)SxException.SX_VIEWERERR_MSG);
+                    throw SxException.createException(SxException.SX_VIEWERERR_MSG);
                 }
                 string[] csdt = new string[20];
                 SxCom sxCom = SxSys.getSxCom();
@@ -363,11 +363,11 @@ namespace sxnet {
                 /* 入力パラメータチェック */
                 if (min_diameter * 0.5 < 0.001 || max_radius < 0.001
                     || min_diameter * 0.5 > max_radius - 0.001) {
-                    throw SxException.createException((int)SxException.SX_PARERR_MSG);
+                    throw SxException.createException(SxException.SX_PARERR_MSG);
                 }
                 // The sweep is checked in degrees, against 0.001 and 360.
                 if (Math.Abs(tmp_ang) < 0.001 || Math.Abs(tmp_ang) > 360.0) {
-                    throw SxException.createException((int)SxException.SX_PARERR_MSG);
+                    throw SxException.createException(SxException.SX_PARERR_MSG);
                 }
 
                 csdt[i++] = ";PLAY;TRS;ARG;ZVC;@IOFF CUR";
@@ -394,7 +394,7 @@ namespace sxnet {
                 throw sx;
             }
             catch (NullReferenceException) {
-                throw SxException.createException((int)SxException.SX_PARERR_MSG);
+                throw SxException.createException(SxException.SX_PARERR_MSG);
             }
             catch (Exception ex) {
                 SxException.writeLog(ex);
@@ -430,7 +430,7 @@ namespace sxnet {
         /// </remarks>
         public static SxEntSeg createTorus3D(SxPos center, double min_diameter, double max_radius, double angle, double angx, double angy, double angz) {
             if (SxSys.isViewer() == 1 && SxSys.check_viewer) {
-                throw SxException.createException((int)SxException.SX_VIEWERERR_MSG);
+                throw SxException.createException(SxException.SX_VIEWERERR_MSG);
             }
             double x, y, z;
             // The sweep is converted here and then back to degrees inside createTorus3DRad before
@@ -467,7 +467,7 @@ namespace sxnet {
             SxVec zvec, SxVec xvec) {
 
             if (SxSys.isViewer() == 1 && SxSys.check_viewer) {
-                throw SxException.createException((int)SxException.SX_VIEWERERR_MSG);
+                throw SxException.createException(SxException.SX_VIEWERERR_MSG);
             }
             double[] ar = new double[3];
             double tmp_ang = SxMatrix3.degToRad(angle);
@@ -491,7 +491,7 @@ namespace sxnet {
         public static SxEntSeg createSphere3D(SxPos pnt, double diameter) {
             try {
                 if (SxSys.isViewer() == 1 && SxSys.check_viewer) {
-                    throw SxException.createException((int)SxException.SX_VIEWERERR_MSG);
+                    throw SxException.createException(SxException.SX_VIEWERERR_MSG);
                 }
                 string[] csdt = new string[20];
                 SxCom sxCom = SxSys.getSxCom();
@@ -501,7 +501,7 @@ namespace sxnet {
                 // The lower bound is on the radius (half of 0.002) while the upper bound is on the
                 // full diameter.
                 if (diameter * 0.5 < 0.001 || diameter > 9999999.0) {
-                    throw SxException.createException((int)SxException.SX_PARERR_MSG);
+                    throw SxException.createException(SxException.SX_PARERR_MSG);
                 }
 
                 csdt[i++] = ";PLAY;SPH;ARG;DIA;ZVC;@IOFF CUR";
@@ -519,7 +519,7 @@ namespace sxnet {
                 throw sx;
             }
             catch (NullReferenceException) {
-                throw SxException.createException((int)SxException.SX_PARERR_MSG);
+                throw SxException.createException(SxException.SX_PARERR_MSG);
             }
             catch (Exception ex) {
                 SxException.writeLog(ex);
@@ -551,7 +551,7 @@ namespace sxnet {
              double angx, double angy, double angz) {
             try {
                 if (SxSys.isViewer() == 1 && SxSys.check_viewer) {
-                    throw SxException.createException((int)SxException.SX_VIEWERERR_MSG);
+                    throw SxException.createException(SxException.SX_VIEWERERR_MSG);
                 }
                 string[] csdt = new string[20];
 
@@ -562,15 +562,15 @@ namespace sxnet {
                 int i = 0;
 
                 if (axis1 < 0.001 || axis1 > 9999999.0) {
-                    throw SxException.createException((int)SxException.SX_PARERR_MSG);
+                    throw SxException.createException(SxException.SX_PARERR_MSG);
                 }
                 if (axis2 < 0.001 || axis2 > 9999999.0) {
-                    throw SxException.createException((int)SxException.SX_PARERR_MSG);
+                    throw SxException.createException(SxException.SX_PARERR_MSG);
                 }
                 // The cut position may lie anywhere within half of axis1 on either side of the
                 // centre, for example ±150 for axis1 = 300.
                 if (Math.Abs(position) > axis1 * 0.5) {
-                    throw SxException.createException((int)SxException.SX_PARERR_MSG);
+                    throw SxException.createException(SxException.SX_PARERR_MSG);
                 }
 
                 csdt[i++] = ";PLAY;CAP;ARG;ZVC;CPNT;@IOFF CUR";
@@ -598,7 +598,7 @@ namespace sxnet {
                 throw sx;
             }
             catch (NullReferenceException) {
-                throw SxException.createException((int)SxException.SX_PARERR_MSG);
+                throw SxException.createException(SxException.SX_PARERR_MSG);
             }
             catch (Exception ex) {
                 SxException.writeLog(ex);
@@ -629,7 +629,7 @@ namespace sxnet {
         public static SxEntSeg createCap3D(SxPos pnt, double axis1, double axis2, double position,
           double angx, double angy, double angz) {
             if (SxSys.isViewer() == 1 && SxSys.check_viewer) {
-                throw SxException.createException((int)SxException.SX_VIEWERERR_MSG);
+                throw SxException.createException(SxException.SX_VIEWERERR_MSG);
             }
             double x = SxMatrix3.degToRad(angx);
             double y = SxMatrix3.degToRad(angy);
@@ -653,7 +653,7 @@ namespace sxnet {
           SxVec zvec, SxVec xvec) {
 
             if (SxSys.isViewer() == 1 && SxSys.check_viewer) {
-                throw SxException.createException((int)SxException.SX_VIEWERERR_MSG);
+                throw SxException.createException(SxException.SX_VIEWERERR_MSG);
             }
             double[] ar = new double[3];
 
@@ -669,7 +669,7 @@ namespace sxnet {
          double angx, double angy, double angz) {
             try {
                 if (SxSys.isViewer() == 1 && SxSys.check_viewer) {
-                    throw SxException.createException((int)SxException.SX_VIEWERERR_MSG);
+                    throw SxException.createException(SxException.SX_VIEWERERR_MSG);
                 }
                 string[] csdt = new string[20];
 
@@ -680,14 +680,14 @@ namespace sxnet {
                 int i = 0;
 
                 if (axis1 < 0.001 || axis1 > 9999999.0) {
-                    throw SxException.createException((int)SxException.SX_PARERR_MSG);
+                    throw SxException.createException(SxException.SX_PARERR_MSG);
                 }
                 if (axis2 < 0.001 || axis2 > 9999999.0) {
-                    throw SxException.createException((int)SxException.SX_PARERR_MSG);
+                    throw SxException.createException(SxException.SX_PARERR_MSG);
                 }
                 // The cut diameter can be zero but must not exceed axis2.
                 if (diameter < 0.0 || diameter > axis2) {
-                    throw SxException.createException((int)SxException.SX_PARERR_MSG);
+                    throw SxException.createException(SxException.SX_PARERR_MSG);
                 }
 
                 if (reverse == true) {
@@ -722,7 +722,7 @@ namespace sxnet {
                 throw sx;
             }
             catch (NullReferenceException) {
-                throw SxException.createException((int)SxException.SX_PARERR_MSG);
+                throw SxException.createException(SxException.SX_PARERR_MSG);
             }
             catch (Exception ex) {
                 SxException.writeLog(ex);
@@ -750,7 +750,7 @@ namespace sxnet {
         public static SxEntSeg createCap3D(SxPos pnt, double axis1, double axis2, double diameter, bool reverse,
         double angx, double angy, double angz) {
             if (SxSys.isViewer() == 1 && SxSys.check_viewer) {
-                throw SxException.createException((int)SxException.SX_VIEWERERR_MSG);
+                throw SxException.createException(SxException.SX_VIEWERERR_MSG);
             }
 
             double x = SxMatrix3.degToRad(angx);
@@ -777,7 +777,7 @@ namespace sxnet {
           SxVec zvec, SxVec xvec) {
 
             if (SxSys.isViewer() == 1 && SxSys.check_viewer) {
-                throw SxException.createException((int)SxException.SX_VIEWERERR_MSG);
+                throw SxException.createException(SxException.SX_VIEWERERR_MSG);
             }
             double[] ar = new double[3];
 
@@ -795,7 +795,7 @@ namespace sxnet {
         public static SxEntSeg createPoint2D(SxPos pnt) {
             try {
                 if (SxSys.isViewer() == 1 && SxSys.check_viewer) {
-                    throw SxException.createException((int)SxException.SX_VIEWERERR_MSG);
+                    throw SxException.createException(SxException.SX_VIEWERERR_MSG);
                 }
                 SxCom sxCom = SxSys.getSxCom();
 
@@ -821,7 +821,7 @@ namespace sxnet {
                 throw sx;
             }
             catch (NullReferenceException) {
-                throw SxException.createException((int)SxException.SX_PARERR_MSG);
+                throw SxException.createException(SxException.SX_PARERR_MSG);
             }
             catch (Exception ex) {
                 SxException.writeLog(ex);
@@ -862,7 +862,7 @@ namespace sxnet {
                 throw sx;
             }
             catch (NullReferenceException) {
-                throw SxException.createException((int)SxException.SX_PARERR_MSG);
+                throw SxException.createException(SxException.SX_PARERR_MSG);
             }
             catch (Exception ex) {
                 SxException.writeLog(ex);
@@ -879,7 +879,7 @@ namespace sxnet {
         public static SxEntSeg createLine2D(SxPos pnt1, SxVec vec, double leng) {
             try {
                 if (leng < 0) {
-                    throw SxException.createException((int)SxException.SX_PARERR_MSG);
+                    throw SxException.createException(SxException.SX_PARERR_MSG);
                 }
 
                 SxPos pnt2 = new SxPos();
@@ -899,7 +899,7 @@ namespace sxnet {
                 throw sx;
             }
             catch (NullReferenceException) {
-                throw SxException.createException((int)SxException.SX_PARERR_MSG);
+                throw SxException.createException(SxException.SX_PARERR_MSG);
             }
             catch (Exception ex) {
                 SxException.writeLog(ex);
@@ -914,7 +914,7 @@ namespace sxnet {
         public static SxEntSeg createLine2DRad(SxPos pnt1, double angle, double leng) {
             try {
                 if (leng < 0) {
-                    throw SxException.createException((int)SxException.SX_PARERR_MSG);
+                    throw SxException.createException(SxException.SX_PARERR_MSG);
                 }
 
                 SxPos pnt2 = new SxPos();
@@ -933,7 +933,7 @@ namespace sxnet {
                 throw sx;
             }
             catch (NullReferenceException) {
-                throw SxException.createException((int)SxException.SX_PARERR_MSG);
+                throw SxException.createException(SxException.SX_PARERR_MSG);
             }
             catch (Exception ex) {
                 SxException.writeLog(ex);
@@ -958,7 +958,7 @@ namespace sxnet {
         public static SxEntSeg createLine2DInfinite(SxPos pnt1, SxPos pnt2) {
             try {
                 if (SxSys.isViewer() == 1 && SxSys.check_viewer) {
-                    throw SxException.createException((int)SxException.SX_VIEWERERR_MSG);
+                    throw SxException.createException(SxException.SX_VIEWERERR_MSG);
                 }
                 SxCom sxCom = SxSys.getSxCom();
 
@@ -996,7 +996,7 @@ namespace sxnet {
         public static SxEntSeg createLine2DInfinite(SxPos pnt1, SxVec vec) {
             try {
                 if (SxSys.isViewer() == 1 && SxSys.check_viewer) {
-                    throw SxException.createException((int)SxException.SX_VIEWERERR_MSG);
+                    throw SxException.createException(SxException.SX_VIEWERERR_MSG);
                 }
                 SxPos pnt2 = new SxPos();
                 SxVec ex = new SxVec(vec);
@@ -1023,7 +1023,7 @@ namespace sxnet {
         public static SxEntSeg createLine2DInfiniteRad(SxPos pnt1, double angle) {
             try {
                 if (SxSys.isViewer() == 1 && SxSys.check_viewer) {
-                    throw SxException.createException((int)SxException.SX_VIEWERERR_MSG);
+                    throw SxException.createException(SxException.SX_VIEWERERR_MSG);
                 }
                 SxPos pnt2 = new SxPos();
                 SxVec vec = new SxVec();
@@ -1051,7 +1051,7 @@ namespace sxnet {
         /// </summary>
         public static SxEntSeg createLine2DInfinite(SxPos pnt1, double angle) {
             if (SxSys.isViewer() == 1 && SxSys.check_viewer) {
-                throw SxException.createException((int)SxException.SX_VIEWERERR_MSG);
+                throw SxException.createException(SxException.SX_VIEWERERR_MSG);
             }
             double deg = SxMatrix3.degToRad(angle);
             return createLine2DInfiniteRad(pnt1, deg);
@@ -1066,7 +1066,7 @@ namespace sxnet {
         public static SxEntSeg createCircle2D(SxPos center, double diameter) {
             try {
                 if (SxSys.isViewer() == 1 && SxSys.check_viewer) {
-                    throw SxException.createException((int)SxException.SX_VIEWERERR_MSG);
+                    throw SxException.createException(SxException.SX_VIEWERERR_MSG);
                 }
                 string[] cir = new string[3];
 
@@ -1114,7 +1114,7 @@ namespace sxnet {
         public static SxEntSeg createArc2DRad(SxPos center, double diameter, double start_angle, double end_angle) {
             try {
                 if (SxSys.isViewer() == 1 && SxSys.check_viewer) {
-                    throw SxException.createException((int)SxException.SX_VIEWERERR_MSG);
+                    throw SxException.createException(SxException.SX_VIEWERERR_MSG);
                 }
                 double tmp_cir_sang = SxMatrix3.radToDeg(start_angle);
                 double tmp_cir_eang = SxMatrix3.radToDeg(end_angle);
@@ -1125,7 +1125,7 @@ namespace sxnet {
                 throw sx;
             }
             catch (NullReferenceException) {
-                throw SxException.createException((int)SxException.SX_PARERR_MSG);
+                throw SxException.createException(SxException.SX_PARERR_MSG);
             }
             catch (Exception ex) {
                 SxException.writeLog(ex);
@@ -1143,7 +1143,7 @@ namespace sxnet {
         public static SxEntSeg createArc2D(SxPos center, double diameter, double start_angle, double end_angle) {
             try {
                 if (SxSys.isViewer() == 1 && SxSys.check_viewer) {
-                    throw SxException.createException((int)SxException.SX_VIEWERERR_MSG);
+                    throw SxException.createException(SxException.SX_VIEWERERR_MSG);
                 }
                 SxCom sxCom = SxSys.getSxCom();
 
@@ -1156,7 +1156,7 @@ namespace sxnet {
 
                 // Only the sweep is range-checked; the start angle is reduced into range below.
                 if (Math.Abs(end_angle) > 360.0 || end_angle == 0.0) {
-                    throw SxException.createException((int)SxException.SX_PARERR_MSG);
+                    throw SxException.createException(SxException.SX_PARERR_MSG);
                 }
 
                 // C# % keeps the sign of the dividend, so −450 becomes −90 rather than 270.
@@ -1179,7 +1179,7 @@ namespace sxnet {
                 throw sx;
             }
             catch (NullReferenceException) {
-                throw SxException.createException((int)SxException.SX_PARERR_MSG);
+                throw SxException.createException(SxException.SX_PARERR_MSG);
             }
             catch (Exception ex) {
                 SxException.writeLog(ex);
@@ -1196,7 +1196,7 @@ namespace sxnet {
         public static SxEntSeg createArc2DRad(SxPos center, SxPos s_pos, double angle) {
             try {
                 if (SxSys.isViewer() == 1 && SxSys.check_viewer) {
-                    throw SxException.createException((int)SxException.SX_VIEWERERR_MSG);
+                    throw SxException.createException(SxException.SX_VIEWERERR_MSG);
                 }
                 string[] cs = new string[5];
 
@@ -1204,7 +1204,7 @@ namespace sxnet {
 
                 // A zero sweep or one past a full turn in either direction is rejected.
                 if (Math.Abs(angle) > 2.0 * Math.PI || angle == 0.0) {
-                    throw SxException.createException((int)SxException.SX_PARERR_MSG);
+                    throw SxException.createException(SxException.SX_PARERR_MSG);
                 }
 
                 double tmp_cir_eang = SxMatrix3.radToDeg(angle);
@@ -1244,7 +1244,7 @@ namespace sxnet {
                 throw sx;
             }
             catch (NullReferenceException) {
-                throw SxException.createException((int)SxException.SX_PARERR_MSG);
+                throw SxException.createException(SxException.SX_PARERR_MSG);
             }
             catch (Exception ex) {
                 SxException.writeLog(ex);
@@ -1260,7 +1260,7 @@ namespace sxnet {
         /// <param name="angle">図形の回転ベクトルです[度]</param>
         public static SxEntSeg createArc2D(SxPos center, SxPos s_pos, double angle) {
             if (SxSys.isViewer() == 1 && SxSys.check_viewer) {
-                throw SxException.createException((int)SxException.SX_VIEWERERR_MSG);
+                throw SxException.createException(SxException.SX_VIEWERERR_MSG);
             }
             double tmp_cir_eang = SxMatrix3.degToRad(angle);
             return createArc2DRad(center, s_pos, tmp_cir_eang);
@@ -1303,7 +1303,7 @@ namespace sxnet {
                 throw sx;
             }
             catch (NullReferenceException) {
-                throw SxException.createException((int)SxException.SX_PARERR_MSG);
+                throw SxException.createException(SxException.SX_PARERR_MSG);
             }
             catch (Exception ex) {
                 SxException.writeLog(ex);

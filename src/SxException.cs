@@ -646,11 +646,11 @@
 			{
 				// Start with the undefined-error entry, and replace it only when errno is a valid
 				// index.
-				int e = (int)ERR_UNKNOWN ;
+				int e = ERR_UNKNOWN ;
 				// Any errno outside 0 to MAX_ERR_NUM-1, negative or too large, falls back to the
 				// undefined-error entry, so this method never indexes past err_def and always
 				// returns an exception.
-				if( errno>=(int)ERR_UNKNOWN && errno<MAX_ERR_NUM ) {
+				if( errno>=ERR_UNKNOWN && errno<MAX_ERR_NUM ) {
 					e = errno ;
 				}
 	

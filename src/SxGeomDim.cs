@@ -23,7 +23,7 @@ namespace sxnet
 		/// </summary>
 		public SxGeomAngDim()
 		{
-			type = (int)TYPE_DANG;
+			type = TYPE_DANG;
 			cs = new SxCoordSys();
 			txtinfo = new SxDimValueAtr();
 			diminfo = new SxDimLineAtr();
@@ -63,7 +63,7 @@ namespace sxnet
 
 		public SxGeomAplDim()
 		{
-			type = (int)TYPE_APL;
+			type = TYPE_APL;
 			cs = new SxCoordSys();
 			txtinfo = new SxDimValueAtr();
 			diminfo = new SxDimLineAtr();
@@ -94,7 +94,7 @@ namespace sxnet
 
 		public SxGeomArc2D()
 		{
-			type = (int)TYPE_ARC2D;
+			type = TYPE_ARC2D;
 			cp = new SxPos();
 			radius = 0.0;
 			sang = 0.0;
@@ -119,7 +119,7 @@ namespace sxnet
 
 		public SxGeomArc3D()
 		{
-			type = (int)TYPE_ARC3D;
+			type = TYPE_ARC3D;
 			cp = new SxPos();
 			axis = new SxVec();
 			radius = 0.0;
@@ -172,7 +172,7 @@ namespace sxnet
 
 		public SxGeomArcLengDim()
 		{
-			type = (int)TYPE_ARL;
+			type = TYPE_ARL;
 			cs = new SxCoordSys();
 			txtinfo = new SxDimValueAtr();
 			diminfo = new SxDimLineAtr();
@@ -208,7 +208,7 @@ namespace sxnet
 
 		public SxGeomArrow()
 		{
-			type = (int)TYPE_LEAD;
+			type = TYPE_LEAD;
 			cs = new SxCoordSys();
 			color = 1;
 			width = 2;
@@ -246,7 +246,7 @@ namespace sxnet
 		public SxGeomArrowView()
 		{
 			this.cs = new SxCoordSys();
-			this.type = (int)TYPE_ARROW_VIEW;
+			this.type = TYPE_ARROW_VIEW;
 			this.atr_word = new SxDraftAtrText();
 			place = true;
 			name = "";
@@ -340,7 +340,7 @@ namespace sxnet
 
 		public SxGeomBalloon()
 		{
-			type = (int)SxGeom.TYPE_BALL;
+			type = SxGeom.TYPE_BALL;
 			cs = new SxCoordSys();
 			// The diameter of 10.0 only applies when auto_size is false.
 			tbl = 1;
@@ -392,7 +392,7 @@ namespace sxnet
 
 		public SxGeomBSpline3D()
 		{
-			type = (int)TYPE_BSPLINE3D;
+			type = TYPE_BSPLINE3D;
 			csgsol = 0;
 			prmno = 0;
 			edgeno = 0;

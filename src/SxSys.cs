@@ -855,8 +855,7 @@ public static SxInfSelect select(SxOptSelect opt)
 		}
 
 		if(opt.select_edge == true) {  //③
-			// COLOR_BLACK is 16 here, and it is used as the edge bit, not as a colour.
-			_kind += SxSys.COLOR_BLACK;
+			_kind += 16;
 		}
 
 		if(opt.select_face == true) {  //④
@@ -2060,7 +2059,7 @@ public static SxInfDist getDistance(Object obj1, Object obj2)
 						if(sxEdges == null) {
 							throw SxException.createException(SxException.ERR_ENT);
 						}
-						edg_p1 = (SxEdge)sxEdges[0];
+						edg_p1 = sxEdges[0];
 						pos_s1 = edg_p1.getMiddlePoint();
 						if(pos_s1 == null) {
 							throw SxException.createException(SxException.ERR_ENT);
@@ -2172,7 +2171,7 @@ public static SxInfDist getDistance(Object obj1, Object obj2)
 						if(sxEdges == null) {
 							throw SxException.createException(SxException.ERR_ENT);
 						}
-						edg_p2 = (SxEdge)sxEdges[0];
+						edg_p2 = sxEdges[0];
 						pos_s2 = edg_p2.getMiddlePoint();
 						if(pos_s2 == null) {
 							throw SxException.createException(SxException.ERR_ENT);

@@ -545,8 +545,8 @@ namespace sxnet
         /// </summary>
         internal SxInfSelect()
         {
-            this.status      = (int)SxInfSelect.STATUS_GO;
-            this.pos_status  = (int)SxInfSelect.POS_STATUS_ANY;
+            this.status      = SxInfSelect.STATUS_GO;
+            this.pos_status  = SxInfSelect.POS_STATUS_ANY;
             this.ent         = null;
             this.edge        = null;
             this.face        = null;
