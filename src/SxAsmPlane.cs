@@ -198,8 +198,8 @@ namespace sxnet{
 					SxInfAsmPlane[] ret2 = com.getInfAsmPlaneList();
 
 					// index now walks the reply, which is shorter than plane_list when entries
-					// were skipped; it advances only on a match so a missing reply slot marks this
-					// plane null instead of shifting the rest.
+					// were skipped; as in getWindow the reply keeps one entry per plane sent, so
+					// index advances for every plane sent, matched or not.
 					index = 0;
 					if( ret2 != null ){
 						for( int c = 0; c < ret.Length; c++ ){
@@ -211,13 +211,13 @@ namespace sxnet{
 								if( ret2[index].vs.isEqual(plane_list[c].plane_vs) &&				// VSが一致
 									ret2[index].wf.isEqual(plane_list[c].plane_wf) ){				// 親WFが一致
 									ret[c] = ret2[index];
-									index++;
-									// Once the reply is used up the loop stops, leaving any
-									// remaining planes null.
-									if( index >= ret2.Length ) break;
 								}else{
 									ret[c] = null;
 								}
+								index++;
+								// Once the reply is used up the loop stops, leaving any
+								// remaining planes null.
+								if( index >= ret2.Length ) break;
 							}
 						}
 					}

@@ -53,6 +53,19 @@ namespace sxnet.Tests
         }
 
         [Fact]
+        public void A_stale_plane_in_a_list_leaves_the_later_planes_their_own_reply()
+        {
+            SxAsmPlane p = SxAsmPlane.getActive();
+            // its number now names another plane: the reply for it has another virtual plane
+            SxAsmPlane stale = new SxAsmPlane(p) { plane_vs = SxModel.getActive().getVSList()[0] };
+            string plane = "<sx_inf_asmplane><sx_wf model_id=\"1\" wfno=\"1\" type=\"1\"/><sx_vs model_id=\"1\" vsno=\"{0}\" type=\"0\" refid=\"0\"/><sx_pos x=\"0\" y=\"0\" z=\"0\"/><sx_vec x=\"1\" y=\"0\" z=\"0\"/><sx_vec x=\"0\" y=\"1\" z=\"0\"/></sx_inf_asmplane>";
+            Host.SetReply("JVGAP2", string.Format(plane, 3) + string.Format(plane, p.plane_vs.vsno));
+            SxInfAsmPlane[] infs = SxAsmPlane.getInfList(new[] { stale, p });
+            Assert.Null(infs[0]);
+            Assert.Equal(p.plane_vs.vsno, infs[1].vs.vsno);
+        }
+
+        [Fact]
         public void A_deleted_plane_refuses_further_use()
         {
             SxAsmPlane p = SxAsmPlane.getActive();
